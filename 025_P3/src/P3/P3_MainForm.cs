@@ -1,0 +1,214 @@
+using Datenbank.DBAL;
+using Datenbank.Login;
+using DevExpress.Skins;
+using DevExpress.Xpo;
+using DevExpress.XtraBars;
+using DevExpress.XtraBars.Docking2010.Views;
+using DevExpress.XtraBars.FluentDesignSystem;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraLayout;
+using DevExpress.XtraNavBar;
+using DevExpress.XtraPivotGrid;
+using DevExpress.XtraPrinting;
+using DevExpress.XtraPrintingLinks;
+using DevExpress.XtraRichEdit;
+using DevExpress.XtraScheduler;
+using DevExpress.XtraSplashScreen;
+using DevExpress.XtraTreeList;
+using K3DataControlsLibrary;
+using Lokalisierung.ImportLokal;
+using Programm;
+using Programm.Provider;
+using CrashReporter;
+using k3PDFViever;
+using K3Daten;
+using K3ExtendedSearch.Expander;
+using k3Projects;
+using K3RTFControl;
+using System;
+using System.Data;
+
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Threading;
+using System.Windows.Forms;
+using static K3DataControlsLibrary.MyRichTextBox;
+using DevExpress.Office.History;
+using XmlFiles;
+
+namespace P3
+{
+    public partial class P3_MainForm :  FluentDesignForm, K3Daten.ISubject, k3Projects.Ip3ProjectConnector
+    {
+        private readonly Lokalisierung.ImportLokal.CImportLocal pLocal;
+    
+        private Datenbank.Login.frm_login pLogin;
+        private readonly XmlFiles.SettingsFile settings;
+        private SettingsFile settingsWeb;
+ 
+    
+        private DevExpress.Xpo.IDataLayer dataLayer;
+        CDBAL dbconnect;
+        CDBAL dbConnectInit;
+        public static CDBAL dbConnectWeb;
+        private readonly string profileName;
+        public static DataTable dtUsers = null;
+        BinaryFormatter bformatter;
+        private readonly PersistentSettingFileReader psfReader;
+        //Delegate für Anruf
+        public sipcallincomingDelegate openparticipant;
+        public delegate void sipcallincomingDelegate(System.Data.DataRow  parReference);
+        public popupDelegate openpopup;
+        public delegate void popupDelegate(frmPopup parentControl, frmPopup.popUpType type, System.Data.DataRow parReference);
+        mySIPclient sipclient;
+
+        //Attention variables must not be initialized in load-methodes with null
+        bool participantcheck;
+        bool calendarcheck;
+        bool emailupdate;
+
+        private DevExpress.XtraBars.Alerter.AlertControl alertControl;
+        private DevExpress.XtraBars.FluentDesignSystem.FluentDesignFormContainer fluentDesignFormContainer1;
+        private DevExpress.XtraBars.FluentDesignSystem.FluentDesignFormControl fluentDesignFormControl1;
+        private DevExpress.XtraLayout.LayoutControl layoutControl1;
+        private DevExpress.XtraLayout.LayoutControlGroup Root;
+        private DevExpress.XtraBars.Docking2010.DocumentManager documentManager1;
+        private DevExpress.XtraSplashScreen.SplashScreenManager splashScreenManager1;
+        private DevExpress.XtraBars.SkinBarSubItem skinBarSubItem1;
+        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.WindowsUIView windowsUIView1;
+        public DevExpress.XtraBars.Docking2010.Views.WindowsUI.PageGroup pageGroupMainNav;
+        public DevExpress.XtraBars.Docking2010.Views.WindowsUI.Document participantsDocument;
+        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.TileContainer tileContainer1;
+        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.Tile ParticipantsTile;
+        private DevExpress.XtraBars.Docking.DockManager dockManager1;
+        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.Document Calender;
+        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.Tile CalenderTile;
+        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.Document eMails;
+        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.Tile document1Tile;
+        public DevExpress.XtraBars.Docking2010.Views.WindowsUI.Document ProjectsMainNav;
+        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.Tile ProjectsTile;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemAdmin;
+        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.Tile tileAllTasksView;
+        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.Document AllTasksView;
+        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.Document KanbanBoard;
+        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.Tile tileKanban;
+        private DevExpress.XtraBars.ToastNotifications.ToastNotificationsManager notificationManager;
+        private System.Windows.Forms.Timer timerNotizen;
+        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.Document documentP3Admin;
+        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.Tile tileAdmin;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemTask;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemIssue;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemAppointment;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemProjektAdmin;
+        private DevExpress.XtraBars.BarEditItem barEditItemProjektSelektion;
+        private DevExpress.Xpo.XPCollection xpCollectionProjects;
+        private DevExpress.XtraEditors.Repository.RepositoryItemSearchLookUpEdit repositoryItemSearchLookUpEdit1;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemNotizen;
+        private DevExpress.XtraBars.BarButtonItem barButtonItemMeineArbeitszeiten;
+        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.Document DashboardDoc;
+        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.Tile tileDashBoard;
+        private DevExpress.XtraBars.SkinPaletteDropDownButtonItem skinPaletteDropDownButtonItem1;
+        private DevExpress.XtraBars.SkinPaletteDropDownButtonItem skinPaletteDropDownButtonItem2;
+        private DevExpress.XtraBars.SkinPaletteDropDownButtonItem skinPaletteDropDownButtonItem3;
+        private DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit repositoryItemCheckEdit1;
+        private DevExpress.XtraBars.BarEditItem barEditItem1;
+        private DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit repositoryItemCheckEdit2;
+        private DevExpress.XtraBars.BarButtonItem barButtonItem1;
+        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.Tile tileSearch;
+        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.Document GlobalSearch;
+        private DevExpress.XtraBars.BarButtonItem barButtonItem2;
+
+
+        private void setEmailData(bool showProfile)
+        {
+            if (dtUsers == null)
+            {
+                dtUsers = new DataTable();
+                dtUsers.Columns.Add("UserName");
+                dtUsers.Columns.Add("Password");
+                dtUsers.Columns.Add("Smtp");
+                dtUsers.Columns.Add("DisplayName");
+            }
+            DataRow dRow = dtUsers.NewRow();
+            try
+            {
+                K3Daten.globaleWerte.Instance().MailAccount.DisplayName = UserPropertiesFile.EMailAnzeigeName;
+                K3Daten.globaleWerte.Instance().MailAccount.Password = UserPropertiesFile.EMailPasswort; 
+                K3Daten.globaleWerte.Instance().MailAccount.Smtp =  UserPropertiesFile.EMailSMTP;
+                K3Daten.globaleWerte.Instance().MailAccount.UserName =  UserPropertiesFile.EMailAccount;
+                K3Daten.globaleWerte.Instance().MailAccount.Port = UserPropertiesFile.EMailSMTPPort;
+                K3Daten.globaleWerte.Instance().MailAccount.useNetWorkCredentials = UserPropertiesFile.EMailNutzeWindowsAnmeldename;
+
+                if (!string.IsNullOrEmpty(UserPropertiesFile.EMailAbweichenderLoginName)) K3Daten.globaleWerte.Instance().MailAccount.abweichenerLoginName = UserPropertiesFile.EMailAbweichenderLoginName.Trim();
+
+                if (UserPropertiesFile.EMailSSL == KursOrganizer.UserProperties.andereMenueRechte.ja)
+                {
+                    K3Daten.globaleWerte.Instance().nutzeSSLBeiEmail = true;
+                }
+                else
+                {
+                    K3Daten.globaleWerte.Instance().nutzeSSLBeiEmail = false;
+                }
+
+                dRow["UserName"] = UserPropertiesFile.EMailAccount;
+                dRow["Password"] = UserPropertiesFile.EMailPasswort;
+                dRow["Smtp"] = UserPropertiesFile.EMailSMTP;
+                dRow["DisplayName"] = UserPropertiesFile.EMailAnzeigeName;
+                dtUsers.Rows.Add(dRow);
+            }
+            catch
+            {
+                //keine Aktion
+            }
+
+            if (UserPropertiesFile == null)
+            {
+            }
+        }
+
+
+
+        private void setProps()
+        {
+            globaleWerte.EnsureInstance();
+            FileInfo fi = null;
+
+            fi = new FileInfo(@file);
+            if (fi.Exists)
+            {
+                try
+                {
+                    using (System.IO.Stream stream = System.IO.File.OpenRead(@file))
+                    {
+                        this.bformatter = new BinaryFormatter();
+                        MainProps =  (KursOrganizer.CProperties)bformatter.Deserialize(stream);
+                        stream.Close();
+                    }
+                }
+                catch
+                {
+                    XtraMessageBox.Show(P3_MainForm.TLS_KeineProgrammeinstellungengeladen);
+                    if (MainProps == null)
+                        MainProps = new KursOrganizer.CProperties();
+                }
+            }
+            else
+            {
+                XtraMessageBox.Show(P3_MainForm.TLS_KeineProgrammeinstellungengefunden);
+                MainProps = new KursOrganizer.CProperties();
+            }
+
+            if (MainProps.Replikationsmodus == KursOrganizer.CProperties.replikationsmodus.standard)
+                globaleWerte.Instance().nutzeReplikation = true;
+            else
+                globaleWerte.Instance().nutzeReplikation = false;
+
+            globaleWerte.Instance().rueckblickendeTageTermine = MainProps.KursPlanungRueckblickendeAnzeigeAbgelaufenerTerminInTagen;
+            globaleWerte.Instance().ZahlungseingangInTagenErwartetNachAusfuehrungstermin = MainProps.ZahlungseingangInTagenErwartetNachAusfuehrungstermin;
+        }
+    }
+}
