@@ -87,6 +87,8 @@ namespace DevExpress.Data.Filtering.Helpers {
         }
         public ExpressionEvaluator(EvaluatorContextDescriptor descriptor, CriteriaOperator criteria, bool caseSensitive)
             : this(descriptor, criteria, caseSensitive, null) { }
+        public ExpressionEvaluator(EvaluatorContextDescriptor descriptor, CriteriaOperator criteria)
+            : this(descriptor, criteria, false, null) { }
 
         /// <summary>The value of the criteria for <paramref name="theObject"/>.</summary>
         public object Evaluate(object theObject) {
