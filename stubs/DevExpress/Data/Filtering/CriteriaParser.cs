@@ -104,7 +104,6 @@ namespace DevExpress.Data.Filtering {
                         case 'l': value = long.Parse(num, inv); i++; break;
                         case 'm': value = decimal.Parse(num, NumberStyles.Float, inv); i++; break;
                         case 'f': value = float.Parse(num, NumberStyles.Float, inv); i++; break;
-                        case 'd': value = double.Parse(num, NumberStyles.Float, inv); i++; break;
                         default:
                             if(num.IndexOfAny(new[] { '.', 'e', 'E' }) >= 0) value = double.Parse(num, NumberStyles.Float, inv);
                             else if(int.TryParse(num, NumberStyles.None, inv, out int n)) value = n;
@@ -140,9 +139,8 @@ namespace DevExpress.Data.Filtering {
         Token Next() { return tokens[pos++]; }
 
         bool IsSymbol(string sym) { return Peek.Kind == Kind.Symbol && Peek.Text == sym; }
-        bool IsWord(string word, int offset = 0) {
-            var t = PeekAt(offset);
-            return t.Kind == Kind.Name && string.Equals(t.Text, word, StringComparison.OrdinalIgnoreCase);
+        bool IsWord(string word) {
+            return Peek.Kind == Kind.Name && string.Equals(Peek.Text, word, StringComparison.OrdinalIgnoreCase);
         }
         bool Accept(string sym) {
             if(!IsSymbol(sym)) return false;
@@ -190,14 +188,6 @@ namespace DevExpress.Data.Filtering {
                 var isNull = new UnaryOperator(UnaryOperatorType.IsNull, left);
                 return not ? new UnaryOperator(UnaryOperatorType.Not, isNull) : (CriteriaOperator)isNull;
             }
-            if(IsWord("not") && (IsWord("in", 1) || IsWord("like", 1) || IsWord("between", 1))) {
-                pos++;
-                return new UnaryOperator(UnaryOperatorType.Not, ParseComparisonTail(left));
-            }
-            return ParseComparisonTail(left);
-        }
-
-        CriteriaOperator ParseComparisonTail(CriteriaOperator left) {
             if(AcceptWord("in")) {
                 Expect("(");
                 var items = new List<CriteriaOperator>();
@@ -289,7 +279,7 @@ namespace DevExpress.Data.Filtering {
                     return ParseCall();
                 case Kind.Name when IsWord("true") || IsWord("false"):
                     pos++;
-                    return new OperandValue(IsWordText(t, "true"));
+                    return new OperandValue(string.Equals(t.Text, "true", StringComparison.OrdinalIgnoreCase));
                 case Kind.Name when IsWord("null"):
                     pos++;
                     return new OperandValue(null);
@@ -300,8 +290,6 @@ namespace DevExpress.Data.Filtering {
             }
             throw Error("unexpected '" + t.Text + "'");
         }
-
-        static bool IsWordText(Token t, string word) { return string.Equals(t.Text, word, StringComparison.OrdinalIgnoreCase); }
 
         /// <summary>A function call, or a top-level aggregate such as <c>Count()</c>.</summary>
         CriteriaOperator ParseCall() {
