@@ -22,7 +22,9 @@ namespace DevExpress.Xpo.DB
 
         protected override bool CreateDatabase(Exception openError)
         {
-            if (!(openError is MySqlException e) || e.Number != 1049) return false;   // unknown database
+            bool unknownDatabase = false;
+            for (var e = openError; e != null; e = e.InnerException) unknownDatabase |= e is MySqlException m && m.Number == 1049;
+            if (!unknownDatabase) return false;
             var b = new MySqlConnectionStringBuilder(Connection.ConnectionString);
             string db = b.Database;
             b.Database = "";
