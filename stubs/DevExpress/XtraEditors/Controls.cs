@@ -67,8 +67,7 @@ namespace DevExpress.XtraEditors.Controls
     public class ComboBoxItemCollection : Collection<object>
     {
         public event EventHandler CollectionChanged;
-        public void AddRange(object[] items) { foreach (var i in items) Add(i); }
-        public void AddRange(IEnumerable<object> items) { foreach (var i in items) Add(i); }
+        public void AddRange(System.Collections.ICollection items) { foreach (var i in items) Add(i); }
         protected override void InsertItem(int index, object item) { base.InsertItem(index, item); CollectionChanged?.Invoke(this, EventArgs.Empty); }
         protected override void RemoveItem(int index) { base.RemoveItem(index); CollectionChanged?.Invoke(this, EventArgs.Empty); }
         protected override void SetItem(int index, object item) { base.SetItem(index, item); CollectionChanged?.Invoke(this, EventArgs.Empty); }

@@ -16,6 +16,8 @@ namespace DevExpress.XtraEditors
     public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
     public enum LabelLineOrientation { Default, Horizontal, Vertical }
     public enum PopupWidthMode { Default, ContentWidth, UseEditorWidth }
+    public enum FindPanelBehavior { Default, Filter, Search }
+    public enum ColumnFilterPopupMode { Default, Classic, Excel }
 
     /// <summary>A control that gives editors their look (the layout control); the stand-in keeps only the link.</summary>
     public interface IStyleController { }
@@ -76,10 +78,10 @@ namespace DevExpress.XtraEditors
         public static bool AllowDpiScale { get; set; } = true;
         public static DefaultBoolean AllowHoverAnimation { get; set; }
         public static AnimationMode AnimationMode { get; set; }
-        public static XtraGrid.ColumnFilterPopupMode ColumnFilterPopupMode { get; set; }
+        public static ColumnFilterPopupMode ColumnFilterPopupMode { get; set; }
         public static DefaultBoolean CompactUIMode { get; set; }
         public static SettingsCompatibilityMode DefaultSettingsCompatibilityMode { get; set; }
-        public static XtraGrid.FindPanelBehavior FindPanelBehavior { get; set; }
+        public static FindPanelBehavior FindPanelBehavior { get; set; }
         public static DefaultBoolean OptimizeRemoteConnectionPerformance { get; set; }
         public static PopupAnimation PopupAnimation { get; set; }
         public static ScrollUIMode ScrollUIMode { get; set; }

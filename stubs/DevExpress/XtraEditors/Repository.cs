@@ -126,7 +126,7 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemMemoEdit : RepositoryItemTextEdit
     {
         public override string EditorTypeName => "MemoEdit";
-        public bool AllowHtmlDraw { get; set; }
+        public DefaultBoolean AllowHtmlDraw { get; set; }
         public bool UseReadOnlyAppearance { get; set; } = true;
         public ViewInfo.BaseEditViewInfo CreateViewInfo() => new ViewInfo.MemoEditViewInfo(this);
         protected override Control CreateDefaultEditor() => new MemoEdit();
@@ -325,6 +325,29 @@ namespace DevExpress.XtraEditors.Repository
         public override string EditorTypeName => "PictureEdit";
         public Size SvgImageSize { get; set; }
         protected override Control CreateDefaultEditor() => new PictureEdit();
+    }
+
+    /// <summary>Rich text in a cell; the cell shows the document's plain text.</summary>
+    public class RepositoryItemRichTextEdit : RepositoryItem
+    {
+        public override string EditorTypeName => "RichTextEdit";
+        public XtraRichEdit.DocumentFormat DocumentFormat { get; set; } = XtraRichEdit.DocumentFormat.Rtf;
+        public string EncodingWebName { get; set; }
+        public int MaxHeight { get; set; }
+        public bool ShowCaretInReadOnly { get; set; } = true;
+        public override string GetDisplayText(object value)
+        {
+            if (!(value is string s) || s.Length == 0) return base.GetDisplayText(value);
+            using (var server = new XtraRichEdit.RichEditDocumentServer())
+            {
+                switch (DocumentFormat)
+                {
+                    case XtraRichEdit.DocumentFormat.Html: server.HtmlText = s; return server.Text;
+                    case XtraRichEdit.DocumentFormat.Rtf: server.RtfText = s; return server.Text;
+                    default: return s;
+                }
+            }
+        }
     }
 
     public class RepositoryItemFilterUIEditorContainerEdit : RepositoryItem

@@ -11,9 +11,7 @@ using DevExpress.XtraEditors.Repository;
 namespace DevExpress.XtraGrid
 {
     public enum ColumnFilterMode { Value, DisplayText }
-    public enum ColumnFilterPopupMode { Default, Classic, Excel }
     public enum ColumnSortMode { Default, Value, DisplayText, Custom }
-    public enum FindPanelBehavior { Default, Filter, Search }
 
     /// <summary>A summary (sum, count...) over the rows of a view.</summary>
     public class GridSummaryItem

@@ -267,7 +267,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     public class GridOptionsBehavior
     {
         public DefaultBoolean AlignGroupSummaryInGroupRow { get; set; }
-        public bool AllowDeleteRows { get; set; }
+        public DefaultBoolean AllowDeleteRows { get; set; }
         public bool Editable { get; set; } = true;
         public bool ReadOnly { get; set; }
     }
@@ -298,7 +298,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool ShowFooter { get; set; }
         public bool ShowGroupPanel { get; set; } = true;
         public bool ShowPreview { get; set; }
-        public bool ShowPreviewRowLines { get; set; }
+        public DefaultBoolean ShowPreviewRowLines { get; set; }
     }
 
     public class RowCellClickEventArgs : EventArgs

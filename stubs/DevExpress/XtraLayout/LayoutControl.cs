@@ -158,7 +158,7 @@ namespace DevExpress.XtraLayout
         }
         public TabbedGroupPageCollection TabPages { get; }
         public CustomHeaderButtonCollection CustomHeaderButtons { get; }
-        public bool HeaderAutoFill { get; set; }
+        public DefaultBoolean HeaderAutoFill { get; set; }
         public int SelectedTabPageIndex
         {
             get => selectedIndex;
