@@ -23,7 +23,6 @@ namespace DevExpress.Data.Filtering {
             public Kind Kind;
             public string Text;     // name, bracket contents or symbol
             public object Value;
-            public override string ToString() { return Kind + " " + Text; }
         }
 
         static readonly HashSet<string> Keywords = new HashSet<string>(StringComparer.OrdinalIgnoreCase) {
