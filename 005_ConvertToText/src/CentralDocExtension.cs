@@ -5,7 +5,6 @@ using K3Daten.Struct;
 using K3AppSecurity.Diagramm;
 using K3Sys.MandantDesk.HelpersForm;
 using DevExpress.XtraRichEdit;
-using DevExpress.XtraRichEdit.Export.Rtf;
 using DevExpress.Pdf;
 using System.Printing;
 using System.Transactions;

@@ -2,7 +2,6 @@ using DevExpress.Utils;
 using DevExpress.Xpo;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGantt;
-using DevExpress.XtraGantt.Scheduling;
 using DevExpress.XtraTreeList.Nodes;
 using K3Daten;
 using System;

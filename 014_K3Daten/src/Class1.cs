@@ -1,6 +1,5 @@
 using BookingSuiteServiceReference;
 using DevExpress.Utils.About;
-using DevExpress.XtraRichEdit.Import.OpenXml;
 using GenericParsing;
 using K3.Parsing.Classes;
 using K3CEP_LIB;

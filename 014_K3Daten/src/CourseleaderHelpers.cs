@@ -1,4 +1,3 @@
-using DevExpress.RichEdit.Model;
 using DevExpress.Utils.Filtering;
 using DevExpress.Xpo;
 using DevExpress.Xpo.DB.Helpers;

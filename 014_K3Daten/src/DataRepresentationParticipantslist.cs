@@ -25,7 +25,6 @@ using DevExpress.XtraBars;
 using DevExpress.XtraLayout;
 using DevExpress.XtraRichEdit;
 using InterOP;
-using DevExpress.XtraRichEdit.Services;
 
 namespace K3Daten
 {

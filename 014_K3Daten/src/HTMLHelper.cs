@@ -6,7 +6,6 @@ using System.Text.RegularExpressions;
 using System.Web.UI.HtmlControls;
 using DevExpress.Xpo;
 using DevExpress.XtraRichEdit;
-using DevExpress.XtraRichEdit.Commands;
 using IndependentClassLibrary;
 using System.Web;
 using System.Web.UI;

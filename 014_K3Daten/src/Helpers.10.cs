@@ -6,7 +6,6 @@ using DevExpress.XtraExport.Implementation;
 using DevExpress.Xpo.DB;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using System;
-using DevExpress.XtraRichEdit.Layout.Engine;
 using System.Collections.Generic;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;

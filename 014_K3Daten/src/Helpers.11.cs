@@ -11,7 +11,6 @@ using InterOperatingK3DBAL;
 using MITETOR.classes;
 using s2industries.ZUGFeRD;
 using DevExpress.XtraRichEdit.API.Native;
-using DevExpress.XtraRichEdit.Commands;
 using System.ComponentModel.Design;
 
 namespace K3Daten

@@ -27,7 +27,6 @@ using DevExpress.XtraBars;
 using DevExpress.XtraLayout;
 using DevExpress.XtraRichEdit;
 using InterOP;
-using DevExpress.XtraRichEdit.Services;
 
 namespace K3Daten
 {

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Windows.Forms;
-using DevExpress.XtraScheduler.Outlook;
 using DevExpress.XtraScheduler;
 using System.Drawing;
 using Newtonsoft.Json;

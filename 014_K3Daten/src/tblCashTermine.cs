@@ -10,7 +10,6 @@ using System.Reflection;
 using System.IO;
 using DevExpress.Xpo.Metadata;
 using TranslationsInterOP;
-using DevExpress.XtraRichEdit.API.Layout;
 using System.Runtime.Serialization.Formatters.Binary;
 using MITETOR.classes;
 using Newtonsoft.Json;

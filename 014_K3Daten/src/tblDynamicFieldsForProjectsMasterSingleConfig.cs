@@ -1,5 +1,4 @@
 using DevExpress.Xpo;
-using DevExpress.XtraRichEdit.Commands;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -7,7 +7,6 @@ using DevExpress.Data.Filtering;
 using DevExpress.BarCodes;
 using DevExpress.Data.Mask;
 using DevExpress.Utils;
-using DevExpress.XtraRichEdit.Commands;
 using DevExpress.Xpo;
 using DevExpress.Xpo.Metadata;
 using IOHelper;

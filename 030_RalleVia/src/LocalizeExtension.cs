@@ -35,8 +35,6 @@ using Google.Apis.Translate.v2;
 using Obravio;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraBars.ToolbarForm;
-using DevExpress.XtraPivotGrid.Data;
 using DevExpress.Xpo;
 using DevExpress.Data.Filtering;
 using DevExpress.XtraBars.Docking2010.Views;

@@ -11,7 +11,6 @@ using DevExpress.Xpo;
 using DevExpress.XtraEditors;
 using System.Collections.Generic;
 using DevExpress.XtraScheduler;
-using DevExpress.XtraScheduler.Drawing;
 using DevExpress.XtraScheduler.VCalendar;
 using DevExpress.XtraScheduler.iCalendar;
 using DevExpress.Utils;

@@ -10,8 +10,6 @@ using System.Windows.Forms;
 using KursInterface;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraScheduler;
-using DevExpress.XtraScheduler.Outlook;
-using DevExpress.XtraScheduler.Outlook.Native;
 using System.Linq.Expressions;
 using haxCenterData;
 using DevExpress.Data.Filtering;

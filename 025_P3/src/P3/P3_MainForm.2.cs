@@ -9,7 +9,6 @@ using k3Projects;
 using CrashReporter;
 using DevExpress.XtraEditors;
 using DevExpress.XtraScheduler.Native;
-using DevExpress.XtraRichEdit.Import.Doc;
 using System.Security.Policy;
 using DevExpress.XtraPrinting.Caching;
 using System.Security.Cryptography;

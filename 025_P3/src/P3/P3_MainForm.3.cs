@@ -21,7 +21,6 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraRichEdit.Model;
-using DevExpress.XtraRichEdit.Services;
 using DevExpress.XtraSpellChecker.Native;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;

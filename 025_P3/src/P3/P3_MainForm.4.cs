@@ -58,7 +58,6 @@ using DevExpress.XtraGrid.Blending;
 using DevExpress.XtraReports.Extensions;
 using Independentsoft.Exchange;
 using DevExpress.XtraGrid;
-using DevExpress.XtraBars.Docking2010.Customization;
 using DevExpress.XtraBars.Docking2010.Views.WindowsUI;
 using DevExpress.XtraBars.Docking2010.Views;
 using DevExpress.XtraBars.Docking2010;

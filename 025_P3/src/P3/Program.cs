@@ -8,7 +8,6 @@ using DevExpress.UserSkins;
 using DevExpress.Skins;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
-using DevExpress.XtraBars.Controls;
 using DevExpress.XtraEditors;
 using k3PDFViever;
 

@@ -23,7 +23,6 @@ using DevExpress.XtraRichEdit.API.Native;
 using DevExpress.XtraEditors.ButtonPanel;
 using DevExpress.XtraBars.Docking2010;
 using DevExpress.XtraBars.Docking2010.Views.WindowsUI;
-using DevExpress.XtraRichEdit.Fields;
 using DevExpress.Data;
 
 namespace P3.Booking
