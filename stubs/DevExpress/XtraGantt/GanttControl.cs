@@ -265,7 +265,7 @@ namespace DevExpress.XtraGantt
         private RectangleF BarBounds(int rowIndex, TreeListNode node, DateTime from, DateTime to, out GanttControlTask task)
         {
             task = TaskOf(node);
-            if (task == null || chartColumn == null) return RectangleF.Empty;
+            if (task == null || chartColumn == null || rowIndex < 0 || rowIndex >= RowCount) return RectangleF.Empty;
             Rectangle cell = GetCellDisplayRectangle(chartColumn.Index, rowIndex, false);
             if (cell.IsEmpty) return RectangleF.Empty;
             Rectangle area = ChartArea(cell);
