@@ -215,7 +215,8 @@ namespace DevExpress.XtraBars.Docking2010.Views
         public event DocumentEventHandler DocumentClosed;
 
         public void BeginInit() { }
-        public void EndInit() { }
+        public void EndInit() => OnEndInit();
+        protected virtual void OnEndInit() { }
 
         public void BeginUpdate() { updateLock++; Host?.SuspendLayout(); }
         public void EndUpdate() { if (updateLock > 0) updateLock--; Host?.ResumeLayout(true); }
@@ -446,6 +447,12 @@ namespace DevExpress.XtraBars.Docking2010.Views.WindowsUI
         public DefaultBoolean UseSplashScreen { get; set; }
 
         protected override BaseDocument CreateDocument() => new Document();
+
+        /// <summary>The designer fills tiles and documents after the view is attached; the tiles are built when it is done.</summary>
+        protected override void OnEndInit()
+        {
+            if (Host != null && tilePanel.Visible) FillTiles();
+        }
 
         protected override Control CreateHost()
         {
