@@ -23,7 +23,7 @@ namespace DevExpress.XtraScheduler
         public TimeInterval(DateTime start, DateTime end) { Start = start; End = end; }
         public DateTime Start { get; }
         public DateTime End { get; }
-        public bool IntersectsWith(DateTime start, DateTime end) => start < End && end > Start || start == Start;
+        internal bool IntersectsWith(DateTime start, DateTime end) => start < End && end > Start || start == Start;
     }
 
     public class SchedulerStorage : System.ComponentModel.Component
@@ -135,7 +135,6 @@ namespace DevExpress.XtraScheduler
         internal Appointment(AppointmentStorage storage, object row)
         {
             AppointmentMappingInfo m = storage.Mappings;
-            SourceObject = row;
             Start = ToDate(MemberPath.Evaluate(row, m.Start));
             End = ToDate(MemberPath.Evaluate(row, m.End));
             if (End < Start) End = Start;
@@ -150,7 +149,6 @@ namespace DevExpress.XtraScheduler
         }
 
         public object Id { get; }
-        public object SourceObject { get; }
         public DateTime Start { get; }
         public DateTime End { get; }
         public string Subject { get; }

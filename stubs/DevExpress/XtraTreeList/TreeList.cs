@@ -11,7 +11,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using DevExpress.Utils;
-using DevExpress.Utils.DragDrop;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
@@ -51,7 +50,6 @@ namespace DevExpress.XtraTreeList
         public TreeListNode Node { get; }
         public object Row { get; }
         public bool IsGetData { get; }
-        public bool IsSetData => !IsGetData;
         public object Value { get; set; }
     }
 

@@ -212,7 +212,6 @@ namespace DevExpress.XtraBars.Docking2010.Views
         public event QueryControlEventHandler QueryControl;
         public event DocumentEventHandler DocumentActivated;
         public event DocumentCancelEventHandler DocumentClosing;
-        public event DocumentEventHandler DocumentClosed;
 
         public void BeginInit() { }
         public void EndInit() => OnEndInit();
@@ -268,7 +267,6 @@ namespace DevExpress.XtraBars.Docking2010.Views
             Documents.Remove(document);
             OnDocumentRemoved(document);
             if (ActiveDocument == document) ActiveDocument = null;
-            DocumentClosed?.Invoke(this, new DocumentEventArgs(document));
             document.Control?.Dispose();
         }
 

@@ -37,7 +37,6 @@ namespace DevExpress.XtraBars.Navigation
     {
         public AppearanceObject Normal { get; } = new AppearanceObject();
         public AppearanceObject Hovered { get; } = new AppearanceObject();
-        public AppearanceObject Pressed { get; } = new AppearanceObject();
     }
 
     public class AccordionOptionsHamburgerMenu

@@ -1,8 +1,8 @@
-// Stand-in for DevExpress.Utils.DragDrop (drag-and-drop arguments of a tree list: node under the mouse and where a drop would go), written from this repo's callers.
+// Stand-in for the drag-and-drop arguments of DevExpress.XtraTreeList (node under the mouse and where a drop would go; the only caller, 025 ProjectsP3.2.cs, finds them through its XtraTreeList using), written from this repo's callers.
 using System.Windows.Forms;
 using DevExpress.XtraTreeList.Nodes;
 
-namespace DevExpress.Utils.DragDrop
+namespace DevExpress.XtraTreeList
 {
     public enum DragInsertPosition { None, AsChild, Before, After }
 
