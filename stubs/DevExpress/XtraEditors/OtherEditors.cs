@@ -345,6 +345,7 @@ namespace DevExpress.XtraEditors
             }
         }
         public new string ValueMember { get => valueMember; set => valueMember = value ?? ""; }
+        public new string DisplayMember { get => base.DisplayMember; set { base.DisplayMember = value; Rebuild(); } }
         public string CheckMember
         {
             get => checkMember;
@@ -380,9 +381,10 @@ namespace DevExpress.XtraEditors
                 {
                     var view = (IList)Activator.CreateInstance(allRows.GetType());
                     foreach (var r in shown) view.Add(r);
+                    var displayMember = base.DisplayMember;
                     base.DataSource = null;
                     base.DataSource = view;
-                    base.ValueMember = "";
+                    base.DisplayMember = displayMember;
                     for (int i = 0; i < base.Items.Count; i++) base.SetItemChecked(i, checkedRows.Contains(base.Items[i]));
                 }
                 else

@@ -135,7 +135,8 @@ namespace DevExpress.XtraEditors
             foreach (var eb in Properties.Buttons)
             {
                 if (!eb.Visible) continue;
-                var b = new Button { Text = eb.DisplayText, Enabled = eb.Enabled, Width = 22, Height = 18, Margin = Padding.Empty, FlatStyle = FlatStyle.Flat, Cursor = Cursors.Default };
+                var b = new Button { Text = eb.DisplayText, Enabled = eb.Enabled, Width = 20, Height = 16, Margin = Padding.Empty, Padding = Padding.Empty, FlatStyle = FlatStyle.Flat, Cursor = Cursors.Default, Font = new Font(Font.FontFamily, 7f) };
+                b.FlatAppearance.BorderSize = 0;
                 var editorButton = eb;
                 b.Click += (s, e) => OnButtonClick(new ButtonPressedEventArgs(editorButton));
                 buttonPanel.Controls.Add(b);

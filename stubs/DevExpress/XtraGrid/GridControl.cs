@@ -47,6 +47,7 @@ namespace DevExpress.XtraGrid
             SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             MultiSelect = false;
             BackgroundColor = System.Drawing.SystemColors.Window;
+            AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
             LevelTree = new GridLevelNode();
         }
 
@@ -98,6 +99,7 @@ namespace DevExpress.XtraGrid
             if (updateCount > 0 || View == null) return;
             if (InvokeRequired) { BeginInvoke((Action)RefreshDataSource); return; }
             View.LoadRows(dataSource);
+            shownColumns = new List<GridColumn>();
             ShowView();
         }
 
@@ -137,8 +139,7 @@ namespace DevExpress.XtraGrid
         DataGridViewColumn CreateTableColumn(GridColumn c)
         {
             DataGridViewColumn col;
-            var sample = View.RowCount > 0 ? View.GetRowValue(View.GetRow(0), c) : null;
-            if (c.ColumnEdit is RepositoryItemCheckEdit || c.ColumnEdit == null && sample is bool)
+            if (c.ColumnEdit is RepositoryItemCheckEdit || c.ColumnEdit == null && IsBoolColumn(c))
                 col = new DataGridViewCheckBoxColumn { ThreeState = c.ColumnEdit is RepositoryItemCheckEdit ce && ce.AllowGrayed };
             else if (c.ColumnEdit is RepositoryItemComboBox combo && !(c.ColumnEdit is RepositoryItemMRUEdit))
             {
@@ -150,12 +151,22 @@ namespace DevExpress.XtraGrid
             col.Name = c.Name ?? c.FieldName;
             col.HeaderText = c.GetCaption();
             col.Width = c.Width > 0 ? c.Width : 75;
+            col.FillWeight = Math.Max(c.Width, 10);
             col.ReadOnly = !c.OptionsColumn.AllowEdit || c.OptionsColumn.ReadOnly || (View as GridView)?.OptionsBehavior.Editable == false;
             col.SortMode = DataGridViewColumnSortMode.Programmatic;
             col.ToolTipText = c.ToolTip ?? "";
             col.Tag = c;
             if (c.AppearanceCell.TextOptions.WordWrap == Utils.WordWrap.Wrap) col.DefaultCellStyle.WrapMode = DataGridViewTriState.True;
             return col;
+        }
+
+        bool IsBoolColumn(GridColumn c)
+        {
+            if (c.UnboundType != Data.UnboundColumnType.Bound) return c.UnboundType == Data.UnboundColumnType.Boolean;
+            var itemType = ListBindingHelper.GetListItemType(dataSource);
+            var p = itemType == null || itemType == typeof(object) ? null : TypeDescriptor.GetProperties(itemType).Find(c.FieldName, false);
+            if (p != null) return p.PropertyType == typeof(bool) || p.PropertyType == typeof(bool?);
+            return View.RowCount > 0 && View.GetRowValue(View.GetRow(0), c) is bool;
         }
 
         /// <summary>Shows the view's current rows (after filtering or sorting).</summary>
