@@ -33,8 +33,6 @@ namespace DevExpress.LookAndFeel
 
     public class DefaultLookAndFeel : Component
     {
-        public DefaultLookAndFeel() { }
-        public DefaultLookAndFeel(IContainer container) { container?.Add(this); }
         public UserLookAndFeel LookAndFeel => UserLookAndFeel.Default;
         public bool EnableBonusSkins { get; set; }
     }

@@ -86,20 +86,11 @@ namespace DevExpress.Utils
     public class FormatInfo
     {
         public string FormatString { get; set; } = "";
-        public FormatType FormatType { get; set; }
-        public string GetDisplayText(object value)
-        {
-            if (value == null) return "";
-            if (string.IsNullOrEmpty(FormatString)) return value.ToString();
-            return FormatString.Contains("{") ? string.Format(FormatString, value) : (value is IFormattable f ? f.ToString(FormatString, null) : value.ToString());
-        }
     }
 
     /// <summary>A list of images (blank placeholders where the code names none).</summary>
     public class ImageCollection : Component
     {
-        public ImageCollection() { }
-        public ImageCollection(IContainer container) { container?.Add(this); }
         public List<Image> Images { get; } = new List<Image>();
         public void Clear() => Images.Clear();
     }
@@ -107,13 +98,11 @@ namespace DevExpress.Utils
     /// <summary>Named SVG images; each image is a blank placeholder.</summary>
     public class SvgImageCollection : Component, ISupportInitialize
     {
-        readonly Dictionary<string, Svg.SvgImage> images = new Dictionary<string, Svg.SvgImage>();
-        public SvgImageCollection() { }
+        readonly List<KeyValuePair<string, Svg.SvgImage>> images = new List<KeyValuePair<string, Svg.SvgImage>>();
         public SvgImageCollection(IContainer container) { container?.Add(this); }
         public Size ImageSize { get; set; } = new Size(16, 16);
-        public void Add(string name, string uri) => images[name] = new Svg.SvgImage();
-        public Svg.SvgImage this[string name] => images.TryGetValue(name, out var i) ? i : null;
-        public int Count => images.Count;
+        public void Add(string name, string uri) => images.Add(new KeyValuePair<string, Svg.SvgImage>(name, new Svg.SvgImage()));
+        public Svg.SvgImage this[int index] => index >= 0 && index < images.Count ? images[index].Value : null;
         public void BeginInit() { }
         public void EndInit() { }
     }
@@ -169,7 +158,6 @@ namespace DevExpress.Utils.Behaviors
 {
     public class BehaviorManager : Component
     {
-        public BehaviorManager() { }
         public BehaviorManager(IContainer container) { container?.Add(this); }
     }
 }

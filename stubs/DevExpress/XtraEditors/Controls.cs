@@ -17,13 +17,11 @@ namespace DevExpress.XtraEditors.Controls
     /// <summary>A button shown at the right of a button editor.</summary>
     public class EditorButton
     {
-        public EditorButton() : this(ButtonPredefines.Ellipsis) { }
         public EditorButton(ButtonPredefines kind) { Kind = kind; }
         public ButtonPredefines Kind { get; set; }
         public string Caption { get; set; } = "";
         public bool Visible { get; set; } = true;
         public bool Enabled { get; set; } = true;
-        public object Tag { get; set; }
         public string ToolTip { get; set; }
         SuperToolTip superTip;
         public SuperToolTip SuperTip { get => superTip ?? (superTip = new SuperToolTip()); set => superTip = value; }
@@ -61,7 +59,6 @@ namespace DevExpress.XtraEditors.Controls
         public ButtonPressedEventArgs(EditorButton button) { Button = button; }
         public EditorButton Button { get; }
     }
-    public delegate void ButtonPressedEventHandler(object sender, ButtonPressedEventArgs e);
 
     /// <summary>Items of a combo box editor (plain objects).</summary>
     public class ComboBoxItemCollection : Collection<object>
@@ -77,7 +74,6 @@ namespace DevExpress.XtraEditors.Controls
     /// <summary>A column of a look-up editor's drop-down list.</summary>
     public class LookUpColumnInfo
     {
-        public LookUpColumnInfo() { }
         public LookUpColumnInfo(string fieldName, string caption) { FieldName = fieldName; Caption = caption; }
         public LookUpColumnInfo(string fieldName, string caption, int width, FormatType formatType, string formatString, bool visible,
             HorzAlignment alignment, Data.ColumnSortOrder sortOrder, DefaultBoolean allowSort) : this(fieldName, caption)
@@ -97,16 +93,13 @@ namespace DevExpress.XtraEditors.Controls
     public class LookUpColumnInfoCollection : Collection<LookUpColumnInfo>
     {
         public void AddRange(LookUpColumnInfo[] columns) { foreach (var c in columns) Add(c); }
-        public LookUpColumnInfo this[string fieldName] { get { foreach (var c in this) if (c.FieldName == fieldName) return c; return null; } }
     }
 
     /// <summary>An item of a checked list box: a value, its text and its check state.</summary>
     public class CheckedListBoxItem
     {
-        public CheckedListBoxItem() { }
         public CheckedListBoxItem(object value) { Value = value; }
         public CheckedListBoxItem(object value, string description) { Value = value; Description = description; }
-        public CheckedListBoxItem(object value, bool isChecked) { Value = value; CheckState = isChecked ? CheckState.Checked : CheckState.Unchecked; }
         public object Value { get; set; }
         public string Description { get; set; }
         public CheckState CheckState { get; set; }
@@ -117,7 +110,6 @@ namespace DevExpress.XtraEditors.Controls
     /// <summary>An option of a radio group.</summary>
     public class RadioGroupItem
     {
-        public RadioGroupItem() { }
         public RadioGroupItem(object value, string description) { Value = value; Description = description; }
         public RadioGroupItem(object value, string description, bool enabled, object tag) : this(value, description) { Enabled = enabled; Tag = tag; }
         public object Value { get; set; }

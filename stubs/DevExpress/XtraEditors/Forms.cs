@@ -94,7 +94,6 @@ namespace DevExpress.XtraEditors
     {
         readonly SaveFileDialog dialog = new SaveFileDialog();
         public string FileName { get => dialog.FileName; set => dialog.FileName = value; }
-        public DialogResult ShowDialog() => dialog.ShowDialog();
         public DialogResult ShowDialog(IWin32Window owner) => dialog.ShowDialog(owner);
         protected override void Dispose(bool disposing) { if (disposing) dialog.Dispose(); base.Dispose(disposing); }
     }

@@ -182,7 +182,6 @@ namespace DevExpress.XtraEditors
         }
         protected override object ReadEditValue() => SelectedIndex < 0 ? null : Properties.GetKeyValue(Items[SelectedIndex]);
         public int ItemIndex { get => SelectedIndex; set => SelectedIndex = value; }
-        public object GetSelectedDataRow() => SelectedIndex < 0 ? null : Items[SelectedIndex];
     }
 
     public class LookUpEdit : LookUpEditBase

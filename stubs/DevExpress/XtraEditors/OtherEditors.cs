@@ -113,7 +113,6 @@ namespace DevExpress.XtraEditors
             if (mask.Length > 1 && "NnFfCc".IndexOf(mask[0]) >= 0 && int.TryParse(mask.Substring(1), out var n)) digits = n;
             if (properties is RepositoryItemSpinEdit s && !s.IsFloatValue) digits = 0;
             if (digits >= 0) DecimalPlaces = digits;
-            ReadOnly = properties.ReadOnly;
         }
         [Bindable(true)]
         public object EditValue
@@ -173,7 +172,6 @@ namespace DevExpress.XtraEditors
             Text = properties.Caption;
             ThreeState = properties.AllowGrayed;
             if (properties.GlyphAlignment == HorzAlignment.Far) { CheckAlign = ContentAlignment.MiddleRight; TextAlign = ContentAlignment.MiddleLeft; }
-            AutoCheck = !properties.ReadOnly;
         }
         public override string Text { get => base.Text; set { base.Text = value; if (properties != null && properties.Caption != value) properties.Caption = value; } }
         [Bindable(true)]

@@ -61,7 +61,6 @@ namespace DevExpress.XtraEditors
     {
         public SimpleButton() { UseVisualStyleBackColor = true; }
         public ImageOptions ImageOptions { get; } = new ImageOptions();
-        public AppearanceObject Appearance { get; } = new AppearanceObject();
         public bool AutoWidthInLayoutControl { get; set; }
         public IStyleController StyleController { get; set; }
         SuperToolTip superTip; string toolTip;
@@ -94,7 +93,6 @@ namespace DevExpress.XtraEditors
         }
         public new SplitGroupPanel Panel1 { get; }
         public new SplitGroupPanel Panel2 { get; }
-        public bool Horizontal { get => Orientation == Orientation.Vertical; set => Orientation = value ? Orientation.Vertical : Orientation.Horizontal; }
         int splitterPosition;
         public int SplitterPosition
         {
@@ -109,7 +107,7 @@ namespace DevExpress.XtraEditors
         protected override void OnSizeChanged(EventArgs e) { base.OnSizeChanged(e); if (splitterPosition > 0) ApplySplitterPosition(); }
     }
 
-    public class TileItemElement { public string Text { get; set; } }
+    public class TileItemElement { }
     public class TileItem : Component
     {
         public string Name { get; set; }

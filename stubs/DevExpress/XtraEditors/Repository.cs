@@ -39,8 +39,6 @@ namespace DevExpress.XtraEditors.Repository
         public string Name { get; set; }
         public object Tag { get; set; }
         public bool AutoHeight { get; set; } = true;
-        bool readOnly;
-        public bool ReadOnly { get => readOnly; set { readOnly = value; OnPropertiesChanged(); } }
         string nullText = "";
         public string NullText { get => nullText; set { nullText = value; OnPropertiesChanged(); } }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
@@ -118,8 +116,6 @@ namespace DevExpress.XtraEditors.Repository
         public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
         TextEditStyles textEditStyle;
         public TextEditStyles TextEditStyle { get => textEditStyle; set { textEditStyle = value; OnPropertiesChanged(); } }
-        public event ButtonPressedEventHandler ButtonClick;
-        public void RaiseButtonClick(object editor, ButtonPressedEventArgs e) => ButtonClick?.Invoke(editor, e);
         protected override Control CreateDefaultEditor() => new ButtonEdit();
     }
 
@@ -168,7 +164,7 @@ namespace DevExpress.XtraEditors.Repository
         public Size PopupFormMinSize { get; set; }
 
         /// <summary>The rows of <see cref="DataSource"/> as a list (an IListSource is unwrapped).</summary>
-        public IList GetRows()
+        internal IList GetRows()
         {
             var src = dataSource is IListSource ls ? ls.GetList() : dataSource;
             if (src is IList list) return list;
@@ -176,7 +172,7 @@ namespace DevExpress.XtraEditors.Repository
             return new object[0];
         }
         /// <summary>Reads a member of a row (the row itself for an empty member).</summary>
-        public static object GetMemberValue(object row, string member)
+        internal static object GetMemberValue(object row, string member)
         {
             if (row == null || string.IsNullOrEmpty(member)) return row;
             object current = row;
@@ -188,7 +184,7 @@ namespace DevExpress.XtraEditors.Repository
             }
             return current;
         }
-        public object GetKeyValue(object row) => GetMemberValue(row, ValueMember);
+        internal object GetKeyValue(object row) => GetMemberValue(row, ValueMember);
         public int GetIndexByKeyValue(object keyValue)
         {
             var rows = GetRows();

@@ -44,7 +44,7 @@ namespace DevExpress.XtraEditors
         void OnPropertiesChanged(object sender, EventArgs e) => ApplyProperties();
         protected virtual void ApplyProperties()
         {
-            ReadOnly = properties.ReadOnly || properties is RepositoryItemButtonEdit b && b.TextEditStyle != TextEditStyles.Standard;
+            ReadOnly = properties is RepositoryItemButtonEdit b && b.TextEditStyle != TextEditStyles.Standard;
             if (properties.PasswordChar != '\0') PasswordChar = properties.PasswordChar;
             UseSystemPasswordChar = properties.UseSystemPasswordChar;
             if (properties.Appearance.IsFontSet) Font = properties.Appearance.Font;
@@ -122,12 +122,11 @@ namespace DevExpress.XtraEditors
     /// <summary>Text editor with buttons at its right (WinForms buttons inside the text box).</summary>
     public class ButtonEdit : TextEdit
     {
-        readonly FlowLayoutPanel buttonPanel = new FlowLayoutPanel { Dock = DockStyle.Right, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, WrapContents = false, Margin = Padding.Empty, Padding = Padding.Empty };
+        readonly FlowLayoutPanel buttonPanel = new FlowLayoutPanel { Dock = DockStyle.Right, Width = 0, WrapContents = false, Margin = Padding.Empty, Padding = Padding.Empty, Cursor = Cursors.Default };
         public ButtonEdit() { Controls.Add(buttonPanel); }
         public override string EditorTypeName => "ButtonEdit";
         public new RepositoryItemButtonEdit Properties => (RepositoryItemButtonEdit)base.Properties;
         protected override RepositoryItemTextEdit CreateProperties() => new RepositoryItemButtonEdit();
-        public event ButtonPressedEventHandler ButtonClick;
         protected override void ApplyProperties()
         {
             base.ApplyProperties();
@@ -135,18 +134,14 @@ namespace DevExpress.XtraEditors
             foreach (var eb in Properties.Buttons)
             {
                 if (!eb.Visible) continue;
-                var b = new Button { Text = eb.DisplayText, Enabled = eb.Enabled, Width = 20, Height = 16, Margin = Padding.Empty, Padding = Padding.Empty, FlatStyle = FlatStyle.Flat, Cursor = Cursors.Default, Font = new Font(Font.FontFamily, 7f) };
-                b.FlatAppearance.BorderSize = 0;
+                var b = new Button { Text = eb.DisplayText, Enabled = eb.Enabled, Width = 20, Height = 16, Margin = Padding.Empty, Padding = Padding.Empty, FlatStyle = FlatStyle.Flat, Font = new Font(Font.FontFamily, 7f) };
                 var editorButton = eb;
                 b.Click += (s, e) => OnButtonClick(new ButtonPressedEventArgs(editorButton));
                 buttonPanel.Controls.Add(b);
             }
+            buttonPanel.Width = buttonPanel.Controls.Count * 20;
         }
-        protected virtual void OnButtonClick(ButtonPressedEventArgs e)
-        {
-            ButtonClick?.Invoke(this, e);
-            Properties.RaiseButtonClick(this, e);
-        }
+        protected virtual void OnButtonClick(ButtonPressedEventArgs e) { }
     }
     public class MemoEdit : TextEdit
     {
@@ -171,7 +166,6 @@ namespace DevExpress.XtraEditors
         protected override void OnButtonClick(ButtonPressedEventArgs e)
         {
             if (e.Button.Kind == ButtonPredefines.Clear) Text = "";
-            base.OnButtonClick(e);
         }
     }
 }

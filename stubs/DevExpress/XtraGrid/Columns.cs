@@ -38,8 +38,6 @@ namespace DevExpress.XtraGrid
                 default: return null;
             }
         }
-        public string GetDisplayText(object value) =>
-            string.IsNullOrEmpty(DisplayFormat) ? value?.ToString() ?? "" : string.Format(DisplayFormat, value);
     }
     public class GridColumnSummaryItem : GridSummaryItem
     {
@@ -93,7 +91,6 @@ namespace DevExpress.XtraGrid.Columns
             set { visibleIndex = value; visible = value >= 0; Changed(); }
         }
         public int Width { get; set; } = 75;
-        public int VisibleWidth => visible ? Width : 0;
         public object Tag { get; set; }
         public string ToolTip { get; set; }
         RepositoryItem columnEdit;
@@ -114,7 +111,6 @@ namespace DevExpress.XtraGrid.Columns
                 return s;
             }
         }
-        public Views.Base.ColumnView View => view;
         void Changed() => view?.LayoutChanged();
     }
 

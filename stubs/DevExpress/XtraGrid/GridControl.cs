@@ -20,7 +20,6 @@ namespace DevExpress.XtraGrid
     public class GridLevelNode
     {
         public BaseView LevelTemplate { get; set; }
-        public string RelationName { get; set; }
         public GridLevelNodeCollection Nodes { get; } = new GridLevelNodeCollection();
     }
     public class ViewRepositoryCollection : Collection<BaseView>
@@ -152,7 +151,7 @@ namespace DevExpress.XtraGrid
             col.HeaderText = c.GetCaption();
             col.Width = c.Width > 0 ? c.Width : 75;
             col.FillWeight = Math.Max(c.Width, 10);
-            col.ReadOnly = !c.OptionsColumn.AllowEdit || c.OptionsColumn.ReadOnly || (View as GridView)?.OptionsBehavior.Editable == false;
+            col.ReadOnly = !c.OptionsColumn.AllowEdit || c.OptionsColumn.ReadOnly;
             col.SortMode = DataGridViewColumnSortMode.Programmatic;
             col.ToolTipText = c.ToolTip ?? "";
             col.Tag = c;
@@ -260,7 +259,7 @@ namespace DevExpress.XtraGrid
         protected override void OnCellClick(DataGridViewCellEventArgs e)
         {
             base.OnCellClick(e);
-            if (e.RowIndex >= 0) { mainView?.RaiseClick(); (mainView as GridView)?.RaiseRowCellClick(new RowCellClickEventArgs(e.RowIndex, Columns[Math.Max(e.ColumnIndex, 0)].Tag as GridColumn, MouseButtons.Left, 1)); }
+            if (e.RowIndex >= 0) mainView?.RaiseClick();
         }
         protected override void OnCellDoubleClick(DataGridViewCellEventArgs e)
         {

@@ -42,10 +42,8 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             if (!IsUpdating && gridControl != null && gridControl.MainView == this) gridControl.ShowView();
         }
-        public virtual void RefreshData() => LayoutChanged();
 
         public void SaveLayoutToXml(string xmlFile) { using (var s = File.Create(xmlFile)) SaveLayoutToStream(s); }
-        public void RestoreLayoutFromXml(string xmlFile) { using (var s = File.OpenRead(xmlFile)) RestoreLayoutFromStream(s); }
         public virtual void SaveLayoutToStream(Stream stream) => new XDocument(new XElement("View", new XAttribute("Name", Name ?? ""))).Save(stream);
         public virtual void RestoreLayoutFromStream(Stream stream) { }
     }
@@ -65,14 +63,6 @@ namespace DevExpress.XtraGrid.Views.Base
     }
     public delegate void CustomColumnDataEventHandler(object sender, CustomColumnDataEventArgs e);
 
-    public class FocusedRowChangedEventArgs : EventArgs
-    {
-        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle) { PrevFocusedRowHandle = prevFocusedRowHandle; FocusedRowHandle = focusedRowHandle; }
-        public int PrevFocusedRowHandle { get; }
-        public int FocusedRowHandle { get; }
-    }
-    public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
-
     /// <summary>A view made of columns over the rows of the data source: filtering, sorting, focus and selection work on those rows.</summary>
     public class ColumnView : BaseView, XtraEditors.ISearchControlClient
     {
@@ -84,7 +74,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public ColumnView() { Columns = new GridColumnCollection(this); }
         public GridColumnCollection Columns { get; }
         public event CustomColumnDataEventHandler CustomUnboundColumnData;
-        public event FocusedRowChangedEventHandler FocusedRowChanged;
 
         public IEnumerable<GridColumn> VisibleColumns => Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ToList();
 
@@ -132,7 +121,7 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         /// <summary>Reads a member path of a row: a property, a dictionary entry (ExpandoObject) or a nested path.</summary>
-        public static object ReadMember(object row, string fieldName)
+        internal static object ReadMember(object row, string fieldName)
         {
             if (row == null || string.IsNullOrEmpty(fieldName)) return null;
             object current = row;
@@ -153,7 +142,7 @@ namespace DevExpress.XtraGrid.Views.Base
             return TypeDescriptor.GetProperties(row).Find(fieldName.Split('.')[0], false) != null;
         }
         /// <summary>The value of a cell: the row's member, or for an unbound column what CustomUnboundColumnData gives.</summary>
-        public object GetRowValue(object row, GridColumn column)
+        internal object GetRowValue(object row, GridColumn column)
         {
             if (column.UnboundType == UnboundColumnType.Bound && HasMember(row, column.FieldName)) return ReadMember(row, column.FieldName);
             var e = new CustomColumnDataEventArgs(column, sourceRows.IndexOf(row), row, null, true);
@@ -161,7 +150,7 @@ namespace DevExpress.XtraGrid.Views.Base
             return e.Value;
         }
         /// <summary>Writes a cell value back to the row (or hands it to CustomUnboundColumnData for an unbound column).</summary>
-        public void SetRowValue(object row, GridColumn column, object value)
+        internal void SetRowValue(object row, GridColumn column, object value)
         {
             if (column.UnboundType == UnboundColumnType.Bound && HasMember(row, column.FieldName))
             {
@@ -183,9 +172,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public int RowCount => rows.Count;
         public object GetRow(int rowHandle) => rowHandle >= 0 && rowHandle < rows.Count ? rows[rowHandle] : null;
         public object GetFocusedRow() => GetRow(FocusedRowHandle);
-        public object GetRowCellValue(int rowHandle, GridColumn column) { var r = GetRow(rowHandle); return r == null ? null : GetRowValue(r, column); }
-        public object GetRowCellValue(int rowHandle, string fieldName) { var c = Columns.ColumnByFieldName(fieldName); return c != null ? GetRowCellValue(rowHandle, c) : ReadMember(GetRow(rowHandle), fieldName); }
-        public int GetRowHandle(int listSourceIndex) { var r = listSourceIndex >= 0 && listSourceIndex < sourceRows.Count ? sourceRows[listSourceIndex] : null; return r == null ? GridControl.InvalidRowHandle : rows.IndexOf(r); }
 
         int focusedRowHandle = GridControl.InvalidRowHandle;
         public int FocusedRowHandle
@@ -201,9 +187,7 @@ namespace DevExpress.XtraGrid.Views.Base
         internal void SetFocusedRow(int rowHandle)
         {
             if (rowHandle == focusedRowHandle) return;
-            var prev = focusedRowHandle;
             focusedRowHandle = rowHandle;
-            FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(prev, rowHandle));
         }
         public int[] GetSelectedRows() => GridControl?.GetSelectedRowHandles() ?? (FocusedRowHandle >= 0 ? new[] { FocusedRowHandle } : new int[0]);
         public void RefreshRow(int rowHandle) => GridControl?.RefreshRowCells(rowHandle);
@@ -213,12 +197,11 @@ namespace DevExpress.XtraGrid.Views.Base
             string.Join(" And ", columnFilters.Select(f => $"Contains([{f.Key}], '{f.Value}')")
                 .Concat(findText.Length > 0 ? new[] { $"Contains(*, '{findText}')" } : new string[0]));
         /// <summary>Shows only the rows whose <paramref name="fieldName"/> text contains <paramref name="text"/> (all rows for an empty text).</summary>
-        public void SetColumnFilter(string fieldName, string text)
+        internal void SetColumnFilter(string fieldName, string text)
         {
             if (string.IsNullOrEmpty(text)) columnFilters.Remove(fieldName); else columnFilters[fieldName] = text;
             RefreshRows();
         }
-        public void ClearColumnsFilter() { columnFilters.Clear(); RefreshRows(); }
         /// <summary>Search-control text: shows only the rows where a visible column contains it.</summary>
         public void ApplyFindFilter(string text) { findText = text ?? ""; RefreshRows(); }
         void RefreshRows() { ApplyFilterAndSort(); GridControl?.ShowRows(); }
@@ -229,7 +212,6 @@ namespace DevExpress.XtraGrid.Views.Base
             column.SortOrder = next;
             RefreshRows();
         }
-        public override void RefreshData() { if (GridControl != null) LoadRows(GridControl.DataSource); base.RefreshData(); }
 
         public override void SaveLayoutToStream(Stream stream) =>
             new XDocument(new XElement("View", new XAttribute("Name", Name ?? ""),
@@ -268,8 +250,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         public DefaultBoolean AlignGroupSummaryInGroupRow { get; set; }
         public DefaultBoolean AllowDeleteRows { get; set; }
-        public bool Editable { get; set; } = true;
-        public bool ReadOnly { get; set; }
     }
     public class GridOptionsClipboard
     {
@@ -301,24 +281,9 @@ namespace DevExpress.XtraGrid.Views.Grid
         public DefaultBoolean ShowPreviewRowLines { get; set; }
     }
 
-    public class RowCellClickEventArgs : EventArgs
-    {
-        public RowCellClickEventArgs(int rowHandle, GridColumn column, System.Windows.Forms.MouseButtons button, int clicks)
-        {
-            RowHandle = rowHandle; Column = column; Button = button; Clicks = clicks;
-        }
-        public int RowHandle { get; }
-        public GridColumn Column { get; }
-        public System.Windows.Forms.MouseButtons Button { get; }
-        public int Clicks { get; }
-    }
-    public delegate void RowCellClickEventHandler(object sender, RowCellClickEventArgs e);
-
     /// <summary>The table view of a grid control.</summary>
     public class GridView : ColumnView
     {
-        public GridView() { }
-        public GridView(GridControl gridControl) { GridControl = gridControl; }
         public GridOptionsBehavior OptionsBehavior { get; } = new GridOptionsBehavior();
         public GridOptionsClipboard OptionsClipboard { get; } = new GridOptionsClipboard();
         public GridOptionsMenu OptionsMenu { get; } = new GridOptionsMenu();
@@ -328,8 +293,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridSummaryItemCollection GroupSummary { get; } = new GridSummaryItemCollection();
         public string PreviewFieldName { get; set; }
         public int RowHeight { get; set; } = -1;
-        public event RowCellClickEventHandler RowCellClick;
-        internal void RaiseRowCellClick(RowCellClickEventArgs e) => RowCellClick?.Invoke(this, e);
     }
 }
 

@@ -56,7 +56,7 @@ namespace DevExpress.XtraLayout
         public LayoutGroup Parent { get; internal set; }
         internal LayoutControl OwnerControl { get; set; }
         public LayoutControl Owner => OwnerControl ?? Parent?.Owner;
-        public bool IsHidden => visibility == LayoutVisibility.Never || visibility == LayoutVisibility.OnlyInCustomization;
+        internal bool IsHidden => visibility == LayoutVisibility.Never || visibility == LayoutVisibility.OnlyInCustomization;
         protected void Relayout() => Owner?.Relayout();
         public void BeginInit() { }
         public void EndInit() { }

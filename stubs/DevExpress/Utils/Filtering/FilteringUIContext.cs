@@ -18,7 +18,6 @@ namespace DevExpress.Utils.Filtering
     public class FilteringUIContext : Component, ISupportInitialize, ICustomTypeDescriptor
     {
         readonly Dictionary<string, object> values = new Dictionary<string, object>();
-        public FilteringUIContext() { }
         public FilteringUIContext(IContainer container) { container?.Add(this); }
         public ColumnView Client { get; set; }
         public Control Control { get; set; }
