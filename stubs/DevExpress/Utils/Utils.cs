@@ -29,10 +29,7 @@ namespace DevExpress.Utils
     }
     public class ToolTipTitleItem : BaseToolTipItem { }
 
-    public class ToolTipItemCollection : Collection<BaseToolTipItem>
-    {
-        public void AddRange(IEnumerable<BaseToolTipItem> items) { foreach (var i in items) Add(i); }
-    }
+    public class ToolTipItemCollection : Collection<BaseToolTipItem> { }
 
     /// <summary>A tool tip made of title and content lines; shown as plain text.</summary>
     public class SuperToolTip

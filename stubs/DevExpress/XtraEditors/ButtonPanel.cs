@@ -9,13 +9,8 @@ namespace DevExpress.XtraEditors.ButtonPanel
     /// <summary>The changeable values of a header button.</summary>
     public interface IButtonProperties
     {
-        string Caption { get; set; }
         bool Visible { get; set; }
-        bool Enabled { get; set; }
-        bool Checked { get; set; }
         Image Image { get; set; }
-        object Tag { get; set; }
-        string ToolTip { get; set; }
     }
 
     public interface IBaseButton

@@ -98,7 +98,6 @@ namespace DevExpress.XtraEditors.Controls
     /// <summary>An item of a checked list box: a value, its text and its check state.</summary>
     public class CheckedListBoxItem
     {
-        public CheckedListBoxItem(object value) { Value = value; }
         public CheckedListBoxItem(object value, string description) { Value = value; Description = description; }
         public object Value { get; set; }
         public string Description { get; set; }

@@ -79,7 +79,6 @@ namespace DevExpress.XtraEditors
         public string ToolTip { get => toolTip; set { toolTip = value; ToolTipHelper.Apply(this, toolTip, superTip); } }
         public void ResetSuperTip() => SuperTip = null;
         public IStyleController StyleController { get; set; }
-        public IDXMenuManager MenuManager { get; set; }
     }
 
     /// <summary>Number editor over NumericUpDown; EditValue is the decimal value.</summary>
@@ -133,12 +132,7 @@ namespace DevExpress.XtraEditors
         public event EventHandler EditValueChanged;
         protected virtual void OnEditValueChanged() { EditValueChanged?.Invoke(this, EventArgs.Empty); properties?.RaiseEditValueChanged(this); }
 
-        SuperToolTip superTip; string toolTip;
-        public SuperToolTip SuperTip { get => superTip ?? (superTip = new SuperToolTip()); set { superTip = value; ToolTipHelper.Apply(this, toolTip, superTip); } }
-        public string ToolTip { get => toolTip; set { toolTip = value; ToolTipHelper.Apply(this, toolTip, superTip); } }
-        public void ResetSuperTip() => SuperTip = null;
         public IStyleController StyleController { get; set; }
-        public IDXMenuManager MenuManager { get; set; }
     }
 
     /// <summary>Calculator editor: a number box.</summary>
@@ -300,15 +294,11 @@ namespace DevExpress.XtraEditors
         readonly CheckedListBoxControl owner;
         internal CheckedListBoxItemCollection(CheckedListBoxControl owner) { this.owner = owner; }
         public int Count => owner.ItemCount;
-        public CheckedListBoxItem this[int index] => owner.GetCheckedListBoxItem(index);
-        public int Add(object value) => owner.AddItem(value as CheckedListBoxItem ?? new CheckedListBoxItem(value));
-        public int Add(object value, string description) => owner.AddItem(new CheckedListBoxItem(value, description));
         public int Add(object value, string description, CheckState checkState, bool enabled) =>
             owner.AddItem(new CheckedListBoxItem(value, description) { CheckState = checkState, Enabled = enabled });
-        public void AddRange(CheckedListBoxItem[] items) { foreach (var i in items) owner.AddItem(i); }
         public void Remove(object item) => owner.RemoveItem(item);
         public void Clear() => owner.ClearItems();
-        public IEnumerator GetEnumerator() { for (int i = 0; i < Count; i++) yield return this[i]; }
+        public IEnumerator GetEnumerator() { for (int i = 0; i < Count; i++) yield return owner.GetCheckedListBoxItem(i); }
     }
 
     /// <summary>Checked list over CheckedListBox: bound (DataSource, DisplayMember, ValueMember, CheckMember) or with its own items;

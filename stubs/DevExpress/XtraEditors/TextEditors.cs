@@ -202,8 +202,8 @@ namespace DevExpress.XtraEditors.ViewInfo
     {
         public BaseEditViewInfo(RepositoryItem item) { Item = item; }
         public RepositoryItem Item { get; }
-        public Rectangle Bounds { get; private set; }
-        public void CalcViewInfo(Graphics g) { Bounds = Item.OwnerEdit?.Bounds ?? Rectangle.Empty; }
+        /// <summary>Prepares the measuring; the stand-in measures in CalcHeight.</summary>
+        public void CalcViewInfo(Graphics g) { }
         public void Dispose() { }
     }
 

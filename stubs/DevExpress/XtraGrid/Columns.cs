@@ -119,7 +119,6 @@ namespace DevExpress.XtraGrid.Columns
         readonly Views.Base.ColumnView view;
         public GridColumnCollection(Views.Base.ColumnView view) { this.view = view; }
         public void AddRange(GridColumn[] columns) { foreach (var c in columns) Add(c); }
-        public GridColumn this[string fieldName] => this.FirstOrDefault(c => c.FieldName == fieldName) ?? this.FirstOrDefault(c => c.Name == fieldName);
         public GridColumn ColumnByFieldName(string fieldName) => this.FirstOrDefault(c => c.FieldName == fieldName);
         protected override void InsertItem(int index, GridColumn item) { item.view = view; base.InsertItem(index, item); view?.LayoutChanged(); }
         protected override void RemoveItem(int index) { this[index].view = null; base.RemoveItem(index); view?.LayoutChanged(); }

@@ -107,7 +107,7 @@ namespace DevExpress.XtraGrid
         {
             if (updateCount > 0 || View == null || IsDisposed) return;
             var view = View;
-            if (view.Columns.Count == 0 && view.RowCount > 0) AddColumnsForMembers(view);
+            if (view.Columns.Count == 0 && dataSource != null) AddColumnsForMembers(view);
             syncing++;
             try
             {
@@ -129,7 +129,8 @@ namespace DevExpress.XtraGrid
         {
             var first = view.GetRow(0);
             IEnumerable<string> names = first is IDictionary<string, object> d ? d.Keys
-                : TypeDescriptor.GetProperties(first).Cast<PropertyDescriptor>().Where(p => p.IsBrowsable).Select(p => p.Name);
+                : ListBindingHelper.GetListItemProperties(dataSource).Cast<PropertyDescriptor>().Where(p => p.IsBrowsable).Select(p => p.Name);
+            if (!names.Any()) return;
             view.BeginUpdate();
             int i = 0;
             foreach (var n in names.ToList()) view.Columns.Add(new GridColumn { FieldName = n, Name = "col" + n, Visible = true, VisibleIndex = i++ });
@@ -162,8 +163,7 @@ namespace DevExpress.XtraGrid
         bool IsBoolColumn(GridColumn c)
         {
             if (c.UnboundType != Data.UnboundColumnType.Bound) return c.UnboundType == Data.UnboundColumnType.Boolean;
-            var itemType = ListBindingHelper.GetListItemType(dataSource);
-            var p = itemType == null || itemType == typeof(object) ? null : TypeDescriptor.GetProperties(itemType).Find(c.FieldName, false);
+            var p = dataSource == null ? null : ListBindingHelper.GetListItemProperties(dataSource).Find(c.FieldName, false);
             if (p != null) return p.PropertyType == typeof(bool) || p.PropertyType == typeof(bool?);
             return View.RowCount > 0 && View.GetRowValue(View.GetRow(0), c) is bool;
         }
@@ -268,7 +268,6 @@ namespace DevExpress.XtraGrid
         }
 
         /// <summary>Writes the visible columns and rows of the main view to an xlsx file.</summary>
-        public void ExportToXlsx(string filePath) => ExportToXlsx(filePath, null);
         public void ExportToXlsx(string filePath, XtraPrinting.XlsxExportOptionsEx options)
         {
             var view = View;

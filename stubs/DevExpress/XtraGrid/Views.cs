@@ -44,22 +44,20 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         public void SaveLayoutToXml(string xmlFile) { using (var s = File.Create(xmlFile)) SaveLayoutToStream(s); }
-        public virtual void SaveLayoutToStream(Stream stream) => new XDocument(new XElement("View", new XAttribute("Name", Name ?? ""))).Save(stream);
+        internal virtual void SaveLayoutToStream(Stream stream) => new XDocument(new XElement("View", new XAttribute("Name", Name ?? ""))).Save(stream);
         public virtual void RestoreLayoutFromStream(Stream stream) { }
     }
 
     public class CustomColumnDataEventArgs : EventArgs
     {
-        public CustomColumnDataEventArgs(GridColumn column, int listSourceRowIndex, object row, object value, bool isGetData)
+        public CustomColumnDataEventArgs(GridColumn column, object row, object value, bool isGetData)
         {
-            Column = column; ListSourceRowIndex = listSourceRowIndex; Row = row; Value = value; IsGetData = isGetData;
+            Column = column; Row = row; Value = value; IsGetData = isGetData;
         }
         public GridColumn Column { get; }
-        public int ListSourceRowIndex { get; }
         public object Row { get; }
         public object Value { get; set; }
         public bool IsGetData { get; }
-        public bool IsSetData => !IsGetData;
     }
     public delegate void CustomColumnDataEventHandler(object sender, CustomColumnDataEventArgs e);
 
@@ -145,7 +143,7 @@ namespace DevExpress.XtraGrid.Views.Base
         internal object GetRowValue(object row, GridColumn column)
         {
             if (column.UnboundType == UnboundColumnType.Bound && HasMember(row, column.FieldName)) return ReadMember(row, column.FieldName);
-            var e = new CustomColumnDataEventArgs(column, sourceRows.IndexOf(row), row, null, true);
+            var e = new CustomColumnDataEventArgs(column, row, null, true);
             CustomUnboundColumnData?.Invoke(this, e);
             return e.Value;
         }
@@ -166,7 +164,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 p.SetValue(owner, value);
                 return;
             }
-            CustomUnboundColumnData?.Invoke(this, new CustomColumnDataEventArgs(column, sourceRows.IndexOf(row), row, value, false));
+            CustomUnboundColumnData?.Invoke(this, new CustomColumnDataEventArgs(column, row, value, false));
         }
 
         public int RowCount => rows.Count;
@@ -213,7 +211,7 @@ namespace DevExpress.XtraGrid.Views.Base
             RefreshRows();
         }
 
-        public override void SaveLayoutToStream(Stream stream) =>
+        internal override void SaveLayoutToStream(Stream stream) =>
             new XDocument(new XElement("View", new XAttribute("Name", Name ?? ""),
                 Columns.Select(c => new XElement("Column", new XAttribute("Name", c.Name ?? ""), new XAttribute("FieldName", c.FieldName),
                     new XAttribute("Visible", c.Visible), new XAttribute("VisibleIndex", c.VisibleIndex), new XAttribute("Width", c.Width),
@@ -300,10 +298,7 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
 {
     using DevExpress.XtraGrid.Views.Grid;
 
-    public class GridBandCollection : Collection<GridBand>
-    {
-        public void AddRange(GridBand[] bands) { foreach (var b in bands) Add(b); }
-    }
+    public class GridBandCollection : Collection<GridBand> { }
     /// <summary>A caption over a set of columns.</summary>
     public class GridBand : Component
     {

@@ -24,8 +24,8 @@ namespace DevExpress.Utils.Filtering
         public void BeginInit() { }
         public void EndInit() { }
 
-        public object GetValue(string fieldName) => values.TryGetValue(fieldName, out var v) ? v : null;
-        public void SetValue(string fieldName, object value)
+        internal object GetValue(string fieldName) => values.TryGetValue(fieldName, out var v) ? v : null;
+        internal void SetValue(string fieldName, object value)
         {
             values[fieldName] = value;
             Client?.SetColumnFilter(fieldName, value == null || value is DBNull ? "" : value.ToString());
