@@ -152,6 +152,7 @@ namespace DevExpress.XtraGrid
             col.HeaderText = c.GetCaption();
             col.Width = c.Width > 0 ? c.Width : 75;
             col.FillWeight = Math.Max(c.Width, 10);
+            col.MinimumWidth = Math.Max(Math.Min(col.Width, 60), 5);
             col.ReadOnly = !c.OptionsColumn.AllowEdit || c.OptionsColumn.ReadOnly;
             col.SortMode = DataGridViewColumnSortMode.Programmatic;
             col.ToolTipText = c.ToolTip ?? "";
