@@ -9,8 +9,11 @@ namespace DevExpress.XtraEditors.ButtonPanel
     /// <summary>The changeable values of a header button.</summary>
     public interface IButtonProperties
     {
+        string Caption { get; set; }
         bool Visible { get; set; }
+        bool Enabled { get; set; }
         Image Image { get; set; }
+        string ToolTip { get; set; }
     }
 
     public interface IBaseButton
@@ -55,7 +58,15 @@ namespace DevExpress.XtraEditors.ButtonsPanelControl
     public class GroupBoxButton : BaseButton
     {
         public GroupBoxButton() { }
+        public GroupBoxButton(string caption, bool isLeft, ButtonImageOptions imageOptions, XtraBars.Docking2010.ButtonStyle style, string toolTip,
+            int width, bool enabled, SuperToolTip superTip, bool useCaption, bool isChecked, bool visible, object tag, int groupIndex)
+        {
+            Caption = caption; IsLeft = isLeft; ImageOptions = imageOptions ?? new ButtonImageOptions(); Style = style; ToolTip = toolTip; Width = width;
+            Enabled = enabled; if (superTip != null) SuperTip = superTip; UseCaption = useCaption; Checked = isChecked; Visible = visible; Tag = tag; GroupIndex = groupIndex;
+            Image = ImageOptions.Image;
+        }
         public bool IsLeft { get; set; }
+        public XtraBars.Docking2010.ButtonStyle Style { get; set; }
         public ButtonImageOptions ImageOptions { get; set; } = new ButtonImageOptions();
         public int Width { get; set; } = -1;
         public bool UseCaption { get; set; } = true;

@@ -135,8 +135,9 @@ namespace DevExpress.XtraLayout
             if (box != null) box.Visible = false;
             foreach (var i in Items) i.Hide();
         }
-        internal void RaiseCustomButtonClick(IBaseButton button) => OnCustomButtonClick(button);
-        protected virtual void OnCustomButtonClick(IBaseButton button) { }
+        /// <summary>A header button was clicked.</summary>
+        public event XtraBars.Docking2010.BaseButtonEventHandler CustomButtonClick;
+        internal void RaiseCustomButtonClick(IBaseButton button) => CustomButtonClick?.Invoke(this, new XtraBars.Docking2010.BaseButtonEventArgs(button));
     }
 
     public class LayoutControlGroup : LayoutGroup { }
