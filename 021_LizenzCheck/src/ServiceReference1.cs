@@ -166,7 +166,7 @@ namespace LizenzCheck
 
     public enum ToolToVerify
     {
-        Buchungsserver = 1, P3, Marketingtool, WebReplikator, Dokumentenserver
+        Buchungsserver = 1, P3, Marketingtool, WebReplikator, Dokumentenserver, BuchungsserverLizensieren
       
     }
 

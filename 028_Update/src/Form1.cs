@@ -19,6 +19,8 @@ namespace Update
         public enum KindOfDownloadVersion { majorRelase, customerRelease, noUpdate };
         public static string addPath;
         public static Version usedVersion;
+        public static string updateServer = System.Configuration.ConfigurationManager.AppSettings["UpdateServer"] ?? "http://updates.example";
+        public static string licenseServer = System.Configuration.ConfigurationManager.AppSettings["LicenseServer"] ?? "http://license.example";
     }
     public class Form1 : Form
     {
@@ -70,7 +72,7 @@ namespace Update
             path = _path;
             InitializeComponent();
             LinkLabel.Link link = new LinkLabel.Link();
-            link.LinkData = "http://updates.example/ReleaseInfos.html";
+            link.LinkData = helper.updateServer + "/ReleaseInfos.html";
             this.linkLabel1.Links.Add(link);
             Icon = Resources.K3ICO1;
             string pathKursorganizer = Path.Combine(Application.StartupPath, nameSW1);
@@ -108,15 +110,15 @@ namespace Update
             string urlAddress1 = string.Empty;
             if (downloadVersion == helper.KindOfDownloadVersion.majorRelase)
             {
-                this.urlZipFile = "http://updates.example/deploy.zip";
-                this.urlZipFileSprache = "http://updates.example/deploySprache.zip";
-                urlAddress1 = "http://updates.example/version.txt";
+                this.urlZipFile = helper.updateServer + "/deploy.zip";
+                this.urlZipFileSprache = helper.updateServer + "/deploySprache.zip";
+                urlAddress1 = helper.updateServer + "/version.txt";
             }
             else
             {
-                this.urlZipFile = string.Format("http://updates.example/{0}/deploy.zip", helper.addPath);
-                this.urlZipFileSprache = string.Format("http://updates.example/{0}/deploySprache.zip", helper.addPath);
-                urlAddress1 = string.Format("http://updates.example/{0}/version.txt", helper.addPath);
+                this.urlZipFile = string.Format("{1}/{0}/deploy.zip", helper.addPath, helper.updateServer);
+                this.urlZipFileSprache = string.Format("{1}/{0}/deploySprache.zip", helper.addPath, helper.updateServer);
+                urlAddress1 = string.Format("{1}/{0}/version.txt", helper.addPath, helper.updateServer);
             }
             try
             {

@@ -177,7 +177,7 @@ namespace Update
                     if (WebIsConnected())
                     {
                         BasicHttpBinding myBinding = new BasicHttpBinding(BasicHttpSecurityMode.None);
-                        EndpointAddress myEndpoint = new EndpointAddress("http://license.example/Serials/K3Serials.svc");
+                        EndpointAddress myEndpoint = new EndpointAddress(helper.licenseServer + "/Serials/K3Serials.svc");
 
                         Uri address = new Uri("http://www.license.example");
                         WebProxy myProxy = new WebProxy();
@@ -236,8 +236,8 @@ namespace Update
         private static bool WebIsConnected()
         {
             WebProxy myProxy = new WebProxy();
-            Uri targetMal1 = new Uri("http://www.updates.example/version.txt");
-            Uri targetMal2 = new Uri("http://www.updates.example/version.txt");
+            Uri targetMal1 = new Uri(helper.updateServer + "/version.txt");
+            Uri targetMal2 = new Uri(helper.updateServer + "/version.txt");
             WebRequest myReq = WebRequest.Create(targetMal1);
 
             try
@@ -278,8 +278,8 @@ namespace Update
 
             WebClient wc = new System.Net.WebClient();
 
-            string version = "http://updates.example/version.txt";
-            string versionC = string.Format("http://updates.example/{0}/version.txt", customerPath);
+            string version = helper.updateServer + "/version.txt";
+            string versionC = string.Format("{1}/{0}/version.txt", customerPath, helper.updateServer);
 
             bool customerPathAvailible = false;
 
