@@ -130,8 +130,18 @@ namespace DevExpress.Utils.Svg
 {
     /// <summary>A vector image; the stand-in keeps no drawing and shows nothing.</summary>
     [Serializable]
+    [System.ComponentModel.TypeConverter(typeof(SvgImageConverter))]
     public class SvgImage
     {
+    }
+
+    /// <summary>Reads a form's .resx entry of an SVG image (text or bytes) as a blank placeholder image.</summary>
+    public class SvgImageConverter : System.ComponentModel.TypeConverter
+    {
+        public override bool CanConvertFrom(System.ComponentModel.ITypeDescriptorContext context, Type sourceType) =>
+            sourceType == typeof(string) || sourceType == typeof(byte[]) || base.CanConvertFrom(context, sourceType);
+        public override object ConvertFrom(System.ComponentModel.ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value) =>
+            value is string || value is byte[] ? new SvgImage() : base.ConvertFrom(context, culture, value);
     }
 }
 
