@@ -28,12 +28,13 @@ namespace DevExpress.XtraGrid
     }
 
     /// <summary>Grid: shows the rows of DataSource through the columns of MainView.</summary>
-    public class GridControl : DataGridView
+    public class GridControl : DataGridView, ISupportInitialize
     {
         public const int InvalidRowHandle = int.MinValue;
         object dataSource;
         BaseView mainView;
         int updateCount, syncing;
+        bool rowsStale = true;
         List<GridColumn> shownColumns = new List<GridColumn>();
 
         public GridControl()
@@ -91,22 +92,38 @@ namespace DevExpress.XtraGrid
 
         public void BeginUpdate() => updateCount++;
         public void EndUpdate() { if (updateCount > 0) updateCount--; RefreshDataSource(); }
+        void ISupportInitialize.BeginInit() => BeginUpdate();
+        void ISupportInitialize.EndInit() => EndUpdate();
 
         /// <summary>Reads the data source again and shows it.</summary>
         public void RefreshDataSource()
         {
-            if (updateCount > 0 || View == null) return;
+            rowsStale = true;
+            if (updateCount > 0 || View == null || View.IsUpdating) return;
             if (InvokeRequired) { BeginInvoke((Action)RefreshDataSource); return; }
+            ShowView();
+        }
+
+        /// <summary>Reads the rows of the data source if it changed since they were read (rows load when the grid shows or a row is asked for).</summary>
+        internal void EnsureRowsLoaded()
+        {
+            if (!rowsStale || View == null) return;
+            rowsStale = false;
             View.LoadRows(dataSource);
             shownColumns = new List<GridColumn>();
+        }
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
             ShowView();
         }
 
         /// <summary>Builds the table columns from the view's visible columns (all members of the rows when the view has none).</summary>
         internal void ShowView()
         {
-            if (updateCount > 0 || View == null || IsDisposed) return;
+            if (updateCount > 0 || View == null || View.IsUpdating || IsDisposed || !IsHandleCreated) return;
             var view = View;
+            EnsureRowsLoaded();
             if (view.Columns.Count == 0 && dataSource != null) AddColumnsForMembers(view);
             syncing++;
             try
@@ -176,7 +193,7 @@ namespace DevExpress.XtraGrid
             var view = View;
             var focused = view.GetFocusedRow();
             RowCount = 0;
-            RowCount = view.RowCount;
+            if (ColumnCount > 0) RowCount = view.RowCount;
             foreach (DataGridViewColumn col in Columns)
             {
                 var gc = col.Tag as GridColumn;

@@ -36,7 +36,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public void EndInit() => EndUpdate();
         public void BeginUpdate() => updateCount++;
         public void EndUpdate() { if (updateCount > 0) updateCount--; LayoutChanged(); }
-        protected bool IsUpdating => updateCount > 0;
+        internal bool IsUpdating => updateCount > 0;
         /// <summary>Shows the view's current columns and rows in its grid control.</summary>
         public virtual void LayoutChanged()
         {
@@ -167,14 +167,15 @@ namespace DevExpress.XtraGrid.Views.Base
             CustomUnboundColumnData?.Invoke(this, new CustomColumnDataEventArgs(column, row, value, false));
         }
 
-        public int RowCount => rows.Count;
-        public object GetRow(int rowHandle) => rowHandle >= 0 && rowHandle < rows.Count ? rows[rowHandle] : null;
+        List<object> Rows { get { if (GridControl?.MainView == this) GridControl.EnsureRowsLoaded(); return rows; } }
+        public int RowCount => Rows.Count;
+        public object GetRow(int rowHandle) => rowHandle >= 0 && rowHandle < Rows.Count ? rows[rowHandle] : null;
         public object GetFocusedRow() => GetRow(FocusedRowHandle);
 
         int focusedRowHandle = GridControl.InvalidRowHandle;
         public int FocusedRowHandle
         {
-            get => focusedRowHandle < rows.Count ? focusedRowHandle : GridControl.InvalidRowHandle;
+            get => focusedRowHandle < Rows.Count ? focusedRowHandle : GridControl.InvalidRowHandle;
             set
             {
                 if (value == focusedRowHandle) return;
