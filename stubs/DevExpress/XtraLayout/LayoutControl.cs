@@ -254,10 +254,16 @@ namespace DevExpress.XtraLayout
         void ShowHeaderButtons(LayoutGroup group)
         {
             var buttons = group.CustomHeaderButtons.OfType<BaseButton>().Where(b => b.Visible).ToList();
-            if (buttons.Count == 0) { if (group.headerButtons != null) group.headerButtons.Visible = false; return; }
+            if (buttons.Count == 0 && !group.ExpandButtonVisible) { if (group.headerButtons != null) group.headerButtons.Visible = false; return; }
             if (group.headerButtons == null) group.headerButtons = new FlowLayoutPanel { AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, WrapContents = false, Margin = WinPadding.Empty, Padding = WinPadding.Empty };
             var panel = group.headerButtons;
             panel.Controls.Clear();
+            if (group.ExpandButtonVisible)
+            {
+                var toggle = new Button { Text = group.Expanded ? "-" : "+", Width = 20, Height = 20, Margin = new WinPadding(1, 0, 1, 0), FlatStyle = FlatStyle.Flat };
+                toggle.Click += (s, e) => group.Expanded = !group.Expanded;
+                panel.Controls.Add(toggle);
+            }
             foreach (var b in buttons)
             {
                 var button = b;
@@ -271,10 +277,11 @@ namespace DevExpress.XtraLayout
             var textWidth = TextRenderer.MeasureText(group.Text ?? "", group.box.Font).Width + 16;
             panel.Location = group.HeaderButtonsLocation == GroupElementLocation.AfterText ? new Point(textWidth, 0) : new Point(Math.Max(textWidth, group.box.Width - panel.Width - 6), 0);
             panel.BringToFront();
-            foreach (Control wb in panel.Controls)
+            var offset = group.ExpandButtonVisible ? 1 : 0;
+            for (int i = 0; i < buttons.Count; i++)
             {
-                var b = buttons[wb.Parent.Controls.IndexOf(wb)];
-                b.Bounds = RectangleToClient(wb.RectangleToScreen(wb.ClientRectangle));
+                var wb = panel.Controls[i + offset];
+                buttons[i].Bounds = RectangleToClient(wb.RectangleToScreen(wb.ClientRectangle));
             }
         }
 
