@@ -104,6 +104,16 @@ namespace DevExpress.Utils
         public void EndInit() { }
     }
 
+    /// <summary>Image settings of a control (images are blank placeholders).</summary>
+    public class ImageOptions
+    {
+        public Image Image { get; set; }
+        public int ImageIndex { get; set; } = -1;
+        public object Images { get; set; }
+        public Svg.SvgImage SvgImage { get; set; }
+        public Size SvgImageSize { get; set; }
+    }
+
     public static class Animator
     {
         public static bool AllowFadeAnimation { get; set; } = true;

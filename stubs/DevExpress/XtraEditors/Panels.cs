@@ -6,19 +6,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.Utils;
 
-namespace DevExpress.Utils
-{
-    /// <summary>Image settings of a control (images are blank placeholders).</summary>
-    public class ImageOptions
-    {
-        public Image Image { get; set; }
-        public int ImageIndex { get; set; } = -1;
-        public object Images { get; set; }
-        public Svg.SvgImage SvgImage { get; set; }
-        public Size SvgImageSize { get; set; }
-    }
-}
-
 namespace DevExpress.XtraEditors
 {
     public class LabelControl : Label
