@@ -148,9 +148,23 @@ namespace DevExpress.XtraEditors
         IBindingList boundList;
         protected LookUpEditBase() { DropDownStyle = ComboBoxStyle.DropDownList; }
         public new RepositoryItemLookUpEditBase Properties => (RepositoryItemLookUpEditBase)base.Properties;
+        bool itemsStale = true;
+        /// <summary>The list is read when the editor is shown or a value is chosen (not while the designer code sets it up).</summary>
         protected override void ApplyProperties()
         {
             base.ApplyProperties();
+            itemsStale = true;
+            if (IsHandleCreated) FillFromDataSource();
+        }
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            if (itemsStale) FillFromDataSource();
+        }
+        void EnsureItems() { if (itemsStale) FillFromDataSource(); }
+        void FillFromDataSource()
+        {
+            itemsStale = false;
             var rows = Properties.GetRows();
             if (boundList != null) boundList.ListChanged -= OnListChanged;
             boundList = rows as IBindingList;
@@ -178,10 +192,13 @@ namespace DevExpress.XtraEditors
         }
         protected override void ShowEditValue()
         {
+            if (editValue == null && itemsStale) return;
+            EnsureItems();
             SelectedIndex = editValue == null ? -1 : string.IsNullOrEmpty(Properties.ValueMember) ? Items.IndexOf(editValue) : Properties.GetIndexByKeyValue(editValue);
         }
         protected override object ReadEditValue() => SelectedIndex < 0 ? null : Properties.GetKeyValue(Items[SelectedIndex]);
-        public int ItemIndex { get => SelectedIndex; set => SelectedIndex = value; }
+        public int ItemIndex { get { EnsureItems(); return SelectedIndex; } set { EnsureItems(); SelectedIndex = value; } }
+        protected override void OnDropDown(EventArgs e) { EnsureItems(); base.OnDropDown(e); }
     }
 
     public class LookUpEdit : LookUpEditBase
