@@ -1,6 +1,3 @@
-using CrashReporter;
-using DevExpress.Data.ExpressionEditor;
-using DevExpress.Data.Summary;
 using DevExpress.LookAndFeel;
 using DevExpress.Skins;
 using DevExpress.Utils;
@@ -11,7 +8,6 @@ using DevExpress.XtraBars.Docking;
 using DevExpress.XtraBars.Docking2010.Views;
 using DevExpress.XtraBars.FluentDesignSystem;
 using DevExpress.XtraBars.Navigation;
-using DevExpress.XtraCharts.Native;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
@@ -19,41 +15,20 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraRichEdit.Model;
-using DevExpress.XtraSpellChecker.Native;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
-using Independentsoft.Sip.Methods;
 using IronOcr;
 using k3Projects;
 using MITETOR;
 using MITETOR.classes;
-using K3.Classes.Properties;
-using K3.Data.Models;
-using K3.helper;
-using K3.Licensing.Serial;
-using K3.Logic.GraphColsTable;
-using K3.Logic.GraphColsTable.Debitor;
-using K3Communications;
+using KursOrganizer;
 using K3Daten;
 using K3Daten.Data;
-using K3Daten.Data.Models;
-using K3Daten.Excel;
-using K3Daten.Helper;
-using K3Daten.K3Variablen;
-using K3Daten.Loss;
-using K3DataControlsLibrary;
-using K3Datei.Pdf;
 using K3ExtendedSearch;
-using K3Word;
-using K3WordVerarbeitung;
-using Lokalisierung.Dict;
 using Lokalisierung.ImportLokal;
-using Lokalisierung.Tabelle;
+using LizenzCheck;
 using Obravio;
-using MSSQL;
-using MySQL;
 using OfficeOpenXml;
 using P3;
 using System;
@@ -72,7 +47,6 @@ using System.Security.Principal;
 using System.ServiceModel;
 using System.Timers;
 using System.Windows.Forms;
-using TranslationStrings;
 using XmlFiles;
 using Timer = System.Windows.Forms.Timer;
 
@@ -669,7 +643,7 @@ namespace P3
                 try
                 {
                     dsLegacy.ReadXml(Path.Combine(Path.Combine(K3Daten.streamHelper.AssemblyDirectory, "xml"), "Legacy.xml"));
-                    globaleWerte.Instance().dsLegacy = this.dsLegacy;
+                    globaleWerte.Instance().dsLegacy = dsLegacy;
                 }
                 catch (Exception ex)
                 {

@@ -17,7 +17,6 @@ using MITETOR;
 using Datenbank.Login;
 using K3Daten;
 using K3Daten.Data;
-using K3Daten.LoginModule.Datenbank;
 using Microsoft.Win32;
 using System.Collections.Generic;
 using DevExpress.Xpo;

@@ -1,6 +1,7 @@
 using System;
 using DevExpress.XtraBars.FluentDesignSystem;
 using MITETOR;
+using MITETOR.classes;
 using K3Daten;
 using k3Projects;
 

@@ -14,21 +14,13 @@ using DevExpress.XtraLayout;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraPivotGrid;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraPrintingLinks;
 using DevExpress.XtraRichEdit;
 using DevExpress.XtraScheduler;
 using DevExpress.XtraSplashScreen;
 using DevExpress.XtraTreeList;
-using K3DataControlsLibrary;
 using Lokalisierung.ImportLokal;
-using Programm;
-using Programm.Provider;
-using CrashReporter;
-using k3PDFViever;
 using K3Daten;
-using K3ExtendedSearch.Expander;
 using k3Projects;
-using K3RTFControl;
 using System;
 using System.Data;
 
@@ -36,9 +28,8 @@ using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 using System.Windows.Forms;
-using static K3DataControlsLibrary.MyRichTextBox;
-using DevExpress.Office.History;
 using XmlFiles;
+using RalleVia;
 
 namespace P3
 {
@@ -61,9 +52,7 @@ namespace P3
         private readonly PersistentSettingFileReader psfReader;
         //Delegate für Anruf
         public sipcallincomingDelegate openparticipant;
-        public delegate void sipcallincomingDelegate(System.Data.DataRow  parReference);
         public popupDelegate openpopup;
-        public delegate void popupDelegate(frmPopup parentControl, frmPopup.popUpType type, System.Data.DataRow parReference);
         mySIPclient sipclient;
 
         //Attention variables must not be initialized in load-methodes with null
@@ -72,55 +61,6 @@ namespace P3
         bool emailupdate;
 
         private DevExpress.XtraBars.Alerter.AlertControl alertControl;
-        private DevExpress.XtraBars.FluentDesignSystem.FluentDesignFormContainer fluentDesignFormContainer1;
-        private DevExpress.XtraBars.FluentDesignSystem.FluentDesignFormControl fluentDesignFormControl1;
-        private DevExpress.XtraLayout.LayoutControl layoutControl1;
-        private DevExpress.XtraLayout.LayoutControlGroup Root;
-        private DevExpress.XtraBars.Docking2010.DocumentManager documentManager1;
-        private DevExpress.XtraSplashScreen.SplashScreenManager splashScreenManager1;
-        private DevExpress.XtraBars.SkinBarSubItem skinBarSubItem1;
-        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.WindowsUIView windowsUIView1;
-        public DevExpress.XtraBars.Docking2010.Views.WindowsUI.PageGroup pageGroupMainNav;
-        public DevExpress.XtraBars.Docking2010.Views.WindowsUI.Document participantsDocument;
-        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.TileContainer tileContainer1;
-        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.Tile ParticipantsTile;
-        private DevExpress.XtraBars.Docking.DockManager dockManager1;
-        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.Document Calender;
-        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.Tile CalenderTile;
-        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.Document eMails;
-        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.Tile document1Tile;
-        public DevExpress.XtraBars.Docking2010.Views.WindowsUI.Document ProjectsMainNav;
-        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.Tile ProjectsTile;
-        private DevExpress.XtraBars.BarButtonItem barButtonItemAdmin;
-        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.Tile tileAllTasksView;
-        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.Document AllTasksView;
-        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.Document KanbanBoard;
-        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.Tile tileKanban;
-        private DevExpress.XtraBars.ToastNotifications.ToastNotificationsManager notificationManager;
-        private System.Windows.Forms.Timer timerNotizen;
-        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.Document documentP3Admin;
-        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.Tile tileAdmin;
-        private DevExpress.XtraBars.BarButtonItem barButtonItemTask;
-        private DevExpress.XtraBars.BarButtonItem barButtonItemIssue;
-        private DevExpress.XtraBars.BarButtonItem barButtonItemAppointment;
-        private DevExpress.XtraBars.BarButtonItem barButtonItemProjektAdmin;
-        private DevExpress.XtraBars.BarEditItem barEditItemProjektSelektion;
-        private DevExpress.Xpo.XPCollection xpCollectionProjects;
-        private DevExpress.XtraEditors.Repository.RepositoryItemSearchLookUpEdit repositoryItemSearchLookUpEdit1;
-        private DevExpress.XtraBars.BarButtonItem barButtonItemNotizen;
-        private DevExpress.XtraBars.BarButtonItem barButtonItemMeineArbeitszeiten;
-        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.Document DashboardDoc;
-        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.Tile tileDashBoard;
-        private DevExpress.XtraBars.SkinPaletteDropDownButtonItem skinPaletteDropDownButtonItem1;
-        private DevExpress.XtraBars.SkinPaletteDropDownButtonItem skinPaletteDropDownButtonItem2;
-        private DevExpress.XtraBars.SkinPaletteDropDownButtonItem skinPaletteDropDownButtonItem3;
-        private DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit repositoryItemCheckEdit1;
-        private DevExpress.XtraBars.BarEditItem barEditItem1;
-        private DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit repositoryItemCheckEdit2;
-        private DevExpress.XtraBars.BarButtonItem barButtonItem1;
-        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.Tile tileSearch;
-        private DevExpress.XtraBars.Docking2010.Views.WindowsUI.Document GlobalSearch;
-        private DevExpress.XtraBars.BarButtonItem barButtonItem2;
 
 
         private void setEmailData(bool showProfile)

@@ -9,7 +9,7 @@ using DevExpress.Skins;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
-using k3PDFViever;
+using LizenzCheck;
 
 namespace P3
 {
@@ -131,13 +131,14 @@ namespace P3
             // report mail to 587 with SSL.
             int foundport = 25;
             bool sslOK = false;
+            string smtpHost = System.Configuration.ConfigurationManager.AppSettings["SmtpHost"] ?? "smtp.1und1.de";
             using (var tcpClient = new TcpClient())
             {
                 try
                 {
                     // This blocks startup until the connect succeeds or fails. Any failure,
                     // including DNS errors, keeps the defaults.
-                    tcpClient.Connect("smtp.1und1.de", 587);
+                    tcpClient.Connect(smtpHost, 587);
                     Console.WriteLine("Port open");
                     foundport = 587;
                     sslOK = true;
@@ -157,7 +158,7 @@ namespace P3
                 IncludeScreenshot = false,
                 CaptureScreen = false,
                 AnalyzeWithDoctorDump = false,
-                SmtpHost = "smtp.1und1.de",
+                SmtpHost = smtpHost,
                 Port = foundport,
                 EnableSSL = sslOK,
                 UserName = "ticket@support.example",

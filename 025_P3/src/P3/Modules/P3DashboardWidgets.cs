@@ -1,0 +1,11 @@
+using DevExpress.XtraEditors;
+
+namespace P3.Modules
+{
+    /// <summary>
+    /// The "Dashboard" tile of the main window. Written under issue 8; here only what the main window calls.
+    /// </summary>
+    public class P3DashboardWidgets : XtraUserControl
+    {
+    }
+}
