@@ -40,7 +40,7 @@ namespace Lokalisierung.ImportLokal
         public XmlNodeList ImportGlobals(string Tag)
         {
             string path = Path.Combine(
-                Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase), "xml");
+                Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath), "xml");
             // The localization file is opened anew on every call. Nothing is cached between calls.
             CXMLHandler handler = new CXMLHandler(path + "\\loc_DE.xml");
             XmlNodeList nodeList = handler.ReadList(Tag);
@@ -100,7 +100,7 @@ namespace Lokalisierung.ImportLokal
            try
            {
                string path = Path.Combine(
-                   Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase), "xml");
+                   Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath), "xml");
                CXMLHandler handler = new CXMLHandler(path + "\\settings.xml");
                _local = handler.ReadString("Localization");
                _server = handler.ReadString("Server");

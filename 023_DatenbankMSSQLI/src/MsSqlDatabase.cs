@@ -15,7 +15,7 @@ using Datenbank.DBAL;
 
 namespace Datenbank.MSSQLI
 {
-    public class MsSqlDatabase : CDBAL
+    public class CMSSQLI : CDBAL
     {
         #region variables
 
@@ -53,7 +53,7 @@ namespace Datenbank.MSSQLI
 
         #region Construktor
 
-        public MsSqlDatabase(string _server, string _database, string _UserName, string _pwd, string _databaseMedia, string _port = "1433")
+        public CMSSQLI(string _server, string _database, string _UserName, string _pwd, string _databaseMedia, string _port = "1433")
         {
             // variablen aus dbconnection an CDBConnection
             database = _database;

@@ -43,7 +43,7 @@ namespace Datenbank.MySQL
             username = _UserName;
             pwd = _pwd;
 
-            ConnectString = String.Format(ConnectStringFormat, _server, _database, _UserName, _pwd);
+            ConnectString = String.Format(ConnectStringFormat, _server, _database, _UserName, _pwd, 3306, 500);
             G_connect = new MySqlConnection(ConnectString);
 
         }
@@ -57,6 +57,7 @@ namespace Datenbank.MySQL
 
             ConnectString = String.Format(ConnectStringFormat, _server, _database, _UserName, _pwd, port, 500);
             G_connect = new MySqlConnection(ConnectString);
+            g_connectMedia = new MySqlConnection(String.Format(ConnectStringFormatMedia, _server, _databaseMedia, _UserName, _pwd));
             string conn = MySqlConnectionProvider.GetConnectionString(_server, _UserName, _pwd, _database);
 
             if (port != "3306")
@@ -78,6 +79,7 @@ namespace Datenbank.MySQL
 
             ConnectString = String.Format(ConnectStringFormatSSL, _server, _database, _UserName, _pwd, port, 500);
             G_connect = new MySqlConnection(ConnectString);
+            g_connectMedia = new MySqlConnection(String.Format(ConnectStringFormatMedia, _server, _databaseMedia, _UserName, _pwd));
             string conn = MySqlConnectionProvider.GetConnectionString(_server, _UserName, _pwd, _database);
 
             if (port != "3306")
@@ -97,8 +99,9 @@ namespace Datenbank.MySQL
             pwd = _pwd;
             port = _port;
 
-            ConnectString = String.Format(ConnectStringFormat, _server, _database, _UserName, _pwd, port);
+            ConnectString = String.Format(ConnectStringFormat, _server, _database, _UserName, _pwd, port, 500);
             G_connect = new MySqlConnection(ConnectString);
+            g_connectMedia = new MySqlConnection(String.Format(ConnectStringFormatMedia, _server, _databaseMedia, _UserName, _pwd));
             dbSession();
         }
 
@@ -341,7 +344,7 @@ namespace Datenbank.MySQL
                     }
                     catch
                     {
-                        return null;
+                        throw;
                     }
                 }
                 catch (MySql.Data.MySqlClient.MySqlException ex)
@@ -380,7 +383,7 @@ namespace Datenbank.MySQL
                 }
                 catch (MySql.Data.MySqlClient.MySqlException ex)
                 {
-                    if (ex.Message.Contains("Duplicate") | ex.Message.Contains("Fatal error"))
+                    if (ex.Message.Contains("Fatal error"))
                     {
                         OpenSession();
                         continue;

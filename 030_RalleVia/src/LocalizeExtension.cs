@@ -46,7 +46,7 @@ using System.Drawing.Drawing2D;
 using DevExpress.XtraDataLayout;
 using DevExpress.Utils;
 
-namespace RalleVia
+namespace K3Daten
 {
 public static class LocalizeExtension  
 {
@@ -577,10 +577,10 @@ public static class LocalizeExtension
         List<string> MyList = new List<string>();
         MyAssembly MyDeserializedAssembly = new MyAssembly();
 
-        // A file qualifies when its path contains "\<AssemblyName>_" and it ends with
+        // A file qualifies when its name starts with "<AssemblyName>_" and it ends with
         // "<Language>.json". For example, assembly RalleVia with English selects a file like
         // "...\ObravioFiles\RalleVia_1_English.json".
-        MyList = Directory.GetFiles(DirectoryForSerialization).Where(x => x.Contains(@"\" + AssemblyName + '_') && x.EndsWith(AdjustedCountryCode.ToString() + ".json")).ToList();
+        MyList = Directory.GetFiles(DirectoryForSerialization).Where(x => x.Contains(Path.DirectorySeparatorChar + AssemblyName + '_') && x.EndsWith(AdjustedCountryCode.ToString() + ".json")).ToList();
 
         // Exactly one matching file is required. With none, or with two or more (such as two
         // English files for the same assembly), the method returns and the document stays

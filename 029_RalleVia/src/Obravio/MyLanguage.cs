@@ -5,12 +5,13 @@ namespace Obravio {
     /// Values count up from 0 by position, so reordering changes stored numbers.
     /// </summary>
     public enum MyLanguage {
-        _None,
-        _DE,
-        _GB,
-        _FR,
-        _IT,
+        NotSet,
+        German,
+        English,
+        French,
+        Italian,
         _Original,
-        _Other
+        _Other,
+        Deutsch = German
     }
 }

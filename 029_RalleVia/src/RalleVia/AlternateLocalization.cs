@@ -5,7 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 
-namespace RalleVia
+namespace K3Daten
 {
     public static class AlternateLocalization
     {
@@ -154,7 +154,7 @@ namespace RalleVia
             }
 
             // With German selected, no lookup happens at all.
-            if (AdjustedCountryCode == Obravio.MyLanguage._DE) return text;
+            if (AdjustedCountryCode == Obravio.MyLanguage.German) return text;
 
             // While the lexicon stays empty, every call reads the database record again, so an
             // empty lexicon costs one query per text.

@@ -2,7 +2,7 @@ using DevExpress.Xpo;
 using System;
 using System.Threading.Tasks;
 
-namespace RalleVia
+namespace K3Daten
 {
     public class TranslationStrings
     {
