@@ -37,6 +37,7 @@ namespace DevExpress.Xpo
         public Session(IDataLayer layer, params IDisposable[] disposeOnDisconnect)
         {
             dataLayer = layer;
+            IsConnected = layer != null;
             objectsToDisposeOnDisconnect = disposeOnDisconnect;
             OptimisticLockingReadBehavior = XpoDefault.OptimisticLockingReadBehavior;
             CaseSensitive = XpoDefault.DefaultCaseSensitive;
@@ -45,14 +46,23 @@ namespace DevExpress.Xpo
         public static Session DefaultSession => XpoDefault.Session;
         Session ISessionProvider.Session => this;
 
-        /// <summary>The data layer given to the constructor, else XpoDefault.DataLayer at the time of use.</summary>
+        /// <summary>The data layer given to the constructor or taken at the first data access, else XpoDefault.DataLayer.</summary>
         public IDataLayer DataLayer
         {
             get => dataLayer ?? XpoDefault.DataLayer;
             set => dataLayer = value;
         }
 
-        IDataLayer Layer => DataLayer ?? throw new InvalidOperationException("The session has no data layer (XpoDefault.DataLayer is not set).");
+        /// <summary>The data layer for a data access; a session made without one takes XpoDefault.DataLayer now.</summary>
+        IDataLayer Layer
+        {
+            get
+            {
+                if (dataLayer == null) dataLayer = XpoDefault.DataLayer ?? throw new InvalidOperationException("The session has no data layer (XpoDefault.DataLayer is not set).");
+                IsConnected = true;
+                return dataLayer;
+            }
+        }
         public XPDictionary Dictionary => DataLayer?.Dictionary ?? XpoDefault.Dictionary;
         public IDbConnection Connection => DataLayer?.Connection;
         public bool CaseSensitive { get; set; }
@@ -67,7 +77,7 @@ namespace DevExpress.Xpo
 
         public void Connect()
         {
-            var c = Connection;
+            var c = Layer.Connection;
             if (c != null && c.State != ConnectionState.Open) lock (Layer) { if (c.State != ConnectionState.Open) c.Open(); }
             IsConnected = true;
         }
@@ -152,7 +162,6 @@ namespace DevExpress.Xpo
         {
             lock (Sync)
             {
-                IsConnected = true;
                 var root = classInfo.RootClass;
                 EnsureSchema(classInfo);
                 var layer = Layer;
