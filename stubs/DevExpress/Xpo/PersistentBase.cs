@@ -82,7 +82,6 @@ namespace DevExpress.Xpo
         protected virtual void OnChanged(string propertyName, object oldValue, object newValue)
         {
             if (IsLoading) return;
-            session.ObjectChanged(this);
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
 
@@ -93,13 +92,13 @@ namespace DevExpress.Xpo
             if (typeof(T) == typeof(byte[]) ? ReferenceEquals(oldValue, newValue) : EqualityComparer<T>.Default.Equals(oldValue, newValue)) return false;
             propertyValueHolder = newValue;
             if (IsLoading) return true;
+            // recorded under the name given, which some setters write differently from the property:
+            // a changed object writes all its persistent members anyway
+            if (!ModifiedOldValues.ContainsKey(propertyName)) ModifiedOldValues[propertyName] = oldValue;
+            session.ObjectChanged(this);
             var member = classInfo.FindMember(propertyName);
-            if (member != null)
-            {
-                member.SetModified(this, oldValue);
-                if (member.ReferenceType != null && member.AssociationName != null)
-                    session.ReferenceChanged(this, member, oldValue as PersistentBase, newValue as PersistentBase);
-            }
+            if (member != null && member.ReferenceType != null && member.AssociationName != null && member.MemberType.IsAssignableFrom(typeof(T)))
+                session.ReferenceChanged(this, member, oldValue as PersistentBase, newValue as PersistentBase);
             OnChanged(propertyName, oldValue, newValue);
             return true;
         }
@@ -131,6 +130,7 @@ namespace DevExpress.Xpo
             dv.Value = value;
             if (IsLoading) { dv.Loaded = true; return true; }
             dv.Modified = true;
+            session.ObjectChanged(this);
             OnChanged(propertyName, old, value);
             return true;
         }
