@@ -39,6 +39,8 @@ namespace DevExpress.Xpo
 
         internal sealed class DelayedValue { public object Value; public bool Loaded; public bool Modified; }
 
+        /// <summary>Makes the object in Session.DefaultSession.</summary>
+        protected PersistentBase() : this(null, null) { }
         protected PersistentBase(Session session) : this(session, null) { }
 
         protected PersistentBase(Session session, XPClassInfo classInfo)
@@ -176,6 +178,7 @@ namespace DevExpress.Xpo
     /// <summary>A persistent object with Save, Delete and Reload and member access by name.</summary>
     public abstract class XPBaseObject : PersistentBase
     {
+        protected XPBaseObject() { }
         protected XPBaseObject(Session session) : base(session) { }
         protected XPBaseObject(Session session, XPClassInfo classInfo) : base(session, classInfo) { }
 
@@ -189,6 +192,7 @@ namespace DevExpress.Xpo
     /// <summary>With OptimisticLockField and GCRecord (Delete marks the row, queries skip it).</summary>
     public abstract class XPCustomObject : XPBaseObject
     {
+        protected XPCustomObject() { }
         protected XPCustomObject(Session session) : base(session) { }
         protected XPCustomObject(Session session, XPClassInfo classInfo) : base(session, classInfo) { }
     }
@@ -197,6 +201,7 @@ namespace DevExpress.Xpo
     public abstract class XPObject : XPCustomObject
     {
         int oid = -1;
+        protected XPObject() { }
         protected XPObject(Session session) : base(session) { }
         protected XPObject(Session session, XPClassInfo classInfo) : base(session, classInfo) { }
 
@@ -211,6 +216,7 @@ namespace DevExpress.Xpo
     [OptimisticLocking(false), DeferredDeletion(false)]
     public abstract class XPLiteObject : XPBaseObject
     {
+        protected XPLiteObject() { }
         protected XPLiteObject(Session session) : base(session) { }
         protected XPLiteObject(Session session, XPClassInfo classInfo) : base(session, classInfo) { }
     }
