@@ -60,8 +60,9 @@ namespace DevExpress.Xpo
             lock (SyncRoot)
             {
                 if (!classInfo.IsPersistent || schemaDone.Contains(classInfo)) return;
-                var tables = Dictionary.GetDataStoreSchema(classInfo.ClassType);
                 schemaDone.Add(classInfo);
+                if (AutoCreateOption == AutoCreateOption.None || AutoCreateOption == AutoCreateOption.SchemaAlreadyExists) return;
+                var tables = Dictionary.GetDataStoreSchema(classInfo.ClassType);
                 ConnectionProvider.UpdateSchema(false, tables);
             }
         }

@@ -134,9 +134,6 @@ namespace DevExpress.Xpo
 
         public bool IsNewObject(object theObject) => theObject is PersistentBase pb && pb.isNew;
 
-        /// <summary>Whether the object is written by CommitChanges (always false outside a UnitOfWork).</summary>
-        public virtual bool IsObjectToSave(object theObject) => false;
-
         internal virtual void RegisterNewObject(PersistentBase obj) { }
         internal virtual void ObjectChanged(PersistentBase obj) { }
 

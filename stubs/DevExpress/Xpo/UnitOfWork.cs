@@ -38,9 +38,6 @@ namespace DevExpress.Xpo
             if (theObject is PersistentBase pb && !pb.isDeleted) { pb.saveRequested = true; Track(pb); }
         }
 
-        public override bool IsObjectToSave(object theObject)
-            => theObject is PersistentBase pb && trackedSet.Contains(pb) && NeedsSave(pb);
-
         internal override void AddDue(List<PersistentBase> saves, bool withReferenced)
         {
             foreach (var o in tracked.ToList()) if (NeedsSave(o) && !saves.Contains(o)) saves.Add(o);

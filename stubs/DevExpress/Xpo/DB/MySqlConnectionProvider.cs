@@ -111,7 +111,8 @@ namespace DevExpress.Xpo.DB
             var result = new Dictionary<string, HashSet<string>>(StringComparer.OrdinalIgnoreCase);
             using (var cmd = CreateCommand())
             {
-                cmd.CommandText = "SELECT TABLE_NAME, COLUMN_NAME FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = DATABASE()";
+                var names = tableNames.Distinct().Select((t, i) => { AddParameter(cmd, ParameterName(i), t); return ParameterName(i); }).ToList();
+                cmd.CommandText = "SELECT TABLE_NAME, COLUMN_NAME FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME IN (" + string.Join(", ", names) + ")";
                 using (var r = cmd.ExecuteReader())
                     while (r.Read())
                     {
