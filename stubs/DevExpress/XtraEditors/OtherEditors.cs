@@ -79,7 +79,6 @@ namespace DevExpress.XtraEditors
         public string ToolTip { get => toolTip; set { toolTip = value; ToolTipHelper.Apply(this, toolTip, superTip); } }
         public void ResetSuperTip() => SuperTip = null;
         public IStyleController StyleController { get; set; }
-        public IDXMenuManager MenuManager { get; set; }
     }
 
     /// <summary>Number editor over NumericUpDown; EditValue is the decimal value.</summary>
@@ -113,7 +112,6 @@ namespace DevExpress.XtraEditors
             if (mask.Length > 1 && "NnFfCc".IndexOf(mask[0]) >= 0 && int.TryParse(mask.Substring(1), out var n)) digits = n;
             if (properties is RepositoryItemSpinEdit s && !s.IsFloatValue) digits = 0;
             if (digits >= 0) DecimalPlaces = digits;
-            ReadOnly = properties.ReadOnly;
         }
         [Bindable(true)]
         public object EditValue
@@ -134,12 +132,7 @@ namespace DevExpress.XtraEditors
         public event EventHandler EditValueChanged;
         protected virtual void OnEditValueChanged() { EditValueChanged?.Invoke(this, EventArgs.Empty); properties?.RaiseEditValueChanged(this); }
 
-        SuperToolTip superTip; string toolTip;
-        public SuperToolTip SuperTip { get => superTip ?? (superTip = new SuperToolTip()); set { superTip = value; ToolTipHelper.Apply(this, toolTip, superTip); } }
-        public string ToolTip { get => toolTip; set { toolTip = value; ToolTipHelper.Apply(this, toolTip, superTip); } }
-        public void ResetSuperTip() => SuperTip = null;
         public IStyleController StyleController { get; set; }
-        public IDXMenuManager MenuManager { get; set; }
     }
 
     /// <summary>Calculator editor: a number box.</summary>
@@ -173,7 +166,6 @@ namespace DevExpress.XtraEditors
             Text = properties.Caption;
             ThreeState = properties.AllowGrayed;
             if (properties.GlyphAlignment == HorzAlignment.Far) { CheckAlign = ContentAlignment.MiddleRight; TextAlign = ContentAlignment.MiddleLeft; }
-            AutoCheck = !properties.ReadOnly;
         }
         public override string Text { get => base.Text; set { base.Text = value; if (properties != null && properties.Caption != value) properties.Caption = value; } }
         [Bindable(true)]
@@ -302,15 +294,11 @@ namespace DevExpress.XtraEditors
         readonly CheckedListBoxControl owner;
         internal CheckedListBoxItemCollection(CheckedListBoxControl owner) { this.owner = owner; }
         public int Count => owner.ItemCount;
-        public CheckedListBoxItem this[int index] => owner.GetCheckedListBoxItem(index);
-        public int Add(object value) => owner.AddItem(value as CheckedListBoxItem ?? new CheckedListBoxItem(value));
-        public int Add(object value, string description) => owner.AddItem(new CheckedListBoxItem(value, description));
         public int Add(object value, string description, CheckState checkState, bool enabled) =>
             owner.AddItem(new CheckedListBoxItem(value, description) { CheckState = checkState, Enabled = enabled });
-        public void AddRange(CheckedListBoxItem[] items) { foreach (var i in items) owner.AddItem(i); }
         public void Remove(object item) => owner.RemoveItem(item);
         public void Clear() => owner.ClearItems();
-        public IEnumerator GetEnumerator() { for (int i = 0; i < Count; i++) yield return this[i]; }
+        public IEnumerator GetEnumerator() { for (int i = 0; i < Count; i++) yield return owner.GetCheckedListBoxItem(i); }
     }
 
     /// <summary>Checked list over CheckedListBox: bound (DataSource, DisplayMember, ValueMember, CheckMember) or with its own items;
@@ -345,6 +333,7 @@ namespace DevExpress.XtraEditors
             }
         }
         public new string ValueMember { get => valueMember; set => valueMember = value ?? ""; }
+        public new string DisplayMember { get => base.DisplayMember; set { base.DisplayMember = value; Rebuild(); } }
         public string CheckMember
         {
             get => checkMember;
@@ -380,9 +369,10 @@ namespace DevExpress.XtraEditors
                 {
                     var view = (IList)Activator.CreateInstance(allRows.GetType());
                     foreach (var r in shown) view.Add(r);
+                    var displayMember = base.DisplayMember;
                     base.DataSource = null;
                     base.DataSource = view;
-                    base.ValueMember = "";
+                    base.DisplayMember = displayMember;
                     for (int i = 0; i < base.Items.Count; i++) base.SetItemChecked(i, checkedRows.Contains(base.Items[i]));
                 }
                 else

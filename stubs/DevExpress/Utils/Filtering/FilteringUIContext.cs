@@ -18,15 +18,14 @@ namespace DevExpress.Utils.Filtering
     public class FilteringUIContext : Component, ISupportInitialize, ICustomTypeDescriptor
     {
         readonly Dictionary<string, object> values = new Dictionary<string, object>();
-        public FilteringUIContext() { }
         public FilteringUIContext(IContainer container) { container?.Add(this); }
         public ColumnView Client { get; set; }
         public Control Control { get; set; }
         public void BeginInit() { }
         public void EndInit() { }
 
-        public object GetValue(string fieldName) => values.TryGetValue(fieldName, out var v) ? v : null;
-        public void SetValue(string fieldName, object value)
+        internal object GetValue(string fieldName) => values.TryGetValue(fieldName, out var v) ? v : null;
+        internal void SetValue(string fieldName, object value)
         {
             values[fieldName] = value;
             Client?.SetColumnFilter(fieldName, value == null || value is DBNull ? "" : value.ToString());
