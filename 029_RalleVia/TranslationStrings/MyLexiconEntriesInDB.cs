@@ -8,7 +8,7 @@ namespace K3Daten
     /// </summary>
     public class MyLexiconEntriesInDB : XPObject
     {
-        public MyLexiconEntriesInDB() : base(Session.DefaultSession) { }
+        public MyLexiconEntriesInDB() { }
         public MyLexiconEntriesInDB(Session session) : base(session) { }
 
         string docName;
