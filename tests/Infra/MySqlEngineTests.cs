@@ -29,7 +29,6 @@ namespace K3.Tests.Infra
 
         public void Dispose()
         {
-            MySqlConnection.ClearAllPools();
             Execute("DROP DATABASE IF EXISTS `" + database + "`");
         }
 
