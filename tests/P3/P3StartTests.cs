@@ -1,0 +1,223 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Security.Cryptography;
+using System.Security.Cryptography.Xml;
+using System.Text;
+using System.Xml;
+using Datenbank.MySQL;
+using DevExpress.Data.Filtering;
+using DevExpress.Xpo;
+using K3Daten;
+using KursOrganizer;
+using MySql.Data.MySqlClient;
+using XmlFiles;
+using Xunit;
+
+namespace K3.Tests.P3Start
+{
+    /// <summary>
+    /// P3's start behind its licence checks (P3BehindLicence.exe, the constructor's steps after the checks)
+    /// in a program folder of the test's own whose settings profile names a database of the test's own on
+    /// the MariaDB of the shipped profile.
+    /// </summary>
+    [Collection("DataModel")]
+    public class P3StartTests : IDisposable
+    {
+        private readonly SettingsFile settings = new SettingsFileReader().GetSettingsFile(new PersistentSettingFileReader().GetProfileName());
+        private readonly string database = "k3test_p3_" + Guid.NewGuid().ToString("N").Substring(0, 16);
+        private readonly string programFolder = Path.Combine(Path.GetTempPath(), "k3p3-" + Guid.NewGuid().ToString("N"));
+        private readonly CMySQL dbConnect;
+
+        public P3StartTests()
+        {
+            Execute("CREATE DATABASE `" + database + "` CHARACTER SET utf8mb4");
+            dbConnect = new CMySQL(settings.GetServerName(), database, settings.GetDbUser(), settings.GetDbPassword(), settings.GetMediaDatabase(), settings.GetDbPort());
+            XpoDefault.DataLayer = dbConnect.GetDataLayer();
+            XpoDefault.Session = dbConnect.GetNewSession();
+            globaleWerte.Instance().dbConnect = dbConnect;
+
+            string binFolder = AppDomain.CurrentDomain.BaseDirectory;
+            Directory.CreateDirectory(Path.Combine(programFolder, "xml"));
+            foreach (string file in Directory.GetFiles(binFolder).Where(f => f.EndsWith(".dll") || f.EndsWith(".exe") || f.EndsWith(".config")))
+                File.Copy(file, Path.Combine(programFolder, Path.GetFileName(file)));
+            foreach (string file in new[] { "loc_DE.xml", "settings.xml", "holidays.xml", "Legacy.xml" })
+                File.Copy(Path.Combine(binFolder, "xml", file), Path.Combine(programFolder, "xml", file));
+            WriteProfile();
+        }
+
+        public void Dispose()
+        {
+            XpoDefault.Session = null;
+            XpoDefault.DataLayer = null;
+            MySqlConnection.ClearAllPools();
+            Execute("DROP DATABASE IF EXISTS `" + database + "`");
+            Directory.Delete(programFolder, true);
+        }
+
+        private void Execute(string sql, params MySqlParameter[] parameters)
+        {
+            var builder = new MySqlConnectionStringBuilder { Server = settings.GetServerName(), Port = uint.Parse(settings.GetDbPort()),
+                                                             UserID = settings.GetDbUser(), Password = settings.GetDbPassword() };
+            using (var connection = new MySqlConnection(builder.ConnectionString))
+            using (var command = new MySqlCommand(sql, connection))
+            {
+                connection.Open();
+                command.Parameters.AddRange(parameters);
+                command.ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>
+        /// xml/sttg.xml naming the profile "P3Test" and xml/P3Test.sttg.xml for the test's database, its
+        /// server part encrypted as 031's SettingsFileReader decrypts it.
+        /// </summary>
+        private void WriteProfile()
+        {
+            string xml = Path.Combine(programFolder, "xml");
+            File.WriteAllText(Path.Combine(xml, "sttg.xml"), "<?xml version=\"1.0\" encoding=\"utf-8\"?><SETTINGS><Profile>P3Test</Profile></SETTINGS>");
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml("<SETTINGS><Localization><Lang>DE</Lang></Localization><DbServer><Name/><Type>MySQL</Type><DBPath/><Port/><Database/><MediaDatabase/><User/><Password/></DbServer>"
+                        + "<Proxy><Host/><Port/><User/><Password/></Proxy></SETTINGS>");
+            XmlElement server = (XmlElement)doc.SelectSingleNode("/SETTINGS/DbServer");
+            server["Name"].InnerText = settings.GetServerName();
+            server["Port"].InnerText = settings.GetDbPort();
+            server["Database"].InnerText = database;
+            server["MediaDatabase"].InnerText = settings.GetMediaDatabase();
+            server["User"].InnerText = settings.GetDbUser();
+            server["Password"].InnerText = settings.GetDbPassword();
+            using (TripleDESCryptoServiceProvider key = new TripleDESCryptoServiceProvider { KeySize = 128 })
+            {
+                key.Key = Encoding.ASCII.GetBytes("PLACEHOLDER_KEY1");
+                foreach (string part in new[] { "DbServer", "Proxy" })
+                {
+                    XmlElement element = (XmlElement)doc.SelectSingleNode("/SETTINGS/" + part);
+                    EncryptedData encrypted = new EncryptedData { Type = EncryptedXml.XmlEncElementContentUrl, EncryptionMethod = new EncryptionMethod(EncryptedXml.XmlEncTripleDESUrl) };
+                    encrypted.CipherData.CipherValue = new EncryptedXml().EncryptData(element, key, true);
+                    EncryptedXml.ReplaceElement(element, encrypted, true);
+                }
+            }
+            doc.Save(Path.Combine(xml, "P3Test.sttg.xml"));
+        }
+
+        /// <summary>
+        /// The first user as the README makes it, after P3's first connect has made the table.
+        /// </summary>
+        private void InsertFirstUser(string loginname, string passwort)
+        {
+            using (Session session = new Session(dbConnect.dbSessionDL()))
+                new XPQuery<tbl_login>(session).FirstOrDefault();
+            Execute("INSERT INTO `" + database + "`.tbl_login (Loginname, Passwort) VALUES (@loginname, @passwort)",
+                    new MySqlParameter("@loginname", loginname), new MySqlParameter("@passwort", passwort));
+        }
+
+        private string StartP3(string user, string password, out int exitCode)
+        {
+            ProcessStartInfo start = new ProcessStartInfo("mono", "P3BehindLicence.exe " + user + " " + password)
+            {
+                WorkingDirectory = programFolder,
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+            };
+            start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            start.EnvironmentVariables["LANG"] = "de_DE.UTF-8";
+            using (Process p3 = Process.Start(start))
+            {
+                string error = p3.StandardError.ReadToEndAsync().Result;
+                string output = p3.StandardOutput.ReadToEnd();
+                Assert.True(p3.WaitForExit(180000), output + error);
+                exitCode = p3.ExitCode;
+                return output + error;
+            }
+        }
+
+        private static byte[] Serialized(object value)
+        {
+            using (MemoryStream stream = new MemoryStream())
+            {
+                new BinaryFormatter().Serialize(stream, value);
+                return stream.ToArray();
+            }
+        }
+
+        private int LoginStates(string loginName)
+        {
+            using (UnitOfWork uow = dbConnect.GetNewUnitOfWork())
+                return new XPCollection<loginStates>(uow, new BinaryOperator("LoginName", loginName)).Count;
+        }
+
+        [Fact]
+        public void TheUserOfTblLoginIsLetInWithTheRightPassword()
+        {
+            InsertFirstUser("admin", "geheim");
+
+            string output = StartP3("admin", "geheim", out int exitCode);
+
+            Assert.True(exitCode == 0, output);
+            Assert.Contains("globaleWerte.loggedInUser=admin", output);
+            Assert.Contains("globaleWerte.dbConnect=CMySQL " + database, output);
+            Assert.Equal(1, LoginStates("admin"));
+        }
+
+        [Fact]
+        public void AWrongPasswordIsRefusedAndP3Ends()
+        {
+            InsertFirstUser("admin", "geheim");
+
+            string output = StartP3("admin", "falsch", out int exitCode);
+
+            Assert.Equal(0, exitCode);
+            Assert.Contains("MessageBox: Die von Ihnen genutzten Logindaten sind falsch", output);
+            Assert.DoesNotContain("globaleWerte.loggedInUser", output);
+            Assert.Equal(0, LoginStates("admin"));
+        }
+
+        [Fact]
+        public void TheStartUpLoadsFillTheCacheAndTheGlobalValuesFromTheDatabase()
+        {
+            int tnid;
+            using (UnitOfWork uow = dbConnect.GetNewUnitOfWork())
+            {
+                tblTeilnehmer anna = new tblTeilnehmer(uow) { Nachname = "Berger", Vorname = "Anna" };
+                new tblContactDetails(uow) { RefTotblTeilnehmerCD = anna, methodName = "E-Mail", itemContent = "anna.berger@example.org" };
+                new tblAdresse(uow) { RefToTblTeilnehmerAd = anna, PLZ = "80331" };
+                new tblDebitorenKreditorenManagement(uow) { RefTotblTeilnehmerDeKr = anna, Debitorennummer1 = "D-4711" };
+                tblMitgliedschaft tarif = new tblMitgliedschaft(uow);
+                tblTarifeTeilnehmer vertrag = new tblTarifeTeilnehmer(uow) { RefToTeilnehmer = anna, RefIDToTarif = tarif, Expired = false };
+                new tblTarifeTeilnehmer(uow) { RefToTeilnehmer = anna, RefIDToTarif = tarif, Expired = true };
+                new tblCashTermine(uow) { ReferenzTeilnehmerTarif = vertrag };
+                uow.CommitChanges();
+                tnid = anna.TNID;
+
+                CProperties props = new CProperties { Replikationsmodus = CProperties.replikationsmodus.keine, KursPlanungRueckblickendeAnzeigeAbgelaufenerTerminInTagen = 21 };
+                new centralStorageEngine(uow) { docExt = "prop", DocName = "pro.pop", VersionsID = 1,
+                                                doc = streamHelper.convertToCompressedByte(new MemoryStream(Serialized(props))) };
+                new centralStorageEngine(uow) { docExt = "legacy", DocName = "Legacy.xml", VersionsID = 1,
+                                                doc = streamHelper.convertToCompressedByte(new MemoryStream(Encoding.UTF8.GetBytes(
+                                                    "<LegacyData><KontaktArt><Methode>E-Mail</Methode></KontaktArt><KontaktArt><Methode>Telefon Zentrale</Methode></KontaktArt></LegacyData>"))) };
+                UserProperties rights = new UserProperties { UserIDAdressbuch = tnid, ProjectsCalender = true, EMailAccount = "anna", EMailSMTP = "127.0.0.1", EMailSMTPPort = 2525 };
+                new tbl_login(uow) { Loginname = "anna", Passwort = "geheim", PropertiesFile = Serialized(rights) };
+                uow.CommitChanges();
+            }
+
+            string output = StartP3("anna", "geheim", out int exitCode);
+
+            Assert.True(exitCode == 0, output);
+            Assert.Contains("globaleWerte.MailAccount=anna 127.0.0.1:2525", output);
+            Assert.Contains("globaleWerte.nutzeReplikation=False", output);
+            Assert.Contains("globaleWerte.rueckblickendeTageTermine=21", output);
+            Assert.Contains("globaleWerte.dsLegacy.KontaktArt=E-Mail,Telefon Zentrale", output);
+            Assert.Contains("Benutzerrechte.ProjectsCalender=True", output);
+            Assert.Contains("AuthProvider.LoggedInPerson=" + tnid, output);
+            Assert.Contains("centralTempDataStore.xpTeilnehmerIntern=" + tnid, output);
+            Assert.Contains("centralTempDataStore.mailingList=anna.berger@example.org", output);
+            Assert.Contains("centralTempDataStore.mailingListPLZ=80331", output);
+            Assert.Contains("centralTempDataStore.DebitorenDictionary=D-4711", output);
+            Assert.Contains("centralTempDataStore.dataTarife=1", output);
+            Assert.Contains("centralTempDataStore.cashWrapperList=1", output);
+        }
+    }
+}
