@@ -330,15 +330,17 @@ namespace DevExpress.Xpo
         public object FindObject(Type classType, CriteriaOperator criteria) => Select(GetClassInfo(classType), criteria).FirstOrDefault();
 
         public T GetObjectByKey<T>(object id) => (T)GetObjectByKey(typeof(T), id);
+        public T GetObjectByKey<T>(object id, bool alwaysGetFromDb) => (T)GetObjectByKey(GetClassInfo(typeof(T)), id, alwaysGetFromDb);
         public object GetObjectByKey(Type classType, object id) => GetObjectByKey(GetClassInfo(classType), id);
-        public object GetObjectByKey(XPClassInfo classInfo, object id)
+        /// <summary>The object with the key; with alwaysGetFromDb its values are read from the database again.</summary>
+        public object GetObjectByKey(XPClassInfo classInfo, object id, bool alwaysGetFromDb = false)
         {
             var key = NormalizeKey(classInfo, id);
             if (key == null) return null;
             lock (Sync)
             {
-                var o = Loaded(classInfo, key);
-                if (o == null) o = Load(classInfo, null, new[] { key }, true, false).FirstOrDefault();
+                var o = alwaysGetFromDb ? null : Loaded(classInfo, key);
+                if (o == null) o = Load(classInfo, null, new[] { key }, true, alwaysGetFromDb).FirstOrDefault();
                 return o != null && !o.isDeleted && o.ClassInfo.IsAssignableTo(classInfo) ? o : null;
             }
         }

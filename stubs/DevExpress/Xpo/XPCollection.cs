@@ -291,6 +291,12 @@ namespace DevExpress.Xpo
         public void AddRange(IEnumerable<T> objects) { foreach (var o in objects.ToList()) BaseAdd(o); }
         public bool Remove(T theObject) => BaseRemove(theObject);
         public bool Contains(T item) => Visible.Contains(item);
+        /// <summary>The object of the collection with the key, or null.</summary>
+        public T Lookup(object key)
+        {
+            var k = Session.NormalizeKey(ObjectClassInfo, key);
+            return LoadedObjects().Cast<T>().FirstOrDefault(o => Equals(Session.NormalizeKey(ObjectClassInfo, o), k));
+        }
         public int IndexOf(T item) => Visible.IndexOf(item);
         public void CopyTo(T[] array, int arrayIndex) { foreach (var o in Visible) array[arrayIndex++] = (T)o; }
         public new IEnumerator<T> GetEnumerator() => Visible.Cast<T>().ToList().GetEnumerator();

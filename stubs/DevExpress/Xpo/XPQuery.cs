@@ -85,6 +85,22 @@ namespace DevExpress.Xpo
 
             protected override Expression VisitMethodCall(MethodCallExpression node)
             {
+                // SQL's MAX/MIN/AVG of no rows is NULL, read as the default value: Max(source, selector) runs as Max(source.Select(selector).DefaultIfEmpty())
+                if (node.Method.DeclaringType == typeof(Queryable) && (node.Method.Name == "Max" || node.Method.Name == "Min" || node.Method.Name == "Average")
+                    && node.Type.IsValueType && Nullable.GetUnderlyingType(node.Type) == null)
+                {
+                    var values = Visit(node.Arguments[0]);
+                    var element = node.Method.GetParameters()[0].ParameterType.GetGenericArguments()[0];
+                    if (node.Arguments.Count == 2)
+                    {
+                        var selector = Visit(node.Arguments[1]);
+                        var result = ((LambdaExpression)((UnaryExpression)selector).Operand).ReturnType;
+                        values = Expression.Call(typeof(Queryable), "Select", new[] { element, result }, values, selector);
+                        element = result;
+                    }
+                    values = Expression.Call(typeof(Queryable), "DefaultIfEmpty", new[] { element }, values);
+                    return Expression.Call(typeof(Queryable), node.Method.Name, node.Method.Name == "Average" ? null : new[] { element }, values);
+                }
                 var obj = Visit(node.Object);
                 var args = Visit(node.Arguments);
                 var rebuilt = node.Update(obj, args);
