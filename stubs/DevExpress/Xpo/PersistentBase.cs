@@ -171,6 +171,7 @@ namespace DevExpress.Xpo
             var descriptor = classInfo.GetEvaluatorContextDescriptor();
             object value = new ExpressionEvaluator(descriptor, criteria, session.CaseSensitive, classInfo.Dictionary.CustomFunctionOperators).Evaluate(this);
             if (value is PersistentBase && !member.MemberType.IsInstanceOfType(value)) value = descriptor.GetKeyValue(value);
+            if (value == null || (value is string && member.MemberType != typeof(string))) return value;
             return XPMemberInfo.ConvertTo(value, member.MemberType);
         }
     }
