@@ -9,7 +9,7 @@ using static K3Daten.tblCashTermine;
 
 namespace K3Daten
 {
-    public class BookingMethods
+    public partial class BookingMethods
     {
         /// <summary>
         /// set the correct value of used Courseunits when course unit is mentonn in custom courses

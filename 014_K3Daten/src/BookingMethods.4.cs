@@ -270,7 +270,7 @@ namespace K3Daten
             string txtPreis = string.Empty;
             // Grundsätzlich ist der Grundpreis Bestandteil der Preiszusammenstellung in der Detailansicht.
             txtPreis = txtPreis + getFormattedPreisLabel("Grundpreis", getCurVal(selectedOneTimePrice.baseAmountBrutto), "+") + Environment.NewLine;
-            dtUmsatzsteuer = streamHelper.addRowdtUmsatzsteuer(dtUmsatzsteuer, selectedOneTimePrice.AmountNetto, selectedOneTimePrice.VAT).Copy();
+            dtUmsatzsteuer = Helpers.addRowdtUmsatzsteuer(dtUmsatzsteuer, selectedOneTimePrice.AmountNetto, selectedOneTimePrice.VAT).Copy();
 
             // The one-time fee is counted only when it is positive and the caller activated it.
             // Otherwise its selected gross and net are set to zero so that the totals below stay
@@ -283,7 +283,7 @@ namespace K3Daten
                 // at the main rate.
                 PreisSockelBetragNettoNachAuswahl = KursOrganizer.classes.BruttoNetto.getCalculatedNettoValue(PreisSockelBetragBruttoNachAuswahl,
                     UmsatzSteuerSatzSonderBeitrag, MITETOR.classes.publicProperties.Instance().PropertiesClass);
-                dtUmsatzsteuer = streamHelper.addRowdtUmsatzsteuer(dtUmsatzsteuer, PreisSockelBetragNettoNachAuswahl
+                dtUmsatzsteuer = Helpers.addRowdtUmsatzsteuer(dtUmsatzsteuer, PreisSockelBetragNettoNachAuswahl
                    , UmsatzSteuerSatzSonderBeitrag).Copy();
             }
             else
@@ -317,7 +317,7 @@ namespace K3Daten
                             xs = xs.Replace(",", ".");
                             var netOtMoney = Convert.ToDecimal(xs, System.Globalization.CultureInfo.InvariantCulture);
                             ExtraKostenGesamtNetto += netOtMoney;
-                            dtUmsatzsteuer = streamHelper.addRowdtUmsatzsteuer(dtUmsatzsteuer, netOtMoney, streamHelper.getValidUST(Convert.ToDecimal(r["Umsatzsteuer"].ToString()))).Copy();
+                            dtUmsatzsteuer = Helpers.addRowdtUmsatzsteuer(dtUmsatzsteuer, netOtMoney, Helpers.getValidUST(Convert.ToDecimal(r["Umsatzsteuer"].ToString()))).Copy();
                             // Die Analyse, welche USt-Sätze als Entsprechund verwendet werden müssen, kann nur in globalem Kontext erfolgen. Zu unterscheiden sind 8,12 und 16. Kleinere Werte enthalten immer die gleichenStellenwerte.
                         }
                         else
@@ -335,9 +335,9 @@ namespace K3Daten
                                 // Unlike the branch above, this parses NettoGesamtPreis with the
                                 // current culture and no comma replacement.
                                 ExtraKostenGesamtNetto += Convert.ToDecimal(r["NettoGesamtPreis"].ToString());
-                                dtUmsatzsteuer = streamHelper.addRowdtUmsatzsteuer(dtUmsatzsteuer,
+                                dtUmsatzsteuer = Helpers.addRowdtUmsatzsteuer(dtUmsatzsteuer,
                                     Convert.ToDecimal(r["NettoGesamtPreis"].ToString()),
-                                    streamHelper.getValidUST(Convert.ToDecimal(r["Umsatzsteuer"].ToString()))).Copy();
+                                    Helpers.getValidUST(Convert.ToDecimal(r["Umsatzsteuer"].ToString()))).Copy();
                             }
                         }
                     }
@@ -400,7 +400,7 @@ namespace K3Daten
             // The discount-card total is entered at the main option's VAT rate, and the extra
             // false argument is passed for this row only. The cards are added in gross, so they
             // are converted to net first.
-            dtUmsatzsteuer = streamHelper.addRowdtUmsatzsteuer(dtUmsatzsteuer,
+            dtUmsatzsteuer = Helpers.addRowdtUmsatzsteuer(dtUmsatzsteuer,
                 KursOrganizer.classes.BruttoNetto.getCalculatedNettoValue(countDiscounteditems, selectedOneTimePrice.VAT, MITETOR.classes.publicProperties.Instance().PropertiesClass),
                         selectedOneTimePrice.VAT, false).Copy();
 

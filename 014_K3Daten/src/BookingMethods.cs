@@ -35,7 +35,7 @@ namespace K3Daten
         xpSelectedTimeLine.Sorting.Add(sortProperty);
         // Cancelled timeline entries are dropped; if this leaves fewer entries than xpTimeline,
         // the extra-cost table is later recalculated for the smaller number of units.
-        var sewq = from c in xpTimeline where c.Status != streamHelper.buchungsStatus.gestrichen select c;
+        var sewq = from c in xpTimeline where c.Status != buchungsStatus.gestrichen select c;
 
         xpSelectedTimeLine.AddRange(sewq.ToList<tblKursTimeline>());
       }
@@ -56,7 +56,7 @@ namespace K3Daten
       dtUmsatzsteuer.Rows.Clear();
       // The table is replaced by an empty clone, so only the column layout of the VAT table is
       // kept, not its rows.
-      dtUmsatzsteuer = streamHelper.createdtUmsatzsteuer().Clone();
+      dtUmsatzsteuer = Helpers.createdtUmsatzsteuer().Clone();
 
       // The discount multiplier is reset to 1 on each call, so a multiplier from a previous
       // booking is not applied to Rabatt at the end of this method.
@@ -169,7 +169,7 @@ namespace K3Daten
       {
         try
         {
-          streamHelper.reloadTarif(tt);
+          Helpers.reloadTarif(tt);
         }
         catch { }
         // Only running, non-discount-card contracts that are not tied to a course are offered for
@@ -249,7 +249,7 @@ xpAktuelleTarifeTeilnehmer.Add(tt);
 
       foreach (var item in xpRabattKarte)
       {
-        streamHelper.reloadTarif(item);
+        Helpers.reloadTarif(item);
       }
 
       // The columns are added only on the first call; later calls just clear the rows.
@@ -277,7 +277,7 @@ xpAktuelleTarifeTeilnehmer.Add(tt);
       // active, the price is based on single lessons and the first course day is not today.
       if (publicProperties.Instance().PropertiesClass.kursbuchungPreisAnpassungSpaeteinstieg == KursOrganizer.CProperties.kursPreisAnpassungBeiSpaeteinstieg.aktiv & main.KursIDReftblKursPool.PreisBasiertAufEinzelstunden & ersterKursTag != DateTime.Today)
       {
-        dtExtraKosten = streamHelper.getExtraKostenMitAktuellerAnzahlKurseinheiten(main.getExtraKostenTabelleFromString(), Convert.ToDecimal(AnzahlKursEinheitenPreisAnpassung));
+        dtExtraKosten = Helpers.getExtraKostenMitAktuellerAnzahlKurseinheiten(main.getExtraKostenTabelleFromString(), Convert.ToDecimal(AnzahlKursEinheitenPreisAnpassung));
       }
       else
         dtExtraKosten = main.getExtraKostenTabelleFromString();
@@ -285,11 +285,11 @@ xpAktuelleTarifeTeilnehmer.Add(tt);
       // A partial selection of dates and the partial booking mode both rescale the extra costs
       // regardless of the late-entry setting.
       if (xpTimeline.Count != xpSelectedTimeLine.Count)
-        dtExtraKosten = streamHelper.getExtraKostenMitAktuellerAnzahlKurseinheiten(main.getExtraKostenTabelleFromString(), Convert.ToDecimal(AnzahlKursEinheitenPreisAnpassung));
+        dtExtraKosten = Helpers.getExtraKostenMitAktuellerAnzahlKurseinheiten(main.getExtraKostenTabelleFromString(), Convert.ToDecimal(AnzahlKursEinheitenPreisAnpassung));
 
       if (Teilbuchungsmodus == kursTeilBuchungsModus.Teilbuchung)
       {
-        dtExtraKosten = streamHelper.getExtraKostenMitAktuellerAnzahlKurseinheiten(main.getExtraKostenTabelleFromString(), Convert.ToDecimal(AnzahlKursEinheitenPreisAnpassung));
+        dtExtraKosten = Helpers.getExtraKostenMitAktuellerAnzahlKurseinheiten(main.getExtraKostenTabelleFromString(), Convert.ToDecimal(AnzahlKursEinheitenPreisAnpassung));
       }
 
       // A newly added Selected column starts with every extra cost selected.
@@ -447,11 +447,11 @@ xpAktuelleTarifeTeilnehmer.Add(tt);
       vertrag.Creator = Login.frm_login.Instance().User;
       vertrag.dateCreate = DateTime.Today;
       vertrag.Anmeldeart = Buchungsart;
-      vertrag.RabattKartentext = streamHelper.getStringFromTabelle(dtRabattkartenTabelle);
+      vertrag.RabattKartentext = Helpers.getStringFromTabelle(dtRabattkartenTabelle);
       vertrag.RabattText = "abzgl. " + addRabattText + " (Rabatt) " + getCurVal(Rabatt);
 
       vertrag.verguenstigterPreis = false;
-      vertrag.ExtraKostenTabelle = streamHelper.getStringFromTabelle(dtExtraKosten);
+      vertrag.ExtraKostenTabelle = Helpers.getStringFromTabelle(dtExtraKosten);
       // Dots are turned into commas before storing, the reverse of the parsing in loadForm, so
       // stored decimals use comma separators.
       vertrag.ExtraKostenTabelle = vertrag.ExtraKostenTabelle.Replace(".", ",");

@@ -181,7 +181,7 @@ namespace K3Daten
         /// </summary>
         public static predecessorCheckState checkPredecessorCourses(tblKursTimelineMainEntry mainToCheck, tblTeilnehmer teilToCheck, DevExpress.Xpo.Session session)
         {
-            List<string> predecessorList = streamHelper.convertToList(mainToCheck.KursIDReftblKursPool.CoursePredecessors);
+            List<string> predecessorList = Helpers.convertToList(mainToCheck.KursIDReftblKursPool.CoursePredecessors);
             // The empty-string check is needed because the list may contain entries even when the
             // field is empty or null.
             if (predecessorList.Count == 0 || string.IsNullOrEmpty(mainToCheck.KursIDReftblKursPool.CoursePredecessors))
@@ -423,7 +423,7 @@ namespace K3Daten
             if (teil == null)
                 return abschlussDerBuchung.nichtErfolgt;
 
-            List<String> multibeschreibung = streamHelper.convertToList(teil.MultiplikatorBeschreibung);
+            List<String> multibeschreibung = Helpers.convertToList(teil.MultiplikatorBeschreibung);
             // A participant whose description list contains the blocking keyword cannot be booked;
             // with an empty keyword the check is skipped.
             if (multibeschreibung.Count > 0 && !string.IsNullOrEmpty(PropertiesClass.SchluesselwortFuerKundensperrung))
@@ -442,7 +442,7 @@ namespace K3Daten
             }
 
             // Planned and cancelled courses cannot take bookings.
-            if (main.Status == streamHelper.buchungsStatus.gestrichen || main.Status == streamHelper.buchungsStatus.geplant)
+            if (main.Status == buchungsStatus.gestrichen || main.Status == buchungsStatus.geplant)
             {
                 ErrMsg = "Sie können bei geplanten oder gestrichenen Kursen keine Person hinzubuchen";
                 return abschlussDerBuchung.nichtErfolgt;
@@ -580,7 +580,7 @@ namespace K3Daten
                 {
                     showAlwaysModeStart = main.getRealFirstDate.AddDays((-1) * main.KursIDReftblKursPool.lastBookingDateCalculationHelper);
                 }
-                if (main.Status == streamHelper.buchungsStatus.begonnen && skipMultivaid == false)
+                if (main.Status == buchungsStatus.begonnen && skipMultivaid == false)
                 {
                     // For a running course with the ab option, the first course day becomes the
                     // first selected date after today; dates today or earlier are left out.
@@ -598,7 +598,7 @@ namespace K3Daten
                 }
                 // For a course that has not started, the first course day is the earliest selected
                 // date.
-                if (main.Status == streamHelper.buchungsStatus.wirdStattfinden | main.Status == streamHelper.buchungsStatus.ZurBuchungFreigegeben)
+                if (main.Status == buchungsStatus.wirdStattfinden | main.Status == buchungsStatus.ZurBuchungFreigegeben)
                 {                    
                     DateTime min = xpSelectedTimeLine.Min(x => x.StartTime).Date;
                     ersterKursTag = min;
@@ -612,7 +612,7 @@ namespace K3Daten
                     foreach (SelectStatementResultRow s in sd.ResultSet[0].Rows)
                         we++;
                     BookingMethods.Teilbuchungsmodus = BookingMethods.kursTeilBuchungsModus.Teilbuchung;
-                    BookingMethods.OrignialAnzahlKurseinheiten = xpSelectedTimeLine.Count;
+                    BookingMethods.AnzahlKurseinheitenOriginal = xpSelectedTimeLine.Count;
                 }
 
                 BookingMethods.mitBarGeldAbfrage = true;                
@@ -682,7 +682,7 @@ namespace K3Daten
 
             // For a running course the count comes from the course's own figure from today on,
             // replacing the participant list count.
-            if (main.Status == streamHelper.buchungsStatus.begonnen)
+            if (main.Status == buchungsStatus.begonnen)
             {
                 main.updateCalculatedFields();
                 aktBuchungen = main.maxParticipantsInCourseFromTodayOn;
@@ -996,7 +996,7 @@ namespace K3Daten
                             bool IDNMTeilnehmerFoundInList = false;
                             foreach (tblNMKurseTeilnehmer tntw in xpQ_tblNMKurseTeilnehmerLOOP)
                             {
-                                streamHelper.reloadTeilnehmerTermin(tntw);
+                                Helpers.reloadTeilnehmerTermin(tntw);
                                 if (tntw.RefIDtblTeilnehmer.TNID == teilUOW.TNID & tntw.WarteListe == true && (tntw.WarteListeProcessed == false))
                                 {
                                     tntw.WarteListeProcessed = true;
@@ -1040,11 +1040,11 @@ namespace K3Daten
                 return false;
             // A course that has already started keeps its status, and with the inAktiv option a
             // course marked wirdStattfinden is also left unchanged.
-            if (main.Status == streamHelper.buchungsStatus.begonnen)
+            if (main.Status == buchungsStatus.begonnen)
                 return true;
             if (publicProperties.Instance().PropertiesClass.KursBuchungStatusAenderungBeiWirdStattfinden == CProperties.kursbuchungStatusAenderung.inAktiv)
             {
-                if (main.Status == streamHelper.buchungsStatus.wirdStattfinden)
+                if (main.Status == buchungsStatus.wirdStattfinden)
                     return true;
             }
 
@@ -1079,7 +1079,7 @@ namespace K3Daten
 
             bool isFull = false;
 
-            streamHelper.buchungsStatus pr = streamHelper.buchungsStatus.geplant;
+            buchungsStatus pr = buchungsStatus.geplant;
 
             int back = 0;
             // The occupancy list is refreshed before the loop because participant counts per date
@@ -1088,7 +1088,7 @@ namespace K3Daten
             foreach (tblKursTimeline te in xpSelectedTimeLine)
             {
                 session.Reload(te);
-                if (te.Status == streamHelper.buchungsStatus.gestrichen)
+                if (te.Status == buchungsStatus.gestrichen)
                     continue;
 
                 var origStatus = te.Status;
@@ -1100,21 +1100,21 @@ namespace K3Daten
                 if (ausl != null)
                     AnzahlTeilnehmer = ausl.Teilnehmer;
 
-                if (te.Status == streamHelper.buchungsStatus.begonnen)
+                if (te.Status == buchungsStatus.begonnen)
                     back = 5;
 
                 // Example: with min 4 and max 10, a date with 6 participants is raised to
                 // wirdStattfinden, while one with 10 is raised and also marked full.
                 if (teilBuchungenMax >= AnzahlTeilnehmer && min <= AnzahlTeilnehmer)
                 {
-                    if (te.Status < streamHelper.buchungsStatus.wirdStattfinden)
-                        te.Status = streamHelper.buchungsStatus.wirdStattfinden;
+                    if (te.Status < buchungsStatus.wirdStattfinden)
+                        te.Status = buchungsStatus.wirdStattfinden;
                 }
                 // Below the minimum the date is set to ZurBuchungFreigegeben even if it had a
                 // higher status, so a cancellation or a changed minimum can move a date backwards.
                 if (min > AnzahlTeilnehmer)
                 {
-                    te.Status = streamHelper.buchungsStatus.ZurBuchungFreigegeben;
+                    te.Status = buchungsStatus.ZurBuchungFreigegeben;
                 }
                 // A date counts as full once the participant count reaches the maximum, and one
                 // full date is enough to mark the whole course full.
@@ -1148,7 +1148,7 @@ namespace K3Daten
             // A date that has started forces the course to status value 5 regardless of the
             // highest date status, so a running course never falls back to an earlier status here.
             if (back == 5)
-                main.Status = (streamHelper.buchungsStatus)back;
+                main.Status = (buchungsStatus)back;
             else
                 main.Status = pr;
 

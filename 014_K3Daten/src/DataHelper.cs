@@ -11,7 +11,6 @@ using MITETOR.classes;
 using System.ComponentModel.DataAnnotations;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using streamHelper;
 using MailBee.ImapMail;
 using DevExpress.Pdf;
 
@@ -95,7 +94,7 @@ namespace K3Daten
             // folders stay available when offline.
             if (_imapFolders != null)
                 return _imapFolders;
-            else if (!streamHelper.streamHelper.WebIsConnected(false))
+            else if (!HelperClassStreamHelper.WebIsConnected(false))
                 return _imapFolders;
 
             MailBee.Global.LicenseKey = "YOUR-MAILBEE-LICENSE-KEY";
@@ -408,6 +407,15 @@ namespace K3Daten
             calendarResourcesTable = (from x in centralTempDataStore.Instance().xpTeilnehmerIntern where (x.CourseLeader || x.internerMitarbeiter || param.Contains(x.TNID)) select x).ToList();
         }
 
+        /// <summary>
+        /// As ReloadCalenderResources(), reading the participants through the given session.
+        /// </summary>
+        public static void ReloadCalenderResources(Session ses)
+        {
+            List<int> param = GetAllPersonsForProject;
+            calendarResourcesTable = (from x in new XPQuery<tblTeilnehmer>(ses) where (x.CourseLeader || x.internerMitarbeiter || param.Contains(x.TNID)) select x).ToList();
+        }
+
 
         // Neue Calenderressourcensteuerung
         private static List<tblTeilnehmer> calendarResourcesTableProjects = null;
@@ -425,6 +433,10 @@ namespace K3Daten
             get { return selectedBaseTemplate; }
             set { selectedBaseTemplate = value; }
         }
+
+        public static bool UseSelecteBaseTemplateAsParent { get; set; }
+
+        public static Session UsedSession { get; set; }
 
         public static bool UseInternalSchedulerData
         {

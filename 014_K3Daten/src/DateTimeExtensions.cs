@@ -1,94 +1,17 @@
 using System;
+using System.Globalization;
 using System.Linq;
 
 namespace K3Daten
 {
 	public static class DateTimeExtensions
 	{
-		/// <summary>
-		/// Truncates a string down to a certain length.
-		/// </summary>
-		/// <param name="source"></param>
-		/// <param name="length"></param>
-		/// <returns></returns>
-		public static string Truncate(this string source, int length)
-		{
-			// A null source throws; a negative length throws from Substring.
-			return source.Length > length ? source.Substring(0, length) : source;
-		}
-
-		/// <summary>
-		/// True only for a string with non-whitespace characters; null is caught and gives false.
-		/// </summary>
-		public static bool ValidString(this string inComing)
-		{
-			bool result = false;
-
-			try
-			{
-				if (inComing.Trim().Length > 0)
-				{
-					result = true;
-				}
-				else
-				{
-					result = false;
-				}
-			}
-			catch
-			{
-
-			}
-			return result;
-		}
-
-
-		public static string TrimLastCharacter(this string str)
-		{
-			if (string.IsNullOrEmpty(str))
-			{
-				return str;
-			}
-
-			// TrimEnd removes every trailing copy of the last character, e.g. "abcc" gives "ab",
-			// not "abc".
-			return str.TrimEnd(str[str.Length - 1]);
-		}
-
-		public static string TrimLastTwoCharacter(this string str)
-		{
-
-
-			// Strings shorter than three characters come back unchanged, e.g. "ab" stays "ab",
-			// while "abc" gives "a".
-			if (string.IsNullOrEmpty(str) || str.Length < 3)
-			{
-				return str;
-			}
-
-			else
-			{
-				string newstr = str.Substring(0, str.Length - 2);
-
-				return newstr;
-			}
-		}
-
 		public static string FirstCharToUpper(string input)
 		{
 			if (string.IsNullOrEmpty(input))
 				throw new ArgumentException("ARGH!");
 			// The rest is lowercased as well, e.g. "mÜLLER" gives "Müller".
 			return input.First().ToString().ToUpper() + input.Substring(1).ToLower();
-		}
-
-		public static bool Intersects(this DateTime startDate, DateTime endDate,
-										DateTime intersectingStartDate, DateTime intersectingEndDate)
-		{
-			// Inclusive at both ends, so ranges that only touch on the same instant count as
-			// intersecting.
-			return intersectingEndDate >= startDate
-				&& intersectingStartDate <= endDate;
 		}
 
 		public static int Age(this DateTime dateOfBirth)
@@ -125,6 +48,16 @@ namespace K3Daten
 					workingDays -= dayOfWeek;
 			}
 			return tmpDate;
+		}
+
+		/// <summary>
+		/// Finds the weekday whose name in the given culture matches name, ignoring case.
+		/// </summary>
+		public static bool TryGetWeekDayByLocalizedName(CultureInfo culture, string name, out DayOfWeek weekDay)
+		{
+			int index = Array.FindIndex(culture.DateTimeFormat.DayNames, d => string.Equals(d, name, StringComparison.CurrentCultureIgnoreCase));
+			weekDay = index < 0 ? DayOfWeek.Sunday : (DayOfWeek)index;
+			return index >= 0;
 		}
 
 		public static int GetQuarter(this DateTime date)

@@ -293,7 +293,9 @@ namespace K3Daten
         /// </summary>
         #endregion
         [LocalizedEnumDescription("Entwertungen Per Bedarf Laden")]
-        EntwertungenPerBedarfLaden
+        EntwertungenPerBedarfLaden,
+        FinanzdatenEntwertungenAnzeigen = AlleDatenLaden,
+        FinanzdatenEntwertungenNichtAnzeigen = EntwertungenPerBedarfLaden
     }
     #endregion
 
@@ -324,7 +326,9 @@ namespace K3Daten
         /// </summary>
         #endregion
         [LocalizedEnumDescription("Als Zwei JahresDaten Laden")]
-        AlsZweiJahresDatenLaden
+        AlsZweiJahresDatenLaden,
+        Gesamt = AlleDatenLaden,
+        ladenNachJahr = AlsJahresDatenLaden
     }
     #endregion
 

@@ -4,7 +4,7 @@ using K3Daten;
 
 namespace K3Daten
 {
-    public class Helpers
+    public partial class Helpers
     {
         /// <summary>
         /// Fills in the four language entries (English, French, Italian, German) of a course pool

@@ -347,6 +347,20 @@ namespace K3Daten
             return dt;
         }
 
+        public static DocumentElementExtrasTarife getExtraTarifeFromSTring(string strg)
+        {
+            if (string.IsNullOrEmpty(strg) || strg.Contains("<DocumentElement />"))
+                return new DocumentElementExtrasTarife();
+            XmlSerializer ser = new XmlSerializer(typeof(DocumentElementExtrasTarife));
+            strg = strg.Replace("DocumentElement", "DocumentElementExtrasTarife");
+            strg = strg.Replace("DocumentElementExtrasTarifeExtrasTarife", "DocumentElementExtrasTarife");
+            strg = strg.Replace(",", ".");
+            using (TextReader reader = new StringReader(strg))
+            {
+                return (DocumentElementExtrasTarife)ser.Deserialize(new NamespaceIgnorantXmlTextReader(reader));
+            }
+        }
+
         public static DocumentElementUST getUSTDetailsFromSTring(string strg)
         {
             DocumentElementUST DocumentUST = null;

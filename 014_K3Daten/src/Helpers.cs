@@ -361,7 +361,7 @@ namespace K3Daten
         }
 
         //Diese Funktion fuegt Nettopreis/USt-Satz zur Rechnungs-Tabelle hinzu oder subtrahiert diese, wenn einUST-satz schon vorhanden ist
-        public static DataTable addRowdtUmsatzsteuer(DataTable dtOriginal, decimal Netto, decimal UST, bool add, tblCashTermine cash = null) // true for add, false for subtract
+        public static DataTable addRowdtUmsatzsteuer(DataTable dtOriginal, decimal Netto, decimal UST, bool add = true, tblCashTermine cash = null) // true for add, false for subtract
         {
             // A zero net amount adds no row unless zero-value invoices are allowed. The table is
             // then returned unchanged.
@@ -491,6 +491,12 @@ namespace K3Daten
             // changes to it are replaced.
             sess.Reload(tarif);
            
+        }
+
+        public static void reloadTeilnehmerTermin(tblNMKurseTeilnehmer termin)
+        {
+            if (termin == null) return;
+            termin.Session.Reload(termin);
         }
 
 

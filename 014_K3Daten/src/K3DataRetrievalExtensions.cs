@@ -459,6 +459,7 @@ namespace K3Daten
         public static IObserver CalendarUserControl;
         public static IObserver EmailUserControl;
         public static IObserver ProjectsP3Form;
+        public static IObserver P3MainForm;
         public static List<IObserver> AddTimeObserverList = new List<IObserver>();
         public static List<IObserver> ProjectsNoteObserverList = new List<IObserver>();
     }

@@ -5,7 +5,7 @@ using static K3Daten.Helpers;
 
 namespace K3Daten
 {
-    public class WeekDayHelpers
+    public static class WeekDayHelpers
     {
         /// <summary>
         /// Keys 1 to 12 match DateTime.Month. The spellings must stay identical to those in
@@ -191,7 +191,7 @@ namespace K3Daten
         /// gives "Montags, Freitags". Entries are used as given, with no translation or duplicate
         /// check.
         /// </summary>
-        public static string wochentageEinerTerminserie(List<string> list)
+        public static string wochentageEinerTerminserie(this List<string> list)
         {
             try
             {
@@ -215,7 +215,7 @@ namespace K3Daten
         /// Returns the distinct weekdays on which the series' appointments start, ordered Monday to
         /// Sunday and passed through getLanguageDays.
         /// </summary>
-        public static List<string> getWochentageKursserie(tblKursTimelineMainEntry m)
+        public static List<string> getWochentageKursserie(this tblKursTimelineMainEntry m)
         {
             List<string> serieTage = new List<string>();
             List<string> wochenTage = new List<string>();

@@ -26,6 +26,10 @@ namespace K3Daten
 		public static MessageNumberCollection uids = null;
 		public static List<string> dataEmails = new List<string>();
 		public static List<string> dataEmailsMessageID = new List<string>();
+		/// <summary>
+		/// False while copyEmailsToDatabase runs, true once it has finished.
+		/// </summary>
+		public static bool EMailLoadedComplete = false;
 		private static DevExpress.Xpo.Session _SessionToUse;
 		public static Folder selectedFolder = null;
 		public static string IMAPServer;
@@ -157,6 +161,7 @@ namespace K3Daten
 		public static void copyEmailsToDatabase(bool overwriteProgrammstart = false)
 		{
 			MailBee.Global.LicenseKey = "YOUR-MAILBEE-LICENSE-KEY";
+			EMailLoadedComplete = false;
 
 			if (ImapClient == null)
 			{
@@ -174,14 +179,20 @@ namespace K3Daten
 			setCredentials();
 
 			if (String.IsNullOrEmpty(IMAPServer))
+			{
+				EMailLoadedComplete = true;
 				return;
+			}
 
 			loginToImap();
 			
 			// Without the start-up setting, nothing is fetched unless overwriteProgrammstart is
 			// true.
 			if (!publicProperties.Instance().PropertiesClass.NutzeIMAPeMailAbholungBeiProgrammstart && !overwriteProgrammstart)
+			{
+				EMailLoadedComplete = true;
 				return;
+			}
 
 			try
 			{
@@ -192,7 +203,7 @@ namespace K3Daten
 				centralStorageEngine allowedFolder = XpoDefault.Session.FindObject<centralStorageEngine>(new BinaryOperator("DocName", "EMailFolders"));
 				if (allowedFolder != null)
 				{
-					o = streamHelper.convertToList(allowedFolder.RtfText);
+					o = Helpers.convertToList(allowedFolder.RtfText);
 				}
 
 				FolderCollection mlfoo = ImapClient.DownloadFolders();
@@ -227,6 +238,7 @@ namespace K3Daten
 			catch (System.Exception)
 			{
 			}
+			EMailLoadedComplete = true;
 		}
 
 

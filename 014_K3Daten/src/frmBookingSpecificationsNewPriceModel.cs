@@ -130,7 +130,7 @@ namespace K3Daten
                 // Cancelled dates are dropped, so unit counts and minimum/maximum dates ignore
                 // them.
                 var xpSelectedFilter = from c in xpTimeline
-                                       where c.Status != streamHelper.buchungsStatus.gestrichen
+                                       where c.Status != buchungsStatus.gestrichen
                                        select c;
 
                 foreach (tblKursTimeline x in xpSelectedFilter)
@@ -148,7 +148,7 @@ namespace K3Daten
             BookingMethods._noDates = false;
             BookingMethods.dtExtraKosten.Locale = System.Globalization.CultureInfo.InvariantCulture; ;
             BookingMethods.dtUmsatzsteuer.Rows.Clear();
-            BookingMethods.dtUmsatzsteuer = streamHelper.createdtUmsatzsteuer().Clone();
+            BookingMethods.dtUmsatzsteuer = Helpers.createdtUmsatzsteuer().Clone();
             _RabattMultiplikator = 1;
 
             if (PropertiesKO.BuchungNutzeSpezialRabatte == KursOrganizer.CProperties.spezialRabatte.immer)
@@ -289,7 +289,7 @@ namespace K3Daten
             {
                 try
                 {
-                    streamHelper.reloadTarif(tt);
+                    Helpers.reloadTarif(tt);
                 }
                 catch
                 {
@@ -368,7 +368,7 @@ namespace K3Daten
 
             foreach (tblTarifeTeilnehmer ttz in BookingMethods.xpRabattKarte)
             {
-                streamHelper.reloadTarif(ttz);
+                Helpers.reloadTarif(ttz);
             }
 
 
@@ -404,7 +404,7 @@ namespace K3Daten
                 // mit aktueller Stundenanzahl
                 // Andernfalls einfach mal die Anzahlparameter prüfen und die Anzahl der Einheiten nachrechnen.
 
-                BookingMethods.dtExtraKosten = streamHelper.getExtraKostenMitAktuellerAnzahlKurseinheiten(BookingMethods.main.getExtraKostenTabelleFromString(), Convert.ToDecimal(BookingMethods.AnzahlKursEinheitenPreisAnpassung));
+                BookingMethods.dtExtraKosten = Helpers.getExtraKostenMitAktuellerAnzahlKurseinheiten(BookingMethods.main.getExtraKostenTabelleFromString(), Convert.ToDecimal(BookingMethods.AnzahlKursEinheitenPreisAnpassung));
 
             }
             else
@@ -413,11 +413,11 @@ namespace K3Daten
             //Gilt auch bei TeilBuchungen, nicht nur für Spätanmeldungen doer eine Notfall Option für alten Kunden, 
             // Die Preisberechnung aufgrund der Unterkurse nicht wollen.
             if (xpTimeline.Count != BookingMethods.xpSelectedTimeLine.Count)
-                BookingMethods.dtExtraKosten = streamHelper.getExtraKostenMitAktuellerAnzahlKurseinheiten(BookingMethods.main.getExtraKostenTabelleFromString(), Convert.ToDecimal(BookingMethods.AnzahlKursEinheitenPreisAnpassung));
+                BookingMethods.dtExtraKosten = Helpers.getExtraKostenMitAktuellerAnzahlKurseinheiten(BookingMethods.main.getExtraKostenTabelleFromString(), Convert.ToDecimal(BookingMethods.AnzahlKursEinheitenPreisAnpassung));
 
             if (BookingMethods.Teilbuchungsmodus == BookingMethods.kursTeilBuchungsModus.Teilbuchung)
             {
-                BookingMethods.dtExtraKosten = streamHelper.getExtraKostenMitAktuellerAnzahlKurseinheiten(BookingMethods.main.getExtraKostenTabelleFromString(), Convert.ToDecimal(BookingMethods.AnzahlKursEinheitenPreisAnpassung));
+                BookingMethods.dtExtraKosten = Helpers.getExtraKostenMitAktuellerAnzahlKurseinheiten(BookingMethods.main.getExtraKostenTabelleFromString(), Convert.ToDecimal(BookingMethods.AnzahlKursEinheitenPreisAnpassung));
             }
 
             // Checkboxen hinzufügen zur Extrakostentabelle
@@ -575,7 +575,7 @@ namespace K3Daten
             foreach (tblKursTimeline kurs in BookingMethods.xpSelectedTimeLine)
             {
                 // Nur wenn das KursDatum nach dem Erste Kurstermin liegt.
-                if (kurs.StartTime >= BookingMethods.ersterKursTag && kurs.Status != streamHelper.buchungsStatus.gestrichen)
+                if (kurs.StartTime >= BookingMethods.ersterKursTag && kurs.Status != buchungsStatus.gestrichen)
                 {
                     bereitsStattgefunden++;
                 }
@@ -585,7 +585,7 @@ namespace K3Daten
 
             // This counts all non-cancelled dates of the course, not only the selected ones.
             var xpRestCallDates = new XPQuery<tblKursTimeline>(session);
-            int AnzahlUebrigerKursEinheiten = (from c in xpRestCallDates where c.GuidKursID == BookingMethods.main && c.Status != streamHelper.buchungsStatus.gestrichen
+            int AnzahlUebrigerKursEinheiten = (from c in xpRestCallDates where c.GuidKursID == BookingMethods.main && c.Status != buchungsStatus.gestrichen
                                                            select c.AutoIDKursDates).Count();
 
             BookingMethods.AnzahlKurseinheitenOriginal = AnzahlUebrigerKursEinheiten;
@@ -603,7 +603,7 @@ namespace K3Daten
                 foreach (tblKursTimeline kurs in BookingMethods.xpSelectedTimeLine)
                 {
                     // Nur wenn das KursDatum nach dem Erste Kurstermin liegt.
-                    if (kurs.StartTime >= BookingMethods.ersterKursTag && kurs.Status != streamHelper.buchungsStatus.gestrichen)
+                    if (kurs.StartTime >= BookingMethods.ersterKursTag && kurs.Status != buchungsStatus.gestrichen)
                     {
                         BookingMethods.AnzahlKursEinheitenPreisAnpassung++;
                         BookingMethods.courseUnitsForCalculation++;
@@ -856,7 +856,7 @@ namespace K3Daten
                             if (tempAdresse != null && tempAdresse.TeilnehmerBank.Count > 0)
                             {
 
-                                xCash.ESRKontoInformation = streamHelper.ESREigeneReferenznummer(tempAdresse.TeilnehmerBank[0].Konto.ToString(), PropertiesKO.AbrechnungInWaehrung, true);
+                                xCash.ESRKontoInformation = streamHelperESR.ESREigeneReferenznummer(tempAdresse.TeilnehmerBank[0].Konto.ToString(), PropertiesKO.AbrechnungInWaehrung, true);
                                 xCash.Waehrung = ((int)PropertiesKO.AbrechnungInWaehrung).ToString();
                                 xCash.processedSpecialESR = false;
                                 xCash.Save();
@@ -864,7 +864,7 @@ namespace K3Daten
                             else
                             {
                                 // aktualisieren
-                                xCash.ESRKontoInformation = streamHelper.ESREigeneReferenznummer(PropertiesKO.KontonummerDesUnternehmens.ToString(), PropertiesKO.AbrechnungInWaehrung, true);
+                                xCash.ESRKontoInformation = streamHelperESR.ESREigeneReferenznummer(PropertiesKO.KontonummerDesUnternehmens.ToString(), PropertiesKO.AbrechnungInWaehrung, true);
                                 xCash.Waehrung = ((int)PropertiesKO.AbrechnungInWaehrung).ToString();
                                 xCash.processedSpecialESR = false;
                                 xCash.Save();
@@ -874,7 +874,7 @@ namespace K3Daten
                         else
                         {
                             // aktualisieren
-                            xCash.ESRKontoInformation = streamHelper.ESREigeneReferenznummer(PropertiesKO.KontonummerDesUnternehmens.ToString(), PropertiesKO.AbrechnungInWaehrung, true);
+                            xCash.ESRKontoInformation = streamHelperESR.ESREigeneReferenznummer(PropertiesKO.KontonummerDesUnternehmens.ToString(), PropertiesKO.AbrechnungInWaehrung, true);
                             xCash.Waehrung = ((int)PropertiesKO.AbrechnungInWaehrung).ToString();
                             xCash.processedSpecialESR = false;
                             xCash.Save();
@@ -994,7 +994,7 @@ namespace K3Daten
                 {
                     // Summe = Durch Anzahl iCount
 
-                    repartitionSum = streamHelper.getExtraKostenBruttoSumme(BookingMethods.dtExtraKosten) / iCount;
+                    repartitionSum = Helpers.getExtraKostenBruttoSumme(BookingMethods.dtExtraKosten) / iCount;
 
                     for (int ix = 0; ix < iCount; ix++)
                     {
@@ -1006,7 +1006,7 @@ namespace K3Daten
                             foreach (DataRow dr in BookingMethods.dtExtraKosten.Rows)
                             {
                                 dr["AnzahlEinheiten"] = 0;
-                                streamHelper.getCalculatedDataRowExtrakosten(dr);
+                                Helpers.getCalculatedDataRowExtrakosten(dr);
                             }
 
                             extrakostenSpeicher.Add(BookingMethods.dtExtraKosten.Copy());
@@ -1017,14 +1017,14 @@ namespace K3Daten
                 else if (PropertiesKO.RegelZurVerteilungDerExtrakostenBeiTeilzahlung == CProperties.teilZahlungsRegelExtrakosten.acrosstheboard)
                 {
                     // Summe = Durch Anzahl iCount
-                    repartitionSum = streamHelper.getExtraKostenBruttoSumme(BookingMethods.dtExtraKosten) / iCount;
+                    repartitionSum = Helpers.getExtraKostenBruttoSumme(BookingMethods.dtExtraKosten) / iCount;
                     string strItem = BookingMethods.dtExtraKosten.Rows[0]["AnzahlEinheiten"].ToString();
                     decimal w = Convert.ToDecimal(strItem, CultureInfo.InvariantCulture);
                     // anzahl Zahlungen festlegen
                     foreach (DataRow dr in BookingMethods.dtExtraKosten.Rows)
                     {
                         dr["AnzahlEinheiten"] = w / iCount;
-                        streamHelper.getCalculatedDataRowExtrakosten(dr);
+                        Helpers.getCalculatedDataRowExtrakosten(dr);
                     }
 
                     for (int dx = 0; dx < iCount; dx++)
@@ -1273,20 +1273,20 @@ namespace K3Daten
                 xCash.UmsatzsteuerWertWaehrung = BookingMethods.EndBetragEnthalteneUST;
                 if (PropertiesKO.RegelZurTeilzahlungsErzeugung == CProperties.teilzahlungsRegelRechnungsnummerErzeugung.statisch && iCount == 1)
                 {
-                    xCash.ExtraKostenTabelle = streamHelper.getStringFromTabelle(dtExtrakostenDensity);
-                    xCash.RabattkartenSpeicher = streamHelper.getStringFromTabelle(dtRaatekartenDensity);
+                    xCash.ExtraKostenTabelle = Helpers.getStringFromTabelle(dtExtrakostenDensity);
+                    xCash.RabattkartenSpeicher = Helpers.getStringFromTabelle(dtRaatekartenDensity);
 
                 }
                 else if (PropertiesKO.RegelZurTeilzahlungsErzeugung == CProperties.teilzahlungsRegelRechnungsnummerErzeugung.statisch && iCount > 1)
                 {
-                    xCash.ExtraKostenTabelle = streamHelper.getStringFromTabelle(dtExtrakostenDensity);
-                    xCash.RabattkartenSpeicher = streamHelper.getStringFromTabelle(dtRaatekartenDensity);
+                    xCash.ExtraKostenTabelle = Helpers.getStringFromTabelle(dtExtrakostenDensity);
+                    xCash.RabattkartenSpeicher = Helpers.getStringFromTabelle(dtRaatekartenDensity);
                    
                 }
                 else if (PropertiesKO.RegelZurTeilzahlungsErzeugung == CProperties.teilzahlungsRegelRechnungsnummerErzeugung.inkrementell && iCount == 1)
                 {
-                    xCash.ExtraKostenTabelle = streamHelper.getStringFromTabelle(dtExtrakostenDensity);
-                    xCash.RabattkartenSpeicher = streamHelper.getStringFromTabelle(dtRaatekartenDensity);
+                    xCash.ExtraKostenTabelle = Helpers.getStringFromTabelle(dtExtrakostenDensity);
+                    xCash.RabattkartenSpeicher = Helpers.getStringFromTabelle(dtRaatekartenDensity);
 
                 }
                 else if (PropertiesKO.RegelZurTeilzahlungsErzeugung == CProperties.teilzahlungsRegelRechnungsnummerErzeugung.inkrementell && iCount > 1)
@@ -1295,13 +1295,13 @@ namespace K3Daten
                     // branch fills only one entry.
                     if (ix < extrakostenSpeicher.Count)
                     {
-                        xCash.ExtraKostenTabelle = streamHelper.getStringFromTabelle(extrakostenSpeicher[ix]);
-                        xCash.RabattkartenSpeicher = streamHelper.getStringFromTabelle(rabattSpeicher[ix]);
+                        xCash.ExtraKostenTabelle = Helpers.getStringFromTabelle(extrakostenSpeicher[ix]);
+                        xCash.RabattkartenSpeicher = Helpers.getStringFromTabelle(rabattSpeicher[ix]);
                     }
                     else
                     {
-                        xCash.ExtraKostenTabelle = streamHelper.getStringFromTabelle(extrakostenSpeicher[0]);
-                        xCash.RabattkartenSpeicher = streamHelper.getStringFromTabelle(rabattSpeicher[0]);
+                        xCash.ExtraKostenTabelle = Helpers.getStringFromTabelle(extrakostenSpeicher[0]);
+                        xCash.RabattkartenSpeicher = Helpers.getStringFromTabelle(rabattSpeicher[0]);
                     }
                 }
                 // Stored extra-cost text uses comma decimals, so every dot in the serialized table
@@ -1332,7 +1332,7 @@ namespace K3Daten
                     xCash.VeranstalterAdresse = null;
 
                 }
-                xCash.UmsatzsteuerDetailBetraege = streamHelper.getStringFromTabelle(BookingMethods.dtUmsatzsteuer); ;
+                xCash.UmsatzsteuerDetailBetraege = Helpers.getStringFromTabelle(BookingMethods.dtUmsatzsteuer); ;
                 xCash.IsGutschrift = false;
                 xCash.inBuchhaltungUebertragen = false;
                 xCash.entwertet = false;
@@ -1371,14 +1371,14 @@ namespace K3Daten
                             tblTeilnehmer tempAdresse = dbLookUp.getTeilnehmerByID(main.VeranstalterAdresseID);
                             if (tempAdresse != null && tempAdresse.TeilnehmerBank.Count > 0)
                             {
-                                xCash.ESRKontoInformation = streamHelper.ESREigeneReferenznummer(tempAdresse.TeilnehmerBank[0].Konto.ToString(), PropertiesKO.AbrechnungInWaehrung, true);
+                                xCash.ESRKontoInformation = streamHelperESR.ESREigeneReferenznummer(tempAdresse.TeilnehmerBank[0].Konto.ToString(), PropertiesKO.AbrechnungInWaehrung, true);
                                 xCash.Waehrung = ((int)PropertiesKO.AbrechnungInWaehrung).ToString();
                                 xCash.processedSpecialESR = false;
                                 xCash.Save();
                             }
                             else
                             {
-                                xCash.ESRKontoInformation = streamHelper.ESREigeneReferenznummer(PropertiesKO.KontonummerDesUnternehmens.ToString(), PropertiesKO.AbrechnungInWaehrung, true);
+                                xCash.ESRKontoInformation = streamHelperESR.ESREigeneReferenznummer(PropertiesKO.KontonummerDesUnternehmens.ToString(), PropertiesKO.AbrechnungInWaehrung, true);
                                 xCash.Waehrung = ((int)PropertiesKO.AbrechnungInWaehrung).ToString();
                                 xCash.processedSpecialESR = false;
                                 xCash.Save();
@@ -1386,7 +1386,7 @@ namespace K3Daten
                         }
                         else
                         {
-                            xCash.ESRKontoInformation = streamHelper.ESREigeneReferenznummer(PropertiesKO.KontonummerDesUnternehmens.ToString(), PropertiesKO.AbrechnungInWaehrung, true);
+                            xCash.ESRKontoInformation = streamHelperESR.ESREigeneReferenznummer(PropertiesKO.KontonummerDesUnternehmens.ToString(), PropertiesKO.AbrechnungInWaehrung, true);
                             xCash.Waehrung = ((int)PropertiesKO.AbrechnungInWaehrung).ToString();
                             xCash.processedSpecialESR = false;
                             xCash.Save();
@@ -1501,12 +1501,12 @@ namespace K3Daten
 
         private int RENummernCheck(Session session)
         {
-            return streamHelper.CashNummernCheck(session, 0, 0);
+            return Helpers.CashNummernCheck(session, 0, 0);
         }
 
         private int CashNummernCheck(Session session)
         {
-            return streamHelper.CashNummernCheck(session, 0, 0);
+            return Helpers.CashNummernCheck(session, 0, 0);
         }
 
         public void simpleButton1_Click(Session session)
@@ -1653,8 +1653,8 @@ namespace K3Daten
                 {
                     BookingMethods.MehrfachBuchungLaufendeNummer++;
 
-                    BookingMethods.MehrfachbuchungCashNummer = streamHelper.CashNummernCheck(session, 0, 0) ;
-                    BookingMethods.MehrfachbuchungRechungsGruppenNummer = streamHelper.CashNummernCheck(session, 0, 0) ;
+                    BookingMethods.MehrfachbuchungCashNummer = Helpers.CashNummernCheck(session, 0, 0) ;
+                    BookingMethods.MehrfachbuchungRechungsGruppenNummer = Helpers.CashNummernCheck(session, 0, 0) ;
 
                 }
                 else
@@ -1664,8 +1664,8 @@ namespace K3Daten
             }
             else
             {
-                BookingMethods.MehrfachbuchungCashNummer = streamHelper.CashNummernCheck(session, 0, 0);
-                BookingMethods.MehrfachbuchungRechungsGruppenNummer = streamHelper.CashNummernCheck(session, 0, 0);
+                BookingMethods.MehrfachbuchungCashNummer = Helpers.CashNummernCheck(session, 0, 0);
+                BookingMethods.MehrfachbuchungRechungsGruppenNummer = Helpers.CashNummernCheck(session, 0, 0);
             }
 
             BookingMethods.Buchungstext = string.Empty;
@@ -1802,13 +1802,13 @@ namespace K3Daten
 
             if (BookingMethods.dtRabattkartenTabelle != null)
                 // Problem, leere Tabellen zu serialsieren!
-                nmTarife.RabattKartentext = streamHelper.getStringFromTabelle(BookingMethods.dtRabattkartenTabelle);
+                nmTarife.RabattKartentext = Helpers.getStringFromTabelle(BookingMethods.dtRabattkartenTabelle);
             nmTarife.RabattText = "abzgl. " + BookingMethods.addRabattText + " (Rabatt) " + BookingMethods.getCurVal(BookingMethods.Rabatt);
 
             // Teil-Rabatt-Tarifkarten
             nmTarife.verguenstigterPreis = false;
             if (BookingMethods.dtExtraKosten != null)
-                nmTarife.ExtraKostenTabelle = streamHelper.getStringFromTabelle(BookingMethods.dtExtraKosten);
+                nmTarife.ExtraKostenTabelle = Helpers.getStringFromTabelle(BookingMethods.dtExtraKosten);
             if (String.IsNullOrEmpty(nmTarife.ExtraKostenTabelle) == false)
                 // alte komma stringbuilderinstanzen anpassen
                 nmTarife.ExtraKostenTabelle = nmTarife.ExtraKostenTabelle.Replace(".", ",");
@@ -2030,7 +2030,7 @@ namespace K3Daten
                 {
                     if (string.IsNullOrEmpty(pi.optionalPriceSelector) == false && pi.optionalPriceSelector.Contains(";"))
                     {
-                        List<string> phelper = streamHelper.convertToList(pi.optionalPriceSelector);
+                        List<string> phelper = Helpers.convertToList(pi.optionalPriceSelector);
                         foreach (string ps in phelper)
                             if (string.IsNullOrEmpty(pi.optionalPriceSelector) == false && BookingMethods.teil.MultiplikatorBeschreibung.Contains(pi.optionalPriceSelector))
                             {
@@ -2231,7 +2231,7 @@ namespace K3Daten
             xRB.NettoBetrag = BookingMethods.EndBetragNetto;
             xRB.RabattkartenSpeicher = getStringFromDataTable(BookingMethods.dtRabattkartenTabelle);
             xRB.AnzeigeString = "";
-            xRB.ExtraKostenTabelle = streamHelper.getStringFromTabelle(BookingMethods.dtExtraKosten);
+            xRB.ExtraKostenTabelle = Helpers.getStringFromTabelle(BookingMethods.dtExtraKosten);
             // The stored extra-cost text uses comma decimals.
             xRB.ExtraKostenTabelle = xRB.ExtraKostenTabelle.Replace(".", ",");
                 xRB.Besteller = BookingMethods.BestellerID;

@@ -45,15 +45,15 @@ namespace K3Daten
         {
             if (isCourseUnitBased)
             {
-                return BruttoNetto.getCalculatedBruttoValue(baseAmountNetto * courseUnits,this.Vat,publicProperties.Instance().PropertiesClass);
+                return BruttoNetto.getCalculatedBruttoValue(baseAmountNetto * courseUnits,this.VAT,publicProperties.Instance().PropertiesClass);
             }
             else
             {
-                return BruttoNetto.getCalculatedBruttoValue(baseAmountNetto,this.Vat,publicProperties.Instance().PropertiesClass);
+                return BruttoNetto.getCalculatedBruttoValue(baseAmountNetto,this.VAT,publicProperties.Instance().PropertiesClass);
             }
         }
     }
-    public decimal Vat { get { return _VAT; } set { _VAT = value; } }
+    public decimal VAT { get { return _VAT; } set { _VAT = value; } }
     public decimal courseUnits { get { return _CourseUnits; } set { _CourseUnits = value; } }
     public string Description { get { return _Description; } set { _Description = value; } }
     public string DescriptionOutput

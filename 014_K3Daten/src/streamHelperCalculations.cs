@@ -39,6 +39,9 @@ namespace K3Daten
         {
             keineTeilbuchung,
             Teilbuchung,
+            nein = keineTeilbuchung,
+            nutzeNettewertDurch = Teilbuchung,
+            Pauschalmodus = keineTeilbuchung,
         }
         public static decimal PreisBrutto { get; set; }
         public static decimal PreisNetto { get; set; }

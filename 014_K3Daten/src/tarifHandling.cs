@@ -47,7 +47,7 @@ namespace K3Daten
            
             }
             
-            streamHelper.reloadTarif(verr_tarif);
+            Helpers.reloadTarif(verr_tarif);
 
             // A billing tariff already stored on the booking replaces the tariff found through the
             // course.
@@ -240,7 +240,7 @@ namespace K3Daten
             else _c = false;
 
             if (_b == true && _c == true ) return buchungsartAdd.NichtsPassiert;
-            streamHelper.reloadTarif(_verr);
+            Helpers.reloadTarif(_verr);
 
            
             // Without a billing tariff on the booking, nothing is given back, even when the course

@@ -332,7 +332,7 @@ namespace K3Daten
                     // Removes any earlier output before the file is written again.
                     if (File.Exists(tempFile)) File.Delete(tempFile);
 
-                    streamHelper.ConvertMemoryStreamToFileStream(filestream, tempFile);
+                    streamHelper.ConvertMemoryStreamToFileStream_1(filestream, tempFile);
 
                     MailMessage msg = new MailMessage();
                     msg.Deserialize(tempFile);

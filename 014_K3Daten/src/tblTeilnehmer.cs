@@ -2775,6 +2775,10 @@ namespace K3Daten
             return Vorname?.ToLower() + " " + Nachname?.ToLower() + " " + OrganisationName?.ToLower();
         }
 
+        public tblTeilnehmer() : this(Session.DefaultSession)
+        {
+        }
+
         public tblTeilnehmer(Session session) : base(session)
         {
             changes = new List<Change>();

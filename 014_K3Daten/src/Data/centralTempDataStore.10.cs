@@ -9,10 +9,10 @@ namespace K3Daten.Data
     {
         public void loadAdditionalAuslastungslist()
         {
-            List<streamHelper.buchungsStatus> status = new List<streamHelper.buchungsStatus>();
-            status.Add(streamHelper.buchungsStatus.begonnen);
-            status.Add(streamHelper.buchungsStatus.wirdStattfinden);
-            status.Add(streamHelper.buchungsStatus.ZurBuchungFreigegeben);
+            List<buchungsStatus> status = new List<buchungsStatus>();
+            status.Add(buchungsStatus.begonnen);
+            status.Add(buchungsStatus.wirdStattfinden);
+            status.Add(buchungsStatus.ZurBuchungFreigegeben);
             UnitOfWork helper = new UnitOfWork();
             
             XPQuery<tblNMKurseTeilnehmer> teiln = new XPQuery<tblNMKurseTeilnehmer>(helper);
@@ -60,7 +60,7 @@ namespace K3Daten.Data
                         // The status is read again from the timeline entry by its key. An existing
                         // entry is dropped when its date is gestrichen and refreshed otherwise.
                         tblKursTimeline tblCheckStatus = helper.GetObjectByKey<tblKursTimeline>(Query.tblTimeline);
-                        if (tblCheckStatus.Status == streamHelper.buchungsStatus.gestrichen)
+                        if (tblCheckStatus.Status == buchungsStatus.gestrichen)
                         {
                             AuslastungsList.Remove(wbc);
                         }
@@ -83,7 +83,7 @@ namespace K3Daten.Data
                     {
                         // A new entry is added only if its date is not gestrichen.
                         tblKursTimeline tblCheckStatus = helper.GetObjectByKey<tblKursTimeline>(Query.tblTimeline);
-                        if (tblCheckStatus.Status != streamHelper.buchungsStatus.gestrichen)
+                        if (tblCheckStatus.Status != buchungsStatus.gestrichen)
                         {
                             wbc = new auslastungsWrapper();
                             wbc.AutoIDKursdates = Convert.ToInt32(Query.v);

@@ -20,24 +20,8 @@ using MITETOR.classes.Mailing;
 using Datenbank.Login;
 namespace K3Daten.Data
 {
-    public class centralTempDataStore: IDisposable
+    public partial class centralTempDataStore: IDisposable
     {
-        public XPCollection<tblKursTimeline> xpKursTermineIntern { get; set; }
-
-        public XPCollection<tblKursTimeline> xpKursKoordinatoren;
-
-        public XPCollection<tblNotizen> xpNotizen { get; set; }
-
-        public XPCollection<tblTeilnehmer> xpTeilnehmerIntern;
-
-        public AccountingClasses accountingClassesPublic;
-
-        public SchedulerStorage schedulerData;
-
-        public BindingList<cashTermineWrapper> cashWrapperList;
-
-        public BindingList<NotizCollector> NotizList;
-
         public void loadNotizenMitAbhaenigkeiten(tblNotizen.notizGrund grund, int id)
         {
             NotizList.RaiseListChangedEvents = false;

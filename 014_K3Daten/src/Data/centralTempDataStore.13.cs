@@ -37,7 +37,8 @@ namespace K3Daten.Data
         public enum projectSelectedDragDropForm
         {
             Documents,
-            eMails
+            eMails,
+            projectForm
         }
 
         /// <summary>

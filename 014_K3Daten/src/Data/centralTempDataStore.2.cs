@@ -431,6 +431,8 @@ namespace K3Daten.Data
         /// found. Only entries with more than 5 characters are checked, and participants with
         /// IsMystified set are skipped. Invalid addresses are gathered for an optional report.
         /// </summary>
+        public void loadMails() => loadMails((IWin32Window)null);
+
         public void loadMails(IWin32Window window)
         {
             mailingList.Clear();
@@ -511,6 +513,8 @@ namespace K3Daten.Data
             }
 
         }
+        public void LoadContactDetailsList() => loadContactDetailsList(null);
+
         public void loadContactDetailsList(IWin32Window window)
         {
             loadContactdetails();

@@ -27,6 +27,8 @@ namespace K3Daten.Data
             }
         }
 
+        public void loadMailsForDifferentEMailMethodNames() => loadMailsForDifferentEMailMethodNames(null);
+
         public void loadMailsForDifferentEMailMethodNames(IWin32Window window)
         {
             // The method names are reloaded from the configuration on every call before the mails
@@ -47,6 +49,8 @@ namespace K3Daten.Data
             }
 
         }
+        public void loadMails(string eMailMethodName, bool withDefinedStandardMethod) => loadMails(null, eMailMethodName, withDefinedStandardMethod);
+
         public void loadMails(IWin32Window window, string eMailMethodName, bool withDefinedStandardMethod)
         {
             mailingList.Clear();

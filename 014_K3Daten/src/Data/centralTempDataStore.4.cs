@@ -7,9 +7,6 @@ using System.Xml.Serialization;
 using System.ComponentModel;
 
 
-using streamHelper;
-using streamHelper.clsErrors;
-using streamHelper.Serializer;
 
 using DevExpress.Data;
 using DevExpress.Data.Helpers;
@@ -19,38 +16,17 @@ using DevExpress.Data.Linq;
 using DevExpress.Data.Linq.Helpers;
 using DevExpress.Xpo;
 
-using K3Daten.displayHelper;
-using K3Daten.Imports;
-using K3Daten.Exports;
-using K3Daten.Misc;
-using K3Daten.ImportObjectMappers;
-using K3Daten.ExportObjectMappers;
-using K3Daten.Globix;
 
 using DevExpress.XtraPrinting;
 
 using KursOrganizer;
-using KursOrganizer.Objects.Data;
 using DevExpress.XtraEditors;
 using HtmlAgilityPack;
-using StundenZettel;
-using SQLObjekte;
-using DBAL.Contracts;
-using DBAL;
-
-using DBAL.Contracts;
-using DBAL;
 
 using EasyHttp.Http;
 
 namespace K3Daten.Data {
-	public class centralTempDataStore : IDisposable {
-		public BindingList<cashTermineWrapper> cashWrapperList;
-		public BindingList<auslastungsWrapper> AuslastungsList;
-		public List<lessDatesParticipant> listLessDates;
-
-		public bool nutzeTrainerHonorarJeTeilnehmer { get; set; }
-
+	public partial class centralTempDataStore : IDisposable {
 		/// <summary>
 		/// Fills the wrapper from one attendance entry using the trainer-file rate for the course
 		/// duration. The extra bool parameters are not read.

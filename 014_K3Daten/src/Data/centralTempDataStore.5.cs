@@ -353,8 +353,8 @@ namespace K3Daten.Data
             w.TNID = c.participantID;
             try
             {
-                w.ExtrakostenClass = streamHelper.getExtrakostenFromSTring(c.ExtraKostenTabelle);
-                w.getGebuchteKursExtras = streamHelper.getExtrasFromCourses(w.ExtrakostenClass);
+                w.ExtrakostenClass = Helpers.getExtrakostenFromSTring(c.ExtraKostenTabelle);
+                w.getGebuchteKursExtras = Helpers.getExtrasFromCourses(w.ExtrakostenClass);
             }
             catch (Exception ex)
             {
@@ -366,7 +366,7 @@ namespace K3Daten.Data
 
 
 
-            w.gebuchtTarifExtras = streamHelper.getExtrasFromTarife(streamHelper.getExtraTarifeFromSTring(c.preisDetailsTarife));
+            w.gebuchtTarifExtras = Helpers.getExtrasFromTarife(Helpers.getExtraTarifeFromSTring(c.preisDetailsTarife));
             w.ProcessIDCashTermine = c.ProcessIDCashTermine;
             w.Zahungsmethode = c.Zahlart;
             w.MahngebührGesamt = c.MahngebuerGesamt;
@@ -375,7 +375,7 @@ namespace K3Daten.Data
             w.dateCreateCashTermine = c.dateCreateCashTermine;
             try
             {
-                w.UmsatzsteuerClass = streamHelper.getUSTDetailsFromSTring(c.UmsatzsteuerDetailBetraege);
+                w.UmsatzsteuerClass = Helpers.getUSTDetailsFromSTring(c.UmsatzsteuerDetailBetraege);
             }
             catch (Exception ex)
             {
@@ -576,7 +576,7 @@ namespace K3Daten.Data
 
                 // The raw rate is passed through getValidUST before matching, so only its result,
                 // not the stored text, decides the bucket.
-                string ust = streamHelper.getValidUST(ustwert).ToString();
+                string ust = Helpers.getValidUST(ustwert).ToString();
 
                 string nettowert = dr["NettoBetrag"].ToString().Replace(",", ".");
                 var _Netto = Convert.ToDecimal(nettowert, CultureInfo.InvariantCulture);

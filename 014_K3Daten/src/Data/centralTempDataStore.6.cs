@@ -184,7 +184,7 @@ namespace K3Daten.Data
                     // "7.70" both read as 7.70 whatever the thread culture is.
                     var ust = dr["UST"].ToString().Replace(",", ".");
                     var ustBetrag = dr["USTBetrag"].ToString().Replace(",", ".");
-                    var uP = streamHelper.getValidUST(ust).ToString();
+                    var uP = Helpers.getValidUST(ust).ToString();
                     var nettoUST = dr["NettoBetrag"].ToString().Replace(",", ".");
                     decimal nettoU = Convert.ToDecimal(nettoUST, CultureInfo.InvariantCulture);
                     decimal ustB = Convert.ToDecimal(ustBetrag, CultureInfo.InvariantCulture);
@@ -364,7 +364,7 @@ namespace K3Daten.Data
             var toFilter= b.Where(c => c.OnCourseFilled == 1).ToDictionary(x => x.IDKursPool);
             // splitList is cleared here and not refilled in this method.
             splitList.Clear();
-            var splitItem = a.Where(c => toFilter.Keys.Contains(c.KursIDReftblKursPool.IDKursPool) && c.Status== streamHelper.buchungsStatus.wirdStattfinden);
+            var splitItem = a.Where(c => toFilter.Keys.Contains(c.KursIDReftblKursPool.IDKursPool) && c.Status== buchungsStatus.wirdStattfinden);
             foreach (var item in splitItem){
                 item.updateCalculatedFields();
             }
@@ -414,8 +414,8 @@ namespace K3Daten.Data
                 foreach (var r in p)
                 {
                     string superiorTN = string.Empty;
-                    if (r.RefTotblTeilnehmer.parentTeilnehmer != null)
-                        superiorTN = r.RefTotblTeilnehmer.parentTeilnehmer.DisplayName;
+                    if (r.RefTotblTeilnehmer.ParentInOrganisation != null)
+                        superiorTN = r.RefTotblTeilnehmer.ParentInOrganisation.DisplayName;
                     var l = r.getClassStorage(r.ClassStorage);
                     // One output row is created per field in the sheet, so a sheet with no fields
                     // adds nothing.
@@ -449,8 +449,8 @@ namespace K3Daten.Data
                     foreach (var m in l.data)
                     {
                         string superiorTN = string.Empty;
-                        if (r.RefTotblTeilnehmer.parentTeilnehmer != null)
-                            superiorTN = r.RefTotblTeilnehmer.parentTeilnehmer.DisplayName;
+                        if (r.RefTotblTeilnehmer.ParentInOrganisation != null)
+                            superiorTN = r.RefTotblTeilnehmer.ParentInOrganisation.DisplayName;
                         CustomDataExtensionsWithWorkflowWithNames entry = new CustomDataExtensionsWithWorkflowWithNames()
                         {
                             CustomerName = r.RefTotblTeilnehmer.DisplayName,
@@ -485,7 +485,7 @@ namespace K3Daten.Data
                     // Active dates of the area, excluding cancelled and completed ones, are
                     // appended without clearing. Calling this twice adds duplicates, and a date
                     // matching several area strings is added once per match.
-                    var valQAll = xp.Where(c => c.GebietsZuordnung.Contains(gebiet1) && c.Status != streamHelper.buchungsStatus.gestrichen && c.Status != streamHelper.buchungsStatus.erledigt);
+                    var valQAll = xp.Where(c => c.GebietsZuordnung.Contains(gebiet1) && c.Status != buchungsStatus.gestrichen && c.Status != buchungsStatus.erledigt);
                     if (xpKursKoordinatoren == null) xpKursKoordinatoren = new XPCollection<tblKursTimeline>();
                     // Loading is disabled so that AddRange does not let the collection query the
                     // database on its own.

@@ -31,15 +31,15 @@ namespace K3Daten.Data
         public void reloadAuslastungslistWarteliste(Guid guidDesKurses, tblKursTimelineMainEntry mainEntry, Session ses)
         {
 
-            List<streamHelper.buchungsStatus> status = new List<streamHelper.buchungsStatus>();
-            status.Add(streamHelper.buchungsStatus.begonnen);
-            status.Add(streamHelper.buchungsStatus.wirdStattfinden);
-            status.Add(streamHelper.buchungsStatus.ZurBuchungFreigegeben);
+            List<buchungsStatus> status = new List<buchungsStatus>();
+            status.Add(buchungsStatus.begonnen);
+            status.Add(buchungsStatus.wirdStattfinden);
+            status.Add(buchungsStatus.ZurBuchungFreigegeben);
 
             // Completed dates count only when the main entry itself is completed, so a finished
             // course still shows its dates while open courses hide completed ones.
-            if (mainEntry != null && mainEntry.Status == streamHelper.buchungsStatus.erledigt)
-                status.Add(streamHelper.buchungsStatus.erledigt);
+            if (mainEntry != null && mainEntry.Status == buchungsStatus.erledigt)
+                status.Add(buchungsStatus.erledigt);
 
 
             // Groups waiting-list bookings (WarteListe == true) of this course by course date;
@@ -79,7 +79,7 @@ namespace K3Daten.Data
                     tblKursTimeline tKurs = ses.GetObjectByKey<tblKursTimeline>(pro.Value.tblTimeline);
                     // A date cancelled since the query ran is dropped from the overview instead of
                     // being refreshed; the query itself does not filter on gestrichen here.
-                    if (tKurs.Status == streamHelper.buchungsStatus.gestrichen)
+                    if (tKurs.Status == buchungsStatus.gestrichen)
                         AuslastungsListWarteliste.Remove(kurs);
                     else
                     {
@@ -100,7 +100,7 @@ namespace K3Daten.Data
                 else
                 {
                     tblKursTimeline tKurs = ses.GetObjectByKey<tblKursTimeline>(pro.Value.tblTimeline);
-                    if (tKurs.Status == streamHelper.buchungsStatus.gestrichen)
+                    if (tKurs.Status == buchungsStatus.gestrichen)
                         continue;
 
                     kurs = new auslastungsWrapper();
@@ -173,7 +173,7 @@ namespace K3Daten.Data
 
 
 
-            if (mainEntry != null && mainEntry.Status == streamHelper.buchungsStatus.erledigt)
+            if (mainEntry != null && mainEntry.Status == buchungsStatus.erledigt)
             {
 
                 // This updates AuslastungsList, not AuslastungsListWarteliste, setting the maximum

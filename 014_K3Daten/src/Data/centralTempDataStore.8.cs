@@ -8,7 +8,6 @@ using DevExpress.XtraEditors;
 using DevExpress.Xpo;
 using DevExpress.Xpo.DB;
 using System.Data.SqlClient;
-using streamHelper;
 using System.Data;
 
 namespace K3Daten.Data
@@ -109,6 +108,39 @@ namespace K3Daten.Data
 
         }
 
+
+        /// <summary>
+        /// Wie loadAuslastungslist(mitBeendet, ses, days), behält aber nur die Termine der Kurse aus guidIDItems.
+        /// </summary>
+        public void loadAuslastungslist(bool mitBeendet, Session ses, int days, List<Guid> guidIDItems)
+        {
+            loadAuslastungslist(mitBeendet, ses, days);
+            AuslastungsList.RaiseListChangedEvents = false;
+            foreach (auslastungsWrapper a in AuslastungsList.Where(c => !guidIDItems.Contains(c.guid)).ToList())
+                AuslastungsList.Remove(a);
+            AuslastungsList.RaiseListChangedEvents = true;
+        }
+
+        /// <summary>
+        /// Zählt die Teilnehmer und Nachholer je Termin der Kurse aus guidIDItems ab days Tagen vor heute
+        /// in AuslastungsListAbHeute.
+        /// </summary>
+        public void loadAuslastungslistAbHeute(bool mitBeendet, int days, List<Guid> guidIDItems)
+        {
+            var status = new List<buchungsStatus> { buchungsStatus.begonnen, buchungsStatus.wirdStattfinden, buchungsStatus.ZurBuchungFreigegeben };
+            if (mitBeendet) status.Add(buchungsStatus.erledigt);
+            DateTime dtToday = DateTime.Today.AddDays(-1 * days);
+
+            var querrr = new XPQuery<tblNMKurseTeilnehmer>(XpoDefault.Session).Where(c => status.Contains(c.RefIDtblKursTimeline.Status) && (c.Teilnehmer == true || c.Nachholer == true) && c.RefIDtblKursTimeline.StartTime >= dtToday && c.RefIDtblKursTimeline.GuidKursID.GuidKursID == c.GuidIDKurs && guidIDItems.Contains(c.GuidIDKurs))
+                .GroupBy(c => c.RefIDtblKursTimeline.AutoIDKursDates)
+                .Select(g => new { v = g.Key, cc12 = g.Count(), v2 = g.Max(x => x.RefIDtblKursTimeline.StartTime), v3 = g.Max(x => x.RefIDtblKursTimeline.GuidKursID.GuidKursID) }).ToList();
+
+            AuslastungsListAbHeute.RaiseListChangedEvents = false;
+            AuslastungsListAbHeute.Clear();
+            foreach (var item in querrr)
+                AuslastungsListAbHeute.Add(new auslastungsWrapper { AutoIDKursdates = item.v, Datum = item.v2, guid = item.v3, Teilnehmer = item.cc12, DatumOhneZeit = item.v2.Date });
+            AuslastungsListAbHeute.RaiseListChangedEvents = true;
+        }
 
         public void reloadAuslastungslist(Guid guidDesKurses)
         {

@@ -7,16 +7,21 @@ namespace K3Daten.Data
 {
     public partial class centralTempDataStore : IDisposable
     {
+        public void reloadAuslastungslist(Guid guidDesKurses, tblKursTimelineMainEntry mainEntry)
+        {
+            reloadAuslastungslist(guidDesKurses, mainEntry, XpoDefault.Session);
+        }
+
         public void reloadAuslastungslist(Guid guidDesKurses, tblKursTimelineMainEntry mainEntry, Session ses)
         {
-            List<streamHelper.buchungsStatus> status = new List<streamHelper.buchungsStatus>();
-            status.Add(streamHelper.buchungsStatus.begonnen);
-            status.Add(streamHelper.buchungsStatus.wirdStattfinden);
-            status.Add(streamHelper.buchungsStatus.ZurBuchungFreigegeben);
+            List<buchungsStatus> status = new List<buchungsStatus>();
+            status.Add(buchungsStatus.begonnen);
+            status.Add(buchungsStatus.wirdStattfinden);
+            status.Add(buchungsStatus.ZurBuchungFreigegeben);
             // Finished dates only count when the course itself is finished, so completed courses
             // still show their history.
-            if (mainEntry != null && mainEntry.Status == streamHelper.buchungsStatus.erledigt)
-                status.Add(streamHelper.buchungsStatus.erledigt);
+            if (mainEntry != null && mainEntry.Status == buchungsStatus.erledigt)
+                status.Add(buchungsStatus.erledigt);
 
             XPQuery<tblNMKurseTeilnehmer> kds = new XPQuery<tblNMKurseTeilnehmer>(ses);
             // Only entries flagged as participant or make-up attendee count; each group is one
@@ -51,7 +56,7 @@ namespace K3Daten.Data
                     tblKursTimeline ti = ses.GetObjectByKey<tblKursTimeline>(pro.tblTimeline);
                     // A date cancelled since the last load loses its row; cancelled dates are also
                     // never added in the else branch.
-                    if (ti.Status == streamHelper.buchungsStatus.gestrichen)
+                    if (ti.Status == buchungsStatus.gestrichen)
                         AuslastungsList.Remove(akt);
                     else
                     {
@@ -71,7 +76,7 @@ namespace K3Daten.Data
                 else
                 {
                     tblKursTimeline ti = ses.GetObjectByKey<tblKursTimeline>(pro.tblTimeline);
-                    if (ti.Status != streamHelper.buchungsStatus.gestrichen)
+                    if (ti.Status != buchungsStatus.gestrichen)
                     {
                         akt = new auslastungsWrapper();
 
@@ -140,7 +145,7 @@ namespace K3Daten.Data
             }
 
             // Only for finished courses, rows of this course get the maximum participant count.
-            if (mainEntry != null && mainEntry.Status == streamHelper.buchungsStatus.erledigt)
+            if (mainEntry != null && mainEntry.Status == buchungsStatus.erledigt)
             {
                 var doppel = AuslastungsList.Where(c => c.guid == mainEntry.GuidKursID);
 

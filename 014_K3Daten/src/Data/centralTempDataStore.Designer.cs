@@ -5,13 +5,18 @@ namespace K3Daten.Data {
     
     public partial class centralTempDataStore : System.IDisposable {
         
+        public void loadAuslastungslistWarteliste(bool mitBeendet, int days)
+        {
+            loadAuslastungslistWarteliste(mitBeendet, DevExpress.Xpo.XpoDefault.Session, days);
+        }
+
         public void loadAuslastungslistWarteliste(bool mitBeendet, DevExpress.Xpo.Session ses, int days)
         {
-            System.Collections.Generic.List<streamHelper.buchungsStatus> status = new System.Collections.Generic.List<streamHelper.buchungsStatus>();
-            status.Add(streamHelper.buchungsStatus.begonnen);
-            status.Add(streamHelper.buchungsStatus.wirdStattfinden);
-            status.Add(streamHelper.buchungsStatus.ZurBuchungFreigegeben);
-            if (mitBeendet) status.Add(streamHelper.buchungsStatus.erledigt);
+            System.Collections.Generic.List<buchungsStatus> status = new System.Collections.Generic.List<buchungsStatus>();
+            status.Add(buchungsStatus.begonnen);
+            status.Add(buchungsStatus.wirdStattfinden);
+            status.Add(buchungsStatus.ZurBuchungFreigegeben);
+            if (mitBeendet) status.Add(buchungsStatus.erledigt);
             DateTime dtToday = System.DateTime.Today.AddDays(days*-1);
             Console.WriteLine(" Auslastungslist Start: " + System.DateTime.Now.ToString("hh:mm:ss.fff"));
             var q = (from c in new DevExpress.Xpo.XPQuery<tblNMKurseTeilnehmer>(ses)

@@ -22,6 +22,18 @@ namespace K3Daten.Data
     {
         private projectSelectedDragDropForm selectedEmailDragDropSource;
         private tblEMails selectedEMailDragDrop;
+
+        public projectSelectedDragDropForm SelectedEmailDragDropSource
+        {
+            get { return selectedEmailDragDropSource; }
+            set { selectedEmailDragDropSource = value; }
+        }
+
+        public tblEMails SelectedEMailDragDrop
+        {
+            get { return selectedEMailDragDrop; }
+            set { selectedEMailDragDrop = value; }
+        }
         private static BindingList<CustomDataExtensions> _CustomDataObject;
 
         public static centralTempDataStore _instance;
@@ -111,6 +123,7 @@ namespace K3Daten.Data
 
         private static BindingList<additionalPrice> _CustomDataObjectPrices;
         public XPCollection<tblTeilnehmer> xpTeilnehmerIntern;
+        public List<CustomDataExtensionsForParticipants> dynamicExtensionsFromXmlFormat = new List<CustomDataExtensionsForParticipants>();
         public XPCollection<tblTeilnehmer> xpTeilnehmerFilter;
         public XPCollection<tblKursTimeline> _internXPKalender;
         public XPCollection<tblNMKurseTeilnehmer> xpKursTermineLeiterIntern;
@@ -366,20 +379,20 @@ namespace K3Daten.Data
         {
             Console.WriteLine(" t: Belegungsdaten Anfang: " + DateTime.Now.ToString("hh:mm:ss.fff"));
 
-            List<streamHelper.buchungsStatus> buchungsStatusl = new List<streamHelper.buchungsStatus>();
-            buchungsStatusl.Add(streamHelper.buchungsStatus.Angebot);
-            buchungsStatusl.Add(streamHelper.buchungsStatus.begonnen);
-            buchungsStatusl.Add(streamHelper.buchungsStatus.wirdStattfinden);
-            buchungsStatusl.Add(streamHelper.buchungsStatus.ZurBuchungFreigegeben);
+            List<buchungsStatus> buchungsStatusl = new List<buchungsStatus>();
+            buchungsStatusl.Add(buchungsStatus.Angebot);
+            buchungsStatusl.Add(buchungsStatus.begonnen);
+            buchungsStatusl.Add(buchungsStatus.wirdStattfinden);
+            buchungsStatusl.Add(buchungsStatus.ZurBuchungFreigegeben);
             if (allCourses)
             {
-                buchungsStatusl.Add(streamHelper.buchungsStatus.erledigt);
-                buchungsStatusl.Add(streamHelper.buchungsStatus.gestrichen);
+                buchungsStatusl.Add(buchungsStatus.erledigt);
+                buchungsStatusl.Add(buchungsStatus.gestrichen);
             }
 
             if (withPlanned)
             {
-                buchungsStatusl.Add(streamHelper.buchungsStatus.geplant);
+                buchungsStatusl.Add(buchungsStatus.geplant);
 
                 XPQuery<tblKursTimelineMainEntry> allTimeline = new XPQuery<tblKursTimelineMainEntry>(XpoDefault.Session);
                 // The query runs on XpoDefault.Session directly, so it ignores any Filter set on
@@ -516,7 +529,7 @@ namespace K3Daten.Data
             foreach (tblKursPool item in kpools)
             {
                 if (item.KursIcon != null)
-                    iconKurs.Add(item.IDKursPool, streamHelper.resizeImage(item.KursIcon, new Size(32, 32)));
+                    iconKurs.Add(item.IDKursPool, Helpers.resizeImage(item.KursIcon, new Size(32, 32)));
             }
 
             XPQuery<tblKursstandorte> kooo = new XPQuery<tblKursstandorte>(XpoDefault.Session);
@@ -526,8 +539,22 @@ namespace K3Daten.Data
             foreach (tblKursstandorte item in kooo)
             {
                 if (item.allgemeinesBild != null)
-                    iconOrte.Add(item.KursStandortID, streamHelper.resizeImage(item.allgemeinesBild, new Size(32, 32)));
+                    iconOrte.Add(item.KursStandortID, Helpers.resizeImage(item.allgemeinesBild, new Size(32, 32)));
             }
+        }
+
+        /// <summary>
+        /// The first call loads all participants, later calls reload them.
+        /// </summary>
+        public void xpTeilnehmerLoad()
+        {
+            if (xpTeilnehmerIntern == null)
+            {
+                xpTeilnehmerIntern = new XPCollection<tblTeilnehmer>();
+                xpTeilnehmerIntern.Load();
+            }
+            else
+                xpTeilnehmerIntern.Reload();
         }
 
         /// <summary>

@@ -110,6 +110,8 @@ public interface IParticipantBookingRelation
 /// </summary>
 public enum TeilnehmerArt
 {
+    None = 0,
+
     /// <summary>
     /// Teilnehmer, der dich aneignet die Lehrinhalten
     /// zuzuführen
@@ -145,7 +147,14 @@ public enum TeilnehmerArt
     /// </summary>
     [DevExpress.Xpo.DisplayName("Teilnehmer und Referenz")]
     [LocalizedEnumDescription("Teilnehmer und Referenz")]
-    TeilnehmerAndReferenz = 261 //1 + 4 + 256
+    TeilnehmerAndReferenz = 261, //1 + 4 + 256
+
+    /// <summary>
+    /// Person oder Firma
+    /// </summary>
+    TeilnehmerOrFirma = 256,
+
+    Referenzteilnehmer = Referenz
 }
 
 /// <summary>
@@ -176,5 +185,11 @@ public enum BookingIdKinds
     /// Identifiziert die Eigenschaft als Teilnahme-Datensatz
     /// </summary>
     [LocalizedEnumDescription("Booking")]
-    Booking = 8
+    Booking = 8,
+
+    None = 0,
+    TeilnehmerAndBesteller = Teilnehmer | Besteller,
+    TeilnehmerAndReferenz = Teilnehmer | Referenz,
+    AllParticipants = Teilnehmer | Besteller | Referenz,
+    All = AllParticipants | Booking
 }
