@@ -1,16 +1,9 @@
-using CommonFormatsAndInterfaces.Calculations;
-using CommonFormatsAndInterfaces.Logging;
 using Datenbank;
 using DevExpress.Xpo;
-using devXpoProvider;
-using Help;
 using MITETOR;
 using MITETOR.classes;
-using K3DAL.Helpers;
-using K3Daten.helper;
 using KursOrganizer;
 using KursOrganizer.classes;
-using Login;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -19,7 +12,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using static Datenbank.DSKursverwaltungMain;
 
 namespace K3Daten
 {
@@ -424,7 +416,7 @@ namespace K3Daten
 
                                         // Payment dates are created only once the course has final
                                         // admin approval.
-                                        if (processCourse.ApprovalStatusByAdmin == courseStatus.final)
+                                        if (processCourse.ApprovalStatusByAdmin == courseStatus.Kursfreigegeben)
                                         {
                                             PaymentMethodList clientPL = globalPaymentMethods.Instance(processCourse.Session).PaymentClient;
                                             // Must run before ZahlungsstromBuchen, which reads

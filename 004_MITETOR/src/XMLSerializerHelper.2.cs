@@ -9,7 +9,7 @@ using DevExpress.Xpo.DB;
 using System.Web;
 using System.Data;
 using System.Xml.Serialization;
-using BookingFormatXML;
+using static MITETOR.BookingFormatXML;
 using System.Data.SqlClient;
 
 namespace MITETOR
@@ -461,7 +461,7 @@ namespace MITETOR
                     newTeil.ParentCityIfSet = parentTeil.getCity;
                     newTeil.ParentZusatzIfSet = parentTeil.FirmenzusatzText;
                 }
-                newTeil.AuthMethod = tblTeilnehmer.authenticationType.WebLoginPassword;
+                newTeil.AuthMethod = tblTeilnehmer.authenticationType.OnlyParticpantTable;
 
                 // An empty or omitted relation defaults to "Mitarbeiter".
                 if (string.IsNullOrEmpty(relationToParent))

@@ -1,4 +1,4 @@
-using BookingFormatXML;
+using static MITETOR.BookingFormatXML;
 using K3Daten;
 using System;
 using System.Collections.Generic;

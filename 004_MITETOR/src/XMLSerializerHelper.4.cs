@@ -1,4 +1,4 @@
-using BookingFormatXML;
+using static MITETOR.BookingFormatXML;
 using DevExpress.XtraPrinting.Native;
 using K3Daten;
 using System;
@@ -386,9 +386,7 @@ namespace MITETOR
                 var list = new bookingsApplicantDataContact[x];
                 for (int i = 0; i < x; i++)
                 {
-                    // Each contact must actually be a bookingsInvoiceReceiverDataContact, or this
-                    // cast throws InvalidCastException.
-                    var y = (bookingsInvoiceReceiverDataContact)participObj.ContactCollection[i];
+                    var y = participObj.ContactCollection[i];
                     list[i] = new bookingsApplicantDataContact { ID = y.ID, type = y.type, content = y.content };
                 }
 

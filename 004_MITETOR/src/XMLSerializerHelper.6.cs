@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using K3DBAL;
 using K3Daten;
 using System.ComponentModel;
 using System.Windows.Forms;

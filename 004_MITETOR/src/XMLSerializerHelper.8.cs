@@ -1,4 +1,4 @@
-using BookingFormatXML;
+using static MITETOR.BookingFormatXML;
 using DevExpress.Xpo;
 using MITETOR.classes;
 using K3Daten;
@@ -53,7 +53,7 @@ namespace MITETOR
 
                 // A running or finished course cannot be cancelled; in that case the contract is
                 // left untouched and nothing is deleted.
-                if (kursMainEntry.Status == buchungsStatus.Laufend || kursMainEntry.Status == buchungsStatus.Abgeschlossen)
+                if (kursMainEntry.Status == buchungsStatus.begonnen || kursMainEntry.Status == buchungsStatus.erledigt)
                 {
 
                     retVal = stornoStatus.CourseAlreadyStarted;

@@ -1,4 +1,4 @@
-using BookingFormatXML;
+using static MITETOR.BookingFormatXML;
 using DevExpress.Xpo;
 using System;
 using System.Collections.Generic;

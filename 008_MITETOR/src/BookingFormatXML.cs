@@ -764,11 +764,11 @@ namespace MITETOR
 			}
 
 			/// <summary>
-			/// The property is named Type, but the element in the XML is the lower-case "type".
+			/// The property is named type, and the element in the XML is the lower-case "type".
 			/// Renaming the property alone does not change the XML.
 			/// </summary>
 			[System.Xml.Serialization.XmlElementAttribute("type")]
-			public string Type
+			public string type
 			{
 				get
 				{
@@ -1140,7 +1140,7 @@ namespace MITETOR
 			/// name.
 			/// </summary>
 			[System.Xml.Serialization.XmlElementAttribute("type")]
-			public string Type
+			public string type
 			{
 				get
 				{
@@ -2464,7 +2464,7 @@ namespace MITETOR
 			/// name.
 			/// </summary>
 			[System.Xml.Serialization.XmlElementAttribute("type")]
-			public string Type
+			public string type
 			{
 				get
 				{

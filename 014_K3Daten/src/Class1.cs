@@ -21,7 +21,6 @@ using EasyHttp.Http;
 using EasyHttp.Infrastructure;
 using UnidecodeSharp;
 using HtmlAgilityPack;
-using K3DBAL;
 
 namespace K3Daten
 {

@@ -125,13 +125,13 @@ namespace K3Daten
         /// Always reloads every stored e-mail from the default session and replaces the shared
         /// cache that Messages uses.
         /// </summary>
-        public static List<DevExpress.Xpo.tblEMails> RefreshMessages
+        public static List<tblEMails> RefreshMessages
         {
 
             get
             {
-                messages = new List<DevExpress.Xpo.tblEMails>();
-                XPQuery<DevExpress.Xpo.tblEMails> dbE_messages = new XPQuery<tblEMails>(DevExpress.Xpo.XpoDefault.Session);
+                messages = new List<tblEMails>();
+                XPQuery<tblEMails> dbE_messages = new XPQuery<tblEMails>(DevExpress.Xpo.XpoDefault.Session);
                 IQueryable<tblEMails> resultDocuments = from c in dbE_messages
                                                         select c;
                 messages = resultDocuments.ToList();
@@ -144,7 +144,7 @@ namespace K3Daten
         /// Loads lazily and also reloads when the cached list is empty, so an empty mailbox is
         /// queried again on every access.
         /// </summary>
-        public static List<DevExpress.Xpo.tblEMails> Messages
+        public static List<tblEMails> Messages
         {
             get
             {
@@ -152,9 +152,9 @@ namespace K3Daten
                 {
                     if (messages == null || messages.Count == 0)
                     {
-                        messages = new List<DevExpress.Xpo.tblEMails>();
+                        messages = new List<tblEMails>();
 
-                        XPQuery<DevExpress.Xpo.tblEMails> dbE_messages = new XPQuery<tblEMails>(DevExpress.Xpo.XpoDefault.Session);
+                        XPQuery<tblEMails> dbE_messages = new XPQuery<tblEMails>(DevExpress.Xpo.XpoDefault.Session);
                         IQueryable<tblEMails> resultDocuments = from c in dbE_messages
                                                                 select c;
                         messages = resultDocuments.ToList();
@@ -235,7 +235,7 @@ namespace K3Daten
             }
 
             foreach (string subject in CollectionResources.HouseTasks)
-                taskList.Add(TaskGenerator.CreateTask(subject, TaskCategory.House, DevExpress.Xpo.XpoDefault.Session));
+                taskList.Add(TaskGenerator.CreateTask(subject, TaskCategory.HouseChores, DevExpress.Xpo.XpoDefault.Session));
 
             foreach (string subject in CollectionResources.ShoppingTasks)
                 taskList.Add(TaskGenerator.CreateTask(subject, TaskCategory.Shopping, DevExpress.Xpo.XpoDefault.Session));
@@ -734,7 +734,7 @@ namespace K3Daten
         }
 
 
-        public static DevExpress.Xpo.Task CreateTask(string subject, int category, Session session)
+        public static DevExpress.Xpo.Task CreateTask(string subject, TaskCategory category, Session session)
         {
             // The creation time is 0 to 95 hours in the past.
             DevExpress.Xpo.Task task = new DevExpress.Xpo.Task(subject, category, DateTime.Now.AddHours(-rndGenerator.Next(4 * 24)), session);

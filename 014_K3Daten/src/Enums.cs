@@ -348,8 +348,9 @@ namespace K3Daten
         [LocalizedEnumDescription("Testing")]
         Testing,
         [LocalizedEnumDescription("Deferred")]
-        Deferred
-
+        Deferred,
+        [LocalizedEnumDescription("Waiting On Someone Else")]
+        WaitingOnSomeoneElse
     }
     #endregion
 

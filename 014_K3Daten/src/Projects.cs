@@ -76,17 +76,17 @@ namespace K3Daten
         protected override void OnSaving()
         {
             if (Session.IsNewObject(this))
-            { streamHelper.setReplikationsEintraege(K3DBAL.replikationsStatus.propClass.Projects, K3DBAL.replikationsStatus.repStatus.neu, ProjectID.ToString(), Session); if (streamHelper.isWebformData) streamHelper.setProjectInformationStates(K3DBAL.ProjectInformationStates.propClass.Projects, K3DBAL.ProjectInformationStates.repStatus.neu, true, ProjectID.ToString(), Session); else streamHelper.setProjectInformationStates(K3DBAL.ProjectInformationStates.propClass.Projects, K3DBAL.ProjectInformationStates.repStatus.neu, ProjectID.ToString(), Session); }
+            { streamHelper.setReplikationsEintraege(replikationsStatus.propClass.Projects, replikationsStatus.repStatus.neu, ProjectID.ToString(), Session); if (streamHelper.isWebformData) streamHelper.setProjectInformationStates(ProjectInformationStates.propClass.Projects, ProjectInformationStates.repStatus.neu, true, ProjectID.ToString(), Session); else streamHelper.setProjectInformationStates(ProjectInformationStates.propClass.Projects, ProjectInformationStates.repStatus.neu, ProjectID.ToString(), Session); }
             else
             {
-                streamHelper.setReplikationsEintraege(K3DBAL.replikationsStatus.propClass.Projects, K3DBAL.replikationsStatus.repStatus.bearbeitet, ProjectID.ToString(), Session);
-                if (streamHelper.isWebformData) streamHelper.setProjectInformationStates(K3DBAL.ProjectInformationStates.propClass.Projects, K3DBAL.ProjectInformationStates.repStatus.bearbeitet, true, ProjectID.ToString(), Session); else streamHelper.setProjectInformationStates(K3DBAL.ProjectInformationStates.propClass.Projects, K3DBAL.ProjectInformationStates.repStatus.bearbeitet, ProjectID.ToString(), Session);
+                streamHelper.setReplikationsEintraege(replikationsStatus.propClass.Projects, replikationsStatus.repStatus.bearbeitet, ProjectID.ToString(), Session);
+                if (streamHelper.isWebformData) streamHelper.setProjectInformationStates(ProjectInformationStates.propClass.Projects, ProjectInformationStates.repStatus.bearbeitet, true, ProjectID.ToString(), Session); else streamHelper.setProjectInformationStates(ProjectInformationStates.propClass.Projects, ProjectInformationStates.repStatus.bearbeitet, ProjectID.ToString(), Session);
             }
             base.OnSaving();
         }
         protected override void OnDeleting()
         {
-            streamHelper.setReplikationsEintraege(K3DBAL.replikationsStatus.propClass.Projects, K3DBAL.replikationsStatus.repStatus.geloescht, ProjectID.ToString(), Session);
+            streamHelper.setReplikationsEintraege(replikationsStatus.propClass.Projects, replikationsStatus.repStatus.geloescht, ProjectID.ToString(), Session);
             base.OnDeleting();
             Change ch = new Change();
             ch.PropertyName = ClassInfo.KeyProperty.Name;

@@ -1,6 +1,6 @@
 using DevExpress.Xpo;
 
-using K3.BookingFormatXML;
+using static MITETOR.BookingFormatXML;
 
 using System;
 using System.Collections.Generic;

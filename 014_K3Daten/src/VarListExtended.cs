@@ -16,5 +16,21 @@ namespace K3Daten
             }
             return _instance;
         }
+
+        /// <summary>
+        /// Takes over the complete placeholder catalogue of VarList (filled from the legacy data set
+        /// on first call) and lists every placeholder for the document editor, under the general
+        /// category. A second call returns without changes.
+        /// </summary>
+        public void addCompleteList(System.Data.DataSet _dsLeagacy)
+        {
+            if (varlist.Count > 0) return;
+            VarList.Instance().addCompleteList(_dsLeagacy);
+            foreach (var item in VarList.Instance().varlist)
+            {
+                varlist.Add(item.Key, item.Value);
+                varListForDocuments.Add(new VarsForDocuments() { Category = allgemeinePlatzhalter, Variable = item.Key, Description = item.Value });
+            }
+        }
     }
 }

@@ -3,7 +3,6 @@ using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
 using HtmlAgilityPack;
 using MITETOR.classes;
-using K3DBAL;
 using KursOrganizer;
 using MailBee;
 using MailBee.ImapMail;

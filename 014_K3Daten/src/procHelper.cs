@@ -204,7 +204,8 @@ namespace K3Daten
           Guid guid,
           DateTime start,
           DateTime end,
-          Session ses)
+          Session ses,
+          bool mitStornos = false)
         {
             DataTable dataTable = new DataTable();
             // The column set is fixed, and the rows below write to these names. Renaming a column
@@ -247,8 +248,9 @@ namespace K3Daten
             c.Assistent,
             c.Nachholer
         }).Distinct();
-            // Expired tariffs are always excluded here, even when the whole course is requested.
-            IEnumerable<tblTarifeTeilnehmer> first = xpQuery2.Where(c => c.GuidIDFromCourse.GuidKursID == guid && !c.Expired);
+            // Expired (cancelled) tariffs are excluded unless mitStornos is set, even when the whole
+            // course is requested.
+            IEnumerable<tblTarifeTeilnehmer> first = xpQuery2.Where(c => c.GuidIDFromCourse.GuidKursID == guid && (mitStornos || !c.Expired));
             using (var dev = array.GetEnumerator())
             {
                 while (dev.MoveNext())
@@ -316,6 +318,25 @@ namespace K3Daten
         {
             // Uses the default XPO session. The overload taking a session does the work.
             return procHelper.dtMapDistinctTeilnehmerOhneTeamleiterMitDatumMitStornos(guid, start, end, XpoDefault.Session);
+        }
+
+        public static DataTable dtMapDistinctTeilnehmerOhneTeamleiterMitDatumMitStornos(
+          Guid guid,
+          DateTime start,
+          DateTime end,
+          Session ses)
+        {
+            return procHelper.dtMapDistinctTeilnehmerOhneTeamleiterMitDatum(guid, start, end, ses, true);
+        }
+
+        /// <summary>
+        /// Number of the participant's running (not expired) contracts of the given tariff.
+        /// </summary>
+        public static int countgetValideTarifeDesTeilnehmers(int TNID, int AutoIDMitgliedschaft) => procHelper.countgetValideTarifeDesTeilnehmers(TNID, AutoIDMitgliedschaft, XpoDefault.Session);
+
+        public static int countgetValideTarifeDesTeilnehmers(int TNID, int AutoIDMitgliedschaft, Session session)
+        {
+            return new XPQuery<tblTarifeTeilnehmer>(session).Count(c => c.RefToTeilnehmer.TNID == TNID && c.RefIDToTarif.AutoIDMitgliedschaft == AutoIDMitgliedschaft && !c.Expired);
         }
     }
 }

@@ -8,7 +8,7 @@ using iTextSharp.text.pdf;
 using IronOcr;
 using Itenso.TimePeriod;
 using MITETOR;
-using K3.BookingFormatXML;
+using static MITETOR.BookingFormatXML;
 using MITETOR.classes;
 using K3.dbConnection;
 using K3.extendInformations;

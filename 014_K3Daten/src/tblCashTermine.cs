@@ -642,7 +642,7 @@ namespace K3Daten
         {
             get
             {
-                return KursOrganizer.classes.BruttoNetto.getCalculatedBruttoValue(this.OriginalNetto, this.UmsatzSteuerHauptbetrag, K3.classes.publicProperties.Instance().PropertiesClass);
+                return KursOrganizer.classes.BruttoNetto.getCalculatedBruttoValue(this.OriginalNetto, this.UmsatzSteuerHauptbetrag, MITETOR.classes.publicProperties.Instance().PropertiesClass);
             }
         }
 
@@ -687,7 +687,7 @@ namespace K3Daten
         {
             get
             {
-                return KursOrganizer.classes.BruttoNetto.getCalculatedBruttoValue(this.SockelBetragNetto, this.UmsatzSteuerSockelBetrag, K3.classes.publicProperties.Instance().PropertiesClass);
+                return KursOrganizer.classes.BruttoNetto.getCalculatedBruttoValue(this.SockelBetragNetto, this.UmsatzSteuerSockelBetrag, MITETOR.classes.publicProperties.Instance().PropertiesClass);
             }
         }
 

@@ -1,35 +1,3 @@
-namespace K3DBAL
-#region Using Directives
-{
-    using BrightIdeasSoftware;
-    using DevExpress.Pdf.Native;
-    using DevExpress.Utils;
-    using DevExpress.Xpo;
-    using DevExpress.XtraReports;
-    using DevExpress.XtraReports.Labels;
-    using EasyHttp.Http;
-    using GenericParsing;
-    using HtmlAgilityPack;
-    using IndependentClassLibrary;
-    using IndependentClassLibrary.Zugferd;
-    using IronOcr;
-    using K3Daten;
-    using s2industries.ZUGFeRD;
-    using System;
-    using System.ComponentModel;
-    using System.Data;
-    using System.IO;
-    using System.Linq;
-    using System.Runtime.Serialization.Formatters.Binary;
-    using System.Security.Policy;
-    using System.Text;
-    using System.Text.Json;
-    using System.Windows.Forms;
-    using System.Xml;
-    using System.Xml.Serialization;
-
-#endregion
-}
 namespace K3Daten
 {
     using System;

@@ -1,6 +1,7 @@
 using DevExpress.Xpo;
 using System;
 using System.ComponentModel;
+using K3Daten;
 
 namespace RalleVia
 {
