@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using careerCenterOffice;
+using K3Daten;
 using DevExpress.Xpo;
 using GenericParsing;
 
