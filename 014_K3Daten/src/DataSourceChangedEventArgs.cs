@@ -1,0 +1,8 @@
+using System;
+
+namespace K3Daten
+{
+    public class DataSourceChangedEventArgs : EventArgs
+    {
+    }
+}
