@@ -143,7 +143,7 @@ namespace K3Daten.Data.ContactAddressSelection
 			return retVal;
 		}
 
-		public MITETOR.Common.IIdSet GetIdSet(BookingIdKinds bookingIdKinds)
+		public IIdSet GetIdSet(BookingIdKinds bookingIdKinds)
 		{
 			// Only these exact flag combinations are covered; any other combination returns null.
 			switch (bookingIdKinds)
