@@ -7,6 +7,7 @@ namespace MITETOR
     /// </summary>
     public class BookingKontaktTypes
     {
+        public int ID { get; set; }
         public string Type { get; set; }
         public string Required { get; set; }
     }

@@ -9,14 +9,14 @@ namespace K3Daten
     [Serializable]
     public class CBasePriceCourseUnit
     {
-        private BindingList<BasePriceCourseUnitItem> intern;
+        private BindingList<basePriceCourseUnit> intern;
 
-        public BindingList<BasePriceCourseUnitItem> Data
+        public BindingList<basePriceCourseUnit> Data
         {
             get
             {
                 if (intern == null)
-                    intern = new BindingList<BasePriceCourseUnitItem>();
+                    intern = new BindingList<basePriceCourseUnit>();
                 return intern;
             }
             set { intern = value; }
@@ -27,8 +27,10 @@ namespace K3Daten
     /// One price line of a course unit.
     /// </summary>
     [Serializable]
-    public class BasePriceCourseUnitItem
+    public class basePriceCourseUnit
     {
+        public string BasePriceDescription { get; set; }
+        public decimal basePriceNetto { get; set; }
         public decimal basePriceBrutto { get; set; }
     }
 }
