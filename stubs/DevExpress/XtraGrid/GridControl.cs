@@ -20,7 +20,6 @@ namespace DevExpress.XtraGrid
     public class GridLevelNode
     {
         public BaseView LevelTemplate { get; set; }
-        public string RelationName { get; set; }
         public GridLevelNodeCollection Nodes { get; } = new GridLevelNodeCollection();
     }
     public class ViewRepositoryCollection : Collection<BaseView>
@@ -47,6 +46,7 @@ namespace DevExpress.XtraGrid
             SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             MultiSelect = false;
             BackgroundColor = System.Drawing.SystemColors.Window;
+            AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
             LevelTree = new GridLevelNode();
         }
 
@@ -98,6 +98,7 @@ namespace DevExpress.XtraGrid
             if (updateCount > 0 || View == null) return;
             if (InvokeRequired) { BeginInvoke((Action)RefreshDataSource); return; }
             View.LoadRows(dataSource);
+            shownColumns = new List<GridColumn>();
             ShowView();
         }
 
@@ -106,7 +107,7 @@ namespace DevExpress.XtraGrid
         {
             if (updateCount > 0 || View == null || IsDisposed) return;
             var view = View;
-            if (view.Columns.Count == 0 && view.RowCount > 0) AddColumnsForMembers(view);
+            if (view.Columns.Count == 0 && dataSource != null) AddColumnsForMembers(view);
             syncing++;
             try
             {
@@ -128,7 +129,8 @@ namespace DevExpress.XtraGrid
         {
             var first = view.GetRow(0);
             IEnumerable<string> names = first is IDictionary<string, object> d ? d.Keys
-                : TypeDescriptor.GetProperties(first).Cast<PropertyDescriptor>().Where(p => p.IsBrowsable).Select(p => p.Name);
+                : ListBindingHelper.GetListItemProperties(dataSource).Cast<PropertyDescriptor>().Where(p => p.IsBrowsable).Select(p => p.Name);
+            if (!names.Any()) return;
             view.BeginUpdate();
             int i = 0;
             foreach (var n in names.ToList()) view.Columns.Add(new GridColumn { FieldName = n, Name = "col" + n, Visible = true, VisibleIndex = i++ });
@@ -137,8 +139,7 @@ namespace DevExpress.XtraGrid
         DataGridViewColumn CreateTableColumn(GridColumn c)
         {
             DataGridViewColumn col;
-            var sample = View.RowCount > 0 ? View.GetRowValue(View.GetRow(0), c) : null;
-            if (c.ColumnEdit is RepositoryItemCheckEdit || c.ColumnEdit == null && sample is bool)
+            if (c.ColumnEdit is RepositoryItemCheckEdit || c.ColumnEdit == null && IsBoolColumn(c))
                 col = new DataGridViewCheckBoxColumn { ThreeState = c.ColumnEdit is RepositoryItemCheckEdit ce && ce.AllowGrayed };
             else if (c.ColumnEdit is RepositoryItemComboBox combo && !(c.ColumnEdit is RepositoryItemMRUEdit))
             {
@@ -150,12 +151,22 @@ namespace DevExpress.XtraGrid
             col.Name = c.Name ?? c.FieldName;
             col.HeaderText = c.GetCaption();
             col.Width = c.Width > 0 ? c.Width : 75;
-            col.ReadOnly = !c.OptionsColumn.AllowEdit || c.OptionsColumn.ReadOnly || (View as GridView)?.OptionsBehavior.Editable == false;
+            col.FillWeight = Math.Max(c.Width, 10);
+            col.MinimumWidth = Math.Max(Math.Min(col.Width, 60), 5);
+            col.ReadOnly = !c.OptionsColumn.AllowEdit || c.OptionsColumn.ReadOnly;
             col.SortMode = DataGridViewColumnSortMode.Programmatic;
             col.ToolTipText = c.ToolTip ?? "";
             col.Tag = c;
             if (c.AppearanceCell.TextOptions.WordWrap == Utils.WordWrap.Wrap) col.DefaultCellStyle.WrapMode = DataGridViewTriState.True;
             return col;
+        }
+
+        bool IsBoolColumn(GridColumn c)
+        {
+            if (c.UnboundType != Data.UnboundColumnType.Bound) return c.UnboundType == Data.UnboundColumnType.Boolean;
+            var p = dataSource == null ? null : ListBindingHelper.GetListItemProperties(dataSource).Find(c.FieldName, false);
+            if (p != null) return p.PropertyType == typeof(bool) || p.PropertyType == typeof(bool?);
+            return View.RowCount > 0 && View.GetRowValue(View.GetRow(0), c) is bool;
         }
 
         /// <summary>Shows the view's current rows (after filtering or sorting).</summary>
@@ -249,7 +260,7 @@ namespace DevExpress.XtraGrid
         protected override void OnCellClick(DataGridViewCellEventArgs e)
         {
             base.OnCellClick(e);
-            if (e.RowIndex >= 0) { mainView?.RaiseClick(); (mainView as GridView)?.RaiseRowCellClick(new RowCellClickEventArgs(e.RowIndex, Columns[Math.Max(e.ColumnIndex, 0)].Tag as GridColumn, MouseButtons.Left, 1)); }
+            if (e.RowIndex >= 0) mainView?.RaiseClick();
         }
         protected override void OnCellDoubleClick(DataGridViewCellEventArgs e)
         {
@@ -258,7 +269,6 @@ namespace DevExpress.XtraGrid
         }
 
         /// <summary>Writes the visible columns and rows of the main view to an xlsx file.</summary>
-        public void ExportToXlsx(string filePath) => ExportToXlsx(filePath, null);
         public void ExportToXlsx(string filePath, XtraPrinting.XlsxExportOptionsEx options)
         {
             var view = View;
