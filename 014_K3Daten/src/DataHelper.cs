@@ -38,7 +38,7 @@ namespace K3Daten
 
         static List<tblTeilnehmer> contacts = null;
 
-        static List<DevExpress.Xpo.Task> tasks = null;
+        static List<ProjectsTask> tasks = null;
 
         private static FolderCollection _imapFolders = null;
 
@@ -184,11 +184,11 @@ namespace K3Daten
         /// <summary>
         /// Always queries every task again and overwrites the shared task cache.
         /// </summary>
-        public static List<DevExpress.Xpo.Task> RefreshTasks
+        public static List<ProjectsTask> RefreshTasks
         {
             get
             {
-                XPQuery<DevExpress.Xpo.Task> dbE_messages = new XPQuery<DevExpress.Xpo.Task>(DevExpress.Xpo.XpoDefault.Session);
+                XPQuery<ProjectsTask> dbE_messages = new XPQuery<ProjectsTask>(DevExpress.Xpo.XpoDefault.Session);
 
                 tasks = (from c in dbE_messages
                          select c).ToList();
@@ -200,13 +200,13 @@ namespace K3Daten
         /// When no tasks are stored, every access asks whether sample data should be created.
         /// Answering no leaves the empty list in place, so the question comes up again next time.
         /// </summary>
-        public static List<DevExpress.Xpo.Task> Tasks
+        public static List<ProjectsTask> Tasks
         {
             get
             {
                 if (tasks == null)
                 {
-                    XPQuery<DevExpress.Xpo.Task> dbE_messages = new XPQuery<DevExpress.Xpo.Task>(DevExpress.Xpo.XpoDefault.Session);
+                    XPQuery<ProjectsTask> dbE_messages = new XPQuery<ProjectsTask>(DevExpress.Xpo.XpoDefault.Session);
 
                     tasks = (from c in dbE_messages
                              select c).ToList();
@@ -223,9 +223,9 @@ namespace K3Daten
         /// CustomerCount 10 that is ten copies of each office subject. House and shopping subjects
         /// are created once each.
         /// </summary>
-        public static List<DevExpress.Xpo.Task> GenerateTasks()
+        public static List<ProjectsTask> GenerateTasks()
         {
-            List<DevExpress.Xpo.Task> taskList = new List<DevExpress.Xpo.Task>();
+            List<ProjectsTask> taskList = new List<ProjectsTask>();
 
             // Create tasks
             for (int i = 0; i < TaskGenerator.CustomerCount; i++)
@@ -734,10 +734,10 @@ namespace K3Daten
         }
 
 
-        public static DevExpress.Xpo.Task CreateTask(string subject, TaskCategory category, Session session)
+        public static ProjectsTask CreateTask(string subject, TaskCategory category, Session session)
         {
             // The creation time is 0 to 95 hours in the past.
-            DevExpress.Xpo.Task task = new DevExpress.Xpo.Task(subject, category, DateTime.Now.AddHours(-rndGenerator.Next(4 * 24)), session);
+            ProjectsTask task = new ProjectsTask(subject, category, DateTime.Now.AddHours(-rndGenerator.Next(4 * 24)), session);
 
             // Set the task & progress properties
             int rndStatus = rndGenerator.Next(10);

@@ -58,6 +58,149 @@ namespace K3Daten
             set { SetPropertyValue<bool>(nameof(Aktiv), ref fAktiv, value); }
         }
 
+        private bool fAnmeldungErfoderlich;
+        public bool AnmeldungErfoderlich
+        {
+            get { return fAnmeldungErfoderlich; }
+            set { SetPropertyValue<bool>(nameof(AnmeldungErfoderlich), ref fAnmeldungErfoderlich, value); }
+        }
+
+        private bool fIsScholarCourse;
+        public bool IsScholarCourse
+        {
+            get { return fIsScholarCourse; }
+            set { SetPropertyValue<bool>(nameof(IsScholarCourse), ref fIsScholarCourse, value); }
+        }
+
+        private int fKursFarbe;
+        public int KursFarbe
+        {
+            get { return fKursFarbe; }
+            set { SetPropertyValue<int>(nameof(KursFarbe), ref fKursFarbe, value); }
+        }
+
+        private string fStundenEinzelbeschreibungen;
+        [Size(SizeAttribute.Unlimited)]
+        public string StundenEinzelbeschreibungen
+        {
+            get { return fStundenEinzelbeschreibungen; }
+            set { SetPropertyValue<string>(nameof(StundenEinzelbeschreibungen), ref fStundenEinzelbeschreibungen, value); }
+        }
+
+        private string fHiddenField1;
+        [Size(SizeAttribute.Unlimited)]
+        public string HiddenField1
+        {
+            get { return fHiddenField1; }
+            set { SetPropertyValue<string>(nameof(HiddenField1), ref fHiddenField1, value); }
+        }
+
+        private string fShortURLName;
+        [Size(255)]
+        public string ShortURLName
+        {
+            get { return fShortURLName; }
+            set { SetPropertyValue<string>(nameof(ShortURLName), ref fShortURLName, value); }
+        }
+
+        private bool fUseExternalLinkForBooking;
+        public bool UseExternalLinkForBooking
+        {
+            get { return fUseExternalLinkForBooking; }
+            set { SetPropertyValue<bool>(nameof(UseExternalLinkForBooking), ref fUseExternalLinkForBooking, value); }
+        }
+
+        private string fExternalLinkForBooking;
+        [Size(500)]
+        public string ExternalLinkForBooking
+        {
+            get { return fExternalLinkForBooking; }
+            set { SetPropertyValue<string>(nameof(ExternalLinkForBooking), ref fExternalLinkForBooking, value); }
+        }
+
+        private string fmultiSelectableItemsPrimary;
+        [Size(SizeAttribute.Unlimited)]
+        public string multiSelectableItemsPrimary
+        {
+            get { return fmultiSelectableItemsPrimary; }
+            set { SetPropertyValue<string>(nameof(multiSelectableItemsPrimary), ref fmultiSelectableItemsPrimary, value); }
+        }
+
+        private bool fuseEducationsHelpVoucher;
+        public bool useEducationsHelpVoucher
+        {
+            get { return fuseEducationsHelpVoucher; }
+            set { SetPropertyValue<bool>(nameof(useEducationsHelpVoucher), ref fuseEducationsHelpVoucher, value); }
+        }
+
+        private string fpreVisitedCourses;
+        [Size(SizeAttribute.Unlimited)]
+        public string preVisitedCourses
+        {
+            get { return fpreVisitedCourses; }
+            set { SetPropertyValue<string>(nameof(preVisitedCourses), ref fpreVisitedCourses, value); }
+        }
+
+        private bool fuseAlternativePriceInformation;
+        public bool useAlternativePriceInformation
+        {
+            get { return fuseAlternativePriceInformation; }
+            set { SetPropertyValue<bool>(nameof(useAlternativePriceInformation), ref fuseAlternativePriceInformation, value); }
+        }
+
+        private string falternativePriceInformation;
+        [Size(SizeAttribute.Unlimited)]
+        public string alternativePriceInformation
+        {
+            get { return falternativePriceInformation; }
+            set { SetPropertyValue<string>(nameof(alternativePriceInformation), ref falternativePriceInformation, value); }
+        }
+
+        private bool fUseParticpantQualificationOverride;
+        public bool UseParticpantQualificationOverride
+        {
+            get { return fUseParticpantQualificationOverride; }
+            set { SetPropertyValue<bool>(nameof(UseParticpantQualificationOverride), ref fUseParticpantQualificationOverride, value); }
+        }
+
+        private string fParticipantQualificationOverrideText;
+        [Size(SizeAttribute.Unlimited)]
+        public string ParticipantQualificationOverrideText
+        {
+            get { return fParticipantQualificationOverrideText; }
+            set { SetPropertyValue<string>(nameof(ParticipantQualificationOverrideText), ref fParticipantQualificationOverrideText, value); }
+        }
+
+        private tblKursPool fSameProductGroup;
+        public tblKursPool SameProductGroup
+        {
+            get { return fSameProductGroup; }
+            set { SetPropertyValue<tblKursPool>(nameof(SameProductGroup), ref fSameProductGroup, value); }
+        }
+
+        private tblKursPool fShadowParent;
+        public tblKursPool ShadowParent
+        {
+            get { return fShadowParent; }
+            set { SetPropertyValue<tblKursPool>(nameof(ShadowParent), ref fShadowParent, value); }
+        }
+
+        private string fKostenstelleGrundumsatz;
+        [Size(100)]
+        public string KostenstelleGrundumsatz
+        {
+            get { return fKostenstelleGrundumsatz; }
+            set { SetPropertyValue<string>(nameof(KostenstelleGrundumsatz), ref fKostenstelleGrundumsatz, value); }
+        }
+
+        private string fIcasClassSchoolSelectionDetails;
+        [Size(SizeAttribute.Unlimited)]
+        public string IcasClassSchoolSelectionDetails
+        {
+            get { return fIcasClassSchoolSelectionDetails; }
+            set { SetPropertyValue<string>(nameof(IcasClassSchoolSelectionDetails), ref fIcasClassSchoolSelectionDetails, value); }
+        }
+
         private string fKursShort;
         [Size(100)]
         public string KursShort

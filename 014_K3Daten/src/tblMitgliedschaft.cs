@@ -3,6 +3,7 @@ using DevExpress.Xpo;
 using System.Data;
 using MITETOR.classes;
 using KursOrganizer;
+using KursOrganizer.classes;
 
 namespace K3Daten
 {
@@ -71,6 +72,13 @@ namespace K3Daten
         {
             get { return fChannelSet; }
             set { SetPropertyValue<string>(nameof(ChannelSet), ref fChannelSet, value); }
+        }
+
+        private bool faktiv;
+        public bool aktiv
+        {
+            get { return faktiv; }
+            set { SetPropertyValue<bool>(nameof(aktiv), ref faktiv, value); }
         }
 
         private tarifArt ftarifDefinition;
@@ -429,7 +437,16 @@ namespace K3Daten
         }
 
 
+        /// <summary>
+        /// Grundpreis des Tarifs brutto.
+        /// </summary>
+        public decimal getBruttoPreis
+        {
+            get { return BruttoNetto.getCalculatedBruttoValue(BasePrice, UmsatzsteuerWert, publicProperties.Instance().PropertiesClass); }
+        }
+
         public int VeranstalterAdresseID
+
         {
             get { return VeranstalterAdresse != null ? VeranstalterAdresse.TNID : 0; }
         }

@@ -362,6 +362,13 @@ namespace K3Daten
             set { SetDelayedPropertyValue<byte[]>(nameof(ExtendedEWVTickets), value); }
         }
 
+        [Size(SizeAttribute.Unlimited), Delayed]
+        public byte[] PauseTimeStorage
+        {
+            get { return GetDelayedPropertyValue<byte[]>(nameof(PauseTimeStorage)); }
+            set { SetDelayedPropertyValue<byte[]>(nameof(PauseTimeStorage), value); }
+        }
+
         [Association("gebuchteTarifeDesTeilnehmerCashTermine")]
         public XPCollection<tblCashTermine> gebuchteTarifeDesTeilnehmerCashTermine
         {
@@ -502,6 +509,11 @@ namespace K3Daten
         public ExtendedEWVTicketList getExtendedEWVTickets(byte[] databaseField)
         {
             return KursOrganizer.Common.Tools.BinaryDeserializeByteArrayOrDefault<ExtendedEWVTicketList>(databaseField) ?? new ExtendedEWVTicketList();
+        }
+
+        public PauseTimeList getPauseStorage(byte[] databaseField)
+        {
+            return KursOrganizer.Common.Tools.BinaryDeserializeByteArrayOrDefault<PauseTimeList>(databaseField) ?? new PauseTimeList();
         }
 
         public void setExtendedEWVTickets(ExtendedEWVTicketList val)
