@@ -422,6 +422,12 @@ namespace K3Daten
             set { SetPropertyValue<tblTarifeTeilnehmer>("ReferenzTeilnehmerTarif", ref fReferenceTeilnehmerTarif, value); }
         }
 
+        [Association("ExtraCostCashTermine")]
+        public XPCollection<tblExtraCostsCashTermine> ExtraCostCashTermine
+        {
+            get { return GetCollection<tblExtraCostsCashTermine>(nameof(ExtraCostCashTermine)); }
+        }
+
 
         [DisplayName("Ausführungstermin für Abrechnung")]
         [Indexed()]

@@ -1,0 +1,40 @@
+using System.Linq;
+using DevExpress.Xpo;
+using K3Daten;
+using Xunit;
+
+namespace K3.Tests.DataModel
+{
+    [Collection("DataModel")]
+    public class ReplicationTests
+    {
+        [Fact]
+        public void SavingAParticipantQueuesAReplicationEntryForNewAndForChanged()
+        {
+            using (var db = new ScratchDatabase())
+            {
+                string repGuid;
+                using (var uow = db.NewUnitOfWork())
+                {
+                    var teil = new tblTeilnehmer(uow) { Vorname = "Jonas", Nachname = "Keller" };
+                    uow.CommitChanges();
+                    repGuid = teil.repGuid;
+
+                    teil.Vorname = "Jonas Peter";
+                    uow.CommitChanges();
+                }
+
+                using (var uow = db.NewUnitOfWork())
+                {
+                    var entries = new XPQuery<replikationsStatus>(uow).Where(r => r.guidToUse == repGuid).ToList();
+
+                    Assert.False(string.IsNullOrEmpty(repGuid));
+                    Assert.All(entries, e => Assert.Equal(replikationsStatus.propClass.tblTeilnehmer, e.propertyClass));
+                    Assert.All(entries, e => Assert.False(e.verarbeitet));
+                    Assert.Contains(entries, e => e.Status == replikationsStatus.repStatus.neu);
+                    Assert.Contains(entries, e => e.Status == replikationsStatus.repStatus.bearbeitet);
+                }
+            }
+        }
+    }
+}
