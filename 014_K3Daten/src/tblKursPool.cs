@@ -399,6 +399,13 @@ namespace K3Daten
             set { SetPropertyValue<bool>(nameof(isVerlaengerbar), ref fisVerlaengerbar, value); }
         }
 
+        private bool fisShadowItem;
+        public bool isShadowItem
+        {
+            get { return fisShadowItem; }
+            set { SetPropertyValue<bool>(nameof(isShadowItem), ref fisShadowItem, value); }
+        }
+
         private bool fPartialBooking;
         public bool PartialBooking
         {

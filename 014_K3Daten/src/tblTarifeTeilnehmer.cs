@@ -74,6 +74,13 @@ namespace K3Daten
             set { SetPropertyValue<tblTarifeTeilnehmer>(nameof(VerrechnungsID), ref fVerrechnungsID, value); }
         }
 
+        private Projects fAttachedProject;
+        public Projects AttachedProject
+        {
+            get { return fAttachedProject; }
+            set { SetPropertyValue<Projects>(nameof(AttachedProject), ref fAttachedProject, value); }
+        }
+
         private DateTime fFromDate;
         public DateTime FromDate
         {
