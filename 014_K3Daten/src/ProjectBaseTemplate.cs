@@ -1,7 +1,6 @@
 using System;
 using DevExpress.Xpo;
 using System.Linq;
-using DevExpress.Data.Filtering;
 using DevExpress.Xpo.Metadata;
 
 namespace K3Daten

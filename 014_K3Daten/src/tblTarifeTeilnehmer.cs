@@ -1,7 +1,5 @@
 using System;
 using DevExpress.Xpo;
-using System.Linq;
-using MITETOR.classes;
 
 namespace K3Daten
 {
