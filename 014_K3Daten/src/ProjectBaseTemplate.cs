@@ -215,7 +215,7 @@ namespace K3Daten
             get { return GetCollection<ProjectsTimeSpendings>(nameof(TimeToProjectsBaseTemplate)); }
         }
 
-        [PersistentAlias("iif(IsNull([BaseProject]), '', [BaseProject].[ShortCode]) + '-' + ToStr([RunningNumber])")]
+        [PersistentAlias("[BaseProject].[ShortCode] + '-' + [RunningNumber]")]
         public string TemplateNumber
         {
             get
@@ -245,7 +245,7 @@ namespace K3Daten
             }
         }
 
-        [PersistentAlias("iif([TimeToProjectsBaseTemplate].Count() > 0, [TimeToProjectsBaseTemplate].Sum([SpentTimeInHours]), 0)")]
+        [PersistentAlias("iif([TimeToProjectsBaseTemplate].Count() > 0, TimeToProjectsBaseTemplate[].Sum(SpentTimeInHours), 0)")]
         public decimal TotalTimeSpent
         {
             get

@@ -261,7 +261,7 @@ namespace K3Daten
             get { return GetCollection<AgendaEditorKursTimeline>(nameof(AgendaEditorKursTimelineReferences)); }
         }
 
-        [PersistentAlias("TeilnehmerDesKurses[[Teilnehmer] = True].Count()")]
+        [PersistentAlias("TeilnehmerDesKurses[Teilnehmer = true].Count()")]
         public int countParticipants
         {
             get
@@ -271,7 +271,7 @@ namespace K3Daten
             }
         }
 
-        [PersistentAlias("TeilnehmerDesKurses[[Nachholer] = True].Count()")]
+        [PersistentAlias("TeilnehmerDesKurses[Nachholer = true].Count()")]
         public int countNachholer
         {
             get
@@ -281,7 +281,7 @@ namespace K3Daten
             }
         }
 
-        [PersistentAlias("TeilnehmerDesKurses[[Teilnehmer] = True Or [Nachholer] = True].Count()")]
+        [PersistentAlias("TeilnehmerDesKurses[Teilnehmer = true Or Nachholer = true].Count()")]
         public int countTotalParticipants
         {
             get
@@ -291,7 +291,7 @@ namespace K3Daten
             }
         }
 
-        [PersistentAlias("TeilnehmerDesKurses[[WarteListe] = True].Count()")]
+        [PersistentAlias("TeilnehmerDesKurses[WarteListe = true].Count()")]
         public int countWaitinglist
         {
             get
@@ -301,7 +301,7 @@ namespace K3Daten
             }
         }
 
-        [PersistentAlias("TeilnehmerDesKurses[[Unentschlossen] = True].Count()")]
+        [PersistentAlias("TeilnehmerDesKurses[Unentschlossen = true].Count()")]
         public int countInteresstedPersons
         {
             get
