@@ -134,7 +134,7 @@ namespace K3Daten
             XPQuery<tblMitgliedschaft> tarifePossibleToUse = new XPQuery<tblMitgliedschaft>(BookingMethods.SessionToUse);
             // Uses the first membership that is defined by the course or by a set value. Without
             // one, the whole run does nothing.
-            tblMitgliedschaft tarifToUse = tarifePossibleToUse.Where(c => c.AsDefinedByCourse || c.tarifDefinition == tarifDefinition.bySetValue).FirstOrDefault();
+            tblMitgliedschaft tarifToUse = tarifePossibleToUse.Where(c => c.AsDefinedByCourse || c.tarifDefinition == tblMitgliedschaft.tarifArt.AbrechnungDurchKursdaten).FirstOrDefault();
             if (tarifToUse == null)
                 return;
 
@@ -293,7 +293,7 @@ namespace K3Daten
         {
             BookingMethods.SessionToUse = ses;
             XPQuery<tblMitgliedschaft> tarifePossibleToUse = new XPQuery<tblMitgliedschaft>(BookingMethods.SessionToUse);
-            tblMitgliedschaft tarifToUse = tarifePossibleToUse.Where(c => c.AsDefinedByCourse || c.tarifDefinition == tarifDefinition.bySetValue).FirstOrDefault();
+            tblMitgliedschaft tarifToUse = tarifePossibleToUse.Where(c => c.AsDefinedByCourse || c.tarifDefinition == tblMitgliedschaft.tarifArt.AbrechnungDurchKursdaten).FirstOrDefault();
             if (tarifToUse == null)
                 return;
 
@@ -1017,14 +1017,14 @@ namespace K3Daten
             return true;
         }
 
-        private static void ZahlungsstromBuchen(tblTarifeTeilnehmer tarifReferenz, DataTable dtAusfuehrung, tblKursTimelineMainEntry main, paymentItem selectedZahlart, frmBookingSpecificationsNewPriceModel specs)
+        internal static tblCashTermine ZahlungsstromBuchen(tblTarifeTeilnehmer tarifReferenz, DataTable dtAusfuehrung, tblKursTimelineMainEntry main, paymentItem selectedZahlart, frmBookingSpecificationsNewPriceModel specs)
         {
             // Nothing is created for bookings that are already settled or flagged for later
             // invoicing.
             if (BookingMethods.BereitsAbgerechnet)
-                return;
+                return null;
             if (BookingMethods.BuchungMitSpätererRechnungslegung)
-                return;
+                return null;
 
             // 4.6.1
             if (BookingMethods.keineVertragsverwaltungErstellen && tarifReferenz == null)
@@ -1135,6 +1135,7 @@ namespace K3Daten
             }
 
             bool fixieren = false;
+            tblCashTermine ersterZahlungsStrom = null;
             // One payment date per instalment, numbered from 0.
             for (int f = 0; f < anzZa; f++)
             {
@@ -1145,6 +1146,7 @@ namespace K3Daten
                     ZahlungsStrom = BookingMethods.SelectedCashTermineForRedoInvoicing;
                 else
                     ZahlungsStrom = new tblCashTermine();
+                if (ersterZahlungsStrom == null) ersterZahlungsStrom = ZahlungsStrom;
 
                 ZahlungsStrom.AnzahlZahlungen = anzZa;
                 ZahlungsStrom.zahlungsNummerTeilzahlung = f;
@@ -1432,6 +1434,7 @@ namespace K3Daten
                     K3Daten.Data.DebitorenKontenCheck.checkDebitorenKontoAndCreateBasedOnRules(tarifReferenz.RefToTeilnehmer);
 
             }
+            return ersterZahlungsStrom;
         }
         /// <summary>
         /// validates whether given date is in the past. If it is in the past, the current date is given back.

@@ -1,5 +1,4 @@
 using static MITETOR.BookingFormatXML;
-using DevExpress.XtraPrinting.Native;
 using K3Daten;
 using System;
 using System.Collections.Generic;

@@ -575,7 +575,7 @@ namespace MITETOR
                 dynamicITem.listItems = customdata.listItems;
                 dynamicITem.orderID = customdata.orderID;
                 dynamicITem.value = customdata.value;
-                dynamicITem.valueType = customdata.valueType;
+                dynamicITem.valueType = (BookingFormatXML.bookingsBookinbgItemParticipantDynamicExtension.datatypes)customdata.valueType;
                 DynamicExtensions[i] = dynamicITem;
             }
             return DynamicExtensions;

@@ -8,6 +8,7 @@ using System.Xml.Serialization;
 using DevExpress.Xpo;
 using DevExpress.Xpo.Metadata;
 using Newtonsoft.Json;
+using DisplayNameAttribute = DevExpress.Xpo.DisplayNameAttribute;
 
 namespace K3Daten
 {

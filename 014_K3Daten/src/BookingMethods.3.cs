@@ -18,7 +18,6 @@ using MITETOR.classes;
 
 using K3Daten;
 using System.ComponentModel;
-using InterOperatingTypes;
 namespace K3Daten
 {
     public partial class BookingMethods

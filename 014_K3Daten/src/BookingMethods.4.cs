@@ -1,9 +1,4 @@
-using DBAL;
 #region classesUsing
-using K3Cloud.Classes;
-using K3DataRepresentation;
-using K3DataRepresentation.DataRepresenation;
-using K3DataRepresentation.DataRepresenation.Preisverwaltung;
 using KursOrganizer;
 using KursOrganizer.classes;
 #endregion

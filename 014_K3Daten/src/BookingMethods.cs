@@ -6,10 +6,10 @@ using System.Linq;
 using System.Windows.Forms;
 
 using Datenbank;
+using Login = Datenbank.Login;
 using DevExpress.Xpo;
 using DevExpress.XtraEditors;
 using MITETOR.classes;
-using K3.DatenSet;
 
 namespace K3Daten
 {

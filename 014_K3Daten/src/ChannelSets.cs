@@ -8,7 +8,6 @@ namespace K3Daten
     using System.Linq;
     using System.Reflection;
     using System.Runtime.Serialization.Formatters.Binary;
-    using K3.Properties;
 
     /// <summary>
     /// Persisted sales channel. Each save or delete queues a replication entry and writes an audit

@@ -1,24 +1,12 @@
-using BookingSuiteServiceReference;
-using DevExpress.Utils.About;
 using GenericParsing;
-using K3.Parsing.Classes;
-using K3CEP_LIB;
-using K3Commands;
-using K3KursBuchungSDK.Classes;
-using K3Strings;
-using k3webDBAL;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Reflection.Emit;
 using System.Security.Cryptography.X509Certificates;
 using MITETOR;
-using K3.V2;
 using Microsoft.Extensions.Configuration;
-using SchnittstellenVerwaltung;
 using EasyHttp.Http;
-using EasyHttp.Infrastructure;
-using UnidecodeSharp;
 using HtmlAgilityPack;
 
 namespace K3Daten
@@ -233,7 +221,7 @@ namespace K3Daten
         /// <summary>
         /// Customer language starts as German until set otherwise.
         /// </summary>
-        languageChoise.languages _CustomerLanguage = languageChoise.languages.German;
+        languageChoise.languages _CustomerLanguage = languageChoise.languages.deutsch;
         public languageChoise.languages CustomerLanguage
         {
             get => _CustomerLanguage;
@@ -739,7 +727,7 @@ namespace K3Daten
 
 
 
-        languageChoise.languages _CustomerLanguage = languageChoise.languages.German;
+        languageChoise.languages _CustomerLanguage = languageChoise.languages.deutsch;
         public languageChoise.languages CustomerLanguage
         {
             get => _CustomerLanguage;

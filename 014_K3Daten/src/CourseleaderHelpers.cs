@@ -2,12 +2,8 @@ using DevExpress.Utils.Filtering;
 using DevExpress.Xpo;
 using DevExpress.Xpo.DB.Helpers;
 using Google.Apis.Translate.v2.Data;
-using IndependentClassLibrary;
-using IndependentClassLibrary.dictionaries;
-using IndependentClassLibrary.Helpers;
 using KursOrganizer;
 using Newtonsoft.Json;
-using s2industries.ZUGFeRD;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,7 +12,7 @@ using System.Web;
 
 namespace K3Daten
 {
-    public class CourseleaderHelpers
+    public static class CourseleaderHelpers
     {
         /// <summary>
         /// Returns the participant IDs flagged as team leader for the course identified by guid,
@@ -41,7 +37,7 @@ namespace K3Daten
         /// Same as the overload above, but both the timeline lookup and the query run in the given
         /// session, so objects come from one unit of work.
         /// </summary>
-        public static List<int> getCourseleaderIDsOfOneCourse(Guid guid, Boolean onlyFirstDate, DevExpress.Xpo.Session webSes )
+        public static List<int> getCourseleaderIDsOfOneCourse(this Guid guid, Boolean onlyFirstDate, DevExpress.Xpo.Session webSes )
         {
             if (!onlyFirstDate) return getCourseleaderIDsOfOneCourse(guid, DateTime.MinValue, DateTime.MaxValue, webSes);
             tblKursTimelineMainEntry tl = dbLookUp.getMaintimelineByGuid(guid, webSes);
@@ -127,7 +123,7 @@ namespace K3Daten
         /// Returns display names, not IDs, and only for participants marked imWebAktiv. Two
         /// different leaders with the same display name show up once.
         /// </summary>
-        public static List<String> getCourseleaderNamesOfOneCourse(Guid guid, Boolean onlyFirstDate, DevExpress.Xpo.Session ses)
+        public static List<String> getCourseleaderNamesOfOneCourse(this Guid guid, Boolean onlyFirstDate, DevExpress.Xpo.Session ses)
         {
             if (!onlyFirstDate) return getCourseleaderNamesOfOneCourse(guid, DateTime.MinValue, DateTime.MaxValue, ses);
             tblKursTimelineMainEntry tl = dbLookUp.getMaintimelineByGuid(guid, ses);

@@ -303,7 +303,7 @@ namespace K3Daten
             // On first use, the main entry is created under the configured GUID and saved before
             // the timeline that refers to it. An invalid GUID string throws in the Guid
             // constructor.
-            var v = K3Daten.Data.dbLookUp.getMaintimelineByGuid(strGuidString);
+            var v = dbLookUp.getMaintimelineByGuid(strGuidString);
             if (v == null)
             {
                 v = new tblKursTimelineMainEntry();
@@ -354,7 +354,7 @@ namespace K3Daten
                 return null;
             }
 
-            var v = K3Daten.Data.dbLookUp.getMaintimelineByGuid(strGuidString);
+            var v = dbLookUp.getMaintimelineByGuid(strGuidString);
             if (v == null)
             {
                 v = new tblKursTimelineMainEntry();

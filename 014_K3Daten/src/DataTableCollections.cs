@@ -3,10 +3,8 @@ using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
 using DevExpress.Xpo.DB;
 using DevExpress.Xpo.Helpers;
-using DevExpress.Xpo.Metadata.Helpers;
 using System.Data.SqlClient;
 using System.Xml.Serialization;
-using K3CommonControlsLibrary;
 
 namespace K3Daten {
     /// <summary>

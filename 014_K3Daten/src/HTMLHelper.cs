@@ -6,13 +6,11 @@ using System.Text.RegularExpressions;
 using System.Web.UI.HtmlControls;
 using DevExpress.Xpo;
 using DevExpress.XtraRichEdit;
-using IndependentClassLibrary;
 using System.Web;
 using System.Web.UI;
 using System.Collections;
 using DevExpress.XtraRichEdit.Model;
 using System.Web.UI.WebControls;
-using DevExpress.XtraEditors.Controls.Rtf;
 using HtmlAgilityPack;
 using System.Linq;
 

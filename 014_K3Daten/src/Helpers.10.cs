@@ -2,9 +2,7 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraRichEdit;
 using DevExpress.Xpo;
-using DevExpress.XtraExport.Implementation;
 using DevExpress.Xpo.DB;
-using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using System;
 using System.Collections.Generic;
 using DevExpress.XtraGrid;
@@ -13,7 +11,7 @@ using Google.Apis.Translate.v2;
 using System.Web;
 using Google.Cloud.Translation.V2;
 using System.Linq;
-using static MITETOR.languageChoise;
+using static K3Daten.languageChoise;
 using System.Drawing.Text;
 using System.ComponentModel;
 

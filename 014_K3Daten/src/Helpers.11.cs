@@ -7,9 +7,7 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
 using DevExpress.Xpo;
-using InterOperatingK3DBAL;
 using MITETOR.classes;
-using s2industries.ZUGFeRD;
 using DevExpress.XtraRichEdit.API.Native;
 using System.ComponentModel.Design;
 

@@ -7,12 +7,10 @@ using System.IO;
 using System.Xml.Serialization;
 using System.Xml;
 using MITETOR.classes;
-using K3.Forms.Kunden.Kurs;
 using DevExpress.Xpo;
 using KursOrganizer.classes;
 using System.Security.Policy;
 using System.Net.NetworkInformation;
-using MITETOR.classes.publicProps;
 
 namespace K3Daten
 {

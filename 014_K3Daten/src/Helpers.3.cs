@@ -6,6 +6,7 @@ using Google.Apis.Translate.v2;
 using Google.Cloud.Translation.V2;
 using HtmlAgilityPack;
 using MITETOR.classes;
+using RalleVia;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

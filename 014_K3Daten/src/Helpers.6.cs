@@ -1,6 +1,4 @@
 using DevExpress.Xpo;
-using K3.GOTO_DataProjekt;
-using KursOrganizer.classes.rechnungswesen;
 using System;
 using System.Data;
 using System.Linq;

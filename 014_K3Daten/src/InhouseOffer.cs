@@ -10,23 +10,17 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid.Views.Card;
-using DevExpress.XtraGrid.Menu;
-using DevExpress.XtraGrid.Repository;
 using DevExpress.XtraGrid.Views.WinExplorer;
-using DevExpress.XtraGrid.Views.BandedGrid.ViewInfo;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraReports.UI;
 using DevExpress.XtraTab;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraBars;
 using DevExpress.XtraLayout;
 using DevExpress.XtraRichEdit;
-using InterOP;
 
 namespace K3Daten
 {

@@ -5,10 +5,8 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using DevExpress.Xpo;
-using K3.Course;
 using KursOrganizer;
 using KursOrganizer.classes;
-using languageChoise;
 
 namespace K3Daten
 {
@@ -400,11 +398,11 @@ namespace K3Daten
                 // An empty configured label for the default language falls back to the translated
                 // default label.
                 if (string.IsNullOrEmpty(MITETOR.classes.publicProperties.Instance().PropertiesClass
-                        .WebBeschriftungNormalPreis(languageChoise.languageChoise.ChoosenLanguageDefault.ToString())))
+                        .WebBeschriftungNormalPreis(languageChoise.ChoosenLanguageDefault.ToString())))
                     priceInformation = priceInformation + "Normalpreis".setMultiLingualValue() + " " + getCurVal(preis);
                 else
                     priceInformation = priceInformation + MITETOR.classes.publicProperties.Instance().PropertiesClass
-                        .WebBeschriftungNormalPreis(languageChoise.languageChoise.ChoosenLanguageDefault.ToString()) +
+                        .WebBeschriftungNormalPreis(languageChoise.ChoosenLanguageDefault.ToString()) +
                                        " " + getCurVal(preis);
 
 
@@ -414,13 +412,13 @@ namespace K3Daten
                 {
                     if (string.IsNullOrEmpty(MITETOR.classes.publicProperties.Instance().PropertiesClass
                             .WebBeschriftungReduzierterPreis(
-                                languageChoise.languageChoise.ChoosenLanguageDefault.ToString())))
+                                languageChoise.ChoosenLanguageDefault.ToString())))
                         priceInformation = priceInformation + ", " + "Reduzierter Preis".setMultiLingualValue() +
                                            " " + getCurVal(reduPreis);
                     else
                         priceInformation = priceInformation + ", " + MITETOR.classes.publicProperties.Instance()
                             .PropertiesClass.WebBeschriftungReduzierterPreis(
-                                languageChoise.languageChoise.ChoosenLanguageDefault.ToString()) + " " +
+                                languageChoise.ChoosenLanguageDefault.ToString()) + " " +
                                            getCurVal(reduPreis);
                 }
 
@@ -450,19 +448,19 @@ namespace K3Daten
             {
                 // Without hourly pricing, the normal price is the course pool's gross price for
                 // the organizer address.
-                if (string.IsNullOrEmpty(MITETOR.classes.publicProperties.Instance().PropertiesClass.WebBeschriftungNormalPreis(languageChoise.languageChoise.ChoosenLanguageDefault.ToString())))
+                if (string.IsNullOrEmpty(MITETOR.classes.publicProperties.Instance().PropertiesClass.WebBeschriftungNormalPreis(languageChoise.ChoosenLanguageDefault.ToString())))
                     priceInformation = priceInformation + "Normalpreis".setMultiLingualValue() + ": " +
                                        getCurVal(dr.KursIDReftblKursPool.getBruttoPreis(dr.VeranstalterAdresse));
                 else
                     priceInformation = priceInformation + MITETOR.classes.publicProperties.Instance().PropertiesClass
                         .WebBeschriftungNormalPreis(
-                            languageChoise.languageChoise.ChoosenLanguageDefault.ToString()) + " " +
+                            languageChoise.ChoosenLanguageDefault.ToString()) + " " +
                                        getCurVal(dr.KursIDReftblKursPool.getBruttoPreis(dr.VeranstalterAdresse));
 
                 if (dr.KursIDReftblKursPool.ReduzierterBetragNetto > 0)
                     if (string.IsNullOrEmpty(MITETOR.classes.publicProperties.Instance().PropertiesClass
                             .WebBeschriftungReduzierterPreis(
-                                languageChoise.languageChoise.ChoosenLanguageDefault.ToString())))
+                                languageChoise.ChoosenLanguageDefault.ToString())))
                         priceInformation = priceInformation + ", " + "Reduzierter Preis".setMultiLingualValue() +
                                            " " + getCurVal(BruttoNetto.getCalculatedBruttoValue(
                                                dr.KursIDReftblKursPool.ReduzierterBetragNetto,
@@ -473,7 +471,7 @@ namespace K3Daten
                         priceInformation = priceInformation + ", " + MITETOR.classes.publicProperties.Instance()
                             .PropertiesClass
                             .WebBeschriftungReduzierterPreis(
-                                languageChoise.languageChoise.ChoosenLanguageDefault.ToString()) + " " +
+                                languageChoise.ChoosenLanguageDefault.ToString()) + " " +
                                            getCurVal(BruttoNetto.getCalculatedBruttoValue(
                                                dr.KursIDReftblKursPool.ReduzierterBetragNetto,
                                                dr.KursIDReftblKursPool.UmsatzsteuerWert.vatTranslator(
@@ -604,9 +602,9 @@ namespace K3Daten
             tblkursdet.allUniqueWeekdays = wochentage.wochentageEinerTerminserie();
 
 
-            if (languageChoise.languageChoise.useMultiLanguageSupport)
+            if (languageChoise.useMultiLanguageSupport)
             {
-                tblkursdet.language = languageChoise.languageChoise.ChoosenLanguageDefault;
+                tblkursdet.language = languageChoise.ChoosenLanguageDefault;
             }
 
 

@@ -1,7 +1,6 @@
 using DevExpress.Xpo;
 using MITETOR.classes;
 using KursOrganizer;
-using KursOrganizer.K3Daten;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,3 @@
-using DevExpress.XtraPrinting.Native;
 using KursOrganizer;
 using System.Linq;
 

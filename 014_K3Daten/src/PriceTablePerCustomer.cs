@@ -3,7 +3,6 @@ namespace K3Daten {
     using DevExpress.Xpo;
     using DevExpress.Data.Filtering;
     using DevExpress.Xpo.Metadata;
-    using DevExpress.Data.Helpers;
     using Newtonsoft.Json;
 
 

@@ -9,7 +9,6 @@ using DevExpress.Xpo;
 using DevExpress.Data.Filtering;
 using DevExpress.Xpo.DB;
 using DevExpress.Xpo.Metadata;
-using MITETOR.classes.general.language;
 using KursOrganizer;
 
 namespace K3Daten

@@ -1,6 +1,4 @@
 using DevExpress.Xpo;
-using EWV.macX.Interfaces.POS;
-using K3Daten.Helper;
 using System;
 using System.Collections.Generic;
 using System.IO;

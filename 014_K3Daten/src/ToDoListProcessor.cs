@@ -35,6 +35,7 @@ namespace K3Daten
         public string Location { get => location; set => location = value; }
         public string City { get => city; set => city = value; }
         public Guid KursGuid { get => kursGuid; set => kursGuid = value; }
+        public int ToDoListDaysBeforeCourseStart { get; set; }
 
         /// <summary>
         /// Not cached: every read queries the course by its Guid again, and an empty Guid gives

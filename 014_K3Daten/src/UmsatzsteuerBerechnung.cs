@@ -6,6 +6,7 @@ using System.Linq;
 using System.Runtime.Serialization;
 using DevExpress.Xpo;
 using System.Runtime.Serialization.Formatters.Binary;
+using DisplayNameAttribute = DevExpress.Xpo.DisplayNameAttribute;
 
 namespace K3Daten
 {

@@ -4,10 +4,8 @@ namespace K3Daten
     using DevExpress.Utils;
     using DevExpress.Xpo;
     using DevExpress.Xpo.Metadata;
-    using DevExpress.Xpo.Metadata.Helpers;
     using System.Collections.Generic;
     using System.ComponentModel;
-    using UnidecodeSharp;
 
 #endregion
 

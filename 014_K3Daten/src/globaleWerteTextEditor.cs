@@ -1,5 +1,4 @@
 using DevExpress.XtraEditors;
-using K3BankCsvImport;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -9,9 +8,6 @@ using DevExpress.XtraScheduler;
 using System.Drawing;
 using Newtonsoft.Json;
 using DevExpress.Xpo;
-using K3Daten.Payment;
-using GridViewItems;
-using K3Daten.Webshop;
 using System.ComponentModel.DataAnnotations;
 using System.Threading;
 

@@ -65,7 +65,7 @@ namespace K3Daten
                         // first is still a query and is evaluated again for every participant.
                         // When a participant holds several tariffs for the course, the first one
                         // returned is used.
-                        tblTarifeTeilnehmer tarifeTeilnehmer = first.Where(c => c.RefIDtblTeilnehmer.TNID == tn.RefIDtblTeilnehmer.TNID).FirstOrDefault();
+                        tblTarifeTeilnehmer tarifeTeilnehmer = first.Where(c => c.RefToTeilnehmer.TNID == tn.RefIDtblTeilnehmer.TNID).FirstOrDefault();
                         List<DataRepresentationParticipantslist> representationParticipantslistList1 = representationParticipantslistList;
                         DataRepresentationParticipantslist representationParticipantslist = new DataRepresentationParticipantslist();
                         representationParticipantslist.GuidKursID = guid.ToString();
@@ -261,7 +261,7 @@ namespace K3Daten
                     try
                     {
                         System.Data.DataRow row = dataTable.NewRow();
-                        tblTarifeTeilnehmer tarifeTeilnehmer = first.Where(c => c.RefIDtblTeilnehmer.TNID == tn.RefIDtblTeilnehmer.TNID).FirstOrDefault();
+                        tblTarifeTeilnehmer tarifeTeilnehmer = first.Where(c => c.RefToTeilnehmer.TNID == tn.RefIDtblTeilnehmer.TNID).FirstOrDefault();
                         row["GuidKursID"] = (object)guid;
                         row["Anrede"] = (object)tn.RefIDtblTeilnehmer.Anrede;
                         row["Nachname"] = (object)tn.RefIDtblTeilnehmer.Nachname;

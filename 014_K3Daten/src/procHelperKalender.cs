@@ -1,7 +1,6 @@
 namespace K3Daten
 {
     using DevExpress.Xpo;
-    using K3CommonControlsLibrary;
     using K3Daten;
     using System;
     using System.Collections.Generic;

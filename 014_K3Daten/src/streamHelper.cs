@@ -1,7 +1,5 @@
-using DevExpress.Data.Async.Helpers;
 using DevExpress.Data.Filtering;
 using DevExpress.Pdf;
-using DevExpress.Utils.CommonDialogs.Internal;
 using DevExpress.Xpo;
 using EasyHttp.Http;
 using iTextSharp.text.pdf;
@@ -10,13 +8,7 @@ using Itenso.TimePeriod;
 using MITETOR;
 using static MITETOR.BookingFormatXML;
 using MITETOR.classes;
-using K3.dbConnection;
-using K3.extendInformations;
-using K3.replikation;
-using K3.replikation.BelegReplikation;
-using K3Daten.xml.Schemas.XmlAnAbl;
 using Newtonsoft.Json;
-using SO.Communication;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -37,7 +29,6 @@ using System.Threading.Tasks;
 using System.Web;
 using System.Xml;
 using System.Xml.Serialization;
-using UnidecodeSharp;
 
 namespace K3Daten
 {

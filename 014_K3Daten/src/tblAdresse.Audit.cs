@@ -6,7 +6,6 @@ using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Reflection;
 using K3Daten;
-using K3CommonControlsLibrary;
 
 namespace K3Daten {
     public partial class tblAdresse : DevExpress.Xpo.XPCustomObject {

@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
 using K3Daten;
-using K3CommonControlsLibrary;
 
 namespace K3Daten {
     public partial class tblAdresse : DevExpress.Xpo.XPCustomObject {

@@ -7,7 +7,6 @@ using System.Runtime.Serialization.Formatters.Binary;
 using DevExpress.Xpo;
 using DevExpress.Xpo.Metadata;
 using K3Daten;
-using K3CommonControlsLibrary;
 
 namespace K3Daten
 {

@@ -10,9 +10,7 @@ using Image = System.Drawing.Image;
 using DevExpress.Xpo.DB.Helpers;
 using DevExpress.Xpo.DB;
 using DevExpress.Xpo.Helpers;
-using DevExpress.Xpo.Logger.Transport;
-using DevExpress.XtraPrinting.Localization;
-using TranslationStrings;
+using DisplayNameAttribute = DevExpress.Xpo.DisplayNameAttribute;
 
 namespace K3Daten
 {

@@ -9,12 +9,10 @@ using System.Globalization;
 using System.Reflection;
 using System.IO;
 using DevExpress.Xpo.Metadata;
-using TranslationsInterOP;
 using System.Runtime.Serialization.Formatters.Binary;
 using MITETOR.classes;
 using Newtonsoft.Json;
-using K3.tables;
-using UnidecodeSharp;
+using RalleVia;
 using K3Daten.PriceClasses;
 
 namespace K3Daten

@@ -50,7 +50,7 @@ namespace K3Daten
 
 
         tblTeilnehmer _VeranstalterAdresse;
-        [DisplayName("Veranstalter Adresse")]
+        [DevExpress.Xpo.DisplayName("Veranstalter Adresse")]
         public tblTeilnehmer VeranstalterAdresse
         {
             get { return _VeranstalterAdresse; }
@@ -62,7 +62,7 @@ namespace K3Daten
         /// Evaluated from the alias rather than stored; yields 0 when no VeranstalterAdresse is
         /// set, so callers never see a null here.
         /// </summary>
-        [DisplayName("Veranstalter TNID")]
+        [DevExpress.Xpo.DisplayName("Veranstalter TNID")]
         [PersistentAlias("Iif (IsNullOrEmpty([VeranstalterAdresse]), 0, [VeranstalterAdresse].[TNID])")]
         public int VeranstalterTNID
         {

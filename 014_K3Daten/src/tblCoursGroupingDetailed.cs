@@ -1,6 +1,5 @@
 using MITETOR.classes;
 using KursOrganizer;
-using Parameter;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,9 +9,7 @@ using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
 using DevExpress.Xpo;
 using DevExpress.Xpo.Metadata;
-using K3Daten.ZugFerd;
 using Newtonsoft.Json;
-using UnidecodeSharp;
 
 namespace K3Daten
 {

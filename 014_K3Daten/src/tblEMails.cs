@@ -5,7 +5,7 @@ using Itenso.TimePeriod;
 using DevExpress.XtraScheduler;
 using MailBee.Mime;
 using System.IO;
-using UnidecodeSharp;
+using DisplayNameAttribute = DevExpress.Xpo.DisplayNameAttribute;
 
 namespace K3Daten
 {

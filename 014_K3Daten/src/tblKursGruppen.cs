@@ -10,9 +10,9 @@ using DevExpress.Xpo.Metadata;
 using System.IO;
 using System.Collections;
 using System.Globalization;
-using Werkzeugkiste;
 using System.Runtime.Serialization.Formatters.Binary;
 using Newtonsoft.Json;
+using DisplayNameAttribute = DevExpress.Xpo.DisplayNameAttribute;
 
 
 

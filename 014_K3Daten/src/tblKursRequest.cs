@@ -34,7 +34,7 @@ namespace K3Daten
 
         private ProjectsAppointment _RequestedAppointment;
 
-        [DisplayName("Referenz zu ProjectsAppointment")]
+        [DevExpress.Xpo.DisplayName("Referenz zu ProjectsAppointment")]
         [Association("KursRequestAppointments")]
         public ProjectsAppointment RequestedAppointment
         {

@@ -6,18 +6,12 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.Json;
-using TranslationsInterOP;
 using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
 using MITETOR.classes;
-using K3Daten.Replikation.Enums;
 using KursOrganizer;
 using KursOrganizer.Common;
-using KursOrganizer.Replication;
-using KursOrganizer.srcGeneral.classes;
-using s2industries.ZUGFeRD;
 using KursOrganizer.classes;
-using KursOrganizer.CourseStreamHelper;
 using DisplayNameAttribute = System.ComponentModel.DisplayNameAttribute;
 
 namespace K3Daten {

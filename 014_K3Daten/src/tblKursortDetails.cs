@@ -4,18 +4,13 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
 using DevExpress.Data.Filtering;
-using DevExpress.BarCodes;
-using DevExpress.Data.Mask;
 using DevExpress.Utils;
 using DevExpress.Xpo;
 using DevExpress.Xpo.Metadata;
-using IOHelper;
 using System.Data;
 using System.IO;
 using System.Xml;
-using IndependentClassLibrary;
 using Newtonsoft.Json;
-using KD = K3CommonControlsLibrary.Globals;
 using System.Runtime.Serialization.Formatters.Binary;
 namespace K3Daten
 {
@@ -97,18 +92,18 @@ namespace K3Daten
     protected override void OnSaving()
     {
       if (string.IsNullOrEmpty(repGuid))
-        repGuid = GlobalInstances.streamHelper.getGuid();
+        repGuid = streamHelper.getGuid();
 
       if (Session.IsNewObject(this))
       {
-        GlobalInstances.streamHelper.setReplikationsEintraege(
+        streamHelper.setReplikationsEintraege(
           replikationsStatus.propClass.tblKursstandortDetails,
           replikationsStatus.repStatus.neu,
           repGuid);
       }
       else
       {
-        GlobalInstances.streamHelper
+        streamHelper
           .setReplikationsEintraege(
             replikationsStatus.propClass.tblKursstandortDetails,
             replikationsStatus.repStatus.bearbeitet, repGuid);
@@ -119,7 +114,7 @@ namespace K3Daten
     }
     protected override void OnDeleting()
     {
-      GlobalInstances.streamHelper.setReplikationsEintraege(
+      streamHelper.setReplikationsEintraege(
         replikationsStatus.propClass.tblKursstandortDetails,
         replikationsStatus.repStatus.geloescht, repGuid, Session);
 
@@ -387,14 +382,14 @@ namespace K3Daten
     [NonPersistent]
     public byte[] RaumIconByte
     {
-      get { if (RaumIcon != null) return GlobalInstances.streamHelper.imageToByteArray(RaumIcon); return null; }
+      get { if (RaumIcon != null) return streamHelper.imageToByteArray(RaumIcon); return null; }
     }
 
     [DisplayName("Raum Icon Png")]
     [NonPersistent]
     public byte[] RaumIconBytePng
     {
-      get { if (RaumIcon != null) return GlobalInstances.streamHelper.imageToPngByteArray(RaumIcon); return null; }
+      get { if (RaumIcon != null) return streamHelper.imageToPngByteArray(RaumIcon); return null; }
     }
 
     [DisplayName("Raum Farbe")]

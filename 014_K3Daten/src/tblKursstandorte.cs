@@ -7,7 +7,6 @@ using MITETOR;
 using Newtonsoft.Json;
 using DevExpress.Data;
 using MITETOR.classes;
-using K3Properties;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -16,7 +15,6 @@ using System.Reflection;
 using System.Collections;
 using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
-using InterOperatingK3dbal;
 
 namespace K3Daten {
     /// <summary>
@@ -78,8 +76,8 @@ namespace K3Daten {
 
         private List<Change> changes = new List<Change>();
 
-        void UpdateAudit( KursOrganizer.Action act ) {
-            if (act == KursOrganizer.Action.Update && changes.Count == 0) return;
+        void UpdateAudit( Action act ) {
+            if (act == Action.Update && changes.Count == 0) return;
             Audit audit = new Audit(Session);
             audit.Action = act;
             audit.Date = DateTime.Now;
@@ -114,8 +112,8 @@ namespace K3Daten {
         protected override void OnSaved() {
             base.OnSaved();
 
-            if (Session.IsNewObject(this)) UpdateAudit(KursOrganizer.Action.Insert);
-            else UpdateAudit(KursOrganizer.Action.Update);
+            if (Session.IsNewObject(this)) UpdateAudit(Action.Insert);
+            else UpdateAudit(Action.Update);
 
         }
 
@@ -145,7 +143,7 @@ namespace K3Daten {
             c.PrevValue = Session.GetKeyValue(this).ToString();
             c.Value = "<DELETED>";
             changes.Add(c);
-            UpdateAudit(KursOrganizer.Action.Delete);
+            UpdateAudit(Action.Delete);
         }
 
         static bool ByteArrayCompare( byte[] a1, byte[] a2 ) {

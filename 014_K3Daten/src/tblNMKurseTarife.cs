@@ -8,7 +8,6 @@ namespace K3Daten
 	using System.Reflection;
 	using System.Runtime.Serialization.Formatters.Binary;
 	using MITETOR.classes;
-	using K3.Properties;
 
 	/// <summary>
 	/// Link between a course and a tariff. It is audited and replicated like the other entities.

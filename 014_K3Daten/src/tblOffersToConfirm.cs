@@ -6,6 +6,7 @@ using DevExpress.Xpo.Metadata;
 using System.ComponentModel;
 using System.Security.Principal;
 using DevExpress.Xpo.Helpers;
+using DisplayNameAttribute = DevExpress.Xpo.DisplayNameAttribute;
 
 namespace K3Daten
 {

@@ -5,8 +5,8 @@ using DevExpress.Xpo;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.ComponentModel;
-using K3.Extensions;
 using Newtonsoft.Json;
+using DisplayNameAttribute = DevExpress.Xpo.DisplayNameAttribute;
 
 namespace K3Daten
 {

@@ -1,6 +1,5 @@
 using DevExpress.Xpo;
 using DevExpress.Xpo.Metadata;
-using KursTrello;
 using Newtonsoft.Json;
 using System;
 using System.Collections;

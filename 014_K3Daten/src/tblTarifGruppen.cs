@@ -9,7 +9,7 @@ namespace K3Daten
     using DevExpress.Xpo.Metadata;
     using System.ComponentModel;
     using Newtonsoft.Json;
-    using DevExpress.Xpo.Metadata.Helpers;
+    using DisplayNameAttribute = DevExpress.Xpo.DisplayNameAttribute;
 
     public class tblTarifGruppen : DevExpress.Xpo.XPCustomObject
     {

@@ -13,12 +13,12 @@ using DevExpress.Xpo;
 using DevExpress.Xpo.Metadata;
 using MITETOR;
 using MITETOR.classes;
-using K3.settings;
 using K3Daten.AvailabilityHandling;
 using K3Daten.Data;
 using KursOrganizer;
 using KursOrganizer.classes;
 using Newtonsoft.Json;
+using DisplayNameAttribute = DevExpress.Xpo.DisplayNameAttribute;
 
 namespace K3Daten
 {

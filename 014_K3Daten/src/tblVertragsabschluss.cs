@@ -2,7 +2,6 @@ using DevExpress.Xpo;
 using System;
 using DevExpress.Xpo.Metadata;
 using DevExpress.Xpo.DB;
-using DevExpress.Xpo.Metadata.Helpers;
 using DevExpress.Data.Filtering;
 
 namespace K3Daten

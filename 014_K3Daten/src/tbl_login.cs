@@ -7,9 +7,6 @@ using System.Reflection;
 using System.Data.SqlClient;
 using System.Drawing;
 using System.Data;
-using K3Daten.AdditionalInfos;
-using static BAL.LoginAdmin;
-using static BAL.LoginSpecifics_;
 using KursOrganizer;
 using Microsoft.Extensions.Configuration;
 

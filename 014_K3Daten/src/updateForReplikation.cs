@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using DevExpress.Xpo.DB;
 using DevExpress.Xpo;
-using BeltaTro;
 
 namespace K3Daten
 {

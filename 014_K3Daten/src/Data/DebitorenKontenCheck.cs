@@ -1,6 +1,4 @@
 using DevExpress.Xpo;
-using K3.Data;
-using K3Daten.classes;
 using System;
 using System.Linq;
 using System.Runtime.Remoting.Messaging;

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using DevExpress.Data.Helpers;
 using DevExpress.Xpo;
 
 namespace K3Daten.Data {
@@ -8,7 +7,7 @@ namespace K3Daten.Data {
     /// A job group with its cost centre suffix, hierarchy level and branch. Dispose does nothing.
     /// </summary>
     [Serializable]
-    [DisplayName("Berufe und Berufsgruppen")]
+    [DevExpress.Xpo.DisplayName("Berufe und Berufsgruppen")]
      public class Dienstgruppen : IDisposable {
 
         private string _dienstgruppe;

@@ -1,5 +1,3 @@
-using K3Data;
-using K3Data.mixedParameter;
 using System;
 
 namespace K3Daten.Data

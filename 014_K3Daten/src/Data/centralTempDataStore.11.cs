@@ -11,12 +11,10 @@ using Datenbank.Login;
 using DevExpress.Utils;
 using System.Data;
 using DevExpress.Xpo.DB;
-using EWV.macX.Interfaces.POS;
 using KursOrganizer;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
-using MITETOR.classes.Mailing;
 using Datenbank.Login;
 namespace K3Daten.Data
 {

@@ -9,11 +9,7 @@ using System.ComponentModel;
 
 
 using DevExpress.Data;
-using DevExpress.Data.Helpers;
-using DevExpress.Data.Design;
 using DevExpress.Data.Filtering;
-using DevExpress.Data.Linq;
-using DevExpress.Data.Linq.Helpers;
 using DevExpress.Xpo;
 
 

@@ -1,8 +1,6 @@
 using DevExpress.Xpo;
 using MITETOR;
 using MITETOR.classes;
-using K3.K3_Client_Tarif;
-using K3Leistung;
 using KursOrganizer;
 using System;
 using System.Collections.Generic;
@@ -10,8 +8,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Globalization;
 using System.Linq;
-using UnidecodeSharp;
-using DevExpress.XtraPrinting.Native;
 
 namespace K3Daten.Data
 {

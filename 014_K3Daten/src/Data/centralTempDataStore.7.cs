@@ -1,17 +1,13 @@
 using KursOrganizer;
-using KursOrganizer.Berechtigungen;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using DevExpress.Xpo;
-using KursXMLInterface;
 using System.Windows.Forms;
-using KursInterface;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraScheduler;
 using System.Linq.Expressions;
-using haxCenterData;
 using DevExpress.Data.Filtering;
 using Newtonsoft.Json;
 using System.Security.Cryptography;

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using DevExpress.Xpo;
-using MailBee.Pop3Mail;
 using MailBee.Mime;
 
 namespace K3Daten.Data

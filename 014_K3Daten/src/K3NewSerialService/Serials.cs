@@ -1,8 +1,6 @@
-using DevExpress.Data.Access;
 using DevExpress.Xpo;
 using FuzzySharp.SimilarityRatio.Scorer.Composite;
 using HtmlAgilityPack;
-using K3CustomerAPILibrary.Utilities;
 using Microsoft.Win32;
 using System;
 using System.ComponentModel;
@@ -232,7 +230,7 @@ namespace K3NewSerialService
         /// Editors show this flag as "Marketingtool". The column and code keep the property name,
         /// so changing the label does not touch stored data.
         /// </summary>
-        [DisplayName("Marketingtool")]
+        [DevExpress.Xpo.DisplayName("Marketingtool")]
 
         public bool hasLexwareInterface
         {
@@ -250,7 +248,7 @@ namespace K3NewSerialService
         /// <summary>
         /// Shown as "Replikator"; storage still uses hasEWVInterface.
         /// </summary>
-        [DisplayName("Replikator")]
+        [DevExpress.Xpo.DisplayName("Replikator")]
 
         public bool hasEWVInterface
         {
@@ -267,7 +265,7 @@ namespace K3NewSerialService
         /// <summary>
         /// Shown as "Dokumentenserver"; storage still uses hasVoucherModule.
         /// </summary>
-        [DisplayName("Dokumentenserver")]
+        [DevExpress.Xpo.DisplayName("Dokumentenserver")]
 
         public bool hasVoucherModule
         {
@@ -278,7 +276,7 @@ namespace K3NewSerialService
         /// <summary>
         /// Shown as "Buchungsserver"; storage still uses hasCloudDB.
         /// </summary>
-        [DisplayName("Buchungsserver")]
+        [DevExpress.Xpo.DisplayName("Buchungsserver")]
         public bool hasCloudDB
         {
             get

@@ -1,8 +1,4 @@
 using MITETOR.classes;
-using K3.Data;
-using K3.loca;
-using K3Daten.classes;
-using KO.Common.Helpers.AdvancedDescriptionAttribute;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -42,12 +42,12 @@ namespace RalleVia
         /// <summary>
         /// Free-text reason, limited to 100 characters in the database column.
         /// </summary>
-        [DisplayName("Eigener Grund")]
+        [DevExpress.Xpo.DisplayName("Eigener Grund")]
         [Size(100)]
         public string OwnDescription { get => ownDescription; set => SetPropertyValue(nameof(OwnDescription), ref ownDescription, value); }
 
         private SpecialTimePeriodReason reason;
-        [DisplayName("Grund des Zeitraums")]
+        [DevExpress.Xpo.DisplayName("Grund des Zeitraums")]
         public SpecialTimePeriodReason Reason
         {
             get { return reason; }
@@ -55,7 +55,7 @@ namespace RalleVia
         }
 
         private DateTime startTime;
-        [DisplayName("Startzeit")]
+        [DevExpress.Xpo.DisplayName("Startzeit")]
         public DateTime StartTime
         {
             get { return startTime; }
@@ -63,7 +63,7 @@ namespace RalleVia
         }
 
         private DateTime endTime;
-        [DisplayName("Endzeit")]
+        [DevExpress.Xpo.DisplayName("Endzeit")]
         public DateTime EndTime
         {
             get { return endTime; }

@@ -20,7 +20,7 @@ namespace RalleVia
         }
 
         private string repGuidWebinar;
-        [DisplayName("Webinar Guid")]
+        [DevExpress.Xpo.DisplayName("Webinar Guid")]
         public string RepGuidWebinar
         {
             get { return repGuidWebinar; }
@@ -28,7 +28,7 @@ namespace RalleVia
         }
 
         private DateTime startTime;
-        [DisplayName("Startzeit")]
+        [DevExpress.Xpo.DisplayName("Startzeit")]
         public DateTime StartTime
         {
             get { return startTime; }
@@ -36,7 +36,7 @@ namespace RalleVia
         }
 
         private DateTime endTime;
-        [DisplayName("Endzeit")]
+        [DevExpress.Xpo.DisplayName("Endzeit")]
         public DateTime EndTime
         {
             get { return endTime; }

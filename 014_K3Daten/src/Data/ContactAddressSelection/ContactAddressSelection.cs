@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Dynamic;
 using MITETOR;
 using K3.Common;
-using K3.Common.Data;
-using K3Daten.Utilities;
 
 namespace K3Daten.Data.ContactAddressSelection;
 
