@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
+using DevExpress.Xpo;
+using K3Daten;
+using KursOrganizer;
+using Xunit;
+
+namespace K3.Tests.DataModel
+{
+    [Collection("DataModel")]
+    public class MassBookingTests
+    {
+        /// <summary>
+        /// What the mass booking reads besides the course: the user, the payment methods (stored as
+        /// P3 stores them) and the payment-date table of Legacy.xml, here for one yearly payment.
+        /// </summary>
+        static paymentItem PrepareBooking(Session ses)
+        {
+            Datenbank.Login.frm_login.Instance().User = "Test";
+            DataTable termine = globaleWerte.Instance().dsLegacy.Tables["Zahlungstermine"];
+            if (termine == null)
+            {
+                termine = globaleWerte.Instance().dsLegacy.Tables.Add("Zahlungstermine");
+                termine.Columns.Add("Termin", typeof(string));
+                termine.Columns.Add("Gruppe", typeof(string));
+            }
+
+            var rechnung = new paymentItem { NameDesZahlverfahrens = "Rechnung", anzahlZahlungen = 1, TerminGroup = "Year" };
+            var methods = new PaymentMethodList();
+            methods.ClientConfiguration.Add(rechnung);
+            using (var stream = new MemoryStream())
+            {
+                new BinaryFormatter().Serialize(stream, methods);
+                new centralStorageEngine(ses) { DocName = globalPaymentMethods.StorageDocName, doc = stream.ToArray() }.Save();
+            }
+            return rechnung;
+        }
+
+        static tblKursTimelineMainEntry CreateCourse(Session ses, DateTime first, out tblMitgliedschaft tarif)
+        {
+            var pool = new tblKursPool(ses) { KursBezeichung = "Pilates", KursShort = "PI", AnzahlEinheiten = 2, TeilnehmerLimit = 10, GesamtPreis = 100m, UmsatzsteuerWert = 19m };
+            pool.Save();
+            tarif = new tblMitgliedschaft(ses) { Description = "Kurstarif", AsDefinedByCourse = true };
+            tarif.Save();
+            var course = new tblKursTimelineMainEntry(ses) { KursIDReftblKursPool = pool, Kursnummer = "PIL-1", DisplayedKursName = "Pilates", ApprovalStatusByAdmin = courseStatus.Kursfreigegeben };
+            new tblKursTimeline(ses) { GuidKursID = course, KursIDReftblKursPool = pool, StartTime = first, EndTime = first.AddHours(1) }.Save();
+            new tblKursTimeline(ses) { GuidKursID = course, KursIDReftblKursPool = pool, StartTime = first.AddDays(7), EndTime = first.AddDays(7).AddHours(1) }.Save();
+            course.Save();
+            return course;
+        }
+
+        static tblTeilnehmer CreatePerson(Session ses, string vorname, string nachname)
+        {
+            var teil = new tblTeilnehmer(ses) { Vorname = vorname, Nachname = nachname };
+            teil.Save();
+            // Everyone here pays for themselves: their group is their own.
+            teil.GroupIndex = teil.TNID;
+            teil.Save();
+            return teil;
+        }
+
+        static SelectedMassBookings Selection(tblTeilnehmer teil, tblKursTimelineMainEntry course)
+        {
+            return new SelectedMassBookings { CourseGuidID = course.GuidKursID, PersonRepGuid = teil.repGuid, Selected = true };
+        }
+
+        [Fact]
+        public void TwoPersonsAreBookedIntoACourseWithATariffAndGetTheirPaymentDates()
+        {
+            using (var db = new ScratchDatabase())
+            {
+                Session ses = XpoDefault.Session;
+                paymentItem rechnung = PrepareBooking(ses);
+                DateTime first = DateTime.Today.AddDays(14).AddHours(9);
+                tblKursTimelineMainEntry course = CreateCourse(ses, first, out tblMitgliedschaft tarif);
+                tblTeilnehmer earlier = CreatePerson(ses, "Jonas", "Frei");
+                new tblTarifeTeilnehmer(ses) { RefToTeilnehmer = earlier, RefIDToTarif = tarif, GroupIndex = 41, FromDate = DateTime.Today, ToDate = DateTime.Today }.Save();
+                tblTeilnehmer mia = CreatePerson(ses, "Mia", "Roth");
+                tblTeilnehmer tom = CreatePerson(ses, "Tom", "Roth");
+
+                MassBookingClass.ProcessBookingClass(new List<SelectedMassBookings> { Selection(mia, course), Selection(tom, course) }, "Test", false, ses, rechnung);
+
+                using (var uow = db.NewUnitOfWork())
+                {
+                    foreach (int tnid in new[] { mia.TNID, tom.TNID })
+                    {
+                        tblTeilnehmer teil = dbLookUp.getTeilnehmerByID(tnid, uow);
+                        tblTarifeTeilnehmer contract = teil.TarifeTeilnehmer.Single();
+                        Assert.Equal(course.GuidKursID, contract.GuidIDFromCourse.GuidKursID);
+                        Assert.Equal("Kurstarif", contract.RefIDToTarif.Description);
+                        Assert.Equal("MassBooking", contract.Anmeldeart);
+                        Assert.Equal(42, contract.GroupIndex);
+                        Assert.Equal("Rechnung", contract.paymentMethod);
+                        Assert.Equal(2, teil.KursTermineDesTeilnehmers.Count(t => t.Teilnehmer && t.GuidIDKurs == course.GuidKursID));
+
+                        tblCashTermine payment = contract.gebuchteTarifeDesTeilnehmerCashTermine.Single();
+                        Assert.Equal(tnid, payment.Besteller.TNID);
+                        Assert.Equal("Rechnung", payment.Zahlart);
+                        Assert.Equal(DateTime.Today, payment.Ausfuehrungstermin.Date);
+                        Assert.Equal(119m, Math.Round(payment.CashBetrag, 2));
+                    }
+                    // The payment dates of one run are invoiced together.
+                    Assert.Single(new XPQuery<tblCashTermine>(uow).Select(c => c.GroupForSummaryInt).ToList().Distinct());
+                }
+            }
+        }
+
+        [Fact]
+        public void APersonAlreadyHoldingAContractForTheCourseIsNotBookedAgain()
+        {
+            using (var db = new ScratchDatabase())
+            {
+                Session ses = XpoDefault.Session;
+                paymentItem rechnung = PrepareBooking(ses);
+                tblKursTimelineMainEntry course = CreateCourse(ses, DateTime.Today.AddDays(14).AddHours(9), out tblMitgliedschaft tarif);
+                tblTeilnehmer mia = CreatePerson(ses, "Mia", "Roth");
+                new tblTarifeTeilnehmer(ses) { RefToTeilnehmer = mia, RefIDToTarif = tarif, GuidIDFromCourse = course, GroupIndex = 7, FromDate = DateTime.Today, ToDate = DateTime.Today.AddDays(21) }.Save();
+
+                MassBookingClass.ProcessBookingClass(new List<SelectedMassBookings> { Selection(mia, course) }, "Test", false, ses, rechnung);
+
+                using (var uow = db.NewUnitOfWork())
+                {
+                    tblTeilnehmer teil = dbLookUp.getTeilnehmerByID(mia.TNID, uow);
+                    Assert.Equal(7, teil.TarifeTeilnehmer.Single().GroupIndex);
+                    Assert.Empty(teil.KursTermineDesTeilnehmers);
+                    Assert.Empty(new XPQuery<tblCashTermine>(uow).ToList());
+                }
+            }
+        }
+    }
+}
