@@ -7,6 +7,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using DevExpress.Xpo;
 using DevExpress.Xpo.DB;
+using DevExpress.Xpo.DB.Helpers;
 using DevExpress.Xpo.Generators;
 using DevExpress.Xpo.Metadata;
 using KursOrganizer;

@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
+using System.Threading;
 using DevExpress.Xpo;
 using K3Daten;
 using KursOrganizer;
@@ -12,8 +14,24 @@ using Xunit;
 namespace K3.Tests.DataModel
 {
     [Collection("DataModel")]
-    public class MassBookingTests
+    public class MassBookingTests : IDisposable
     {
+        readonly CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+
+        /// <summary>
+        /// The program runs on German desktops; its price texts take the currency from the
+        /// region of the current culture.
+        /// </summary>
+        public MassBookingTests()
+        {
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+        }
+
+        public void Dispose()
+        {
+            Thread.CurrentThread.CurrentCulture = culture;
+        }
+
         /// <summary>
         /// What the mass booking reads besides the course: the user, the payment methods (stored as
         /// P3 stores them) and the payment-date table of Legacy.xml, here for one yearly payment.
@@ -57,9 +75,10 @@ namespace K3.Tests.DataModel
         {
             var teil = new tblTeilnehmer(ses) { Vorname = vorname, Nachname = nachname };
             teil.Save();
-            // Everyone here pays for themselves: their group is their own.
+            // Everyone here pays for themselves, from their own account: their group is their own.
             teil.GroupIndex = teil.TNID;
             teil.Save();
+            new tblKonto(ses) { RefTotblTeilnehmerKTO = teil, Bank = "Stadtsparkasse", KontoInhaber = vorname + " " + nachname, IBANCode = "DE02120300000000202051" }.Save();
             return teil;
         }
 
@@ -77,12 +96,15 @@ namespace K3.Tests.DataModel
                 paymentItem rechnung = PrepareBooking(ses);
                 DateTime first = DateTime.Today.AddDays(14).AddHours(9);
                 tblKursTimelineMainEntry course = CreateCourse(ses, first, out tblMitgliedschaft tarif);
+                // An earlier booking with its invoice: the run's numbers follow the highest on record.
                 tblTeilnehmer earlier = CreatePerson(ses, "Jonas", "Frei");
-                new tblTarifeTeilnehmer(ses) { RefToTeilnehmer = earlier, RefIDToTarif = tarif, GroupIndex = 41, FromDate = DateTime.Today, ToDate = DateTime.Today }.Save();
+                var earlierContract = new tblTarifeTeilnehmer(ses) { RefToTeilnehmer = earlier, RefIDToTarif = tarif, GroupIndex = 41, FromDate = DateTime.Today, ToDate = DateTime.Today };
+                earlierContract.Save();
+                new tblCashTermine(ses) { ReferenzTeilnehmerTarif = earlierContract, Besteller = earlier, GroupForSummaryInt = 500, CashBetrag = 10m, Ausfuehrungstermin = DateTime.Today }.Save();
                 tblTeilnehmer mia = CreatePerson(ses, "Mia", "Roth");
                 tblTeilnehmer tom = CreatePerson(ses, "Tom", "Roth");
 
-                MassBookingClass.ProcessBookingClass(new List<SelectedMassBookings> { Selection(mia, course), Selection(tom, course) }, "Test", false, ses, rechnung);
+                MassBookingClass.ProcessBookingClass(new List<SelectedMassBookings> { Selection(mia, course), Selection(tom, course) }, "Test", true, ses, rechnung);
 
                 using (var uow = db.NewUnitOfWork())
                 {
@@ -103,8 +125,9 @@ namespace K3.Tests.DataModel
                         Assert.Equal(DateTime.Today, payment.Ausfuehrungstermin.Date);
                         Assert.Equal(119m, Math.Round(payment.CashBetrag, 2));
                     }
-                    // The payment dates of one run are invoiced together.
-                    Assert.Single(new XPQuery<tblCashTermine>(uow).Select(c => c.GroupForSummaryInt).ToList().Distinct());
+                    // The payment dates of one run are invoiced together, under a number above those on record.
+                    int summary = Assert.Single(new XPQuery<tblCashTermine>(uow).Where(c => c.Besteller.TNID != earlier.TNID).Select(c => c.GroupForSummaryInt).ToList().Distinct());
+                    Assert.True(summary > 500);
                 }
             }
         }
