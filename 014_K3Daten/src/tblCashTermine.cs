@@ -1138,10 +1138,10 @@ namespace K3Daten
         public byte[] RestTermineKundenabrechnung
         {
             get {
-                return GetDelayedPropertyValue<byte[]>("_contractHistory");
+                return GetDelayedPropertyValue<byte[]>(nameof(RestTermineKundenabrechnung));
             }
             set {
-                SetDelayedPropertyValue<byte[]>("_contractHistory", value);
+                SetDelayedPropertyValue<byte[]>(nameof(RestTermineKundenabrechnung), value);
             }
         }
 

@@ -1495,7 +1495,9 @@ namespace K3Daten
             [LocalizedEnumDescription("LDAP")]
             LDAP,
             [LocalizedEnumDescription("AAI")]
-            AAI
+            AAI,
+            [LocalizedEnumDescription("From DB")]
+            FromDB
         }
 
         [Size(500)]
