@@ -6,19 +6,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.Utils;
 
-namespace DevExpress.Utils
-{
-    /// <summary>Image settings of a control (images are blank placeholders).</summary>
-    public class ImageOptions
-    {
-        public Image Image { get; set; }
-        public int ImageIndex { get; set; } = -1;
-        public object Images { get; set; }
-        public Svg.SvgImage SvgImage { get; set; }
-        public Size SvgImageSize { get; set; }
-    }
-}
-
 namespace DevExpress.XtraEditors
 {
     public class LabelControl : Label
@@ -61,7 +48,6 @@ namespace DevExpress.XtraEditors
     {
         public SimpleButton() { UseVisualStyleBackColor = true; }
         public ImageOptions ImageOptions { get; } = new ImageOptions();
-        public AppearanceObject Appearance { get; } = new AppearanceObject();
         public bool AutoWidthInLayoutControl { get; set; }
         public IStyleController StyleController { get; set; }
         SuperToolTip superTip; string toolTip;
@@ -94,7 +80,6 @@ namespace DevExpress.XtraEditors
         }
         public new SplitGroupPanel Panel1 { get; }
         public new SplitGroupPanel Panel2 { get; }
-        public bool Horizontal { get => Orientation == Orientation.Vertical; set => Orientation = value ? Orientation.Vertical : Orientation.Horizontal; }
         int splitterPosition;
         public int SplitterPosition
         {
@@ -109,7 +94,7 @@ namespace DevExpress.XtraEditors
         protected override void OnSizeChanged(EventArgs e) { base.OnSizeChanged(e); if (splitterPosition > 0) ApplySplitterPosition(); }
     }
 
-    public class TileItemElement { public string Text { get; set; } }
+    public class TileItemElement { }
     public class TileItem : Component
     {
         public string Name { get; set; }
