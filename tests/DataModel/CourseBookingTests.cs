@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
 using K3Daten;
 using Xunit;
@@ -31,12 +32,13 @@ namespace K3.Tests.DataModel
 
                     // Booked the way the mass booking books one person: the dates, then the contract.
                     BookingMethods.SessionToUse = uow;
-                    var dates = new XPCollection<tblKursTimeline>(uow, course.KursTimeLine);
-                    Assert.True(MassBookingClass.terminierungsProcess(dates, true, false, 0, Guid.Empty, new XPCollection<tblKursTimeline>(uow, false),
+                    var dates = new XPCollection<tblKursTimeline>(uow, CriteriaOperator.Parse("[GuidKursID] = ?", course.GuidKursID));
+                    Assert.True(MassBookingClass.terminierungsProcess(dates, true, false, 0, Guid.Empty, new XPCollection<tblKursTimeline>(uow),
                         teil, course, course.GuidKursID, true, false, false, false, first, false, tarif, false, null));
                     BookingMethods.xpSelectedTimeLine = dates;
                     BookingMethods.ersterKursTag = first.Date;
                     MassBookingClass.bookPersonMembership(tarif.AutoIDMitgliedschaft, teil, course, false, null, null, "Test", null);
+                    uow.CommitChanges();
                 }
 
                 using (var uow = db.NewUnitOfWork())
