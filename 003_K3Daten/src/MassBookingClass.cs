@@ -1,16 +1,9 @@
-using CommonFormatsAndInterfaces.Calculations;
-using CommonFormatsAndInterfaces.Logging;
 using Datenbank;
 using DevExpress.Xpo;
-using devXpoProvider;
-using Help;
 using MITETOR;
 using MITETOR.classes;
-using K3DAL.Helpers;
-using K3Daten.helper;
 using KursOrganizer;
 using KursOrganizer.classes;
-using Login;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -19,7 +12,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using static Datenbank.DSKursverwaltungMain;
 
 namespace K3Daten
 {
@@ -142,7 +134,7 @@ namespace K3Daten
             XPQuery<tblMitgliedschaft> tarifePossibleToUse = new XPQuery<tblMitgliedschaft>(BookingMethods.SessionToUse);
             // Uses the first membership that is defined by the course or by a set value. Without
             // one, the whole run does nothing.
-            tblMitgliedschaft tarifToUse = tarifePossibleToUse.Where(c => c.AsDefinedByCourse || c.tarifDefinition == tarifDefinition.bySetValue).FirstOrDefault();
+            tblMitgliedschaft tarifToUse = tarifePossibleToUse.Where(c => c.AsDefinedByCourse || c.tarifDefinition == tblMitgliedschaft.tarifArt.AbrechnungDurchKursdaten).FirstOrDefault();
             if (tarifToUse == null)
                 return;
 
@@ -301,7 +293,7 @@ namespace K3Daten
         {
             BookingMethods.SessionToUse = ses;
             XPQuery<tblMitgliedschaft> tarifePossibleToUse = new XPQuery<tblMitgliedschaft>(BookingMethods.SessionToUse);
-            tblMitgliedschaft tarifToUse = tarifePossibleToUse.Where(c => c.AsDefinedByCourse || c.tarifDefinition == tarifDefinition.bySetValue).FirstOrDefault();
+            tblMitgliedschaft tarifToUse = tarifePossibleToUse.Where(c => c.AsDefinedByCourse || c.tarifDefinition == tblMitgliedschaft.tarifArt.AbrechnungDurchKursdaten).FirstOrDefault();
             if (tarifToUse == null)
                 return;
 
@@ -424,7 +416,7 @@ namespace K3Daten
 
                                         // Payment dates are created only once the course has final
                                         // admin approval.
-                                        if (processCourse.ApprovalStatusByAdmin == courseStatus.final)
+                                        if (processCourse.ApprovalStatusByAdmin == courseStatus.Kursfreigegeben)
                                         {
                                             PaymentMethodList clientPL = globalPaymentMethods.Instance(processCourse.Session).PaymentClient;
                                             // Must run before ZahlungsstromBuchen, which reads
@@ -1025,14 +1017,14 @@ namespace K3Daten
             return true;
         }
 
-        private static void ZahlungsstromBuchen(tblTarifeTeilnehmer tarifReferenz, DataTable dtAusfuehrung, tblKursTimelineMainEntry main, paymentItem selectedZahlart, frmBookingSpecificationsNewPriceModel specs)
+        internal static tblCashTermine ZahlungsstromBuchen(tblTarifeTeilnehmer tarifReferenz, DataTable dtAusfuehrung, tblKursTimelineMainEntry main, paymentItem selectedZahlart, frmBookingSpecificationsNewPriceModel specs)
         {
             // Nothing is created for bookings that are already settled or flagged for later
             // invoicing.
             if (BookingMethods.BereitsAbgerechnet)
-                return;
+                return null;
             if (BookingMethods.BuchungMitSpätererRechnungslegung)
-                return;
+                return null;
 
             // 4.6.1
             if (BookingMethods.keineVertragsverwaltungErstellen && tarifReferenz == null)
@@ -1143,6 +1135,7 @@ namespace K3Daten
             }
 
             bool fixieren = false;
+            tblCashTermine ersterZahlungsStrom = null;
             // One payment date per instalment, numbered from 0.
             for (int f = 0; f < anzZa; f++)
             {
@@ -1153,6 +1146,7 @@ namespace K3Daten
                     ZahlungsStrom = BookingMethods.SelectedCashTermineForRedoInvoicing;
                 else
                     ZahlungsStrom = new tblCashTermine();
+                if (ersterZahlungsStrom == null) ersterZahlungsStrom = ZahlungsStrom;
 
                 ZahlungsStrom.AnzahlZahlungen = anzZa;
                 ZahlungsStrom.zahlungsNummerTeilzahlung = f;
@@ -1440,6 +1434,7 @@ namespace K3Daten
                     K3Daten.Data.DebitorenKontenCheck.checkDebitorenKontoAndCreateBasedOnRules(tarifReferenz.RefToTeilnehmer);
 
             }
+            return ersterZahlungsStrom;
         }
         /// <summary>
         /// validates whether given date is in the past. If it is in the past, the current date is given back.
