@@ -7,12 +7,10 @@ using System.IO;
 using System.Xml.Serialization;
 using System.Xml;
 using MITETOR.classes;
-using K3.Forms.Kunden.Kurs;
 using DevExpress.Xpo;
 using KursOrganizer.classes;
 using System.Security.Policy;
 using System.Net.NetworkInformation;
-using MITETOR.classes.publicProps;
 
 namespace K3Daten
 {
@@ -345,6 +343,20 @@ namespace K3Daten
             }
 
             return dt;
+        }
+
+        public static DocumentElementExtrasTarife getExtraTarifeFromSTring(string strg)
+        {
+            if (string.IsNullOrEmpty(strg) || strg.Contains("<DocumentElement />"))
+                return new DocumentElementExtrasTarife();
+            XmlSerializer ser = new XmlSerializer(typeof(DocumentElementExtrasTarife));
+            strg = strg.Replace("DocumentElement", "DocumentElementExtrasTarife");
+            strg = strg.Replace("DocumentElementExtrasTarifeExtrasTarife", "DocumentElementExtrasTarife");
+            strg = strg.Replace(",", ".");
+            using (TextReader reader = new StringReader(strg))
+            {
+                return (DocumentElementExtrasTarife)ser.Deserialize(new NamespaceIgnorantXmlTextReader(reader));
+            }
         }
 
         public static DocumentElementUST getUSTDetailsFromSTring(string strg)

@@ -9,12 +9,10 @@ using System.Globalization;
 using System.Reflection;
 using System.IO;
 using DevExpress.Xpo.Metadata;
-using TranslationsInterOP;
 using System.Runtime.Serialization.Formatters.Binary;
 using MITETOR.classes;
 using Newtonsoft.Json;
-using K3.tables;
-using UnidecodeSharp;
+using RalleVia;
 using K3Daten.PriceClasses;
 
 namespace K3Daten
@@ -421,6 +419,12 @@ namespace K3Daten
             set { SetPropertyValue<tblTarifeTeilnehmer>("ReferenzTeilnehmerTarif", ref fReferenceTeilnehmerTarif, value); }
         }
 
+        [Association("ExtraCostCashTermine")]
+        public XPCollection<tblExtraCostsCashTermine> ExtraCostCashTermine
+        {
+            get { return GetCollection<tblExtraCostsCashTermine>(nameof(ExtraCostCashTermine)); }
+        }
+
 
         [DisplayName("Ausführungstermin für Abrechnung")]
         [Indexed()]
@@ -641,7 +645,7 @@ namespace K3Daten
         {
             get
             {
-                return KursOrganizer.classes.BruttoNetto.getCalculatedBruttoValue(this.OriginalNetto, this.UmsatzSteuerHauptbetrag, K3.classes.publicProperties.Instance().PropertiesClass);
+                return KursOrganizer.classes.BruttoNetto.getCalculatedBruttoValue(this.OriginalNetto, this.UmsatzSteuerHauptbetrag, MITETOR.classes.publicProperties.Instance().PropertiesClass);
             }
         }
 
@@ -686,7 +690,7 @@ namespace K3Daten
         {
             get
             {
-                return KursOrganizer.classes.BruttoNetto.getCalculatedBruttoValue(this.SockelBetragNetto, this.UmsatzSteuerSockelBetrag, K3.classes.publicProperties.Instance().PropertiesClass);
+                return KursOrganizer.classes.BruttoNetto.getCalculatedBruttoValue(this.SockelBetragNetto, this.UmsatzSteuerSockelBetrag, MITETOR.classes.publicProperties.Instance().PropertiesClass);
             }
         }
 
@@ -1134,10 +1138,10 @@ namespace K3Daten
         public byte[] RestTermineKundenabrechnung
         {
             get {
-                return GetDelayedPropertyValue<byte[]>("_contractHistory");
+                return GetDelayedPropertyValue<byte[]>(nameof(RestTermineKundenabrechnung));
             }
             set {
-                SetDelayedPropertyValue<byte[]>("_contractHistory", value);
+                SetDelayedPropertyValue<byte[]>(nameof(RestTermineKundenabrechnung), value);
             }
         }
 

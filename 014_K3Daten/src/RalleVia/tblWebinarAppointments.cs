@@ -1,6 +1,7 @@
 using DevExpress.Xpo;
 using System;
 using System.ComponentModel;
+using K3Daten;
 
 namespace RalleVia
 {
@@ -19,7 +20,7 @@ namespace RalleVia
         }
 
         private string repGuidWebinar;
-        [DisplayName("Webinar Guid")]
+        [DevExpress.Xpo.DisplayName("Webinar Guid")]
         public string RepGuidWebinar
         {
             get { return repGuidWebinar; }
@@ -27,7 +28,7 @@ namespace RalleVia
         }
 
         private DateTime startTime;
-        [DisplayName("Startzeit")]
+        [DevExpress.Xpo.DisplayName("Startzeit")]
         public DateTime StartTime
         {
             get { return startTime; }
@@ -35,7 +36,7 @@ namespace RalleVia
         }
 
         private DateTime endTime;
-        [DisplayName("Endzeit")]
+        [DevExpress.Xpo.DisplayName("Endzeit")]
         public DateTime EndTime
         {
             get { return endTime; }
