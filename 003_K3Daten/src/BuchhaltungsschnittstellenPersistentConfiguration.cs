@@ -4,7 +4,7 @@ using KursOrganizer;
 using System;
 using System.Collections.Generic;
 
-namespace K3Daten
+namespace MITETOR.classes
 {
     /// <summary>
     /// Process-wide accounting export settings; all members are static and shared by every caller.

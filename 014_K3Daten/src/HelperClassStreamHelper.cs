@@ -69,6 +69,46 @@ namespace K3Daten
         }
 
         /// <summary>
+        /// The display text of an invoice made of order lines: one line "quantity * product:
+        /// gross amount +" per order line, then "Gesamtbetrag: total =" (one colon a line, as
+        /// streamHelperCalculations reads such a text).
+        /// </summary>
+        public static string createOrderAnzeigeString(System.Collections.Generic.List<tblOrders> orders)
+        {
+            string anzeige = string.Empty;
+            foreach (tblOrders order in orders.OrderBy(x => x.OrderItem))
+                anzeige += string.Format("{0:0.##} * {1}: {2} +", order.Quantity, (order.DescriptionProduct ?? string.Empty).Replace(":", " "), streamHelper.getCurVal(order.TotalPriceBrutto)) + Environment.NewLine;
+            anzeige += string.Format("Gesamtbetrag: {0} =", streamHelper.getCurVal(orders.Sum(x => x.TotalPriceBrutto)));
+            return anzeige;
+        }
+
+        /// <summary>The layout of a tree list (columns, order, widths) as stored in centralStorageEngine.doc.</summary>
+        public static byte[] GetBuffer(DevExpress.XtraTreeList.TreeList tree)
+        {
+            using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
+            {
+                tree.SaveLayoutToStream(ms);
+                return ms.ToArray();
+            }
+        }
+
+        /// <summary>The layout of a grid view as stored in centralStorageEngine.doc.</summary>
+        public static byte[] GetBuffer(DevExpress.XtraGrid.Views.Base.BaseView view)
+        {
+            using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
+            {
+                view.SaveLayoutToStream(ms);
+                return ms.ToArray();
+            }
+        }
+
+        /// <summary>Where a group's header button is shown, in the coordinates of the layout control.</summary>
+        public static System.Drawing.Rectangle GetButtonBounds(DevExpress.XtraEditors.ButtonPanel.BaseButton button)
+        {
+            return button == null ? System.Drawing.Rectangle.Empty : button.Bounds;
+        }
+
+        /// <summary>
         /// Sets the address of the given kind (Adressart) of a person, adding one if the person
         /// has none of that kind, and saves it.
         /// </summary>

@@ -307,27 +307,30 @@ namespace K3Daten
         }
 
         /// <summary>
-        /// Art des Projekteintrags.
+        /// Art des Projekteintrags. Die Schreibweisen, unter denen der Code dieselbe Art liest, sind
+        /// derselbe Wert: eine Aufgabe (ProjectsTask) ist Normal, task und Task, ein Termin
+        /// (ProjectsAppointment) appointment und ProjectsAppointment, eine Notiz Note und Notiz.
         /// </summary>
         public enum baseTemplateType
         {
-            Normal,
-            projectHeader,
-            task,
-            issue,
-            appointment,
-            survey,
-            Task,
-            Issue,
-            Survey,
-            Note,
-            Notiz,
-            Supervisor,
-            Reference,
-            ProjectsAppointment,
-            ProjectsSummaryField,
-            ProjectsProperty,
-            ProjectsRequest
+            Normal = 0,
+            projectHeader = 1,
+            task = Normal,
+            issue = 2,
+            appointment = 3,
+            survey = 4,
+            Task = Normal,
+            Issue = issue,
+            Survey = survey,
+            Note = 5,
+            Notiz = Note,
+            Supervisor = 6,
+            Reference = 7,
+            ProjectsAppointment = appointment,
+            ProjectsSummaryField = 8,
+            ProjectsProperty = 9,
+            ProjectsRequest = 10,
+            KPI = 11
         }
     }
 }

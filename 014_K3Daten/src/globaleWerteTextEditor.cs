@@ -1392,7 +1392,8 @@ namespace K3Daten
             [LocalizedEnumDescription("Angebot")]
             Angebot,
             [LocalizedEnumDescription("Vertragsverwaltung")]
-            Vertragsverwaltung
+            Vertragsverwaltung,
+            SendOffer = Angebot
         }
 
         /// <summary>

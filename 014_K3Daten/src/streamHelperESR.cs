@@ -29,6 +29,45 @@ namespace K3Daten
             return mitAbschluss ? nummer + ">" : nummer;
         }
 
+        /// <summary>
+        /// The 27-digit ESR reference number of an invoice (the short coding line): the run date
+        /// (yyMMdd), the customer number (8 digits), the invoice number (6) and the payment
+        /// date's ID (6), each cut to its digits and padded with zeros, and the check digit
+        /// (modulo 10, recursive).
+        /// </summary>
+        public static string ESRKurz(DateTime ausfuehrungstermin, string kundennummer, string autoID, string groupForSummary)
+        {
+            string referenz = ausfuehrungstermin.ToString("yyMMdd") + Fixed(kundennummer, 8) + Fixed(groupForSummary, 6) + Fixed(autoID, 6);
+            return referenz + Pruefziffer(referenz);
+        }
+
+        /// <summary>
+        /// The whole coding line of the slip: the slip type (01 for CHF, 21 for EUR) with the
+        /// amount in hundredths (10 digits) and its check digit, "&gt;", the reference number of
+        /// ESRKurz, "+ " and the participant number of the account (ESREigeneReferenznummer).
+        /// </summary>
+        public static string ESRLang(DateTime ausfuehrungstermin, string kundennummer, string autoID, string betrag, Waehrung waehrung, string konto, string groupForSummary)
+        {
+            decimal amount = Convert.ToDecimal(betrag);
+            string betragsteil = (waehrung == Waehrung.CHF ? "01" : "21") + ((long)Math.Round(amount * 100, 0)).ToString().PadLeft(10, '0');
+            return betragsteil + Pruefziffer(betragsteil) + ">" + ESRKurz(ausfuehrungstermin, kundennummer, autoID, groupForSummary) + "+ " + ESREigeneReferenznummer(konto, waehrung, true);
+        }
+
+        private static string Fixed(string text, int length)
+        {
+            string digits = Digits(text ?? string.Empty).PadLeft(length, '0');
+            return digits.Substring(digits.Length - length);
+        }
+
+        private static string Pruefziffer(string digits)
+        {
+            int[] table = { 0, 9, 4, 6, 8, 2, 7, 1, 3, 5 };
+            int carry = 0;
+            foreach (char c in digits)
+                carry = table[(carry + (c - '0')) % 10];
+            return ((10 - carry) % 10).ToString();
+        }
+
         private static string Digits(string text)
         {
             return new string(text.Where(char.IsDigit).ToArray());

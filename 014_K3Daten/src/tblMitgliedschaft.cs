@@ -493,7 +493,8 @@ namespace K3Daten
             Kurs,
             Multiplikator,
             AbrechnungDurchKursdaten,
-            Personalabrechnung
+            Personalabrechnung,
+            Rabattkarte
         }
     }
 }

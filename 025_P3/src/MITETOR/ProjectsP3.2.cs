@@ -10,6 +10,7 @@ using DevExpress.XtraTreeList.Nodes;
 using K3Daten;
 using k3Projects;
 using k3ProjectMails;
+using Data = K3Daten.Data;
 
 namespace MITETOR
 {

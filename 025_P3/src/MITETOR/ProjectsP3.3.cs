@@ -8,12 +8,10 @@ using DevExpress.XtraTreeList.Nodes;
 using MITETOR.UI.DataControls;
 using K3Daten;
 using k3ProjectMails;
-using k3ProjectMails.Visualization;
 using k3Projects;
-using Login;
 using Microsoft.Win32;
 using P3.Booking;
-using P3.Documents;
+using Action = System.Action;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -22,9 +20,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using TranslationStrings;
 using DevExpress.XtraEditors.Repository;
-using P3.Flow;
 
 namespace MITETOR {
     public partial class ProjectsP3 : DevExpress.XtraEditors.XtraUserControl, IObserver {

@@ -11,43 +11,10 @@ using DevExpress.XtraScheduler;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using MITETOR;
-using K3.Backup;
-using K3.Docs;
-using K3.Helper;
-using K3.IStorage;
-using K3.RessourcenManager;
-using K3Angebote;
-using K3CaseManager;
-using K3CashOrders;
-using K3Comm.Cloud;
-using K3Comm.ExchangeOnline;
-using K3Comm.Private;
-using K3CommonControlsLibrary;
-using K3CommonControlsLibrary.K3DataAdapter;
-using K3ContactManager;
 using K3Daten;
 using K3ExtendedSearch;
-using K3Firebird;
-using K3Interfaces;
-using K3KundenAssistent;
-using K3ParticipationLists.Views;
-using K3Profi;
-using K3Rechnungen;
-using K3ToDoList;
-using K3Word;
-using K3Workflows;
-using Login.LoginData;
-using LVLibrary;
-using LVLibrary.Projects;
-using ProjectModulesMDI;
-using TranslationStrings.Helper;
-using Wasspass;
-using XH = XMLHandler.XML_Handler;
 namespace MITETOR;
 
-[EditorBrowsable(EditorBrowsableState.Always)]
-[Browsable(true)]
-[Bindable(true)]
 public partial class ProjectsP3 : XtraUserControl, IObserver
 {
 	/// <summary>

@@ -19,6 +19,7 @@ using DevExpress.XtraTreeList.Columns;
 using K3Daten;
 using k3Projects;
 using Projects = K3Daten.Projects;
+using Data = K3Daten.Data;
 
 namespace MITETOR
 {

@@ -12,7 +12,7 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraRichEdit;
 
-using K3.Booking;
+using MITETOR.Booking;
 using K3Daten;
 
 namespace P3

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.Linq;
+using DevExpress.Xpo;
 using K3Daten;
 
 namespace k3Projects
@@ -10,6 +13,24 @@ namespace k3Projects
     {
         public static k3ProjectMails.Calendar InternalCalender;
 
+        /// <summary>
+        /// True once the calendar module has been loaded; appointments are created through its scheduler.
+        /// </summary>
+        public static bool CalenderModuleIsLoaded;
+
         public static Projects SelectedProjectFromParticipantsForm;
+
+        /// <summary>
+        /// The customer that new projects are made for.
+        /// </summary>
+        public static tblTeilnehmer SelectedTeilnehmerForProjectCreation;
+
+        /// <summary>
+        /// The hourly rates per work type (ProjectsSalaryItems), read through the session of the project screens.
+        /// </summary>
+        public static List<ProjectsSalaryItems> SaleryItems
+        {
+            get { return new XPQuery<ProjectsSalaryItems>(AuthProvider.UsedSession).ToList(); }
+        }
     }
 }

@@ -287,6 +287,8 @@ namespace DevExpress.Xpo
         internal XPCollection(Session session, PersistentBase owner, XPMemberInfo member) : base(session, owner, member) { }
 
         public new T this[int index] { get => (T)Visible[index]; set => throw new NotSupportedException(); }
+        /// <summary>The object at the index, as the callers ask for it by the indexer's accessor name.</summary>
+        public T get_Object(int index) => this[index];
         public void Add(T newObject) => BaseAdd(newObject);
         public void AddRange(IEnumerable<T> objects) { foreach (var o in objects.ToList()) BaseAdd(o); }
         public bool Remove(T theObject) => BaseRemove(theObject);

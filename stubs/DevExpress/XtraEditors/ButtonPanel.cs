@@ -14,6 +14,7 @@ namespace DevExpress.XtraEditors.ButtonPanel
         bool Enabled { get; set; }
         Image Image { get; set; }
         string ToolTip { get; set; }
+        object Tag { get; set; }
     }
 
     public interface IBaseButton

@@ -44,7 +44,7 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         public void SaveLayoutToXml(string xmlFile) { using (var s = File.Create(xmlFile)) SaveLayoutToStream(s); }
-        internal virtual void SaveLayoutToStream(Stream stream) => new XDocument(new XElement("View", new XAttribute("Name", Name ?? ""))).Save(stream);
+        public virtual void SaveLayoutToStream(Stream stream) => new XDocument(new XElement("View", new XAttribute("Name", Name ?? ""))).Save(stream);
         public virtual void RestoreLayoutFromStream(Stream stream) { }
     }
 
@@ -212,7 +212,7 @@ namespace DevExpress.XtraGrid.Views.Base
             RefreshRows();
         }
 
-        internal override void SaveLayoutToStream(Stream stream) =>
+        public override void SaveLayoutToStream(Stream stream) =>
             new XDocument(new XElement("View", new XAttribute("Name", Name ?? ""),
                 Columns.Select(c => new XElement("Column", new XAttribute("Name", c.Name ?? ""), new XAttribute("FieldName", c.FieldName),
                     new XAttribute("Visible", c.Visible), new XAttribute("VisibleIndex", c.VisibleIndex), new XAttribute("Width", c.Width),

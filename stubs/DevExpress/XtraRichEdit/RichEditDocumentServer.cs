@@ -88,9 +88,19 @@ namespace DevExpress.XtraRichEdit
         }
     }
 
-    /// <summary>A rich text box that holds its text as RTF.</summary>
+    /// <summary>A rich text box that holds its text as RTF; RtfText and HtmlText read and write its text in those formats.</summary>
     public class RichEditControl : System.Windows.Forms.RichTextBox
     {
+        public string RtfText
+        {
+            get { using (var server = new RichEditDocumentServer()) { server.Text = Text; return server.RtfText; } }
+            set { using (var server = new RichEditDocumentServer()) { server.RtfText = value ?? ""; Text = server.Text; } }
+        }
+        public string HtmlText
+        {
+            get { using (var server = new RichEditDocumentServer()) { server.Text = Text; return server.HtmlText; } }
+            set { using (var server = new RichEditDocumentServer()) { server.HtmlText = value ?? ""; Text = server.Text; } }
+        }
     }
 }
 

@@ -7,14 +7,14 @@ namespace DevExpress.XtraSplashScreen
 {
     public class SplashScreenManager : Component
     {
-        readonly Form parentForm;
+        readonly Control parentForm;
 
-        public SplashScreenManager(Form parentForm, Type splashFormType, bool useFadeIn, bool useFadeOut)
+        public SplashScreenManager(Control parentForm, Type splashFormType, bool useFadeIn, bool useFadeOut)
         {
             this.parentForm = parentForm;
             SplashFormType = splashFormType;
         }
-        public SplashScreenManager(Form parentForm, Type splashFormType, bool useFadeIn, bool useFadeOut, Type parentType)
+        public SplashScreenManager(Control parentForm, Type splashFormType, bool useFadeIn, bool useFadeOut, Type parentType)
             : this(parentForm, splashFormType, useFadeIn, useFadeOut) { }
 
         public Type SplashFormType { get; }
@@ -39,5 +39,7 @@ namespace DevExpress.XtraSplashScreen
             else parentForm.UseWaitCursor = on;
         }
         public void SetWaitFormDescription(string description) => Description = description;
+        public string Caption { get; private set; }
+        public void SetWaitFormCaption(string caption) => Caption = caption;
     }
 }

@@ -726,10 +726,15 @@ namespace DevExpress.XtraTreeList
         /// <summary>Writes the columns' visibility, order and width as XML.</summary>
         public void SaveLayoutToXml(string xmlFile)
         {
+            using (FileStream stream = File.Create(xmlFile)) SaveLayoutToStream(stream);
+        }
+
+        public void SaveLayoutToStream(Stream stream)
+        {
             SyncWidths();
             new XDocument(new XElement("TreeListLayout", Columns.Select(c => new XElement("Column",
                 new XAttribute("Name", c.Name ?? ""), new XAttribute("FieldName", c.FieldName ?? ""), new XAttribute("Visible", c.Visible),
-                new XAttribute("VisibleIndex", c.VisibleIndex), new XAttribute("Width", c.Width))))).Save(xmlFile);
+                new XAttribute("VisibleIndex", c.VisibleIndex), new XAttribute("Width", c.Width))))).Save(stream);
         }
 
         public void RestoreLayoutFromStream(Stream stream)

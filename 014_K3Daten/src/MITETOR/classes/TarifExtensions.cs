@@ -13,6 +13,16 @@ namespace MITETOR.classes
     public static class TarifExtensions
     {
         /// <summary>
+        /// The online offer of a contract (tblOffersToConfirm with the contract's replication
+        /// guid), or null when none was made.
+        /// </summary>
+        public static tblOffersToConfirm GetOnlineOffer(this tblTarifeTeilnehmer tarif)
+        {
+            string repGuid = tarif.repGuid;
+            return new XPQuery<tblOffersToConfirm>(tarif.Session).Where(c => c.RepGuidTarifeTeilnehmer == repGuid).FirstOrDefault();
+        }
+
+        /// <summary>
         /// Creates the payment dates (tblCashTermine) of a booked contract under the given cash
         /// number, with the amounts that BookingMethods holds for this booking
         /// (SetAllDataForPriceCalculations), which include the selected price (baseAmountBrutto);

@@ -1,3 +1,7 @@
+using System;
+using System.Linq;
+using DevExpress.Xpo;
+using K3Daten;
 using KursOrganizer;
 
 namespace MITETOR.classes
@@ -13,6 +17,38 @@ namespace MITETOR.classes
         /// </summary>
         public static void setPropsTextEdit(CProperties props)
         {
+        }
+
+        /// <summary>
+        /// A run date for a payment that the bank can execute: not before today and on a working day
+        /// (Saturday and Sunday move to the Monday after).
+        /// </summary>
+        public static DateTime validateAusfuehrungstermin(DateTime termin)
+        {
+            DateTime date = termin.Date < DateTime.Today ? DateTime.Today : termin.Date;
+            if (date.DayOfWeek == DayOfWeek.Saturday) date = date.AddDays(2);
+            if (date.DayOfWeek == DayOfWeek.Sunday) date = date.AddDays(1);
+            return date;
+        }
+
+        /// <summary>
+        /// A new customer number for a person, with the text of the settings in front: by the setting
+        /// (CProperties.Kundennummersetzen) the person's number (TNID), or the next free number after
+        /// the highest numeric customer number (ZusatzID) given so far.
+        /// </summary>
+        public static string Kundennummer(tblTeilnehmer teilnehmer, int erzeugung, string text)
+        {
+            string prefix = text ?? string.Empty;
+            if (erzeugung != (int)CProperties.Kundennummersetzen.ZusatzID)
+                return prefix + teilnehmer.TNID;
+
+            long highest = 0;
+            foreach (string zusatzID in new XPQuery<tblTeilnehmer>(teilnehmer.Session).Select(t => t.ZusatzID).ToList())
+            {
+                string digits = string.IsNullOrEmpty(zusatzID) ? string.Empty : zusatzID.StartsWith(prefix) ? zusatzID.Substring(prefix.Length) : zusatzID;
+                if (long.TryParse(digits, out long number) && number > highest) highest = number;
+            }
+            return prefix + (highest + 1);
         }
     }
 }

@@ -12,7 +12,7 @@ using MITETOR.classes;
 using K3Daten;
 using K3Daten.Data;
 using KursOrganizer;
-using WELLEVIO.helperForms;
+using P3.helperForms;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -23,7 +23,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 
-namespace WELLEVIO.Booking
+namespace P3.Booking
 {
   public partial class productOrder : XtraUserControl
   {

@@ -197,6 +197,12 @@ namespace DevExpress.XtraBars.Docking2010.Views
         public new void AddRange(IEnumerable<BaseDocument> documents) { foreach (BaseDocument d in documents) Add(d); }
     }
 
+    public class BaseViewController
+    {
+        internal BaseViewController(BaseView view) { View = view; }
+        public BaseView View { get; }
+    }
+
     /// <summary>Shows documents in the manager's container control.</summary>
     public abstract class BaseView : Component, ISupportInitialize
     {
@@ -207,6 +213,9 @@ namespace DevExpress.XtraBars.Docking2010.Views
 
         public DocumentManager Manager { get; internal set; }
         public BaseDocumentCollection Documents { get; }
+        private BaseViewController controller;
+        /// <summary>The view's commands (activating a document) as the code reaches them: View.Controller.View.</summary>
+        public BaseViewController Controller => controller ?? (controller = new BaseViewController(this));
         public BaseDocument ActiveDocument { get; protected set; }
 
         public event QueryControlEventHandler QueryControl;
