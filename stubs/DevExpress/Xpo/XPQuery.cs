@@ -53,6 +53,22 @@ namespace DevExpress.Xpo
             return Expression.Lambda(rewritten).Compile().DynamicInvoke();
         }
 
+        static bool SameObject(object a, object b)
+        {
+            if (ReferenceEquals(a, b)) return true;
+            if (!(a is PersistentBase pa) || !(b is PersistentBase pb)) return Equals(a, b);
+            if (!a.GetType().IsAssignableFrom(b.GetType()) && !b.GetType().IsAssignableFrom(a.GetType())) return false;
+            return Equals(pa.Session.GetKeyValue(a), pb.Session.GetKeyValue(b));
+        }
+
+        static bool ContainsObject(IEnumerable source, object value)
+        {
+            if (source == null) return false;
+            foreach (object item in source)
+                if (SameObject(item, value)) return true;
+            return false;
+        }
+
         /// <summary>Puts the loaded objects in place of each XPQuery source and makes member access null-safe.</summary>
         sealed class Rewriter : ExpressionVisitor
         {
@@ -83,8 +99,32 @@ namespace DevExpress.Xpo
                 return Expression.Condition(Expression.Equal(inner, Expression.Constant(null, inner.Type)), Expression.Default(node.Type), rebuilt);
             }
 
+            static bool IsPersistent(Type type) => typeof(PersistentBase).IsAssignableFrom(type);
+
+            // The database compares persistent objects by their keys (SQL on the key columns), so an
+            // object loaded by another session is the same object: == and Contains compare keys here too.
+            protected override Expression VisitBinary(BinaryExpression node)
+            {
+                if ((node.NodeType == ExpressionType.Equal || node.NodeType == ExpressionType.NotEqual) && node.Method == null
+                    && IsPersistent(node.Left.Type) && IsPersistent(node.Right.Type))
+                {
+                    Expression same = Expression.Call(typeof(XPQueryProvider).GetMethod(nameof(SameObject), System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic),
+                        Expression.Convert(Visit(node.Left), typeof(object)), Expression.Convert(Visit(node.Right), typeof(object)));
+                    return node.NodeType == ExpressionType.Equal ? same : Expression.Not(same);
+                }
+                return base.VisitBinary(node);
+            }
+
             protected override Expression VisitMethodCall(MethodCallExpression node)
             {
+                if (node.Method.Name == "Contains" && node.Type == typeof(bool))
+                {
+                    Expression source = node.Object != null && node.Arguments.Count == 1 ? node.Object : node.Object == null && node.Arguments.Count == 2 ? node.Arguments[0] : null;
+                    Expression value = node.Arguments[node.Arguments.Count - 1];
+                    if (source != null && IsPersistent(value.Type) && typeof(IEnumerable).IsAssignableFrom(source.Type))
+                        return Expression.Call(typeof(XPQueryProvider).GetMethod(nameof(ContainsObject), System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic),
+                            Expression.Convert(Visit(source), typeof(IEnumerable)), Expression.Convert(Visit(value), typeof(object)));
+                }
                 // SQL's MAX/MIN/AVG of no rows is NULL, read as the default value: Max(source, selector) runs as Max(source.Select(selector).DefaultIfEmpty())
                 if (node.Method.DeclaringType == typeof(Queryable) && (node.Method.Name == "Max" || node.Method.Name == "Min" || node.Method.Name == "Average")
                     && node.Type.IsValueType && Nullable.GetUnderlyingType(node.Type) == null)
