@@ -1,5 +1,4 @@
-using BookingFormatXML;
-using DevExpress.XtraPrinting.Native;
+using static MITETOR.BookingFormatXML;
 using K3Daten;
 using System;
 using System.Collections.Generic;
@@ -386,9 +385,7 @@ namespace MITETOR
                 var list = new bookingsApplicantDataContact[x];
                 for (int i = 0; i < x; i++)
                 {
-                    // Each contact must actually be a bookingsInvoiceReceiverDataContact, or this
-                    // cast throws InvalidCastException.
-                    var y = (bookingsInvoiceReceiverDataContact)participObj.ContactCollection[i];
+                    var y = participObj.ContactCollection[i];
                     list[i] = new bookingsApplicantDataContact { ID = y.ID, type = y.type, content = y.content };
                 }
 

@@ -11,7 +11,6 @@ using MITETOR.classes;
 using System.ComponentModel.DataAnnotations;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using streamHelper;
 using MailBee.ImapMail;
 using DevExpress.Pdf;
 
@@ -39,7 +38,7 @@ namespace K3Daten
 
         static List<tblTeilnehmer> contacts = null;
 
-        static List<DevExpress.Xpo.Task> tasks = null;
+        static List<ProjectsTask> tasks = null;
 
         private static FolderCollection _imapFolders = null;
 
@@ -95,7 +94,7 @@ namespace K3Daten
             // folders stay available when offline.
             if (_imapFolders != null)
                 return _imapFolders;
-            else if (!streamHelper.streamHelper.WebIsConnected(false))
+            else if (!HelperClassStreamHelper.WebIsConnected(false))
                 return _imapFolders;
 
             MailBee.Global.LicenseKey = "YOUR-MAILBEE-LICENSE-KEY";
@@ -126,13 +125,13 @@ namespace K3Daten
         /// Always reloads every stored e-mail from the default session and replaces the shared
         /// cache that Messages uses.
         /// </summary>
-        public static List<DevExpress.Xpo.tblEMails> RefreshMessages
+        public static List<tblEMails> RefreshMessages
         {
 
             get
             {
-                messages = new List<DevExpress.Xpo.tblEMails>();
-                XPQuery<DevExpress.Xpo.tblEMails> dbE_messages = new XPQuery<tblEMails>(DevExpress.Xpo.XpoDefault.Session);
+                messages = new List<tblEMails>();
+                XPQuery<tblEMails> dbE_messages = new XPQuery<tblEMails>(DevExpress.Xpo.XpoDefault.Session);
                 IQueryable<tblEMails> resultDocuments = from c in dbE_messages
                                                         select c;
                 messages = resultDocuments.ToList();
@@ -145,7 +144,7 @@ namespace K3Daten
         /// Loads lazily and also reloads when the cached list is empty, so an empty mailbox is
         /// queried again on every access.
         /// </summary>
-        public static List<DevExpress.Xpo.tblEMails> Messages
+        public static List<tblEMails> Messages
         {
             get
             {
@@ -153,9 +152,9 @@ namespace K3Daten
                 {
                     if (messages == null || messages.Count == 0)
                     {
-                        messages = new List<DevExpress.Xpo.tblEMails>();
+                        messages = new List<tblEMails>();
 
-                        XPQuery<DevExpress.Xpo.tblEMails> dbE_messages = new XPQuery<tblEMails>(DevExpress.Xpo.XpoDefault.Session);
+                        XPQuery<tblEMails> dbE_messages = new XPQuery<tblEMails>(DevExpress.Xpo.XpoDefault.Session);
                         IQueryable<tblEMails> resultDocuments = from c in dbE_messages
                                                                 select c;
                         messages = resultDocuments.ToList();
@@ -185,11 +184,11 @@ namespace K3Daten
         /// <summary>
         /// Always queries every task again and overwrites the shared task cache.
         /// </summary>
-        public static List<DevExpress.Xpo.Task> RefreshTasks
+        public static List<ProjectsTask> RefreshTasks
         {
             get
             {
-                XPQuery<DevExpress.Xpo.Task> dbE_messages = new XPQuery<DevExpress.Xpo.Task>(DevExpress.Xpo.XpoDefault.Session);
+                XPQuery<ProjectsTask> dbE_messages = new XPQuery<ProjectsTask>(DevExpress.Xpo.XpoDefault.Session);
 
                 tasks = (from c in dbE_messages
                          select c).ToList();
@@ -201,13 +200,13 @@ namespace K3Daten
         /// When no tasks are stored, every access asks whether sample data should be created.
         /// Answering no leaves the empty list in place, so the question comes up again next time.
         /// </summary>
-        public static List<DevExpress.Xpo.Task> Tasks
+        public static List<ProjectsTask> Tasks
         {
             get
             {
                 if (tasks == null)
                 {
-                    XPQuery<DevExpress.Xpo.Task> dbE_messages = new XPQuery<DevExpress.Xpo.Task>(DevExpress.Xpo.XpoDefault.Session);
+                    XPQuery<ProjectsTask> dbE_messages = new XPQuery<ProjectsTask>(DevExpress.Xpo.XpoDefault.Session);
 
                     tasks = (from c in dbE_messages
                              select c).ToList();
@@ -224,9 +223,9 @@ namespace K3Daten
         /// CustomerCount 10 that is ten copies of each office subject. House and shopping subjects
         /// are created once each.
         /// </summary>
-        public static List<DevExpress.Xpo.Task> GenerateTasks()
+        public static List<ProjectsTask> GenerateTasks()
         {
-            List<DevExpress.Xpo.Task> taskList = new List<DevExpress.Xpo.Task>();
+            List<ProjectsTask> taskList = new List<ProjectsTask>();
 
             // Create tasks
             for (int i = 0; i < TaskGenerator.CustomerCount; i++)
@@ -236,7 +235,7 @@ namespace K3Daten
             }
 
             foreach (string subject in CollectionResources.HouseTasks)
-                taskList.Add(TaskGenerator.CreateTask(subject, TaskCategory.House, DevExpress.Xpo.XpoDefault.Session));
+                taskList.Add(TaskGenerator.CreateTask(subject, TaskCategory.HouseChores, DevExpress.Xpo.XpoDefault.Session));
 
             foreach (string subject in CollectionResources.ShoppingTasks)
                 taskList.Add(TaskGenerator.CreateTask(subject, TaskCategory.Shopping, DevExpress.Xpo.XpoDefault.Session));
@@ -304,7 +303,7 @@ namespace K3Daten
             // On first use, the main entry is created under the configured GUID and saved before
             // the timeline that refers to it. An invalid GUID string throws in the Guid
             // constructor.
-            var v = K3Daten.Data.dbLookUp.getMaintimelineByGuid(strGuidString);
+            var v = dbLookUp.getMaintimelineByGuid(strGuidString);
             if (v == null)
             {
                 v = new tblKursTimelineMainEntry();
@@ -355,7 +354,7 @@ namespace K3Daten
                 return null;
             }
 
-            var v = K3Daten.Data.dbLookUp.getMaintimelineByGuid(strGuidString);
+            var v = dbLookUp.getMaintimelineByGuid(strGuidString);
             if (v == null)
             {
                 v = new tblKursTimelineMainEntry();
@@ -408,6 +407,15 @@ namespace K3Daten
             calendarResourcesTable = (from x in centralTempDataStore.Instance().xpTeilnehmerIntern where (x.CourseLeader || x.internerMitarbeiter || param.Contains(x.TNID)) select x).ToList();
         }
 
+        /// <summary>
+        /// As ReloadCalenderResources(), reading the participants through the given session.
+        /// </summary>
+        public static void ReloadCalenderResources(Session ses)
+        {
+            List<int> param = GetAllPersonsForProject;
+            calendarResourcesTable = (from x in new XPQuery<tblTeilnehmer>(ses) where (x.CourseLeader || x.internerMitarbeiter || param.Contains(x.TNID)) select x).ToList();
+        }
+
 
         // Neue Calenderressourcensteuerung
         private static List<tblTeilnehmer> calendarResourcesTableProjects = null;
@@ -425,6 +433,10 @@ namespace K3Daten
             get { return selectedBaseTemplate; }
             set { selectedBaseTemplate = value; }
         }
+
+        public static bool UseSelecteBaseTemplateAsParent { get; set; }
+
+        public static Session UsedSession { get; set; }
 
         public static bool UseInternalSchedulerData
         {
@@ -722,10 +734,10 @@ namespace K3Daten
         }
 
 
-        public static DevExpress.Xpo.Task CreateTask(string subject, int category, Session session)
+        public static ProjectsTask CreateTask(string subject, TaskCategory category, Session session)
         {
             // The creation time is 0 to 95 hours in the past.
-            DevExpress.Xpo.Task task = new DevExpress.Xpo.Task(subject, category, DateTime.Now.AddHours(-rndGenerator.Next(4 * 24)), session);
+            ProjectsTask task = new ProjectsTask(subject, category, DateTime.Now.AddHours(-rndGenerator.Next(4 * 24)), session);
 
             // Set the task & progress properties
             int rndStatus = rndGenerator.Next(10);

@@ -13,12 +13,12 @@ using DevExpress.Xpo;
 using DevExpress.Xpo.Metadata;
 using MITETOR;
 using MITETOR.classes;
-using K3.settings;
 using K3Daten.AvailabilityHandling;
 using K3Daten.Data;
 using KursOrganizer;
 using KursOrganizer.classes;
 using Newtonsoft.Json;
+using DisplayNameAttribute = DevExpress.Xpo.DisplayNameAttribute;
 
 namespace K3Daten
 {
@@ -1495,7 +1495,9 @@ namespace K3Daten
             [LocalizedEnumDescription("LDAP")]
             LDAP,
             [LocalizedEnumDescription("AAI")]
-            AAI
+            AAI,
+            [LocalizedEnumDescription("From DB")]
+            FromDB
         }
 
         [Size(500)]
@@ -2773,6 +2775,10 @@ namespace K3Daten
         public string ToFuzzySearchString()
         {
             return Vorname?.ToLower() + " " + Nachname?.ToLower() + " " + OrganisationName?.ToLower();
+        }
+
+        public tblTeilnehmer() : this(Session.DefaultSession)
+        {
         }
 
         public tblTeilnehmer(Session session) : base(session)
