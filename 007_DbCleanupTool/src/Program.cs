@@ -52,7 +52,9 @@ namespace DbCleanupTool
 
                 // The failing step is found by searching the stack trace text for its method name,
                 // so renaming a cleanup method silently stops the restart for that step.
-                if (t.Exception.StackTrace.Contains("CleanUpCashDocuments()"))
+                // Mono writes a blank before a frame's parentheses ("CleanUpAudits ()").
+                string stackTrace = t.Exception.StackTrace.Replace(" ()", "()");
+                if (stackTrace.Contains("CleanUpCashDocuments()"))
                 {
                     ProcessStartInfo info = new ProcessStartInfo(Application.ExecutablePath)
                     {
@@ -63,7 +65,7 @@ namespace DbCleanupTool
                     // working on the database.
                     Environment.Exit(0);
                 }
-                else if (t.Exception.StackTrace.Contains("CleanUpAnmeldungsDocuments()"))
+                else if (stackTrace.Contains("CleanUpAnmeldungsDocuments()"))
                 {
                     ProcessStartInfo info = new ProcessStartInfo(Application.ExecutablePath)
                     {
@@ -72,7 +74,7 @@ namespace DbCleanupTool
                     Process.Start(info);
                     Environment.Exit(0);
                 }
-                else if (t.Exception.StackTrace.Contains("CleanUpDocumentsRemoveDocIfPDFAvailable()"))
+                else if (stackTrace.Contains("CleanUpDocumentsRemoveDocIfPDFAvailable()"))
                 {
                     ProcessStartInfo info = new ProcessStartInfo(Application.ExecutablePath)
                     {
@@ -81,7 +83,7 @@ namespace DbCleanupTool
                     Process.Start(info);
                     Environment.Exit(0);
                 }
-                else if (t.Exception.StackTrace.Contains("CleanUpAudits()"))
+                else if (stackTrace.Contains("CleanUpAudits()"))
                 {
                     ProcessStartInfo info = new ProcessStartInfo(Application.ExecutablePath)
                     {
