@@ -5,6 +5,7 @@ using Independentsoft.Sip;
 using System.Net;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
+using K3Daten;
 
 namespace RalleVia
 {
@@ -43,6 +44,20 @@ namespace RalleVia
         {
             ClientIP = GetMyLocalIP();
 
+        }
+
+        /// <summary>
+        /// Client of the main form: it is told of each new caller; server and account come from the user's
+        /// settings, else from the program's.
+        /// </summary>
+        public mySIPclient(IObserver mainForm) : this()
+        {
+            ObserverPatternStore.P3MainForm = mainForm;
+            var user = MITETOR.classes.Benutzerrechte.Instance().UserPropertiesFile;
+            var program = MITETOR.classes.publicProperties.Instance().PropertiesClass;
+            SIPserverIP = string.IsNullOrWhiteSpace(user.SIPserverIP) ? program.SIPserverIP : user.SIPserverIP;
+            ClientUserName = string.IsNullOrWhiteSpace(user.SIPclientUserName) ? program.SIPclientUserName : user.SIPclientUserName;
+            ClientPwd = string.IsNullOrWhiteSpace(user.SIPclientPwd) ? program.SIPclientPwd : user.SIPclientPwd;
         }
 
         public Task RegisterAsync()
