@@ -11,6 +11,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
 using K3Daten;
 using K3.Reports;
+using MITETOR.Reports;
 using KursOrganizer;
 using Datenbank.DBAL;
 using DevExpress.Xpo;
@@ -53,7 +54,7 @@ namespace K3FileExchange
         private K3Daten.globaleWerte GlobaleWerte = K3Daten.globaleWerte.Instance();
         private K3Daten.Data.centralTempDataStore data = K3Daten.Data.centralTempDataStore.Instance();
         private KursOrganizer.CProperties PropertiesClass = MITETOR.classes.publicProperties.Instance().PropertiesClass;
-        private CDBAL dbconnect = null;
+        private CDBAL dbconnect = K3Daten.globaleWerte.Instance().dbConnect;
         private System.ComponentModel.IContainer components = null;
 
         /// <summary>

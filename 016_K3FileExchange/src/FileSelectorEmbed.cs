@@ -9,7 +9,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Runtime.Serialization;
 using K3Daten;
 
-using DevExpress.XtraReports.UI;
+using K3.Reports;
 using KursOrganizer;
 using System.Net.Mail;
 
@@ -773,7 +773,7 @@ namespace K3FileExchange
             return path2;
         }
 
-        Datenbank.DBAL.CDBAL dbconnect = null;
+        Datenbank.DBAL.CDBAL dbconnect = K3Daten.globaleWerte.Instance().dbConnect;
 
         private System.ComponentModel.IContainer components = null;
 
