@@ -20,7 +20,8 @@ namespace KontactInterface
 
             // The sync runs first and blocks; if it throws, the serialization check and the final
             // pause never run.
-            KontaktInterface.SyncKontaktData("https://tutoring-service.example", "k3@examplecorp.example", "<password>");
+            // Base URL, e-mail and password of the service: the command line's, else the code's.
+            KontaktInterface.SyncKontaktData(args.Length > 0 ? args[0] : "https://tutoring-service.example", args.Length > 1 ? args[1] : "k3@examplecorp.example", args.Length > 2 ? args[2] : "<password>");
 
             Console.WriteLine("Sync Finished Sucessfully!!!");
 
@@ -50,7 +51,7 @@ namespace KontactInterface
 
             // If deserialization fails the out values may be unset, so the comparison below can
             // throw instead of yielding false.
-            Boolean err2 = KontaktInterface.TryDeserializeCoursePoolSelection(json1, out SchoolType schoolType2, out SchoolGrade schoolGrade2, out SchoolDegree degree2);
+            KontaktInterface.TryDeserializeCoursePoolSelection(json1, out SchoolType schoolType2, out SchoolGrade schoolGrade2, out SchoolDegree degree2);
             // The result is only computed, never printed or asserted, so it is visible only in a
             // debugger.
             bool ok = schoolType2.Name == schoolType.Name && schoolGrade2.Grade == schoolGrade.Grade && degree2.Value == degree.Value;

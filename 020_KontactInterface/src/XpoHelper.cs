@@ -16,7 +16,6 @@ using System.IO;
 using System.Data.SqlClient;
 using MySql.Data.MySqlClient;
 using System.Runtime.CompilerServices;
-using static K3DBALHelper.K3DBALHelper;
 
 namespace KontactInterface
 {
