@@ -1,0 +1,151 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using DevExpress.Xpo;
+using K3.Tests.DataModel;
+using K3Daten;
+using KontactInterface;
+using Newtonsoft.Json.Linq;
+using StubServers;
+using Xunit;
+
+namespace K3.Tests.Kontakt
+{
+    /// <summary>
+    /// The sync of 020 with the ICAS service: its own code against the service's stand-in on a free port of this
+    /// machine and, where it reads or writes participants, a database of its own.
+    /// </summary>
+    [Collection("DataModel")]
+    public class KontaktInterfaceTests : IDisposable
+    {
+        const string Email = "sync@test.example";
+        readonly string password = Guid.NewGuid().ToString("N");
+        readonly IcasServer service;
+        readonly string baseUrl;
+
+        public KontaktInterfaceTests()
+        {
+            service = StartService(null);
+            baseUrl = "http://127.0.0.1:" + service.Port;
+        }
+
+        IcasServer StartService(string dataFile)
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            var server = new IcasServer(port, Email, password, dataFile);
+            server.Start();
+            return server;
+        }
+
+        public void Dispose()
+        {
+            service.Stop();
+            dataHelper.access_token = null;
+            XpoHelper.session = null;
+        }
+
+        [Fact]
+        public void Login_GivesATokenForTheAccount_AndNoneForAWrongPassword()
+        {
+            dataHelper.access_token = null;
+            KontaktInterface.SyncKontaktData(baseUrl, Email, "wrong");
+            Assert.Null(dataHelper.access_token);
+            Assert.True(KontaktInterface.IcasSessionExpired());
+
+            KontaktInterface.SyncKontaktData(baseUrl, Email, password);
+            Assert.False(string.IsNullOrEmpty(dataHelper.access_token));
+            Assert.False(KontaktInterface.IcasSessionExpired());
+            Assert.NotNull(dataHelper.serviceContactList);
+        }
+
+        [Fact]
+        public void PushingANewParticipant_CreatesItsContactAtTheService_AndPushingAgainUpdatesIt()
+        {
+            using (var db = new ScratchDatabase())
+            {
+                XpoHelper.session = new Session(db.Connection.dbSessionDL());
+                var teil = new tblTeilnehmer(XpoHelper.session) { Vorname = "Anna", Nachname = "Beispiel", Pwd = "pw1" };
+                teil.Save();
+                HelperClassStreamHelper.setNewContactDetails("030 1234567", string.Empty, string.Empty, "anna@example.org", teil, DataTableCollections.dtContactDetails, string.Empty, false);
+                HelperClassStreamHelper.setNewAdressDataSingleValue("D", "10115", "1", "Hauptadresse", "Berlin", "Hauptstr.", string.Empty, teil);
+                KontaktInterface.SyncKontaktData(baseUrl, Email, password);
+
+                KontaktInterface.SyncTeilnehmerToService(teil);
+
+                JObject contact = Assert.Single(service.Items("contact"));
+                long contactId = (long)contact["contact_id"];
+                Assert.Equal("Beispiel", (string)contact["name"]);
+                Assert.Equal(contactId.ToString(), teil.ZusatzID);
+                using (var check = new Session(db.Connection.dbSessionDL()))
+                {
+                    Assert.Equal(contactId.ToString(), check.GetObjectByKey<tblTeilnehmer>(teil.TNID).ZusatzID);
+                }
+                Assert.Equal(contactId, (long)Assert.Single(service.Items("user"))["user_id"]);
+                Assert.Equal("anna@example.org", (string)Assert.Single(service.Items("email"))["email"]);
+                Assert.Equal("030 1234567", (string)Assert.Single(service.Items("phone"))["phone"]);
+                JObject address = Assert.Single(service.Items("address"));
+                Assert.Equal(contactId, (long)address["contact_id"]);
+                Assert.Equal("Berlin", (string)address["city"]);
+
+                teil.Nachname = "Muster";
+                teil.Save();
+                KontaktInterface.SyncTeilnehmerToService(teil);
+
+                contact = Assert.Single(service.Items("contact"));
+                Assert.Equal("Muster", (string)contact["name"]);
+                Assert.Equal(contactId, (long)contact["contact_id"]);
+                Assert.Single(service.Items("email"));
+                Assert.Single(service.Items("phone"));
+                Assert.Single(service.Items("address"));
+            }
+        }
+
+        [Fact]
+        public void ImportingTheServiceContacts_CreatesParticipantsWithAddressAndContactDetails()
+        {
+            string dataFile = Path.GetTempFileName();
+            File.WriteAllText(dataFile, new JObject
+            {
+                ["contact"] = new JArray(new JObject { ["contact_id"] = 7001, ["center"] = 5900, ["group"] = "pupil", ["name"] = "Beispiel", ["firstname"] = "Ben", ["birthdate"] = "2012-04-03" }),
+                ["address"] = new JArray(new JObject { ["contact_id"] = 7001, ["street"] = "Hauptstr. 1", ["postal_code"] = "10115", ["city"] = "Berlin", ["country_code"] = "DE", ["type"] = "HOME" }),
+                ["email"] = new JArray(new JObject { ["contact_id"] = 7001, ["email"] = "ben@example.org", ["type"] = "PRIMARY" }),
+                ["phone"] = new JArray(new JObject { ["contact_id"] = 7001, ["phone"] = "030 7654321", ["type"] = "voice" }),
+            }.ToString());
+            var withContacts = StartService(dataFile);
+            try
+            {
+                using (var db = new ScratchDatabase())
+                {
+                    XpoHelper.session = new Session(db.Connection.dbSessionDL());
+                    KontaktInterface.SyncKontaktData("http://127.0.0.1:" + withContacts.Port, Email, password);
+                    KontaktInterface.SyncDBDataToService();
+
+                    KontaktInterface.ImportAllContactsToDB();
+
+                    using (var check = new Session(db.Connection.dbSessionDL()))
+                    {
+                        tblTeilnehmer teil = Assert.Single(new XPQuery<tblTeilnehmer>(check).ToList());
+                        Assert.Equal("7001", teil.ZusatzID);
+                        Assert.Equal("Ben", teil.Vorname);
+                        Assert.Equal("Beispiel", teil.Nachname);
+                        Assert.Equal(new DateTime(2012, 4, 3), teil.Birthday);
+                        Assert.Equal("Berlin", teil.getCity);
+                        Assert.Equal("Hauptstr. 1", teil.getStreetName);
+                        Assert.Equal("ben@example.org", teil.getEMail);
+                        Assert.Equal("030 7654321", teil.getPhone);
+                    }
+                }
+            }
+            finally
+            {
+                withContacts.Stop();
+                File.Delete(dataFile);
+            }
+        }
+    }
+}
