@@ -39,6 +39,8 @@ namespace DevExpress.Xpo
 
         internal sealed class DelayedValue { public object Value; public bool Loaded; public bool Modified; }
 
+        /// <summary>Makes the object in Session.DefaultSession.</summary>
+        protected PersistentBase() : this(null, null) { }
         protected PersistentBase(Session session) : this(session, null) { }
 
         protected PersistentBase(Session session, XPClassInfo classInfo)
@@ -82,7 +84,6 @@ namespace DevExpress.Xpo
         protected virtual void OnChanged(string propertyName, object oldValue, object newValue)
         {
             if (IsLoading) return;
-            session.ObjectChanged(this);
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
 
@@ -93,13 +94,13 @@ namespace DevExpress.Xpo
             if (typeof(T) == typeof(byte[]) ? ReferenceEquals(oldValue, newValue) : EqualityComparer<T>.Default.Equals(oldValue, newValue)) return false;
             propertyValueHolder = newValue;
             if (IsLoading) return true;
+            // recorded under the name given, which some setters write differently from the property:
+            // a changed object writes all its persistent members anyway
+            if (!ModifiedOldValues.ContainsKey(propertyName)) ModifiedOldValues[propertyName] = oldValue;
+            session.ObjectChanged(this);
             var member = classInfo.FindMember(propertyName);
-            if (member != null)
-            {
-                member.SetModified(this, oldValue);
-                if (member.ReferenceType != null && member.AssociationName != null)
-                    session.ReferenceChanged(this, member, oldValue as PersistentBase, newValue as PersistentBase);
-            }
+            if (member != null && member.ReferenceType != null && member.AssociationName != null && member.MemberType.IsAssignableFrom(typeof(T)))
+                session.ReferenceChanged(this, member, oldValue as PersistentBase, newValue as PersistentBase);
             OnChanged(propertyName, oldValue, newValue);
             return true;
         }
@@ -131,6 +132,7 @@ namespace DevExpress.Xpo
             dv.Value = value;
             if (IsLoading) { dv.Loaded = true; return true; }
             dv.Modified = true;
+            session.ObjectChanged(this);
             OnChanged(propertyName, old, value);
             return true;
         }
@@ -176,6 +178,7 @@ namespace DevExpress.Xpo
     /// <summary>A persistent object with Save, Delete and Reload and member access by name.</summary>
     public abstract class XPBaseObject : PersistentBase
     {
+        protected XPBaseObject() { }
         protected XPBaseObject(Session session) : base(session) { }
         protected XPBaseObject(Session session, XPClassInfo classInfo) : base(session, classInfo) { }
 
@@ -189,6 +192,7 @@ namespace DevExpress.Xpo
     /// <summary>With OptimisticLockField and GCRecord (Delete marks the row, queries skip it).</summary>
     public abstract class XPCustomObject : XPBaseObject
     {
+        protected XPCustomObject() { }
         protected XPCustomObject(Session session) : base(session) { }
         protected XPCustomObject(Session session, XPClassInfo classInfo) : base(session, classInfo) { }
     }
@@ -197,6 +201,7 @@ namespace DevExpress.Xpo
     public abstract class XPObject : XPCustomObject
     {
         int oid = -1;
+        protected XPObject() { }
         protected XPObject(Session session) : base(session) { }
         protected XPObject(Session session, XPClassInfo classInfo) : base(session, classInfo) { }
 
@@ -211,6 +216,7 @@ namespace DevExpress.Xpo
     [OptimisticLocking(false), DeferredDeletion(false)]
     public abstract class XPLiteObject : XPBaseObject
     {
+        protected XPLiteObject() { }
         protected XPLiteObject(Session session) : base(session) { }
         protected XPLiteObject(Session session, XPClassInfo classInfo) : base(session, classInfo) { }
     }
