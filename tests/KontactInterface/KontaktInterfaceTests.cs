@@ -147,5 +147,88 @@ namespace K3.Tests.Kontakt
                 File.Delete(dataFile);
             }
         }
+
+        [Fact]
+        public void SyncingAContract_CreatesItWithItsItemAndBankAccount_AndSyncingAgainUpdatesIt()
+        {
+            using (var db = new ScratchDatabase())
+            {
+                XpoHelper.session = new Session(db.Connection.dbSessionDL());
+                var teil = new tblTeilnehmer(XpoHelper.session) { Vorname = "Paul", Nachname = "Zahler", Payer = true };
+                teil.Save();
+                new tblKonto(XpoHelper.session) { RefTotblTeilnehmerKTO = teil, KontoInhaber = "Paul Zahler", IBANCode = "DE89370400440532013000", BICCode = "COBADEFFXXX" }.Save();
+                var tarif = new tblMitgliedschaft(XpoHelper.session) { InternalShortCode = "NH1", Description = "Nachhilfe", daysUntilExpires = 180, MindestLaufzeitInTagen = 90, BasePrice = 120m };
+                tarif.Save();
+                var vertrag = new tblTarifeTeilnehmer(XpoHelper.session) { RefToTeilnehmer = teil, RefIDToTarif = tarif, FromDate = new DateTime(2024, 1, 1), ToDate = new DateTime(2024, 6, 30), dateCreate = new DateTime(2023, 12, 15) };
+                vertrag.Save();
+                KontaktInterface.SyncKontaktData(baseUrl, Email, password);
+                KontaktInterface.SyncTeilnehmerToService(teil);
+                long contactId = long.Parse(teil.ZusatzID);
+
+                var created = KontaktInterface.CreateNewContractInService(vertrag);
+
+                JObject contract = Assert.Single(service.Items("contract"));
+                Assert.Equal(created.ContractId, (long)contract["contract_id"]);
+                Assert.Equal(created.ContractId.ToString(), vertrag.ExternalContractID);
+                Assert.Equal(contactId.ToString(), (string)contract["pupil_id"]);
+                Assert.Equal(contactId.ToString(), (string)contract["debitor_id"]);
+                Assert.Equal("2024-03-31", (string)contract["termination_not_before"]);
+                JObject bankAccount = Assert.Single(service.Items("bank_account"));
+                Assert.Equal("DE89370400440532013000", (string)bankAccount["iban"]);
+                Assert.Equal(((long)bankAccount["bank_account_id"]).ToString(), (string)contract["bank_account_id"]);
+                Assert.Equal(created.ContractId.ToString(), (string)Assert.Single(service.Items("contract_item"))["contract_id"]);
+
+                tarif.InternalShortCode = "NH2";
+                tarif.Save();
+                Assert.NotNull(KontaktInterface.CreateNewContractInService(vertrag));
+
+                Assert.Equal("NH2", (string)Assert.Single(service.Items("contract"))["initial_product_short_code"]);
+                Assert.Equal("NH2", (string)Assert.Single(service.Items("contract_item"))["product_short_code"]);
+            }
+        }
+
+        [Fact]
+        public void ImportingCourseGroupsFromAWorkbook_CreatesACoursePoolPerRowLinkedToTheMembership()
+        {
+            string workbook = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xlsx");
+            using (var package = new OfficeOpenXml.ExcelPackage(new FileInfo(workbook)))
+            {
+                var sheet = package.Workbook.Worksheets.Add("Gymnasium");
+                sheet.Cells[1, 1].Value = "Gruppe";
+                sheet.Cells[1, 2].Value = "Kurs";
+                sheet.Cells[2, 1].Value = "12 Klasse 5";
+                sheet.Cells[2, 2].Value = "Mathe 5";
+                sheet.Cells[3, 1].Value = "Warteliste";
+                sheet.Cells[3, 2].Value = "Mathe W";
+                sheet.Cells[4, 1].Value = "13 Klasse 6";
+                sheet.Cells[4, 2].Value = "Mathe 6";
+                package.Save();
+            }
+            try
+            {
+                using (var db = new ScratchDatabase())
+                {
+                    new tblMitgliedschaft(XpoDefault.Session) { repGuid = "F7704C1C-483D-49E9-844E-B69A51487B81" }.Save();
+
+                    KontaktInterface.ImportIcasKursgruppenFromExcel(workbook);
+
+                    using (var check = new Session(db.Connection.dbSessionDL()))
+                    {
+                        var pools = new XPQuery<tblKursPool>(check).ToList().OrderBy(k => k.Kursgruppe).ToList();
+                        Assert.Equal(new[] { "12", "13" }, pools.Select(k => k.Kursgruppe));
+                        Assert.Equal(new[] { "Mathe 5", "Mathe 6" }, pools.Select(k => k.KursShort));
+                        Assert.Equal("12 Klasse 5", pools[0].underTitel);
+                        Assert.Equal("Gymnasium", pools[0].CourseCategory);
+                        var links = new XPQuery<tblNMKurseTarife>(check).ToList();
+                        Assert.Equal(2, links.Count);
+                        Assert.All(links, l => Assert.Equal("f7704c1c-483d-49e9-844e-b69a51487b81", l.RefIDToTarif.repGuid, ignoreCase: true));
+                    }
+                }
+            }
+            finally
+            {
+                File.Delete(workbook);
+            }
+        }
     }
 }
