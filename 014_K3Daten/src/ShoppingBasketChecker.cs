@@ -1,12 +1,13 @@
 using DevExpress.Xpo;
 
-using K3.BookingFormatXML;
+using static MITETOR.BookingFormatXML;
 
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Web;
+using DisplayNameAttribute = DevExpress.Xpo.DisplayNameAttribute;
 
 namespace K3Daten
 {
