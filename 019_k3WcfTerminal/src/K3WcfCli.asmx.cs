@@ -220,7 +220,7 @@ namespace k3WcfTerminal
         }
 
         #region ExplicitTransactionSample
-        public OperationResult<object> Do(string command, object args)
+        public override OperationResult<object> Do(string command, object args)
         {
             if (command == "DevExpress.Xpo.Helpers.CommandChannelHelper.ExplicitBeginTransaction")
             {
@@ -259,32 +259,32 @@ namespace k3WcfTerminal
         }
         #endregion
 
-        public OperationResult<ModificationResult> ModifyData(ModificationStatement[] dmlStatements)
+        public override OperationResult<ModificationResult> ModifyData(ModificationStatement[] dmlStatements)
         {
             CheckForwardedHeaders();
             return GetService(GetClientId()).ModifyData(dmlStatements);
         }
 
-        public OperationResult<SelectedData> SelectData(SelectStatement[] selects)
+        public override OperationResult<SelectedData> SelectData(SelectStatement[] selects)
         {
             CheckForwardedHeaders();
             return GetService(GetClientId()).SelectData(selects);
         }
 
-        public OperationResult<UpdateSchemaResult> UpdateSchema(bool dontCreateIfFirstTableNotExist, DBTable[] tables)
+        public override OperationResult<UpdateSchemaResult> UpdateSchema(bool dontCreateIfFirstTableNotExist, DBTable[] tables)
         {
             CheckForwardedHeaders();
             return GetService(GetClientId()).UpdateSchema(dontCreateIfFirstTableNotExist, tables);
         }
 
-        public OperationResult<AutoCreateOption> GetAutoCreateOption()
+        public override OperationResult<AutoCreateOption> GetAutoCreateOption()
         {
             CheckForwardedHeaders();
             return GetService(GetClientId()).GetAutoCreateOption();
         }
 
 
-        public OperationResult<byte[]> WarpSelectData(SelectStatement[] selects)
+        public override OperationResult<byte[]> WarpSelectData(SelectStatement[] selects)
         {
             CheckForwardedHeaders();
             return GetService(GetClientId()).WarpSelectData(selects);

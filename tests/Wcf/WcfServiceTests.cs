@@ -1,0 +1,101 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.ServiceModel;
+using System.Text;
+using Datenbank.DBAL;
+using Datenbank.MySQL;
+using Datenbank.WCFServices;
+using DevExpress.Data.Filtering;
+using DevExpress.Xpo;
+using DevExpress.Xpo.DB;
+using DevExpress.Xpo.DB.Helpers;
+using K3Daten;
+using k3WcfTerminal;
+using MySql.Data.MySqlClient;
+using XmlFiles;
+using Xunit;
+
+namespace K3.Tests.Wcf
+{
+    /// <summary>
+    /// k3WcfTerminal's service hosted on 127.0.0.1 (019's host) over a database of the test's own on the MariaDB of
+    /// the shipped profile; the programs reach it through the "WCF" database type.
+    /// </summary>
+    public class WcfServiceTests : IDisposable
+    {
+        readonly SettingsFile settings = new SettingsFileReader().GetSettingsFile(new PersistentSettingFileReader().GetProfileName());
+        readonly string database = "k3wcf_" + Guid.NewGuid().ToString("N");
+        readonly CMySQL dbConnect;
+        readonly ServiceHost host;
+        readonly string address;
+
+        public WcfServiceTests()
+        {
+            Execute("CREATE DATABASE `" + database + "`");
+            dbConnect = new CMySQL(settings.GetServerName(), database, settings.GetDbUser(), settings.GetDbPassword(),
+                                   settings.GetMediaDatabase(), settings.GetDbPort());
+            // The service's data store as its static constructor builds it from the profile, here over the test's database.
+            k3wcfService.DataStore = new DataCacheRoot(XpoDefault.GetConnectionProvider(dbConnect.XPOConnectionString, AutoCreateOption.DatabaseAndSchema));
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            address = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/k3wcfService";
+            listener.Stop();
+            host = Host.Open(address);
+        }
+
+        public void Dispose()
+        {
+            host.Close();
+            Execute("DROP DATABASE IF EXISTS `" + database + "`");
+        }
+
+        void Execute(string sql)
+        {
+            var b = new MySqlConnectionStringBuilder { Server = settings.GetServerName(), Port = uint.Parse(settings.GetDbPort()),
+                                                       UserID = settings.GetDbUser(), Password = settings.GetDbPassword() };
+            using (var c = new MySqlConnection(b.ConnectionString))
+            {
+                c.Open();
+                using (var cmd = new MySqlCommand(sql, c)) cmd.ExecuteNonQuery();
+            }
+        }
+
+        [Fact]
+        public void SessionOfTheWcfTypeSharesItsObjectsWithTheMySqlEngine()
+        {
+            CDBAL wcf = new WCFService(address, "", "", "");
+            using (var session = new Session(wcf.dbSessionDL()))
+                new MyLexiconEntriesInDB(session) { DocName = "über WCF", VersionsID = 2, RtfText = "eins" }.Save();
+
+            using (UnitOfWork uow = dbConnect.GetNewUnitOfWork())
+            {
+                var found = uow.FindObject<MyLexiconEntriesInDB>(new BinaryOperator("DocName", "über WCF"));
+                Assert.Equal("eins", found.RtfText);
+                new MyLexiconEntriesInDB(uow) { DocName = "direkt", VersionsID = 3, RtfText = "zwei" };
+                uow.CommitChanges();
+            }
+
+            using (var session = new Session(new SimpleDataLayer(EndPointHelper.GetDataStore(address))))
+            {
+                var found = session.FindObject<MyLexiconEntriesInDB>(new BinaryOperator("DocName", "direkt"));
+                Assert.Equal("zwei", found.RtfText);
+                Assert.Equal(3, found.VersionsID);
+            }
+        }
+
+        [Fact]
+        public void ConvertLegacyDocGivesTheStoredBytesAndNothingForPdf()
+        {
+            var factory = new ChannelFactory<IDocumentConversionService>(EndPointHelper.CreateBinding(), new EndpointAddress(address + "/doc"));
+            IDocumentConversionService service = factory.CreateChannel();
+            byte[] document = Encoding.UTF8.GetBytes(@"{\rtf1\ansi Sehr geehrte Damen und Herren}");
+            byte[] stored = streamHelper.convertToCompressedByte(new MemoryStream(document));
+
+            Assert.Equal(document, service.ConvertLegacyDoc(stored, ".rtf"));
+            Assert.Empty(service.ConvertLegacyDoc(stored, ".PDF"));
+            factory.Close();
+        }
+    }
+}
