@@ -66,8 +66,11 @@ namespace K3.Tests.Wcf
         public void SessionOfTheWcfTypeSharesItsObjectsWithTheMySqlEngine()
         {
             CDBAL wcf = new WCFService(address, "", "", "");
-            using (var session = new Session(wcf.dbSessionDL()))
-                new MyLexiconEntriesInDB(session) { DocName = "über WCF", VersionsID = 2, RtfText = "eins" }.Save();
+            using (UnitOfWork uow = wcf.GetNewUnitOfWork())
+            {
+                new MyLexiconEntriesInDB(uow) { DocName = "über WCF", VersionsID = 2, RtfText = "eins" };
+                uow.CommitChanges();
+            }
 
             using (UnitOfWork uow = dbConnect.GetNewUnitOfWork())
             {

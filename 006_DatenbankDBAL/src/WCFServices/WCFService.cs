@@ -10,6 +10,7 @@ namespace Datenbank.WCFServices
     public class WCFService : Datenbank.DBAL.CDBAL
     {
         private string uri;
+        private IDataLayer dataLayer;
 
         public WCFService(string _uri, string _database, string _UserName, string _pwd)
         {
@@ -34,14 +35,20 @@ namespace Datenbank.WCFServices
             return new SimpleDataLayer(store);
         }
 
+        /// <summary>One data layer for the sessions and units of work of this connection.</summary>
+        public override IDataLayer DataLayer
+        {
+            get { return dataLayer ?? (dataLayer = new ThreadSafeDataLayer(EndPointHelper.GetDataStore(uri))); }
+        }
+
         public override Session GetNewSession()
         {
-            return new Session(dbSessionDL());
+            return new Session(DataLayer);
         }
 
         public override UnitOfWork GetNewUnitOfWork()
         {
-            return new UnitOfWork(dbSessionDL());
+            return new UnitOfWork(DataLayer);
         }
     }
 }
