@@ -1,6 +1,4 @@
-// Stand-in for the ICAS REST service that 020 KontactInterface syncs with: login with the one account given at start,
-// bearer tokens, paged lists in the "_embedded" shape, single entities by id, create (POST) and update (PUT, or POST
-// on an entity's id) of the client's entities, all kept in memory, over HTTP on 127.0.0.1.
+// Stand-in for the ICAS REST service of 020 KontactInterface: login, bearer tokens, paged "_embedded" lists, entities kept in memory, on 127.0.0.1.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -108,6 +106,10 @@ namespace StubServers
             }
         }
 
+        /// <summary>
+        /// POST auth/login; GET (list, ?page=n) and POST (create) on /entity; GET, PUT and POST (update, as the client
+        /// sends its contract, contract item and bank account updates) on /entity/id. All but login need the token.
+        /// </summary>
         private int Answer(HttpListenerRequest request, out JToken answer)
         {
             string[] path = request.Url.AbsolutePath.Trim('/').Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
