@@ -5,7 +5,7 @@ using Itenso.TimePeriod;
 using DevExpress.XtraScheduler;
 using MailBee.Mime;
 using System.IO;
-using UnidecodeSharp;
+using DisplayNameAttribute = DevExpress.Xpo.DisplayNameAttribute;
 
 namespace K3Daten
 {
@@ -332,7 +332,7 @@ namespace K3Daten
                     // Removes any earlier output before the file is written again.
                     if (File.Exists(tempFile)) File.Delete(tempFile);
 
-                    streamHelper.ConvertMemoryStreamToFileStream(filestream, tempFile);
+                    streamHelper.ConvertMemoryStreamToFileStream_1(filestream, tempFile);
 
                     MailMessage msg = new MailMessage();
                     msg.Deserialize(tempFile);
