@@ -7,9 +7,9 @@ using System.Security.Cryptography;
 using System.Security.Cryptography.Xml;
 using System.Text;
 using System.Xml;
-using Datenbank.MySQL;
 using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
+using K3.Tests.DataModel;
 using K3Daten;
 using KursOrganizer;
 using MySql.Data.MySqlClient;
@@ -27,21 +27,14 @@ namespace K3.Tests.P3Start
     public class P3StartTests : IDisposable
     {
         private readonly SettingsFile settings = new SettingsFileReader().GetSettingsFile(new PersistentSettingFileReader().GetProfileName());
-        private readonly string database = "k3test_p3_" + Guid.NewGuid().ToString("N").Substring(0, 16);
+        private readonly ScratchDatabase db = new ScratchDatabase();
         private readonly string programFolder = Path.Combine(Path.GetTempPath(), "k3p3-" + Guid.NewGuid().ToString("N"));
-        private readonly CMySQL dbConnect;
 
         public P3StartTests()
         {
-            Execute("CREATE DATABASE `" + database + "` CHARACTER SET utf8mb4");
-            dbConnect = new CMySQL(settings.GetServerName(), database, settings.GetDbUser(), settings.GetDbPassword(), settings.GetMediaDatabase(), settings.GetDbPort());
-            XpoDefault.DataLayer = dbConnect.GetDataLayer();
-            XpoDefault.Session = dbConnect.GetNewSession();
-            globaleWerte.Instance().dbConnect = dbConnect;
-
             string binFolder = AppDomain.CurrentDomain.BaseDirectory;
             Directory.CreateDirectory(Path.Combine(programFolder, "xml"));
-            foreach (string file in Directory.GetFiles(binFolder).Where(f => f.EndsWith(".dll") || f.EndsWith(".exe") || f.EndsWith(".config")))
+            foreach (string file in Directory.GetFiles(binFolder).Where(f => f.EndsWith(".dll") || f.EndsWith(".so") || f.EndsWith(".exe") || f.EndsWith(".config")))
                 File.Copy(file, Path.Combine(programFolder, Path.GetFileName(file)));
             foreach (string file in new[] { "loc_DE.xml", "settings.xml", "holidays.xml", "Legacy.xml" })
                 File.Copy(Path.Combine(binFolder, "xml", file), Path.Combine(programFolder, "xml", file));
@@ -50,24 +43,8 @@ namespace K3.Tests.P3Start
 
         public void Dispose()
         {
-            XpoDefault.Session = null;
-            XpoDefault.DataLayer = null;
-            MySqlConnection.ClearAllPools();
-            Execute("DROP DATABASE IF EXISTS `" + database + "`");
+            db.Dispose();
             Directory.Delete(programFolder, true);
-        }
-
-        private void Execute(string sql, params MySqlParameter[] parameters)
-        {
-            var builder = new MySqlConnectionStringBuilder { Server = settings.GetServerName(), Port = uint.Parse(settings.GetDbPort()),
-                                                             UserID = settings.GetDbUser(), Password = settings.GetDbPassword() };
-            using (var connection = new MySqlConnection(builder.ConnectionString))
-            using (var command = new MySqlCommand(sql, connection))
-            {
-                connection.Open();
-                command.Parameters.AddRange(parameters);
-                command.ExecuteNonQuery();
-            }
         }
 
         /// <summary>
@@ -84,7 +61,7 @@ namespace K3.Tests.P3Start
             XmlElement server = (XmlElement)doc.SelectSingleNode("/SETTINGS/DbServer");
             server["Name"].InnerText = settings.GetServerName();
             server["Port"].InnerText = settings.GetDbPort();
-            server["Database"].InnerText = database;
+            server["Database"].InnerText = db.Name;
             server["MediaDatabase"].InnerText = settings.GetMediaDatabase();
             server["User"].InnerText = settings.GetDbUser();
             server["Password"].InnerText = settings.GetDbPassword();
@@ -107,10 +84,18 @@ namespace K3.Tests.P3Start
         /// </summary>
         private void InsertFirstUser(string loginname, string passwort)
         {
-            using (Session session = new Session(dbConnect.dbSessionDL()))
+            using (Session session = new Session(db.Connection.dbSessionDL()))
                 new XPQuery<tbl_login>(session).FirstOrDefault();
-            Execute("INSERT INTO `" + database + "`.tbl_login (Loginname, Passwort) VALUES (@loginname, @passwort)",
-                    new MySqlParameter("@loginname", loginname), new MySqlParameter("@passwort", passwort));
+            var builder = new MySqlConnectionStringBuilder { Server = settings.GetServerName(), Port = uint.Parse(settings.GetDbPort()), Database = db.Name,
+                                                             UserID = settings.GetDbUser(), Password = settings.GetDbPassword() };
+            using (var connection = new MySqlConnection(builder.ConnectionString))
+            using (var command = new MySqlCommand("INSERT INTO tbl_login (Loginname, Passwort) VALUES (@loginname, @passwort)", connection))
+            {
+                connection.Open();
+                command.Parameters.AddWithValue("@loginname", loginname);
+                command.Parameters.AddWithValue("@passwort", passwort);
+                command.ExecuteNonQuery();
+            }
         }
 
         private string StartP3(string user, string password, out int exitCode)
@@ -145,7 +130,7 @@ namespace K3.Tests.P3Start
 
         private int LoginStates(string loginName)
         {
-            using (UnitOfWork uow = dbConnect.GetNewUnitOfWork())
+            using (UnitOfWork uow = db.NewUnitOfWork())
                 return new XPCollection<loginStates>(uow, new BinaryOperator("LoginName", loginName)).Count;
         }
 
@@ -158,7 +143,7 @@ namespace K3.Tests.P3Start
 
             Assert.True(exitCode == 0, output);
             Assert.Contains("globaleWerte.loggedInUser=admin", output);
-            Assert.Contains("globaleWerte.dbConnect=CMySQL " + database, output);
+            Assert.Contains("globaleWerte.dbConnect=CMySQL " + db.Name, output);
             Assert.Equal(1, LoginStates("admin"));
         }
 
@@ -179,7 +164,7 @@ namespace K3.Tests.P3Start
         public void TheStartUpLoadsFillTheCacheAndTheGlobalValuesFromTheDatabase()
         {
             int tnid;
-            using (UnitOfWork uow = dbConnect.GetNewUnitOfWork())
+            using (UnitOfWork uow = db.NewUnitOfWork())
             {
                 tblTeilnehmer anna = new tblTeilnehmer(uow) { Nachname = "Berger", Vorname = "Anna" };
                 new tblContactDetails(uow) { RefTotblTeilnehmerCD = anna, methodName = "E-Mail", itemContent = "anna.berger@example.org" };
