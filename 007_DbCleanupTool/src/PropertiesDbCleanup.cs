@@ -82,13 +82,18 @@ namespace DbCleanupTool
 
         /// <summary>
         /// Verbindet mit der Datenbank des Profils (xml\sttg.xml, xml\&lt;Profil&gt;.sttg.xml) wie der
-        /// IndexService und K3DBAdmin; das Ergebnis steht in globaleWerte.Instance().dbConnect.
+        /// IndexService und K3DBAdmin; das Ergebnis steht in globaleWerte.Instance().dbConnect. Access fehlt:
+        /// CAccess liefert keine UnitOfWork, mit der die Schritte arbeiten.
         /// </summary>
         private void SetDBConnects()
         {
             CDBAL dbconnect = null;
             switch (settings.GetServerType())
             {
+                case "WCF":
+                    dbconnect = new Datenbank.WCFServices.WCFService(settings.GetServerNameAlternative, "", "", "");
+                    break;
+
                 case "MSSQL":
                     dbconnect = new CMSSQL(settings.GetServerNameAlternative, settings.GetDatabase(), settings.GetDbUser(), settings.GetDbPassword(),
                         settings.GetMediaDatabase(), "1433");
