@@ -61,6 +61,17 @@ namespace DevExpress.XtraGrid.Views.Base
     }
     public delegate void CustomColumnDataEventHandler(object sender, CustomColumnDataEventArgs e);
 
+    public class FocusedRowChangedEventArgs : EventArgs
+    {
+        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle)
+        {
+            PrevFocusedRowHandle = prevFocusedRowHandle; FocusedRowHandle = focusedRowHandle;
+        }
+        public int PrevFocusedRowHandle { get; }
+        public int FocusedRowHandle { get; }
+    }
+    public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
+
     /// <summary>A view made of columns over the rows of the data source: filtering, sorting, focus and selection work on those rows.</summary>
     public class ColumnView : BaseView, XtraEditors.ISearchControlClient
     {
@@ -186,8 +197,11 @@ namespace DevExpress.XtraGrid.Views.Base
         internal void SetFocusedRow(int rowHandle)
         {
             if (rowHandle == focusedRowHandle) return;
+            int previous = focusedRowHandle;
             focusedRowHandle = rowHandle;
+            FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(previous, rowHandle));
         }
+        public event FocusedRowChangedEventHandler FocusedRowChanged;
         public int[] GetSelectedRows() => GridControl?.GetSelectedRowHandles() ?? (FocusedRowHandle >= 0 ? new[] { FocusedRowHandle } : new int[0]);
         public void RefreshRow(int rowHandle) => GridControl?.RefreshRowCells(rowHandle);
 

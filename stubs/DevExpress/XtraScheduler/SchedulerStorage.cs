@@ -148,6 +148,14 @@ namespace DevExpress.XtraScheduler
                 CustomFields.Add(new CustomField(mapping.Name, MemberPath.Evaluate(row, mapping.Member)));
         }
 
+        /// <summary>A new appointment, not yet in a storage.</summary>
+        internal Appointment(DateTime start, DateTime end)
+        {
+            Start = start;
+            End = end;
+            CustomFields = new CustomFieldCollection();
+        }
+
         public object Id { get; }
         public DateTime Start { get; }
         public DateTime End { get; }

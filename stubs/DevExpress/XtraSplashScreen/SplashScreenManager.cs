@@ -21,6 +21,7 @@ namespace DevExpress.XtraSplashScreen
         public int ClosingDelay { get; set; }
         public bool IsSplashFormVisible { get; private set; }
         public string Description { get; private set; }
+        public string Caption { get; private set; }
 
         public void ShowWaitForm()
         {
@@ -39,5 +40,6 @@ namespace DevExpress.XtraSplashScreen
             else parentForm.UseWaitCursor = on;
         }
         public void SetWaitFormDescription(string description) => Description = description;
+        public void SetWaitFormCaption(string caption) => Caption = caption;
     }
 }

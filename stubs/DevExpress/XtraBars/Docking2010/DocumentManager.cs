@@ -197,6 +197,18 @@ namespace DevExpress.XtraBars.Docking2010.Views
         public new void AddRange(IEnumerable<BaseDocument> documents) { foreach (BaseDocument d in documents) Add(d); }
     }
 
+    /// <summary>Carries out the document commands of its view.</summary>
+    public interface IBaseViewController
+    {
+        BaseView View { get; }
+    }
+
+    internal class BaseViewController : IBaseViewController
+    {
+        internal BaseViewController(BaseView view) { View = view; }
+        public BaseView View { get; }
+    }
+
     /// <summary>Shows documents in the manager's container control.</summary>
     public abstract class BaseView : Component, ISupportInitialize
     {
@@ -208,6 +220,8 @@ namespace DevExpress.XtraBars.Docking2010.Views
         public DocumentManager Manager { get; internal set; }
         public BaseDocumentCollection Documents { get; }
         public BaseDocument ActiveDocument { get; protected set; }
+        public IBaseViewController Controller => controller ?? (controller = new BaseViewController(this));
+        private IBaseViewController controller;
 
         public event QueryControlEventHandler QueryControl;
         public event DocumentEventHandler DocumentActivated;
@@ -438,6 +452,7 @@ namespace DevExpress.XtraBars.Docking2010.Views.WindowsUI
         private FlowLayoutPanel tilePanel;
         private Panel documentPanel, contentPanel;
         private Label captionLabel;
+        private bool showingTiles = true;
 
         public List<IContentContainer> ContentContainers { get; } = new List<IContentContainer>();
         public List<BaseTile> Tiles { get; } = new List<BaseTile>();
@@ -449,7 +464,7 @@ namespace DevExpress.XtraBars.Docking2010.Views.WindowsUI
         /// <summary>The designer fills tiles and documents after the view is attached; the tiles are built when it is done.</summary>
         protected override void OnEndInit()
         {
-            if (Host != null && tilePanel.Visible) FillTiles();
+            if (Host != null && showingTiles) FillTiles();
         }
 
         protected override Control CreateHost()
@@ -499,6 +514,7 @@ namespace DevExpress.XtraBars.Docking2010.Views.WindowsUI
         {
             if (Host == null) return;
             FillTiles();
+            showingTiles = true;
             documentPanel.Visible = false;
             tilePanel.Visible = true;
             tilePanel.BringToFront();
@@ -519,6 +535,7 @@ namespace DevExpress.XtraBars.Docking2010.Views.WindowsUI
             contentPanel.Controls.Add(document.Control);
             contentPanel.ResumeLayout(true);
             captionLabel.Text = document.Caption ?? "";
+            showingTiles = false;
             tilePanel.Visible = false;
             documentPanel.Visible = true;
             documentPanel.BringToFront();
