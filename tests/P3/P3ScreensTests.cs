@@ -22,7 +22,7 @@ namespace K3.Tests.P3Screens
     /// runs the start as P3BehindLicence does, then plays one scenario (Scenarios.cs) in the shown window, in a
     /// program folder of the test's own whose settings profile names a database of the test's own. Each test
     /// makes the records its screen shows, then checks what the screen showed and what it stored. With the
-    /// environment variable P3_SCREENSHOTS set to a folder, each scenario leaves a screenshot there.
+    /// environment variable P3_SCREENSHOTS set to a folder, each scenario leaves a screenshot and its output there.
     /// </summary>
     [Collection("DataModel")]
     public partial class P3ScreensTests : IDisposable
@@ -128,6 +128,7 @@ namespace K3.Tests.P3Screens
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
                 RedirectStandardError = true,
+                StandardOutputEncoding = Encoding.UTF8,
             };
             start.EnvironmentVariables["MONO_IOMAP"] = "all";
             start.EnvironmentVariables["LANG"] = "de_DE.UTF-8";
@@ -136,6 +137,8 @@ namespace K3.Tests.P3Screens
                 string error = p3.StandardError.ReadToEndAsync().Result;
                 string output = p3.StandardOutput.ReadToEnd();
                 Assert.True(p3.WaitForExit(180000), output + error);
+                if (!string.IsNullOrEmpty(screenshots))
+                    File.WriteAllText(Path.Combine(screenshots, scenario + ".txt"), output + error);
                 Assert.True(p3.ExitCode == 0, output + error);
                 return output + error;
             }

@@ -10,6 +10,11 @@ namespace k3Projects
     {
         public static k3ProjectMails.Calendar InternalCalender;
 
+        /// <summary>
+        /// Set once the calendar has loaded its appointments; new appointments are made through it.
+        /// </summary>
+        public static bool CalenderModuleIsLoaded;
+
         public static Projects SelectedProjectFromParticipantsForm;
     }
 }
