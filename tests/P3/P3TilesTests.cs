@@ -51,5 +51,86 @@ namespace K3.Tests.P3Screens
             int kickoff = output.IndexOf("grid schedulerControl1: 01.02.2030 | 09:00 | 10:00 | Kick-off");
             Assert.True(review > 0 && kickoff > review, output);
         }
+    
+        [Fact]
+        public void EMailListsTheMailsAndMarksOneAsProcessed()
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+            {
+                User(uow);
+                new tblEMails(uow) { Subject = "Angebot", From = "kunde@example.org", Date = new System.DateTime(2030, 1, 2) };
+                new tblEMails(uow) { Subject = "Rechnung", From = "buchhaltung@example.org", Date = new System.DateTime(2030, 1, 3) };
+                uow.CommitChanges();
+            }
+
+            string output = Run("EMail");
+
+            Assert.Contains("control=k3ProjectMails.frmMain", output);
+            int rechnung = output.IndexOf("grid gridEMails: 03.01.2030 | buchhaltung@example.org |  | Rechnung | False");
+            int angebot = output.IndexOf("grid gridEMails: 02.01.2030 | kunde@example.org |  | Angebot | True | anna");
+            Assert.True(rechnung > 0 && angebot > rechnung, output);
+            using (UnitOfWork uow = NewUnitOfWork())
+            {
+                tblEMails angebotMail = new XPQuery<tblEMails>(uow).Single(x => x.Subject == "Angebot");
+                Assert.True(angebotMail.IsProcessed);
+                Assert.Equal("anna", angebotMail.ProcessedBy);
+            }
+        }
+
+        /// <summary>Project "Website" (WEB) with two tasks and an issue, and a closed project with a task.</summary>
+        private static void Tasks(UnitOfWork uow)
+        {
+            Projects website = new Projects(uow) { Headline = "Website", ShortCode = "WEB" };
+            new ProjectsTask(uow) { Headline = "Logo entwerfen", BaseProject = website, RunningNumber = 1, Type = ProjectBaseTemplate.baseTemplateType.Task, KanbanStatus = "In Arbeit" };
+            new ProjectsTask(uow) { Headline = "Texte schreiben", BaseProject = website, RunningNumber = 2, Type = ProjectBaseTemplate.baseTemplateType.Task };
+            new ProjectsIssue(uow) { Headline = "Seite lädt langsam", BaseProject = website, RunningNumber = 3, Type = ProjectBaseTemplate.baseTemplateType.Issue, KanbanStatus = "Test" };
+            Projects alt = new Projects(uow) { Headline = "Altprojekt", ShortCode = "ALT", ClosedProject = true };
+            new ProjectsTask(uow) { Headline = "Archivieren", BaseProject = alt, RunningNumber = 1, Type = ProjectBaseTemplate.baseTemplateType.Task };
+        }
+
+        [Fact]
+        public void AufgabenlisteListsTheTasksOfOpenProjectsAndStoresThemDone()
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+            {
+                User(uow);
+                Tasks(uow);
+                uow.CommitChanges();
+            }
+
+            string output = Run("Aufgabenliste");
+
+            Assert.Contains("control=k3Projects.BaseTemplateGridViewer", output);
+            Assert.Contains("grid gridTasks: WEB-1 | Website | Logo entwerfen | Task |", output);
+            Assert.Contains("grid gridTasks: WEB-2 | Website | Texte schreiben | Task |", output);
+            Assert.Contains("grid gridTasks: WEB-3 | Website | Seite lädt langsam | Issue |", output);
+            Assert.DoesNotContain("Archivieren", output);
+            using (UnitOfWork uow = NewUnitOfWork())
+            {
+                Assert.True(new XPQuery<ProjectsTask>(uow).Single(x => x.Headline == "Logo entwerfen").IsResolved);
+                Assert.False(new XPQuery<ProjectsTask>(uow).Single(x => x.Headline == "Texte schreiben").IsResolved);
+            }
+        }
+
+        [Fact]
+        public void KanbanShowsTheTasksByStatusAndStoresAMove()
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+            {
+                User(uow);
+                Tasks(uow);
+                uow.CommitChanges();
+            }
+
+            string output = Run("Kanban");
+
+            Assert.Contains("control=k3Projects.KanbanBoard", output);
+            Assert.Contains("list listOffen: WEB-2 Texte schreiben", output);
+            Assert.Contains("list listErledigt: WEB-1 Logo entwerfen", output);
+            Assert.Contains("list listTest: WEB-3 Seite lädt langsam", output);
+            Assert.DoesNotContain("Archivieren", output);
+            using (UnitOfWork uow = NewUnitOfWork())
+                Assert.Equal("Erledigt", new XPQuery<ProjectsTask>(uow).Single(x => x.Headline == "Logo entwerfen").KanbanStatus);
+        }
     }
 }

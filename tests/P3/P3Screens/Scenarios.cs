@@ -61,5 +61,45 @@ namespace K3.Tests.P3Screens
             ClickTitleBar("Termin");
             Dump(ClickTile("Kalender"));
         }
+    
+        /// <summary>Sets a cell of the grid's row whose column "key" shows the text, as a user edits it.</summary>
+        private static void SetCell(Control screen, string gridName, string keyCaption, string keyText, string caption, object value)
+        {
+            DataGridView grid = Find<DataGridView>(screen, gridName);
+            int key = grid.Columns.Cast<DataGridViewColumn>().First(c => c.HeaderText == keyCaption).Index;
+            int column = grid.Columns.Cast<DataGridViewColumn>().First(c => c.HeaderText == caption).Index;
+            DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells[key].FormattedValue) == keyText);
+            row.Cells[column].Value = value;
+        }
+
+        /// <summary>E-Mail: the mail "Angebot" marked as processed.</summary>
+        private static void EMail()
+        {
+            Control screen = ClickTile("E-Mail");
+            FocusRow(screen, "gridEMails", "Subject", "Angebot");
+            Click(screen, "btnVerarbeitet");
+            Dump(screen);
+        }
+
+        /// <summary>Aufgabenliste: "Logo entwerfen" checked as done and saved.</summary>
+        private static void Aufgabenliste()
+        {
+            Control screen = ClickTile("Aufgabenliste");
+            SetCell(screen, "gridTasks", "Titel", "Logo entwerfen", "erledigt", true);
+            Click(screen, "btnSpeichern");
+            Dump(screen);
+        }
+
+        /// <summary>Kanban: "Logo entwerfen" moved to "Erledigt" through its menu.</summary>
+        private static void Kanban()
+        {
+            Control screen = ClickTile("Kanban");
+            ListBox list = All(screen).OfType<ListBox>().First(l => l.Items.Cast<object>().Any(i => l.GetItemText(i).EndsWith("Logo entwerfen")));
+            list.SelectedItem = list.Items.Cast<object>().First(i => list.GetItemText(i).EndsWith("Logo entwerfen"));
+            ToolStripMenuItem moveTo = (ToolStripMenuItem)list.ContextMenuStrip.Items[0];
+            moveTo.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "Erledigt").PerformClick();
+            Pump();
+            Dump(screen);
+        }
     }
 }
