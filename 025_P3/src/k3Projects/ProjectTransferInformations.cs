@@ -14,7 +14,7 @@ namespace k3Projects
         public static k3ProjectMails.Calendar InternalCalender;
 
         /// <summary>
-        /// True once the calendar module has been loaded; appointments are created through its scheduler.
+        /// Set once the calendar has loaded its appointments; new appointments are made through it.
         /// </summary>
         public static bool CalenderModuleIsLoaded;
 

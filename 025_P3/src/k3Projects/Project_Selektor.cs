@@ -1,52 +1,69 @@
 using System;
-using System.Linq;
 using System.Windows.Forms;
+using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
 using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Grid;
 using K3Daten;
 
 namespace k3Projects
 {
     /// <summary>
-    /// Dialog that picks one of the open projects the user may see; after OK it stands in
-    /// <see cref="SelectedProject"/>, read through the default session.
+    /// Dialog that picks one of the open projects (a double-click or "Auswählen"); SelectedProject is the pick.
     /// </summary>
     public class Project_Selektor : XtraForm
     {
+        private static string TLS_Projektauswahl = "Projekt auswählen";
+        private static string TLS_Auswaehlen = "Auswählen";
+        private static string TLS_Abbrechen = "Abbrechen";
+
         public Projects SelectedProject;
-        private readonly LookUpEdit lookUpProjects = new LookUpEdit();
-        private readonly SimpleButton btnOK = new SimpleButton { Text = "OK" };
-        private readonly SimpleButton btnCancel = new SimpleButton { Text = "Abbrechen", DialogResult = DialogResult.Cancel };
+
+        private GridControl gridProjekte;
+        private GridView gridViewProjekte;
+        private SimpleButton btnAuswaehlen;
+        private SimpleButton btnAbbrechen;
 
         public Project_Selektor()
         {
-            Text = "Projekt auswählen";
-            StartPosition = FormStartPosition.CenterParent;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MinimizeBox = MaximizeBox = false;
-            ClientSize = new System.Drawing.Size(400, 90);
-
-            Guid[] allowed = AuthProvider.AllowedProjects.Select(p => p.ProjectID).ToArray();
-            lookUpProjects.Name = "lookUpProjects";
-            lookUpProjects.Properties.ValueMember = "ProjectID";
-            lookUpProjects.Properties.DisplayMember = "Headline";
-            lookUpProjects.Properties.DataSource = new XPQuery<Projects>(XpoDefault.Session).ToList()
-                .Where(p => !p.ClosedProject && allowed.Contains(p.ProjectID)).OrderBy(p => p.Headline).ToList();
-            lookUpProjects.Dock = DockStyle.Top;
-            btnOK.Click += btnOK_Click;
-            CancelButton = btnCancel;
-
-            FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 36 };
-            buttons.Controls.Add(btnCancel);
-            buttons.Controls.Add(btnOK);
-            Controls.Add(lookUpProjects);
-            Controls.Add(buttons);
-            Padding = new Padding(8);
+            InitializeComponent();
+            gridProjekte.DataSource = new XPCollection<Projects>(AuthProvider.UsedSession, CriteriaOperator.Parse("[ClosedProject] = False"));
         }
 
-        private void btnOK_Click(object sender, EventArgs e)
+        private void InitializeComponent()
         {
-            SelectedProject = (Projects)lookUpProjects.Properties.GetRowByKeyValue(lookUpProjects.EditValue);
+            gridProjekte = new GridControl { Name = "gridProjekte", Dock = DockStyle.Fill };
+            gridViewProjekte = new GridView { Name = "gridViewProjekte" };
+            gridProjekte.MainView = gridViewProjekte;
+            gridViewProjekte.Columns.Add(new GridColumn { FieldName = "ShortCode", Caption = "Kürzel", Visible = true });
+            gridViewProjekte.Columns.Add(new GridColumn { FieldName = "Headline", Caption = "Projekt", Visible = true });
+            gridViewProjekte.Columns.Add(new GridColumn { FieldName = "FirstCustomerAttached", Caption = "Kunde", Visible = true });
+            foreach (GridColumn column in gridViewProjekte.Columns)
+                column.OptionsColumn.AllowEdit = false;
+            gridViewProjekte.DoubleClick += btnAuswaehlen_Click;
+
+            btnAuswaehlen = new SimpleButton { Name = "btnAuswaehlen", Text = TLS_Auswaehlen, Dock = DockStyle.Right, Width = 100 };
+            btnAuswaehlen.Click += btnAuswaehlen_Click;
+            btnAbbrechen = new SimpleButton { Name = "btnAbbrechen", Text = TLS_Abbrechen, Dock = DockStyle.Right, Width = 100, DialogResult = DialogResult.Cancel };
+            PanelControl panelButtons = new PanelControl { Dock = DockStyle.Bottom, Height = 32 };
+            panelButtons.Controls.Add(btnAuswaehlen);
+            panelButtons.Controls.Add(btnAbbrechen);
+
+            Controls.Add(gridProjekte);
+            Controls.Add(panelButtons);
+            CancelButton = btnAbbrechen;
+            Name = "Project_Selektor";
+            Text = TLS_Projektauswahl;
+            Width = 600;
+            Height = 400;
+            StartPosition = FormStartPosition.CenterParent;
+        }
+
+        private void btnAuswaehlen_Click(object sender, EventArgs e)
+        {
+            SelectedProject = gridViewProjekte.GetFocusedRow() as Projects;
             if (SelectedProject == null) return;
             DialogResult = DialogResult.OK;
         }
