@@ -1,19 +1,12 @@
 using System;
 using System.Linq;
 using K3Daten;
-using K3Daten.Struct;
-using K3AppSecurity.Diagramm;
-using K3Sys.MandantDesk.HelpersForm;
 using DevExpress.XtraRichEdit;
 using DevExpress.Pdf;
-using System.Printing;
-using System.Transactions;
 
 
 using System.Net.Http;
 using System.Security;
-using K3.GenBas;
-using K3Daten.KontaktKategorien;
 using System.Linq.Expressions;
 
 namespace ConvertToText

@@ -5,7 +5,7 @@ using Lucene.Net.Analysis;
 using Lucene.Net.Analysis.Standard;
 using Lucene.Net.Documents;
 using Lucene.Net.Index;
-using Lucene.Net.QueryParsers;
+using Lucene.Net.QueryParsers.Classic;
 using Lucene.Net.Search;
 using Lucene.Net.Search.Highlight;
 using Lucene.Net.Store;
@@ -66,7 +66,7 @@ namespace K3ExtendedSearch
         {
             XPQuery<centralGeneratedDocuments> docs = new XPQuery<centralGeneratedDocuments>(globaleWerte.Instance().dbConnect.GetNewUnitOfWork());
 
-            Lucene.Net.Util.Version version = Lucene.Net.Util.Version.LUCENE_30;
+            Lucene.Net.Util.LuceneVersion version = Lucene.Net.Util.LuceneVersion.LUCENE_30;
 
             analyzer = new StandardAnalyzer(version);
             path = _path;
@@ -78,7 +78,7 @@ namespace K3ExtendedSearch
                 System.IO.Directory.CreateDirectory(Path.Combine(path, "searchIndex"));
 
             Lucene.Net.Store.Directory dir = FSDirectory.Open(Path.Combine(path, "searchIndex"));
-            IndexWriter w = new IndexWriter(dir, analyzer, !createIndex, IndexWriter.MaxFieldLength.UNLIMITED);
+            IndexWriter w = new IndexWriter(dir, new IndexWriterConfig(version, analyzer) { OpenMode = !createIndex ? OpenMode.CREATE : OpenMode.APPEND });
             // Every run rebuilds the whole index from the database; DeleteAll drops all earlier
             // entries so a record that was removed from the database no longer shows up as a hit.
             w.DeleteAll();
@@ -93,10 +93,10 @@ namespace K3ExtendedSearch
                 addDocDocumentsP3(w, item ); 
             }
 
-            // Optimize merges segments before Commit makes the new index visible to readers.
-            w.Optimize();
+            // ForceMerge(1) merges segments before Commit makes the new index visible to readers.
+            w.ForceMerge(1);
             w.Commit();
-            w.Close();
+            w.Dispose();
             // Set only after a build finishes; an exception before this point leaves it unchanged.
             IndexingDone = true; 
         }
@@ -104,14 +104,14 @@ namespace K3ExtendedSearch
         
 
         /// <summary>
-        /// Same rebuild as CreateLuceneIndexAsync, finishing with Close instead of an explicit
+        /// Same rebuild as CreateLuceneIndexAsync, finishing with Dispose instead of an explicit
         /// Commit.
         /// </summary>
         public static void CreateLuceneIndexSync(string _path)
         {
             XPQuery<centralGeneratedDocuments> docs = new XPQuery<centralGeneratedDocuments>(globaleWerte.Instance().dbConnect.GetNewUnitOfWork());
 
-            Lucene.Net.Util.Version version = Lucene.Net.Util.Version.LUCENE_30;
+            Lucene.Net.Util.LuceneVersion version = Lucene.Net.Util.LuceneVersion.LUCENE_30;
 
             analyzer = new StandardAnalyzer(version);
             path = _path;
@@ -121,7 +121,7 @@ namespace K3ExtendedSearch
                 System.IO.Directory.CreateDirectory(Path.Combine(path, "searchIndex"));
 
             Lucene.Net.Store.Directory dir = FSDirectory.Open(Path.Combine(path, "searchIndex"));
-            IndexWriter w = new IndexWriter(dir, analyzer, !createIndex, IndexWriter.MaxFieldLength.UNLIMITED);
+            IndexWriter w = new IndexWriter(dir, new IndexWriterConfig(version, analyzer) { OpenMode = !createIndex ? OpenMode.CREATE : OpenMode.APPEND });
             w.DeleteAll();
             foreach (centralGeneratedDocuments item in docs)
             {
@@ -135,8 +135,8 @@ namespace K3ExtendedSearch
             }
 
 
-            w.Optimize();           
-            w.Close();
+            w.ForceMerge(1);           
+            w.Dispose();
             IndexingDone = true;
         }
         
@@ -207,20 +207,20 @@ namespace K3ExtendedSearch
 
             // Opened read-only, so searching never takes the write lock used while the index is
             // being rebuilt.
-            using (var reader = IndexReader.Open(dir, true))
+            using (var reader = DirectoryReader.Open(dir))
             {
-                using (var searcher = new IndexSearcher(reader))
+                var searcher = new IndexSearcher(reader);
                 {
-                    using (Analyzer analyzer = new StandardAnalyzer(Lucene.Net.Util.Version.LUCENE_30))
+                    using (Analyzer analyzer = new StandardAnalyzer(Lucene.Net.Util.LuceneVersion.LUCENE_30))
                     {
-                        QueryParser queryParser = new MultiFieldQueryParser(Lucene.Net.Util.Version.LUCENE_30, fields, analyzer);
+                        QueryParser queryParser = new MultiFieldQueryParser(Lucene.Net.Util.LuceneVersion.LUCENE_30, fields, analyzer);
                         // Parse throws on query syntax it cannot read (for example an unbalanced
                         // quote), and that exception reaches the caller.
                         Query query = queryParser.Parse(searchParam);
                         // Passing true sorts hits in document order when scores tie.
                         TopScoreDocCollector collector = TopScoreDocCollector.Create(anzahlTreffer, true);
                         searcher.Search(query, collector);
-                        ScoreDoc[] hits = collector.TopDocs().ScoreDocs;
+                        ScoreDoc[] hits = collector.GetTopDocs().ScoreDocs;
 
                         //Highlight
                         if (!string.IsNullOrEmpty(highlightOpenTag) && !string.IsNullOrEmpty(highlightCloseTag) && fields.Length > 0)
@@ -236,20 +236,20 @@ namespace K3ExtendedSearch
                                 int docId = docHit.Doc;
                                 Document doc = searcher.Doc(docId);
                                 LuceneQueryResult txt = new LuceneQueryResult();
-                                txt.DocID = doc.GetField(docGuid).StringValue;
-                                txt.SearchResultTitel = doc.GetField(docTitel).StringValue;
-                                txt.SearchResultText = doc.GetField(docContent).StringValue;
-                                txt.ContentType = doc.GetField(docSource).StringValue;
-                                txt.SearchResultPlainText = doc.GetField(docContentPlain).StringValue;
+                                txt.DocID = doc.GetField(docGuid).GetStringValue();
+                                txt.SearchResultTitel = doc.GetField(docTitel).GetStringValue();
+                                txt.SearchResultText = doc.GetField(docContent).GetStringValue();
+                                txt.ContentType = doc.GetField(docSource).GetStringValue();
+                                txt.SearchResultPlainText = doc.GetField(docContentPlain).GetStringValue();
                                 // The date was stored with ToShortDateString, so parsing depends
                                 // on the current culture matching the one used while indexing; a
                                 // different culture can throw or swap day and month.
-                                txt.CreationDate = DateTime.Parse(doc.GetField(docCreationDate).StringValue); 
+                                txt.CreationDate = DateTime.Parse(doc.GetField(docCreationDate).GetStringValue()); 
 
                                 // The highlighter needs a fresh token stream for each field it
                                 // scans, built with the same analyzer as the query so the terms
                                 // line up.
-                                TokenStream stream = analyzer.TokenStream(docContent, new StringReader(doc.Get(docContent)));
+                                TokenStream stream = analyzer.GetTokenStream(docContent, new StringReader(doc.Get(docContent)));
                                 // Up to 100 fragments joined by "..."; if nothing matches in this
                                 // field, the stored full text is kept as the excerpt.
                                 string highlighted = highlighter.GetBestFragments(stream, doc.Get(docContent), 100, "...");
@@ -259,7 +259,7 @@ namespace K3ExtendedSearch
                                 }
 
 
-                                stream = analyzer.TokenStream(docTitel, new StringReader(doc.Get(docTitel)));
+                                stream = analyzer.GetTokenStream(docTitel, new StringReader(doc.Get(docTitel)));
                                 string hlTitle = highlighter.GetBestFragments(stream, doc.Get(docTitel), 100, "...");
                                 if (!string.IsNullOrWhiteSpace(hlTitle))
                                 {
