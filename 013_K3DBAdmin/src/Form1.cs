@@ -61,7 +61,7 @@ namespace K3DBAdmin
             sessionZiel.LockingOption = DevExpress.Xpo.LockingOption.None;
 
             // The field list is loaded only after both sessions exist.
-            Data.centralTempDataStore.loadFieldList();
+            K3Daten.Data.centralTempDataStore.loadFieldList();
             gridControl1.RefreshDataSource();
         }
 
