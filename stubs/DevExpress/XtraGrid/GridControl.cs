@@ -55,7 +55,17 @@ namespace DevExpress.XtraGrid
         public RepositoryItemCollection RepositoryItems { get; } = new RepositoryItemCollection();
         public ViewRepositoryCollection ViewCollection { get; } = new ViewRepositoryCollection();
         public bool ShowOnlyPredefinedDetails { get; set; }
-        public bool UseEmbeddedNavigator { get; set; }
+        GridControlNavigator embeddedNavigator;
+        /// <summary>Shows the navigator strip under the rows.</summary>
+        public bool UseEmbeddedNavigator
+        {
+            get => embeddedNavigator != null;
+            set
+            {
+                if (value && embeddedNavigator == null) Controls.Add(embeddedNavigator = new GridControlNavigator(this));
+                else if (!value && embeddedNavigator != null) { Controls.Remove(embeddedNavigator); embeddedNavigator.Dispose(); embeddedNavigator = null; }
+            }
+        }
 
         public BaseView MainView
         {
