@@ -151,7 +151,14 @@ namespace P3
 
         private void entferneToolStripMenuItemWorkers_Click(object sender, EventArgs e)
         {
-
+            if (this.SelectedProject == null) { return; }
+            tblTeilnehmer worker = (tblTeilnehmer)this.gridAttachedWorkers.GetFocusedRow();
+            if (worker == null) { return; }
+            this.dgvAttachedWorkers.BeginUpdate();
+            this.SelectedProject.AttachedWorkers.Remove(worker);
+            this.SelectedProject.Save();
+            this.dgvAttachedWorkers.DataSource = this.SelectedProject.AttachedWorkers;
+            this.dgvAttachedWorkers.EndUpdate();
         }
 
         private void entferneToolStripMenuItem_Click(object sender, EventArgs e)

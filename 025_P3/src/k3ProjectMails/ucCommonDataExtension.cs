@@ -28,17 +28,20 @@ namespace k3ProjectMails
         private readonly GridControl gridControlQuestions = new GridControl();
         private readonly GridView gridViewQuestions = new GridView();
         private readonly SimpleButton btnSave = new SimpleButton { Text = "Speichern" };
+        private readonly SimpleButton btnNewQuestion = new SimpleButton { Text = "Neue Frage" };
 
         public ucCommonDataExtension()
         {
             gridControlQuestions.MainView = gridViewQuestions;
             gridControlQuestions.Dock = DockStyle.Fill;
-            gridControlQuestions.AllowUserToAddRows = true;
             txtHeadline.Dock = DockStyle.Top;
             btnSave.Dock = DockStyle.Bottom;
             btnSave.Click += btnSave_Click;
+            btnNewQuestion.Dock = DockStyle.Bottom;
+            btnNewQuestion.Click += (s, e) => questions?.Rows.Add(string.Empty, string.Empty);
             Controls.Add(gridControlQuestions);
             Controls.Add(txtHeadline);
+            Controls.Add(btnNewQuestion);
             Controls.Add(btnSave);
         }
 
@@ -90,6 +93,7 @@ namespace k3ProjectMails
                     CreationDate = DateTime.Now,
                     Creator = Datenbank.Login.frm_login.Instance().User,
                 };
+                survey.RunningNumber = MITETOR.AddTask.NextRunningNumber(survey.BaseProject);
                 SelectedBaseTemplate = survey;
             }
             survey.Headline = txtHeadline.Text;

@@ -249,7 +249,10 @@ namespace DevExpress.XtraTreeList
         public void BeginUpdate() => updateLock++;
         public void EndUpdate() { if (--updateLock <= 0) { updateLock = 0; Rebuild(); } }
 
-        private void OnListChanged(object sender, ListChangedEventArgs e) => RefreshDataSource();
+        // A collection that loads while the nodes read it (an XPCollection) reports the load: the nodes being
+        // built read the whole list anyway.
+        private bool buildingNodes;
+        private void OnListChanged(object sender, ListChangedEventArgs e) { if (!buildingNodes) RefreshDataSource(); }
 
         /// <summary>Reads the data source again and builds the nodes; expanded and focused nodes stay so by key.</summary>
         public void RefreshDataSource()
@@ -280,6 +283,13 @@ namespace DevExpress.XtraTreeList
         }
 
         private void BuildNodes()
+        {
+            buildingNodes = true;
+            try { BuildNodesCore(); }
+            finally { buildingNodes = false; }
+        }
+
+        private void BuildNodesCore()
         {
             dirty = false;
             object focusedKey = lastFocused != null ? KeyOf(lastFocused) : null;

@@ -1,0 +1,360 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
+using DevExpress.Xpo;
+using K3Daten;
+using KursOrganizer;
+using Xunit;
+
+namespace K3.Tests.P3Screens
+{
+    /// <summary>
+    /// The project screen (ProjectsP3) and what it opens: a customer's project opened in the main window
+    /// (P3Screens.exe behind the licence checks), then used as the user's clicks do it.
+    /// </summary>
+    public partial class P3ScreensTests
+    {
+        /// <summary>
+        /// "anna" with the rights of the project modules, the customer "Huber GmbH" and his project "Website"
+        /// (WEB, anna a member) with the task "Konzept", under it the task "Entwurf", and the issue "Login".
+        /// </summary>
+        private Projects Website(UnitOfWork uow)
+        {
+            tblTeilnehmer anna = new tblTeilnehmer(uow) { Nachname = "Berger", Vorname = "Anna", internerMitarbeiter = true };
+            uow.CommitChanges();
+            UserProperties rights = new UserProperties { UserIDAdressbuch = anna.TNID, Adressbuch = UserProperties.Rechte.ZugriffAn, ProjectsCalender = true,
+                                                         ProjectsAdmin = true, ProjectsAngebote = true, ProjectsFaktura = true, AdminAllgemein = UserProperties.Rechte.ZugriffAn };
+            using (MemoryStream stream = new MemoryStream())
+            {
+                new BinaryFormatter().Serialize(stream, rights);
+                new tbl_login(uow) { Loginname = "anna", Passwort = "geheim", PropertiesFile = stream.ToArray() };
+            }
+            tblTeilnehmer huber = new tblTeilnehmer(uow) { Nachname = "Huber", Vorname = "Karl", OrganisationName = "Huber GmbH" };
+            Projects website = new Projects(uow) { Headline = "Website", ShortCode = "WEB", CreationDate = new DateTime(2030, 1, 2) };
+            website.AttachedTeilnehmerForProjectReference.Add(huber);
+            new AttachedMembersToProject(uow) { LinkProjects = website, LinkUser = anna };
+            ProjectsTask konzept = new ProjectsTask(uow) { Headline = "Konzept", BaseProject = website, RunningNumber = 1, Type = ProjectBaseTemplate.baseTemplateType.task };
+            new ProjectsTask(uow) { Headline = "Entwurf", BaseProject = website, RunningNumber = 2, ReferenceToParent = konzept, Type = ProjectBaseTemplate.baseTemplateType.task, Estimation = 90 };
+            new ProjectsIssue(uow) { Headline = "Login", BaseProject = website, RunningNumber = 3, Type = ProjectBaseTemplate.baseTemplateType.issue };
+            uow.CommitChanges();
+            return website;
+        }
+
+        [Fact]
+        public void ProjectShowsItsItemsAsATree()
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+                Website(uow);
+
+            string output = Run("ProjektBaum");
+
+            Assert.Contains("project=Website", output);
+            Assert.Contains("item: WEB-1 | Konzept | -", output);
+            Assert.Contains("item: WEB-2 | Entwurf | Konzept", output);
+            Assert.Contains("item: WEB-3 | Login | -", output);
+            Assert.Contains("Zugeordnete Personen: <br />Anna Berger", output);
+        }
+    
+        /// <summary>The customer's second project "Relaunch" (REL).</summary>
+        private static Projects Relaunch(UnitOfWork uow, Projects website)
+        {
+            Projects relaunch = new Projects(uow) { Headline = "Relaunch", ShortCode = "REL", CreationDate = new DateTime(2030, 1, 3) };
+            relaunch.AttachedTeilnehmerForProjectReference.Add(website.AttachedTeilnehmerForProjectReference[0]);
+            new AttachedMembersToProject(uow) { LinkProjects = relaunch, LinkUser = website.AttachedProjects[0].LinkUser };
+            uow.CommitChanges();
+            return relaunch;
+        }
+
+        private ProjectBaseTemplate Item(string headline)
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+                return new XPQuery<ProjectBaseTemplate>(uow).FirstOrDefault(x => x.Headline == headline);
+        }
+
+        [Fact]
+        public void NewProjectIsMadeForTheCustomer()
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+                Website(uow);
+
+            string output = Run("NeuesProjekt");
+
+            Assert.Contains("project=Relaunch", output);
+            using (UnitOfWork uow = NewUnitOfWork())
+            {
+                Projects relaunch = new XPQuery<Projects>(uow).Single(p => p.Headline == "Relaunch");
+                Assert.Equal("REL", relaunch.ShortCode);
+                Assert.Equal("Huber GmbH", relaunch.AttachedTeilnehmerForProjectReference.Single().OrganisationName);
+                Assert.Equal("Anna", relaunch.AttachedProjects.Single().LinkUser.Vorname);
+            }
+        }
+
+        [Fact]
+        public void ProjectWithoutNameIsRefused()
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+                Website(uow);
+
+            string output = Run("NeuesProjektOhneNamen");
+
+            Assert.Contains("MessageBox: Bitte geben Sie einen Projektnamen ein.", output);
+            Assert.Contains("project=none", output);
+            using (UnitOfWork uow = NewUnitOfWork())
+                Assert.Equal(1, new XPQuery<Projects>(uow).Count());
+        }
+
+        [Fact]
+        public void EditedProjectKeepsItsNewName()
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+                Website(uow);
+
+            string output = Run("ProjektBearbeiten");
+
+            Assert.Contains("name=Website", output);
+            Assert.Contains("customer project: Website 2030", output);
+            using (UnitOfWork uow = NewUnitOfWork())
+                Assert.Equal("Website 2030", new XPQuery<Projects>(uow).Single().Headline);
+        }
+
+        [Fact]
+        public void RefreshShowsItemsOfOtherUsers()
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+                Website(uow);
+
+            string output = Run("ProjektAktualisieren");
+
+            string after = output.Substring(output.IndexOf("after refresh:"));
+            Assert.DoesNotContain("| Extern |", output.Substring(0, output.IndexOf("after refresh:")));
+            Assert.Contains("item: WEB-4 | Extern | -", after);
+        }
+
+        [Fact]
+        public void TaskIsAddedAtTheTopAndOpened()
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+                Website(uow);
+
+            string output = Run("TaskAnlegen");
+
+            Assert.Contains("item: WEB-4 | Testplan | -", output);
+            Assert.Contains("tabs: WEB-4-Testplan (shown: WEB-4-Testplan)", output);
+            ProjectsTask task = (ProjectsTask)Item("Testplan");
+            Assert.Equal(120m, task.Estimation);
+            Assert.Equal("Website", task.BaseProject.Headline);
+            Assert.Equal("Anna", task.AttachedProjectsDetails.Single().LinkUser.Vorname);
+        }
+
+        [Fact]
+        public void IssueIsAddedUnderTheFocusedItem()
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+                Website(uow);
+
+            string output = Run("IssueUnterEintrag");
+
+            Assert.Contains("item: WEB-4 | Abstimmung | Konzept", output);
+            Assert.IsType<ProjectsIssue>(Item("Abstimmung"));
+        }
+
+        [Fact]
+        public void AppointmentIsAddedUnderTheFocusedItem()
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+            {
+                Website(uow);
+                new tblKursTimelineMainEntry(uow) { GuidKursID = new Guid(InternalCourses), Kursname = "internal Appointments", Kursnummer = "internal001" };
+                uow.CommitChanges();
+            }
+
+            string output = Run("TerminUnterEintrag");
+
+            Assert.Contains("item: WEB-4 | Workshop | Konzept", output);
+            ProjectsAppointment appointment = (ProjectsAppointment)Item("Workshop");
+            Assert.Equal(new DateTime(2030, 5, 6, 9, 0, 0), appointment.StartTime);
+            Assert.Equal(new DateTime(2030, 5, 6, 12, 0, 0), appointment.EndTime);
+        }
+
+        [Fact]
+        public void SurveyIsSavedWithItsQuestions()
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+                Website(uow);
+
+            string output = Run("UmfrageAnlegen");
+
+            Assert.Contains("item: WEB-4 | Zufriedenheit | -", output);
+            ProjectsSurvey survey = (ProjectsSurvey)Item("Zufriedenheit");
+            Assert.Contains("Wie zufrieden sind Sie?", System.Text.Encoding.UTF8.GetString(survey.ClassStorage));
+        }
+
+        [Fact]
+        public void EditedTaskIsStored()
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+                Website(uow);
+
+            string output = Run("TaskBearbeiten");
+
+            Assert.Contains("headline=Entwurf estimation=90", output);
+            Assert.Contains("item: WEB-2 | Entwurf v2 | Konzept", output);
+            Assert.Equal(45m, Item("Entwurf v2").Estimation);
+        }
+
+        [Fact]
+        public void ItemIsDeleted()
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+                Website(uow);
+
+            string output = Run("EintragLoeschen");
+
+            Assert.Contains("MessageBox: Möchten Sie den Eintrag wirklich löschen?", output);
+            Assert.DoesNotContain("| Login |", output.Substring(output.IndexOf("MessageBox: Möchten")));
+            Assert.Null(Item("Login"));
+        }
+
+        [Fact]
+        public void ItemWithItemsUnderItIsNotDeleted()
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+                Website(uow);
+
+            string output = Run("EintragMitUnterpunktLoeschen");
+
+            Assert.Contains("MessageBox: Löschen nicht möglich. Es bestehen schon Beziehungen oder Einträge", output);
+            Assert.NotNull(Item("Konzept"));
+        }
+
+        [Fact]
+        public void ItemMovesWithItsSubtreeToAnotherProject()
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+                Relaunch(uow, Website(uow));
+
+            Run("ZuAnderemProjektVerschieben");
+
+            Assert.Equal("Relaunch", Item("Konzept").BaseProject.Headline);
+            Assert.Equal("Relaunch", Item("Entwurf").BaseProject.Headline);
+            Assert.Equal("Website", Item("Login").BaseProject.Headline);
+        }
+
+        [Fact]
+        public void ItemIsCopiedWithItsSubtreeIntoAnotherProject()
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+                Relaunch(uow, Website(uow));
+
+            Run("ZuAnderemProjektKopieren");
+
+            using (UnitOfWork uow = NewUnitOfWork())
+            {
+                var copies = new XPQuery<ProjectBaseTemplate>(uow).Where(x => x.BaseProject.Headline == "Relaunch").ToList();
+                Assert.Equal(new[] { "Entwurf", "Konzept" }, copies.Select(x => x.Headline).OrderBy(x => x));
+                Assert.Equal(2, new XPQuery<ProjectBaseTemplate>(uow).Count(x => x.BaseProject.Headline == "Website" && (x.Headline == "Konzept" || x.Headline == "Entwurf")));
+            }
+        }
+
+        [Fact]
+        public void TreeLayoutIsSavedAndLoaded()
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+                Website(uow);
+
+            string output = Run("AnsichtSpeichernUndLaden");
+
+            Assert.Contains("views: Ansicht Speichern, Kompakt", output);
+            Assert.Contains("column Typ visible=False", output);
+            using (UnitOfWork uow = NewUnitOfWork())
+                Assert.Equal("Kompakt.ProjectsList", new XPQuery<centralStorageEngine>(uow).Single(x => x.docExt == ".ProjectsList").DocName);
+        }
+
+        [Fact]
+        public void ItemOpensAsATab()
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+                Website(uow);
+
+            string output = Run("EintragAlsTab");
+
+            Assert.Contains("tabs: WEB-1-Konzept (shown: WEB-1-Konzept)", output);
+            Assert.Contains("tab control=k3Projects.ProjectsMDIChild", output);
+        }
+    
+        /// <summary>Puts the tasks of the project on the Gantt chart: "Konzept" 1-3 March 2030, "Entwurf" 4-5 March.</summary>
+        private void OnGanttChart()
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+            {
+                foreach (ProjectsTask task in new XPQuery<ProjectsTask>(uow).ToList())
+                {
+                    task.IsInGanttUse = true;
+                    task.TaskDefiendStartDate = task.Headline == "Konzept" ? new DateTime(2030, 3, 1, 8, 0, 0) : new DateTime(2030, 3, 4, 8, 0, 0);
+                    task.TaskLatestCompletionDate = task.Headline == "Konzept" ? new DateTime(2030, 3, 3, 17, 0, 0) : new DateTime(2030, 3, 5, 17, 0, 0);
+                    task.Duration = task.TaskLatestCompletionDate - task.TaskDefiendStartDate;
+                }
+                uow.CommitChanges();
+            }
+        }
+
+        [Fact]
+        public void GanttChartShowsTheTasksClickedInTheTree()
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+                Website(uow);
+
+            string output = Run("GanttAnzeigen");
+
+            Assert.Contains("tabs: Gantt (shown: Gantt)", output);
+            Assert.Contains("MessageBox: Möchten Sie alle untergeordneten Tasks auch hinzufügen?", output);
+            Assert.Contains("gantt: Konzept | ", output);
+            Assert.Contains("gantt: Entwurf | ", output);
+            Assert.DoesNotContain("gantt: Login", output);
+            Assert.True(((ProjectsTask)Item("Entwurf")).IsInGanttUse);
+        }
+
+        [Fact]
+        public void MovedGanttTaskKeepsItsDuration()
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+                Website(uow);
+            OnGanttChart();
+
+            string output = Run("GanttVerschieben");
+
+            Assert.Contains("gantt: Konzept | 2030-03-03 08:00 | 2030-03-05 17:00 | ", output);
+            ProjectsTask konzept = (ProjectsTask)Item("Konzept");
+            Assert.Equal(new DateTime(2030, 3, 3, 8, 0, 0), konzept.TaskDefiendStartDate);
+            Assert.Equal(new DateTime(2030, 3, 5, 17, 0, 0), konzept.TaskLatestCompletionDate);
+            Assert.Equal(TimeSpan.FromHours(57), konzept.Duration);
+        }
+
+        [Fact]
+        public void LinkedGanttTasksStoreThePredecessor()
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+                Website(uow);
+            OnGanttChart();
+
+            Run("GanttVerknuepfen");
+
+            Assert.Equal(Item("Konzept").BaseID + ";", ((ProjectsTask)Item("Entwurf")).PredecessorIDs);
+        }
+
+        [Fact]
+        public void TaskRemovedFromTheGanttChartLeavesIt()
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+                Website(uow);
+            OnGanttChart();
+
+            string output = Run("GanttEntfernen");
+
+            Assert.Contains("gantt: Konzept", output);
+            Assert.DoesNotContain("gantt: Entwurf", output);
+            Assert.False(((ProjectsTask)Item("Entwurf")).IsInGanttUse);
+        }
+    }
+}
