@@ -356,5 +356,261 @@ namespace K3.Tests.P3Screens
             Assert.DoesNotContain("gantt: Entwurf", output);
             Assert.False(((ProjectsTask)Item("Entwurf")).IsInGanttUse);
         }
+    
+        /// <summary>
+        /// What an offer needs: the product "Projektaufwände" (the project work of the settings), the offer
+        /// tariff "Projektangebot" and the customer's address in Germany; with a contract, the customer's
+        /// contract of that tariff with the line "Konzept" (2 x 125, 19 % VAT).
+        /// </summary>
+        private void OfferData(bool withContract)
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+            {
+                Projects website = Website(uow);
+                tblTeilnehmer huber = website.AttachedTeilnehmerForProjectReference[0];
+                new tblAdresse(uow) { RefToTblTeilnehmerAd = huber, Landeskennzeichen = "D" };
+                new tblProducts(uow) { ProductName = "Projektaufwände", RetailPrice = 125, VAT = 19 };
+                tblMitgliedschaft tariff = new tblMitgliedschaft(uow) { Description = "Projektangebot", aktiv = true, tarifDefinition = (tblMitgliedschaft.tarifArt)8 };
+                if (withContract)
+                {
+                    tblTarifeTeilnehmer contract = new tblTarifeTeilnehmer(uow) { repGuid = Guid.NewGuid().ToString(), RefToTeilnehmer = huber, RefIDToTarif = tariff, Besteller = huber,
+                                                                                   FromDate = new DateTime(2030, 1, 1), ToDate = new DateTime(2030, 12, 31), AttachedProject = website };
+                    new tblOrders(uow) { TarifReference = contract, OrderItem = 1, DescriptionProduct = "Konzept", Quantity = 2, UnitPrice = 125, VAT = 19, DiscountIsSetInCurrency = true };
+                }
+                uow.CommitChanges();
+            }
+        }
+
+        private tblTarifeTeilnehmer Contract(UnitOfWork uow) => new XPQuery<tblTarifeTeilnehmer>(uow).Single();
+
+        [Fact]
+        public void OfferIsLoadedForTheNewlyBookedTariff()
+        {
+            OfferData(false);
+
+            string output = Run("AngebotLaden");
+
+            Assert.Contains("tabs: ANGEBOTSVERWALTUNG (shown: ANGEBOTSVERWALTUNG)", output);
+            Assert.Contains("contract=Projektangebot of Huber GmbH", output);
+            using (UnitOfWork uow = NewUnitOfWork())
+            {
+                tblTarifeTeilnehmer contract = Contract(uow);
+                Assert.Equal("Huber GmbH", contract.Besteller.OrganisationName);
+                Assert.Equal("Website", contract.AttachedProject.Headline);
+            }
+        }
+
+        [Fact]
+        public void ProjectItemBecomesAnOrderLine()
+        {
+            OfferData(true);
+
+            string output = Run("AngebotPosition");
+
+            Assert.Contains("line: 2 | Entwurf | 1.5 | 125 | 0.19", output);
+            using (UnitOfWork uow = NewUnitOfWork())
+            {
+                tblOrders line = Contract(uow).ReferenceOrderToTarif.Single(o => o.DescriptionProduct == "Entwurf");
+                Assert.Equal(new XPQuery<tblProducts>(uow).Single().ID, line.ProductID);
+                Assert.Equal(Item("Entwurf").BaseID, line.ProjectBaseTemplateID);
+            }
+        }
+
+        [Fact]
+        public void OrderLinePriceIsChanged()
+        {
+            OfferData(true);
+
+            string output = Run("AngebotPreis");
+
+            Assert.Contains("line: 1 | Konzept | 2 | 150 | 0.19", output);
+            using (UnitOfWork uow = NewUnitOfWork())
+                Assert.Equal(150m, Contract(uow).ReferenceOrderToTarif.Single().UnitPrice);
+        }
+
+        [Fact]
+        public void OrderLineDescriptionIsChanged()
+        {
+            OfferData(true);
+
+            Run("AngebotBeschreibung");
+
+            using (UnitOfWork uow = NewUnitOfWork())
+            {
+                string description = Contract(uow).ReferenceOrderToTarif.Single().DescriptionNote;
+                Assert.StartsWith("{\\rtf", description);
+                Assert.Contains("Konzept mit zwei Workshops", description);
+            }
+        }
+
+        [Fact]
+        public void OrderLineIsDeleted()
+        {
+            OfferData(true);
+
+            string output = Run("AngebotPositionLoeschen");
+
+            Assert.Contains("MessageBox: Möchten Sie die Position wirklich löschen?", output);
+            using (UnitOfWork uow = NewUnitOfWork())
+                Assert.Empty(Contract(uow).ReferenceOrderToTarif);
+        }
+
+        [Fact]
+        public void ApplicantOfTheOfferIsSaved()
+        {
+            OfferData(true);
+
+            Run("AngebotAntragsteller");
+
+            using (UnitOfWork uow = NewUnitOfWork())
+                Assert.Equal("Huber GmbH", Contract(uow).Applicant.OrganisationName);
+        }
+
+        [Fact]
+        public void OfferIsPutOnline()
+        {
+            OfferData(true);
+
+            Run("AngebotOnline");
+
+            using (UnitOfWork uow = NewUnitOfWork())
+            {
+                tblOffersToConfirm online = new XPQuery<tblOffersToConfirm>(uow).Single();
+                Assert.Equal(Contract(uow).repGuid, online.RepGuidTarifeTeilnehmer);
+                Assert.Equal("Projektangebot", online.Description);
+                Assert.Equal("Huber GmbH", online.RefTeilnehmer.OrganisationName);
+            }
+        }
+
+        [Fact]
+        public void OfferDocumentIsWrittenAndAttached()
+        {
+            OfferData(true);
+            using (UnitOfWork uow = NewUnitOfWork())
+            {
+                tblTarifeTeilnehmer contract = Contract(uow);
+                new tblOffersToConfirm(uow) { RepGuidTarifeTeilnehmer = contract.repGuid, RefTeilnehmer = contract.Besteller, Description = "Projektangebot" };
+                uow.CommitChanges();
+            }
+
+            string output = Run("AngebotDokument");
+
+            Assert.Contains("Texteditor", output);
+            using (UnitOfWork uow = NewUnitOfWork())
+            {
+                centralGeneratedDocuments document = new XPQuery<tblOffersToConfirm>(uow).Single().AttachedDocs.Single();
+                Assert.Equal(centralGeneratedDocuments.documentType.Offer, document.DocumentType);
+                Assert.Equal("Huber GmbH", document.RefTotblTeilnehmerGD.OrganisationName);
+            }
+        }
+
+        [Fact]
+        public void InvoiceIsMadeOfTheOrderLines()
+        {
+            OfferData(true);
+
+            Run("AngebotRechnung");
+
+            using (UnitOfWork uow = NewUnitOfWork())
+            {
+                tblCashTermine invoice = Contract(uow).gebuchteTarifeDesTeilnehmerCashTermine.Single();
+                Assert.Equal(297.5m, invoice.CashBetrag);
+                Assert.Equal(250m, invoice.OriginalNetto);
+                Assert.Equal("Huber GmbH", invoice.Besteller.OrganisationName);
+                Assert.True(invoice.GroupForSummaryInt > 0);
+                Assert.Contains("Konzept", invoice.AnzeigeString);
+            }
+        }
+    
+        /// <summary>
+        /// What billing needs: the product "Projektaufwände", the tariff "Projektabrechnung", the work types
+        /// "Beratung" (100 an hour) and "Entwicklung" (120), the customer's address in Germany, and the times
+        /// booked on the project: "Konzept" 2 h Beratung and 3 h Entwicklung, "Entwurf" 1.5 h Beratung.
+        /// </summary>
+        private void BillingData()
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+            {
+                Projects website = Website(uow);
+                new tblAdresse(uow) { RefToTblTeilnehmerAd = website.AttachedTeilnehmerForProjectReference[0], Landeskennzeichen = "D" };
+                new tblProducts(uow) { ProductName = "Projektaufwände", RetailPrice = 125, VAT = 19 };
+                new tblMitgliedschaft(uow) { Description = "Projektabrechnung", aktiv = true, tarifDefinition = (tblMitgliedschaft.tarifArt)8 };
+                new tblPublicEnums(uow) { UsageContext = tblPublicEnums.UsageContextEnum.WorkType, Description = "Tätigkeiten", listItems = "Beratung;Entwicklung", visible = true };
+                new ProjectsSalaryItems(uow) { WorkTypeItem = "Beratung", SalaryPerHour = 100 };
+                new ProjectsSalaryItems(uow) { WorkTypeItem = "Entwicklung", SalaryPerHour = 120 };
+                ProjectBaseTemplate konzept = website.ProjectItems.Single(x => x.Headline == "Konzept");
+                ProjectBaseTemplate entwurf = website.ProjectItems.Single(x => x.Headline == "Entwurf");
+                new ProjectsTimeSpendings(uow) { TimeToProjectsBaseTemplates = konzept, Note = "Workshop vorbereiten", WorkType = "Beratung", SalaryAmountPerHour = 100,
+                                                 StartWork = new DateTime(2030, 2, 1, 9, 0, 0), EndWork = new DateTime(2030, 2, 1, 11, 0, 0) };
+                new ProjectsTimeSpendings(uow) { TimeToProjectsBaseTemplates = konzept, Note = "Prototyp", WorkType = "Entwicklung", SalaryAmountPerHour = 120,
+                                                 StartWork = new DateTime(2030, 2, 2, 9, 0, 0), EndWork = new DateTime(2030, 2, 2, 12, 0, 0) };
+                new ProjectsTimeSpendings(uow) { TimeToProjectsBaseTemplates = entwurf, Note = "Abstimmung", WorkType = "Beratung", SalaryAmountPerHour = 100,
+                                                 StartWork = new DateTime(2030, 2, 3, 14, 0, 0), EndWork = new DateTime(2030, 2, 3, 15, 30, 0) };
+                uow.CommitChanges();
+            }
+        }
+
+        [Fact]
+        public void SelectedTimesAreBilled()
+        {
+            BillingData();
+
+            string output = Run("ZeitenAbrechnen");
+
+            Assert.Contains("MessageBox: Möchten Sie die Rechnungsdaten schreiben?", output);
+            using (UnitOfWork uow = NewUnitOfWork())
+            {
+                tblTarifeTeilnehmer contract = Contract(uow);
+                Assert.Equal("Projektabrechnung", contract.RefIDToTarif.Description);
+                Assert.Equal(new DateTime(2030, 2, 1, 9, 0, 0), contract.FromDate);
+                var lines = contract.ReferenceOrderToTarif.OrderBy(o => o.OrderItem).Select(o => o.DescriptionProduct.Substring(0, o.DescriptionProduct.IndexOf(' ')) + " " + o.Quantity.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) + " x " + o.UnitPrice.ToString("0", System.Globalization.CultureInfo.InvariantCulture));
+                Assert.Equal(new[] { "Beratung 3.5 x 100", "Entwicklung 3 x 120" }, lines);
+                tblCashTermine invoice = contract.gebuchteTarifeDesTeilnehmerCashTermine.Single();
+                Assert.Equal(Math.Round(710m * 1.19m, 2), Math.Round(invoice.CashBetrag, 2));
+                Assert.All(new XPQuery<ProjectsTimeSpendings>(uow).ToList(), t => Assert.True(t.ProcessedBilling && t.InvoiceNumber == invoice.GroupForSummaryInt));
+            }
+        }
+
+        [Fact]
+        public void WorkTypeChangeTakesItsHourlyRate()
+        {
+            BillingData();
+
+            string output = Run("TaetigkeitAendern");
+
+            Assert.Contains("time: Workshop vorbereiten | Entwicklung | 2 | 120 | False | 0", output);
+            using (UnitOfWork uow = NewUnitOfWork())
+            {
+                ProjectsTimeSpendings time = new XPQuery<ProjectsTimeSpendings>(uow).Single(t => t.Note == "Workshop vorbereiten");
+                Assert.Equal("Entwicklung", time.WorkType);
+                Assert.Equal(120m, time.SalaryAmountPerHour);
+            }
+        }
+
+        [Fact]
+        public void TimesAreExportedToAWorkbook()
+        {
+            BillingData();
+            string workbook = Path.Combine(Path.GetTempPath(), "k3p3s-Zeiten.xlsx");
+            File.Delete(workbook);
+
+            Run("ZeitenExportieren");
+
+            try
+            {
+                using (OfficeOpenXml.ExcelPackage package = new OfficeOpenXml.ExcelPackage(new FileInfo(workbook)))
+                {
+                    var cells = package.Workbook.Worksheets[1].Cells;
+                    string text = string.Join("|", cells.Select(c => Convert.ToString(c.Value)));
+                    Assert.Contains("WEB-1", text);
+                    Assert.Contains("Entwurf", text);
+                    Assert.Contains("Entwicklung", text);
+                }
+            }
+            finally
+            {
+                File.Delete(workbook);
+            }
+        }
     }
 }

@@ -77,7 +77,8 @@ namespace DevExpress.Xpo
             var collMember = member.GetAssociatedMember();
             if (collMember == null || !collMember.IsAssociationList) return;
             if (oldValue != null) lock (oldValue.collections) if (oldValue.collections.TryGetValue(collMember.Name, out var c)) c.RemoveLoaded(obj);
-            if (newValue != null) lock (newValue.collections) if (newValue.collections.TryGetValue(collMember.Name, out var c)) c.AddLoaded(obj);
+            // the new owner's collection learns of the object even before it is read (the object may not be saved yet)
+            if (newValue != null && collMember.GetValue(newValue) is XPBaseCollection collection) collection.AddLoaded(obj);
         }
 
         internal void LinkChanged(PersistentBase owner, XPMemberInfo member, PersistentBase other, bool add)

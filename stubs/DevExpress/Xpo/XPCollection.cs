@@ -39,6 +39,8 @@ namespace DevExpress.Xpo
         Type objectType;
         CriteriaOperator criteria, filter;
         readonly List<object> items = new List<object>();
+        // objects that came to reference the owner of an association while it was not loaded (not saved yet, perhaps)
+        readonly List<object> pendingAdds = new List<object>();
         List<object> visible;
         int suspendCount;
         bool isLoaded;
@@ -101,7 +103,10 @@ namespace DevExpress.Xpo
                     var key = s.NormalizeKey(AssociationOwner.ClassInfo, AssociationOwner);
                     loaded = s.LoadWhere(ci, back, new[] { AssociationOwner.ClassInfo.KeyProperty.ToStore(key) })
                         .Where(o => !o.isDeleted && back.GetValue(o) == AssociationOwner).ToList();
+                    foreach (PersistentBase added in pendingAdds.OfType<PersistentBase>())
+                        if (!added.isDeleted && back.GetValue(added) == AssociationOwner && !loaded.Contains(added)) loaded.Add(added);
                 }
+                pendingAdds.Clear();
                 items.Clear();
                 items.AddRange(loaded);
                 isLoaded = true;
@@ -153,13 +158,19 @@ namespace DevExpress.Xpo
         // ---- changing the collection -----------------------------------------------------------
         internal void AddLoaded(object obj)
         {
-            if (!isLoaded || items.Contains(obj)) return;
+            if (!isLoaded)
+            {
+                if (AssociationOwner != null && !pendingAdds.Contains(obj)) pendingAdds.Add(obj);
+                return;
+            }
+            if (items.Contains(obj)) return;
             items.Add(obj); visible = null;
             OnListChanged(ListChangedType.ItemAdded, Visible.IndexOf(obj));
         }
 
         internal void RemoveLoaded(object obj)
         {
+            pendingAdds.Remove(obj);
             if (!isLoaded || !items.Remove(obj)) return;
             visible = null;
             OnListChanged(ListChangedType.Reset, -1);

@@ -180,7 +180,7 @@ namespace DevExpress.XtraEditors.Filtering
             // a binding to a filtering context names the column it filters
             DataBindings.CollectionChanged += (s, e) =>
             {
-                if (e.Element is Binding b && b.DataSource is Utils.Filtering.FilteringUIContext context) context.EnsureProperty(b.BindingMemberInfo.BindingField);
+                if (e.Element is Binding b && b.DataSource is Utils.Filtering.FilteringUIContext context) context.EnsureProperty(b.BindingMemberInfo.BindingMember);
             };
         }
         public override string EditorTypeName => "FilterUIEditorContainerEdit";

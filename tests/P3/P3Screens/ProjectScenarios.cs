@@ -311,7 +311,8 @@ namespace K3.Tests.P3Screens
             ComboBox name = All(dialog).OfType<ComboBox>().First(c => c.Name == "fileNameComboBox" || c.DropDownStyle == ComboBoxStyle.DropDown);
             name.Text = file;
             Button save = All(dialog).OfType<Button>().First(b => b.DialogResult == DialogResult.OK || b.Text.Contains("Save") || b.Text.Contains("Speichern"));
-            save.PerformClick();
+            // clicked after this handler, so that a question of the dialog is answered as the other message boxes
+            dialog.BeginInvoke((System.Action)save.PerformClick);
         }
 
         /// <summary>A click on "Konzept" opens it as a tab.</summary>
@@ -405,6 +406,215 @@ namespace K3.Tests.P3Screens
             Field<DevExpress.XtraGantt.GanttControl>(gantt, "ganttControl1").FocusedNode = GanttNode(gantt, "Entwurf");
             Handler(gantt, "entfernenToolStripMenuItem_Click");
             DumpGantt(gantt);
+        }
+    
+        /// <summary>
+        /// Opens the offer management of the project screen ("Angebot"): the project work product of the
+        /// settings is the product "Projektaufwände"; a customer without a contract books the tariff
+        /// "Projektangebot" first, a customer with one is asked whether to make a new offer (no).
+        /// </summary>
+        private static P3.Booking.productOrder OpenOffer(ProjectsP3 screen)
+        {
+            tblProducts product = new XPQuery<tblProducts>(XpoDefault.Session).First(p => p.ProductName == "Projektaufwände");
+            MITETOR.classes.publicProperties.Instance().PropertiesClass.GuidIDProjectsToProducts = product.ID.ToString();
+            screen.selectedCustomer.TarifeTeilnehmer.Reload();
+            if (screen.selectedCustomer.TarifeTeilnehmer.Count == 0)
+                WhenDialog(dialog =>
+                {
+                    Console.WriteLine("Dialog: " + dialog.Text);
+                    LookUpEdit tarif = Field<LookUpEdit>(dialog, "lookUpTarif");
+                    tarif.EditValue = new XPQuery<tblMitgliedschaft>(XpoDefault.Session).First(t => t.Description == "Projektangebot").AutoIDMitgliedschaft;
+                    Field<SimpleButton>(dialog, "btnOK").PerformClick();
+                });
+            else
+                Answer(DialogResult.No);
+            Handler(screen, "lblCreateOffer_Click");
+            DumpTabs(screen);
+            P3.Booking.productOrder offer = (P3.Booking.productOrder)ActiveTab(screen);
+            DumpOffer(offer);
+            return offer;
+        }
+
+        /// <summary>Writes the offer's contract, its lines ("line: item | product | quantity | unit price | VAT") and totals.</summary>
+        private static void DumpOffer(P3.Booking.productOrder offer)
+        {
+            tblTarifeTeilnehmer contract = Field<tblTarifeTeilnehmer>(offer, "internalTarifeTeilnehmer");
+            Console.WriteLine("contract=" + contract?.RefIDToTarif?.Description + " of " + contract?.RefToTeilnehmer?.OrganisationName);
+            foreach (tblOrders line in Field<System.Collections.Generic.List<tblOrders>>(offer, "internalOrderList"))
+                Console.WriteLine("line: " + line.OrderItem + " | " + line.DescriptionProduct + " | " + line.Quantity.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) + " | " + line.UnitPrice.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) + " | " + line.VAT.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+            Console.WriteLine("totals=" + Field<LabelControl>(offer, "labelControl1").Text);
+        }
+
+        private static void FocusOrderLine(P3.Booking.productOrder offer, string product)
+        {
+            GridView view = Field<GridView>(offer, "gridViewOrder");
+            for (int i = 0; view.GetRow(i) != null; i++)
+                if (((tblOrders)view.GetRow(i)).DescriptionProduct == product)
+                {
+                    view.FocusedRowHandle = i;
+                    return;
+                }
+            throw new InvalidOperationException(product + " not among the order lines");
+        }
+
+        private static void OfferButton(P3.Booking.productOrder offer, string group, string tag)
+        {
+            Call(offer, group + "_CustomButtonClick", offer, new BaseButtonEventArgs(new GroupBoxButton { Tag = tag }));
+            Pump();
+        }
+
+        /// <summary>Angebot: the customer without a contract books "Projektangebot"; the offer shows it.</summary>
+        private static void AngebotLaden()
+        {
+            OpenOffer(OpenProject("Website"));
+        }
+
+        /// <summary>Angebot: a click on the project item "Entwurf" adds it as an order line.</summary>
+        private static void AngebotPosition()
+        {
+            ProjectsP3 screen = OpenProject("Website");
+            P3.Booking.productOrder offer = OpenOffer(screen);
+            FocusItem(screen, "Entwurf");
+            Handler(screen, "NavigationTree_Click");
+            DumpOffer(offer);
+        }
+
+        /// <summary>Angebot: the price of the line "Konzept" set to 150.</summary>
+        private static void AngebotPreis()
+        {
+            P3.Booking.productOrder offer = OpenOffer(OpenProject("Website"));
+            FocusOrderLine(offer, "Konzept");
+            WhenDialog(dialog =>
+            {
+                Console.WriteLine("Dialog: " + dialog.Text);
+                Field<SpinEdit>(dialog, "spinNeuerBetrag").Value = 150;
+                Field<SimpleButton>(dialog, "btnOK").PerformClick();
+            });
+            Handler(offer, "preisAnpassenToolStripMenuItem_Click");
+            DumpOffer(offer);
+        }
+
+        /// <summary>Angebot: the description of the line "Konzept" rewritten in its dialog.</summary>
+        private static void AngebotBeschreibung()
+        {
+            P3.Booking.productOrder offer = OpenOffer(OpenProject("Website"));
+            FocusOrderLine(offer, "Konzept");
+            WhenDialog(dialog =>
+            {
+                Console.WriteLine("Dialog: " + dialog.Text + " text=" + Field<DevExpress.XtraRichEdit.RichEditControl>(dialog, "richEditControl1").Text);
+                Field<DevExpress.XtraRichEdit.RichEditControl>(dialog, "richEditControl1").Text = "Konzept mit zwei Workshops";
+                Field<SimpleButton>(dialog, "btnOK").PerformClick();
+            });
+            Handler(offer, "beschreibungBearbeitenToolStripMenuItem_Click");
+        }
+
+        /// <summary>Angebot: the line "Konzept" deleted after the question.</summary>
+        private static void AngebotPositionLoeschen()
+        {
+            P3.Booking.productOrder offer = OpenOffer(OpenProject("Website"));
+            FocusOrderLine(offer, "Konzept");
+            Answer(DialogResult.Yes);
+            Handler(offer, "gewähltenEintragLöschenToolStripMenuItem_Click");
+            DumpOffer(offer);
+        }
+
+        /// <summary>Angebot: the customer saved as the applicant of the contract.</summary>
+        private static void AngebotAntragsteller()
+        {
+            P3.Booking.productOrder offer = OpenOffer(OpenProject("Website"));
+            LookUpEdit applicant = Field<LookUpEdit>(offer, "leApplicant");
+            applicant.EditValue = Field<tblTarifeTeilnehmer>(offer, "internalTarifeTeilnehmer").RefToTeilnehmer.TNID;
+            Handler(offer, "lblSaveApplicant_Click");
+        }
+
+        /// <summary>Angebot: "Online-Angebot" puts the offer online for the customer to confirm.</summary>
+        private static void AngebotOnline()
+        {
+            P3.Booking.productOrder offer = OpenOffer(OpenProject("Website"));
+            OfferButton(offer, "layoutControlGroupInvoiceDetails", "OnlineOffer");
+        }
+
+        /// <summary>Angebot: a document written in the text editor ("Word Dokument") and stored with the offer.</summary>
+        private static void AngebotDokument()
+        {
+            ProjectsP3 screen = OpenProject("Website");
+            P3.Booking.productOrder offer = OpenOffer(screen);
+            OfferButton(offer, "layoutControlGroup5", "AddWordDocument");
+            DumpTabs(screen);
+            MITETOR.Word.K3WordEdit editor = MITETOR.Word.K3WordEdit.Instance();
+            editor.richEditControl1.Text = "Sehr geehrter Herr Huber, anbei unser Angebot.";
+            Field<SimpleButton>(editor, "btnSave").PerformClick();
+            Pump();
+        }
+
+        /// <summary>Angebot: "Rechnung" makes the invoice of the offer's lines.</summary>
+        private static void AngebotRechnung()
+        {
+            P3.Booking.productOrder offer = OpenOffer(OpenProject("Website"));
+            OfferButton(offer, "layoutControlGroupInvoiceDetails", "Invoice");
+            DumpOffer(offer);
+        }
+    
+        /// <summary>Opens the billing tab of the project screen ("Abrechnung") and writes its time entries.</summary>
+        private static P3.ProjectsFactura OpenBilling(ProjectsP3 screen)
+        {
+            tblProducts product = new XPQuery<tblProducts>(XpoDefault.Session).First(p => p.ProductName == "Projektaufwände");
+            MITETOR.classes.publicProperties.Instance().PropertiesClass.GuidIDProjectsToProducts = product.ID.ToString();
+            Handler(screen, "labelControlFactura_Click");
+            DumpTabs(screen);
+            P3.ProjectsFactura billing = (P3.ProjectsFactura)ActiveTab(screen);
+            DumpTimes(billing);
+            return billing;
+        }
+
+        /// <summary>Writes the time entries of the billing tab: "time: note | work type | hours | rate | billed | invoice".</summary>
+        private static void DumpTimes(P3.ProjectsFactura billing)
+        {
+            GridView view = Field<GridView>(billing, "gridView1");
+            for (int i = 0; view.GetRow(i) != null; i++)
+            {
+                ProjectsTimeSpendings time = (ProjectsTimeSpendings)view.GetRow(i);
+                Console.WriteLine("time: " + time.Note + " | " + time.WorkType + " | " + time.SpentTimeInHours.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture)
+                                  + " | " + time.SalaryAmountPerHour.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) + " | " + time.ProcessedBilling + " | " + time.InvoiceNumber);
+            }
+        }
+
+        /// <summary>Abrechnung: all time entries selected and billed with the tariff "Projektabrechnung".</summary>
+        private static void ZeitenAbrechnen()
+        {
+            P3.ProjectsFactura billing = OpenBilling(OpenProject("Website"));
+            DataGridView grid = Find<DataGridView>(billing, "gridControl1");
+            grid.SelectAll();
+            Answer(DialogResult.Yes);
+            WhenDialog(dialog =>
+            {
+                Console.WriteLine("Dialog: " + dialog.Text);
+                Field<LookUpEdit>(dialog, "lookUpTarif").EditValue = new XPQuery<tblMitgliedschaft>(XpoDefault.Session).First(t => t.Description == "Projektabrechnung").AutoIDMitgliedschaft;
+                Field<SimpleButton>(dialog, "btnOK").PerformClick();
+            });
+            Answer(DialogResult.Yes);
+            Handler(billing, "accordionControlElement17_Click");
+            DumpTimes(billing);
+        }
+
+        /// <summary>Abrechnung: the entry "Workshop vorbereiten" changed to the work type "Entwicklung".</summary>
+        private static void TaetigkeitAendern()
+        {
+            P3.ProjectsFactura billing = OpenBilling(OpenProject("Website"));
+            FocusRow(billing, "gridControl1", "Note", "Workshop vorbereiten");
+            Call(billing, "repositoryItemComboBoxWorkType_Validating", new ComboBoxEdit { EditValue = "Entwicklung" }, new System.ComponentModel.CancelEventArgs());
+            Pump();
+            DumpTimes(billing);
+        }
+
+        /// <summary>Abrechnung: the entries exported to the workbook "Zeiten" (.xlsx) in the temporary folder.</summary>
+        private static void ZeitenExportieren()
+        {
+            P3.ProjectsFactura billing = OpenBilling(OpenProject("Website"));
+            // the save dialog opens on the user's desktop folder, which a machine's user has
+            System.IO.Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
+            WhenDialog(dialog => SaveFileAs(dialog, System.IO.Path.Combine(System.IO.Path.GetTempPath(), "k3p3s-Zeiten")));
+            Handler(billing, "accExportToExcel_Click");
         }
     }
 }
