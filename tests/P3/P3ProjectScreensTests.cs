@@ -612,5 +612,96 @@ namespace K3.Tests.P3Screens
                 File.Delete(workbook);
             }
         }
+    
+        /// <summary>The project "Website" with the persons "Peter Klein" and the company "Meier AG" in the address book.</summary>
+        private void AdminData(bool kleinIsUser)
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+            {
+                Projects website = Website(uow);
+                tblTeilnehmer klein = new tblTeilnehmer(uow) { Nachname = "Klein", Vorname = "Peter", internerMitarbeiter = true };
+                new tblTeilnehmer(uow) { Nachname = "Meier", Vorname = "Eva", OrganisationName = "Meier AG" };
+                if (kleinIsUser)
+                {
+                    new AttachedMembersToProject(uow) { LinkProjects = website, LinkUser = klein };
+                    foreach (ProjectBaseTemplate item in website.ProjectItems)
+                        new AttachedMembersToProjectDetails(uow) { LinkProjects = item, LinkUser = klein, DisableEdit = true, DisableNew = true };
+                }
+                uow.CommitChanges();
+            }
+        }
+
+        private Projects Project(UnitOfWork uow) => new XPQuery<Projects>(uow).Single();
+
+        [Fact]
+        public void ProjectNameAndDescriptionAreChangedInTheAdministration()
+        {
+            AdminData(false);
+
+            string output = Run("AdminStammdaten");
+
+            Assert.Contains("name=Website", output);
+            using (UnitOfWork uow = NewUnitOfWork())
+            {
+                Assert.Equal("Website neu", Project(uow).Headline);
+                Assert.Equal("Die neue Website der Huber GmbH", Project(uow).Description);
+            }
+        }
+
+        [Fact]
+        public void CustomerReferenceIsChanged()
+        {
+            AdminData(false);
+
+            string output = Run("AdminKunde");
+
+            Assert.Contains("MessageBox: Möchten Sie die Zuordnung zu: Meier", output);
+            using (UnitOfWork uow = NewUnitOfWork())
+                Assert.Equal("Meier AG", Project(uow).AttachedTeilnehmerForProjectReference.Single().OrganisationName);
+        }
+
+        [Fact]
+        public void UserIsAttachedToTheProjectAndItsItems()
+        {
+            AdminData(false);
+
+            string output = Run("AdminBenutzerZuordnen");
+
+            Assert.Contains("user: Klein, Peter", output);
+            using (UnitOfWork uow = NewUnitOfWork())
+            {
+                Projects website = Project(uow);
+                Assert.Contains(website.AttachedProjects, m => m.LinkUser.Nachname == "Klein" && !m.DisableEdit);
+                Assert.All(website.ProjectItems, item => Assert.Contains(item.AttachedProjectsDetails, d => d.LinkUser.Nachname == "Klein" && d.DisableEdit));
+            }
+        }
+
+        [Fact]
+        public void UserIsDetachedFromTheProjectAndItsItems()
+        {
+            AdminData(true);
+
+            Run("AdminBenutzerEntfernen");
+
+            using (UnitOfWork uow = NewUnitOfWork())
+            {
+                Assert.DoesNotContain(Project(uow).AttachedProjects, m => m.LinkUser.Nachname == "Klein");
+                Assert.Empty(new XPQuery<AttachedMembersToProjectDetails>(uow).Where(d => d.LinkUser.Nachname == "Klein"));
+                Assert.Contains(Project(uow).AttachedProjects, m => m.LinkUser.Nachname == "Berger");
+            }
+        }
+
+        [Fact]
+        public void WorkerIsAttachedAndDetached()
+        {
+            AdminData(false);
+
+            string output = Run("AdminMitarbeiter");
+
+            Assert.Contains("worker: Klein, Peter", output.Substring(0, output.IndexOf("after removal:")));
+            Assert.DoesNotContain("worker: Klein, Peter", output.Substring(output.IndexOf("after removal:")));
+            using (UnitOfWork uow = NewUnitOfWork())
+                Assert.Empty(Project(uow).AttachedWorkers);
+        }
     }
 }

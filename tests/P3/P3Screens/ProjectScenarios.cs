@@ -616,5 +616,88 @@ namespace K3.Tests.P3Screens
             WhenDialog(dialog => SaveFileAs(dialog, System.IO.Path.Combine(System.IO.Path.GetTempPath(), "k3p3s-Zeiten")));
             Handler(billing, "accExportToExcel_Click");
         }
+    
+        /// <summary>
+        /// The project administration ("Projekt Admin" of the title bar) as its button creates it, shown beside the
+        /// main window, with the project "Website" clicked in its project list.
+        /// </summary>
+        private static P3.ProjectsUserAdmin OpenUserAdmin()
+        {
+            LocalizeExtension.AdjustedCountryCode = Obravio.MyLanguage.German;
+            P3.ProjectsUserAdmin admin = new P3.ProjectsUserAdmin();
+            admin.Show(form);
+            Pump();
+            FocusRow(admin, "gridControl1", "Headline", "Website");
+            Handler(admin, "gridView1_Click");
+            return admin;
+        }
+
+        /// <summary>Writes the users and the workers of the project shown in the administration.</summary>
+        private static void DumpMembers(P3.ProjectsUserAdmin admin)
+        {
+            foreach (AttachedMembersToProject member in (System.Collections.IEnumerable)Find<GridControl>(admin, "dgv_Users").DataSource)
+                Console.WriteLine("user: " + member.LinkUser.DisplayName);
+            foreach (tblTeilnehmer worker in (System.Collections.IEnumerable)Find<GridControl>(admin, "dgvAttachedWorkers").DataSource)
+                Console.WriteLine("worker: " + worker.DisplayName);
+        }
+
+        /// <summary>Double-clicks the person in the customer list of the administration (on the tab shown).</summary>
+        private static void AttachPerson(P3.ProjectsUserAdmin admin, string tab, string name)
+        {
+            Field<DevExpress.XtraLayout.TabbedControlGroup>(admin, "tabbedControlGroup2").SelectedTabPage = Field<DevExpress.XtraLayout.LayoutControlGroup>(admin, tab);
+            MITETOR.ParticipantsExtensions.CustomerListUserControl customers = Field<MITETOR.ParticipantsExtensions.CustomerListUserControl>(admin, "customerListUserControl1");
+            customers.SelectedTNID = new XPQuery<tblTeilnehmer>(XpoDefault.Session).First(t => t.Nachname == name).TNID;
+            Call(admin, "DGVTeilnehmerliste_DoubleClick", customers.dGVTeilnehmerliste, EventArgs.Empty);
+            Pump();
+        }
+
+        /// <summary>Projekt Admin: name and description of "Website" changed and saved.</summary>
+        private static void AdminStammdaten()
+        {
+            P3.ProjectsUserAdmin admin = OpenUserAdmin();
+            Console.WriteLine("name=" + Field<TextEdit>(admin, "txtProjectName").Text);
+            Field<TextEdit>(admin, "txtProjectName").Text = "Website neu";
+            Field<Control>(admin, "txtProjectDescription").Text = "Die neue Website der Huber GmbH";
+            Handler(admin, "btnSaveBaseData_Click");
+        }
+
+        /// <summary>Projekt Admin: the customer of "Website" changed to "Meier AG" after the question.</summary>
+        private static void AdminKunde()
+        {
+            P3.ProjectsUserAdmin admin = OpenUserAdmin();
+            Field<LookUpEdit>(admin, "lePaymentReference").EditValue = new XPQuery<tblTeilnehmer>(XpoDefault.Session).First(t => t.OrganisationName == "Meier AG").TNID;
+            Answer(DialogResult.Yes);
+            Handler(admin, "btnAttachCustomer_Click");
+        }
+
+        /// <summary>Projekt Admin: "Peter Klein" attached to "Website" as a user.</summary>
+        private static void AdminBenutzerZuordnen()
+        {
+            P3.ProjectsUserAdmin admin = OpenUserAdmin();
+            AttachPerson(admin, "layoutControlGroupUsers", "Klein");
+            DumpMembers(admin);
+        }
+
+        /// <summary>Projekt Admin: the user "Peter Klein" removed from "Website".</summary>
+        private static void AdminBenutzerEntfernen()
+        {
+            P3.ProjectsUserAdmin admin = OpenUserAdmin();
+            GridView users = Field<GridView>(admin, "gridViewUsers");
+            for (int i = 0; users.GetRow(i) != null; i++)
+                if (((AttachedMembersToProject)users.GetRow(i)).LinkUser.Nachname == "Klein") users.FocusedRowHandle = i;
+            Handler(admin, "entferneToolStripMenuItem_Click");
+        }
+
+        /// <summary>Projekt Admin: "Peter Klein" attached to "Website" as a worker, then removed again.</summary>
+        private static void AdminMitarbeiter()
+        {
+            P3.ProjectsUserAdmin admin = OpenUserAdmin();
+            AttachPerson(admin, "layoutControlGroupWorker", "Klein");
+            DumpMembers(admin);
+            Field<GridView>(admin, "gridAttachedWorkers").FocusedRowHandle = 0;
+            Handler(admin, "entferneToolStripMenuItemWorkers_Click");
+            Console.WriteLine("after removal:");
+            DumpMembers(admin);
+        }
     }
 }
