@@ -81,8 +81,10 @@ namespace K3.Tests.P3Screens
         private static void Tasks(UnitOfWork uow)
         {
             Projects website = new Projects(uow) { Headline = "Website", ShortCode = "WEB" };
-            new ProjectsTask(uow) { Headline = "Logo entwerfen", BaseProject = website, RunningNumber = 1, Type = ProjectBaseTemplate.baseTemplateType.Task, KanbanStatus = "In Arbeit" };
-            new ProjectsTask(uow) { Headline = "Texte schreiben", BaseProject = website, RunningNumber = 2, Type = ProjectBaseTemplate.baseTemplateType.Task };
+            new ProjectsTask(uow) { Headline = "Logo entwerfen", BaseProject = website, RunningNumber = 1, Type = ProjectBaseTemplate.baseTemplateType.Task, KanbanStatus = "In Arbeit",
+                                    Description = @"{\rtf1\ansi Ein neues Bildzeichen fuer die Startseite}" };
+            new ProjectsTask(uow) { Headline = "Texte schreiben", BaseProject = website, RunningNumber = 2, Type = ProjectBaseTemplate.baseTemplateType.Task,
+                                    Description = @"{\rtf1\ansi Die Inhalte der Seiten}" };
             new ProjectsIssue(uow) { Headline = "Seite lädt langsam", BaseProject = website, RunningNumber = 3, Type = ProjectBaseTemplate.baseTemplateType.Issue, KanbanStatus = "Test" };
             Projects alt = new Projects(uow) { Headline = "Altprojekt", ShortCode = "ALT", ClosedProject = true };
             new ProjectsTask(uow) { Headline = "Archivieren", BaseProject = alt, RunningNumber = 1, Type = ProjectBaseTemplate.baseTemplateType.Task };
@@ -131,6 +133,44 @@ namespace K3.Tests.P3Screens
             Assert.DoesNotContain("Archivieren", output);
             using (UnitOfWork uow = NewUnitOfWork())
                 Assert.Equal("Erledigt", new XPQuery<ProjectsTask>(uow).Single(x => x.Headline == "Logo entwerfen").KanbanStatus);
+        }
+    
+        [Fact]
+        public void DashboardShowsTheFiguresOfTheOpenProjects()
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+            {
+                User(uow);
+                Tasks(uow);
+                uow.CommitChanges();
+                new XPQuery<ProjectsTask>(uow).Single(x => x.Headline == "Texte schreiben").IsResolved = true;
+                ProjectsTask logo = new XPQuery<ProjectsTask>(uow).Single(x => x.Headline == "Logo entwerfen");
+                new ProjectsTimeSpendings(uow) { TimeToProjectsBaseTemplates = logo, Creator = "anna", StartWork = new System.DateTime(2030, 1, 2, 8, 0, 0), EndWork = new System.DateTime(2030, 1, 2, 9, 30, 0) };
+                uow.CommitChanges();
+            }
+
+            string output = Run("Dashboard");
+
+            Assert.Contains("control=P3.Modules.P3DashboardWidgets", output);
+            Assert.Contains("grid gridDashboard: Website |  | 2 | 1 | 1,5", output);
+            Assert.DoesNotContain("Altprojekt", output);
+        }
+
+        [Fact]
+        public void SucheFindsTheProjectItemsInTheSearchIndex()
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+            {
+                User(uow);
+                Tasks(uow);
+                uow.CommitChanges();
+            }
+
+            string output = Run("Suche");
+
+            Assert.Contains("control=P3.Modules.SearchResults", output);
+            Assert.Contains("grid gridResults: *Logo* entwerfen | P3 | 01.01.0001 | Ein neues Bildzeichen fuer die Startseite", output);
+            Assert.DoesNotContain("Texte schreiben", output);
         }
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for DevExpress.LookAndFeel (skin name and style, kept as plain values), written from this repo's callers.
 using System;
 using System.ComponentModel;
+using System.Linq;
 
 namespace DevExpress.LookAndFeel
 {
@@ -10,6 +11,8 @@ namespace DevExpress.LookAndFeel
     {
         // skins drawn from vector images; only these take a palette
         static readonly string[] svgSkins = { "The Bezier", "Basic", "Office 2019 Colorful", "Office 2019 Black", "Office 2019 White", "Office 2019 Dark Gray", "WXI" };
+        /// <summary>The skins a user can pick: the default, those the login dialog switches between, the vector skins.</summary>
+        internal static readonly string[] SkinNames = new[] { "DevExpress Style", "Metropolis", "Sharp" }.Concat(svgSkins).ToArray();
         public static UserLookAndFeel Default { get; } = new UserLookAndFeel();
 
         string skinName = "DevExpress Style";

@@ -125,10 +125,26 @@ namespace DevExpress.XtraBars
         private void Rebuild() { foreach (ToolStripDropDownItem view in Views.OfType<ToolStripDropDownItem>().ToArray()) FillDropDown(view); }
     }
 
-    /// <summary>Lets the user pick the look of the program; the stand-in keeps one look, so the menu only names it.</summary>
+    /// <summary>Lets the user pick the look of the program: one menu entry per skin, the current one checked; the stand-in draws every skin alike.</summary>
     public class SkinBarSubItem : BarSubItem
     {
         public DefaultBoolean AllowSerializeChildren { get; set; }
+
+        protected override void FillDropDown(ToolStripDropDownItem view)
+        {
+            base.FillDropDown(view);
+            foreach (string skin in LookAndFeel.UserLookAndFeel.SkinNames)
+            {
+                ToolStripMenuItem entry = new ToolStripMenuItem(skin) { Checked = LookAndFeel.UserLookAndFeel.Default.SkinName == skin };
+                entry.Click += (s, e) => LookAndFeel.UserLookAndFeel.Default.SkinName = skin;
+                view.DropDownItems.Add(entry);
+            }
+            view.DropDownOpening += (s, e) =>
+            {
+                foreach (ToolStripMenuItem entry in view.DropDownItems.OfType<ToolStripMenuItem>())
+                    entry.Checked = entry.Text == LookAndFeel.UserLookAndFeel.Default.SkinName;
+            };
+        }
     }
 
     /// <summary>Picks a colour palette of the skin; the stand-in keeps one palette.</summary>

@@ -101,5 +101,112 @@ namespace K3.Tests.P3Screens
             Pump();
             Dump(screen);
         }
+    
+        private static void Dashboard()
+        {
+            Dump(ClickTile("Dashboard"));
+        }
+
+        /// <summary>Suche for "Logo", on the index the index service builds in the program folder.</summary>
+        private static void Suche()
+        {
+            K3ExtendedSearch.IndexCreator.CreateLuceneIndexSync(K3Daten.streamHelper.AssemblyDirectory);
+            Control screen = ClickTile("Suche");
+            Find<TextEdit>(screen, "txtSuche").Text = "Logo";
+            Click(screen, "btnSuchen");
+            Dump(screen);
+        }
+
+        /// <summary>Notizen: "Angebot nachfassen" checked as done and saved.</summary>
+        private static void Notizen()
+        {
+            ClickTitleBar("Notizen");
+            Form notes = Open<k3Projects.NotizOverview>();
+            SetCell(notes, "gridNotizen", "Betreff", "Angebot nachfassen", "erledigt", true);
+            Click(notes, "btnSpeichern");
+            Dump(notes);
+        }
+
+        private static void MeineArbeitszeiten()
+        {
+            ClickTitleBar("Meine Arbeitszeiten");
+            Dump(Open<k3Projects.WorkTimesOverviewWrapper>());
+        }
+
+        private static void AnrufProtokoll()
+        {
+            ClickTitleBar("Anruf Protokoll");
+            Dump(Open<P3.Forms.IncomingCallProtocolViewer>());
+        }
+
+        /// <summary>Bearbeitungsstatus Seminare: Karl Huber's request checked as done and saved.</summary>
+        private static void BearbeitungsstatusSeminare()
+        {
+            WhenDialog(checker =>
+            {
+                Dump(checker);
+                SetCell(checker, "gridAnfragen", "Person", "Huber, Karl", "erledigt", true);
+                Click(checker, "btnSpeichern");
+            });
+            ClickTitleBar("Bearbeitungsstatus Seminare");
+        }
+
+        /// <summary>Aussehen: the skin "Office 2019 Colorful" picked.</summary>
+        private static void Aussehen()
+        {
+            ClickTitleBar("Office 2019 Colorful");
+            Console.WriteLine("skin=" + DevExpress.LookAndFeel.UserLookAndFeel.Default.SkinName);
+        }
+
+        /// <summary>The project "Website" picked in the title bar's project choice.</summary>
+        private static void ProjektAuswahl()
+        {
+            SearchLookUpEdit choice = All(form).OfType<ToolStrip>().SelectMany(t => Items(t.Items)).OfType<ToolStripControlHost>()
+                .Select(h => h.Control).OfType<SearchLookUpEdit>().First();
+            choice.EditValue = ((System.Collections.IEnumerable)choice.Properties.DataSource).Cast<K3Daten.Projects>().First(p => p.Headline == "Website");
+            Pump();
+            DevExpress.XtraBars.Docking2010.Views.WindowsUI.WindowsUIView view = (DevExpress.XtraBars.Docking2010.Views.WindowsUI.WindowsUIView)Get(form, "windowsUIView1");
+            Console.WriteLine("document=" + view.ActiveDocument?.Caption + " control=" + view.ActiveDocument?.Control?.GetType().FullName);
+            Dump(view.ActiveDocument.Control);
+        }
+
+        /// <summary>The overdue-notes timer ticks once; the alerts it shows.</summary>
+        private static void NotizenAlarm()
+        {
+            Call(form, "timerNotizen_Tick", null, EventArgs.Empty);
+            Pump();
+            foreach (Form alert in Application.OpenForms.Cast<Form>().Where(f => f.Owner == form && f.FormBorderStyle == FormBorderStyle.FixedToolWindow))
+                Console.WriteLine("alert: " + alert.Text + ": " + string.Join(" ", All(alert).OfType<Label>().Select(l => l.Text.Replace("\n", " / "))));
+        }
+
+        /// <summary>
+        /// The change observer: its timer ticks, another user adds a person and an appointment, it ticks
+        /// again; the address book and the calendar then show them.
+        /// </summary>
+        private static void Beobachter()
+        {
+            Control addressBook = ClickTile("Adressbuch");
+            Call(form, "OnTimerTickEvent", null, EventArgs.Empty);
+            using (DevExpress.Xpo.UnitOfWork uow = K3Daten.globaleWerte.Instance().dbConnect.GetNewUnitOfWork())
+            {
+                new K3Daten.tblTeilnehmer(uow) { Nachname = "Neumann", Vorname = "Nora" };
+                K3Daten.tblKursTimelineMainEntry main = uow.GetObjectByKey<K3Daten.tblKursTimelineMainEntry>(new Guid("7b485d9a-b6d8-40f8-a245-9379043e0095"));
+                new K3Daten.ProjectsAppointment(uow) { Headline = "Teamrunde", GuidKursID = main, StartTime = new DateTime(2030, 5, 6, 9, 0, 0), EndTime = new DateTime(2030, 5, 6, 10, 0, 0) };
+                uow.CommitChanges();
+            }
+            Call(form, "OnTimerTickEvent", null, EventArgs.Empty);
+            Pump();
+            Dump(addressBook);
+            Dump(k3Projects.ProjectTransferInformations.InternalCalender);
+        }
+
+        /// <summary>The main window closed by the user, who confirms it.</summary>
+        private static void Schliessen()
+        {
+            Answer(DialogResult.Yes);
+            form.Close();
+            Pump();
+            Console.WriteLine("closed=" + form.IsDisposed);
+        }
     }
 }
