@@ -1,17 +1,13 @@
 using KursOrganizer;
-using KursOrganizer.Berechtigungen;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using DevExpress.Xpo;
-using KursXMLInterface;
 using System.Windows.Forms;
-using KursInterface;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraScheduler;
 using System.Linq.Expressions;
-using haxCenterData;
 using DevExpress.Data.Filtering;
 using Newtonsoft.Json;
 using System.Security.Cryptography;
@@ -29,15 +25,15 @@ namespace K3Daten.Data
         public void reloadAuslastungslistWarteliste(Guid guidDesKurses, tblKursTimelineMainEntry mainEntry, Session ses)
         {
 
-            List<streamHelper.buchungsStatus> status = new List<streamHelper.buchungsStatus>();
-            status.Add(streamHelper.buchungsStatus.begonnen);
-            status.Add(streamHelper.buchungsStatus.wirdStattfinden);
-            status.Add(streamHelper.buchungsStatus.ZurBuchungFreigegeben);
+            List<buchungsStatus> status = new List<buchungsStatus>();
+            status.Add(buchungsStatus.begonnen);
+            status.Add(buchungsStatus.wirdStattfinden);
+            status.Add(buchungsStatus.ZurBuchungFreigegeben);
 
             // Completed dates count only when the main entry itself is completed, so a finished
             // course still shows its dates while open courses hide completed ones.
-            if (mainEntry != null && mainEntry.Status == streamHelper.buchungsStatus.erledigt)
-                status.Add(streamHelper.buchungsStatus.erledigt);
+            if (mainEntry != null && mainEntry.Status == buchungsStatus.erledigt)
+                status.Add(buchungsStatus.erledigt);
 
 
             // Groups waiting-list bookings (WarteListe == true) of this course by course date;
@@ -77,7 +73,7 @@ namespace K3Daten.Data
                     tblKursTimeline tKurs = ses.GetObjectByKey<tblKursTimeline>(pro.Value.tblTimeline);
                     // A date cancelled since the query ran is dropped from the overview instead of
                     // being refreshed; the query itself does not filter on gestrichen here.
-                    if (tKurs.Status == streamHelper.buchungsStatus.gestrichen)
+                    if (tKurs.Status == buchungsStatus.gestrichen)
                         AuslastungsListWarteliste.Remove(kurs);
                     else
                     {
@@ -98,7 +94,7 @@ namespace K3Daten.Data
                 else
                 {
                     tblKursTimeline tKurs = ses.GetObjectByKey<tblKursTimeline>(pro.Value.tblTimeline);
-                    if (tKurs.Status == streamHelper.buchungsStatus.gestrichen)
+                    if (tKurs.Status == buchungsStatus.gestrichen)
                         continue;
 
                     kurs = new auslastungsWrapper();
@@ -171,7 +167,7 @@ namespace K3Daten.Data
 
 
 
-            if (mainEntry != null && mainEntry.Status == streamHelper.buchungsStatus.erledigt)
+            if (mainEntry != null && mainEntry.Status == buchungsStatus.erledigt)
             {
 
                 // This updates AuslastungsList, not AuslastungsListWarteliste, setting the maximum
