@@ -44,7 +44,7 @@ namespace MITETOR.MarketingTool
                 if (!_adressArtenMap.TryGetValue(adressArt, out var adressArtCtx))
                 {
                     var name = "accElementAdressArtSelectionMain" + adressArt;
-                    var group = AdressFeldGroup.CreateChildElement(name, adressArt, adressArt);
+                    var group = AdressFeldGroup.CreateChildElement(name, adressArt, adressArt, elementStyle: DevExpress.XtraBars.Navigation.ElementStyle.Group);
                     CreateAdressFeldEntriesForAdressArt(group, adressArt);
                     adressArtCtx = new AdressArtContext(adressArt, participantKind, group);
                     _adressArtenMap.Add(adressArt, adressArtCtx);

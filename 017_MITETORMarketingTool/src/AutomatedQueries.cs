@@ -16,8 +16,8 @@ namespace MITETOR.MarketingTool
         public AutomatedQueries(Session xpoSession)
         {
             _dataPool = new MarketingToolDataPool(xpoSession);
-            // Deleted records are excluded from every query built here.
-            _filterQuery = new FilterQuery(includeDeleted: false, _dataPool);
+            // The filters are joined with AND, as in the results window; deleted records never pass them.
+            _filterQuery = new FilterQuery(orJoining: false, _dataPool);
         }
 
         /// <summary>

@@ -3,7 +3,6 @@ using DevExpress.XtraBars.Docking2010.Views;
 using DevExpress.XtraBars.Docking2010.Views.Tabbed;
 using DevExpress.XtraEditors;
 using MITETOR.Common;
-using MITETOR.Common.Interop;
 using K3Daten;
 using System;
 using System.ComponentModel;

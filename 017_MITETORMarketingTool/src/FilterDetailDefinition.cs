@@ -3,7 +3,6 @@ using DevExpress.XtraBars.Docking2010;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.ButtonPanel;
 using DevExpress.XtraEditors.ButtonsPanelControl;
-using K3DataControlsLibrary;
 using K3Daten;
 using System;
 using System.Collections.Generic;
@@ -166,6 +165,10 @@ namespace MITETOR.MarketingTool
             {
                 case MarketingFilter.FilterOutputType.LehrgangManagement:
                 case MarketingFilter.FilterOutputType.MemberFreeField:
+                case MarketingFilter.FilterOutputType.Excel:
+                case MarketingFilter.FilterOutputType.Dashboard:
+                case MarketingFilter.FilterOutputType.Adressen_Result:
+                case MarketingFilter.FilterOutputType.Teilnehmer_Result:
                     courseFilter1.BindData(_internalFilter.CourseFilterContents, _AllData);
                     participantsFlter1.BindData(_internalFilter.ParticipantsFilterContents);
                     dateFilterConfigBookings.BindData(_internalFilter.BookingDateFilterContents);

@@ -1,6 +1,5 @@
 #region Using Directives
 
-using MITETOR.Extensions;
 using K3Daten;
 using K3Daten.Data;
 using K3Daten.Data.Comparer;
@@ -11,8 +10,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Net.Mail;
 using DevExpress.Xpo;
-using Common;
-using MITETOR.DataRetrieval;
 
 #endregion Using Directives
 

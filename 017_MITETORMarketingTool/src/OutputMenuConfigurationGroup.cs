@@ -8,7 +8,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using K3Daten.Data.ListRecords;
 using DevExpress.Utils.Extensions;
 
 namespace MITETOR.MarketingTool
@@ -75,7 +74,7 @@ namespace MITETOR.MarketingTool
         public void DisableMenu()
         {
             Clear();
-            ParentGroup.SetTreeExpansionState(false, collapse: false);
+            ParentGroup.SetTreeExpansionState(false, closeChildrenIfLevelExceeded: false);
             ParentGroup.Visible = false;
             IsActive = false;
         }
@@ -121,7 +120,7 @@ namespace MITETOR.MarketingTool
             // Made visible only after both submenus exist, and IsActive marks the configuration as
             // readable.
             ParentGroup.Visible = true;
-            ParentGroup.SetTreeExpansionState(true, depth: 2, collapse: true);
+            ParentGroup.SetTreeExpansionState(true, maxRecursionLevel: 2, closeChildrenIfLevelExceeded: true);
             IsActive = true;
         }
 

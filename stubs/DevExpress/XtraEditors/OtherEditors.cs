@@ -224,11 +224,10 @@ namespace DevExpress.XtraEditors
                 SuspendLayout();
                 Controls.Clear();
                 var items = properties.Items;
-                int n = Math.Max(items.Count, 1), w = Math.Max(ClientSize.Width / n, 20);
                 for (int i = 0; i < items.Count; i++)
                 {
                     var index = i;
-                    var rb = new RadioButton { Text = items[i].Description, Enabled = items[i].Enabled, Tag = items[i].Tag, Bounds = new Rectangle(i * w + 2, 0, w - 4, ClientSize.Height), Anchor = AnchorStyles.Top | AnchorStyles.Left };
+                    var rb = new RadioButton { Text = items[i].Description, Enabled = items[i].Enabled, Tag = items[i].Tag, Bounds = ButtonBounds(i, items.Count), Anchor = AnchorStyles.Top | AnchorStyles.Left };
                     rb.CheckedChanged += (s, e) => { if (((RadioButton)s).Checked && syncing == 0) SelectedIndex = index; };
                     Controls.Add(rb);
                 }
@@ -241,8 +240,15 @@ namespace DevExpress.XtraEditors
         protected override void OnResize(EventArgs eventargs)
         {
             base.OnResize(eventargs);
-            int n = Math.Max(Controls.Count, 1), w = Math.Max(ClientSize.Width / n, 20);
-            for (int i = 0; i < Controls.Count; i++) Controls[i].Bounds = new Rectangle(i * w + 2, 0, w - 4, ClientSize.Height);
+            for (int i = 0; i < Controls.Count; i++) Controls[i].Bounds = ButtonBounds(i, Controls.Count);
+        }
+        /// <summary>The place of the index-th of count buttons: Properties.Columns buttons a row (all in one row for 0).</summary>
+        Rectangle ButtonBounds(int index, int count)
+        {
+            int columns = properties != null && properties.Columns > 0 ? properties.Columns : Math.Max(count, 1);
+            int rows = Math.Max((count + columns - 1) / columns, 1);
+            int w = Math.Max(ClientSize.Width / columns, 20), h = ClientSize.Height / rows;
+            return new Rectangle(index % columns * w + 2, index / columns * h, w - 4, h);
         }
         void ShowSelection()
         {

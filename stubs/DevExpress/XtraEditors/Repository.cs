@@ -312,6 +312,9 @@ namespace DevExpress.XtraEditors.Repository
         public RepositoryItemRadioGroup() { Items.CollectionChanged += (s, e) => OnPropertiesChanged(); }
         public override string EditorTypeName => "RadioGroup";
         public RadioGroupItemCollection Items { get; } = new RadioGroupItemCollection();
+        int columns;
+        /// <summary>Buttons per row; 0 puts all buttons in one row.</summary>
+        public int Columns { get => columns; set { columns = value; OnPropertiesChanged(); } }
         public override string GetDisplayText(object value) => Items.FirstOrDefault(i => Equals(i.Value, value))?.Description ?? base.GetDisplayText(value);
         protected override Control CreateDefaultEditor() => new RadioGroup();
     }

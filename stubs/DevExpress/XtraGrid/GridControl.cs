@@ -142,6 +142,12 @@ namespace DevExpress.XtraGrid
             }
             finally { syncing--; }
         }
+        /// <summary>Replaces the view's columns by one column for each member of the rows.</summary>
+        internal void PopulateColumns(ColumnView view)
+        {
+            view.Columns.Clear();
+            if (dataSource != null) AddColumnsForMembers(view);
+        }
         void AddColumnsForMembers(ColumnView view)
         {
             var first = view.GetRow(0);

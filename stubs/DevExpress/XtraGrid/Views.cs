@@ -74,6 +74,8 @@ namespace DevExpress.XtraGrid.Views.Base
         public event CustomColumnDataEventHandler CustomUnboundColumnData;
 
         public IEnumerable<GridColumn> VisibleColumns => Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ToList();
+        /// <summary>One column for each member of the data source's rows, in place of the columns there were.</summary>
+        public void PopulateColumns() => GridControl?.PopulateColumns(this);
 
         /// <summary>Reads the rows of the data source again, then filters and sorts them.</summary>
         internal void LoadRows(object dataSource)

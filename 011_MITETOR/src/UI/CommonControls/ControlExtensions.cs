@@ -16,6 +16,7 @@ using DevExpress.XtraSplashScreen;
 using MITETOR.MarketingTool;
 using K3Daten;
 
+using Action = System.Action;
 using DayOfWeek = System.DayOfWeek;
 using WeekDays = DevExpress.XtraScheduler.WeekDays;
 

@@ -62,7 +62,7 @@ public interface IParticipantBookingRelation
     /// allowCompoundKinds lets a combined kind such as TeilnehmerAndBesteller count as a match for
     /// one of its parts.
     /// </summary>
-    bool HasParticipantOfKind(TeilnehmerArt participantKind, bool allowCompoundKinds);
+    bool HasParticipantOfKind(TeilnehmerArt participantKind, bool allowCompoundKinds = false);
 
     bool HasParticipant();
 

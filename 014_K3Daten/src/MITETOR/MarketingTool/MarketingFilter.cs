@@ -354,11 +354,19 @@ namespace MITETOR.MarketingTool {
         /// </summary>
         public enum FilterOutputType {
             [LocalizedEnumDescription("Excel Output")]
-            ExcelOutput = 0,
+            Excel = 0,
             [LocalizedEnumDescription("Dashboard Output")]
-            DashboardOutput = 1,
+            Dashboard = 1,
             [LocalizedEnumDescription("K3 Filter Usage")]
-            K3FilterUsage = 2
+            Mitglied = 2,
+            [LocalizedEnumDescription("Lehrgang Management")]
+            LehrgangManagement = 3,
+            [LocalizedEnumDescription("Member Free Field")]
+            MemberFreeField = 4,
+            [LocalizedEnumDescription("Adressen Result")]
+            Adressen_Result = 5,
+            [LocalizedEnumDescription("Teilnehmer Result")]
+            Teilnehmer_Result = 6
         }
 
         public void Dispose() {
