@@ -145,8 +145,10 @@ namespace DevExpress.XtraGrid
         /// <summary>Replaces the view's columns by one column for each member of the rows.</summary>
         internal void PopulateColumns(ColumnView view)
         {
+            view.BeginUpdate();
             view.Columns.Clear();
             if (dataSource != null) AddColumnsForMembers(view);
+            view.EndUpdate();
         }
         void AddColumnsForMembers(ColumnView view)
         {

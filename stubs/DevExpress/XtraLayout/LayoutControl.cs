@@ -233,7 +233,8 @@ namespace DevExpress.XtraLayout
         {
             if (group.IsHidden) { group.Hide(); return; }
             var client = rect;
-            if (!isRoot && group.ShowsBox)
+            // The root shows as a box only where it has header buttons to show (its title bar).
+            if (group.ShowsBox && (!isRoot || group.CustomHeaderButtons.Count > 0))
             {
                 if (group.box == null) group.box = new GroupBox();
                 var box = group.box;
