@@ -16,7 +16,7 @@ namespace K3.Tests.Marketing
     /// <summary>
     /// Data made for the marketing tests: two courses, Yoga and Pilates, and three persons booked in them
     /// (each with a main address and an e-mail address): Anna in Yoga from 10 to 20 March, Ben in Yoga in
-    /// June, Clara in Pilates from 12 to 19 March of the same year.
+    /// June, Clara (also a course leader) in Pilates from 12 to 19 March of the same year.
     /// </summary>
     internal sealed class MarketingData
     {
@@ -39,7 +39,9 @@ namespace K3.Tests.Marketing
                 var pilatesCourse = new tblKursTimelineMainEntry(uow) { KursIDReftblKursPool = pilates, Kursnummer = "P-1", DisplayedKursName = "Pilates" };
                 Book(uow, Person(uow, "Anna", "Albers", "10115", "Berlin", "Ahornweg", "1"), yogaCourse, tarif, new DateTime(Year, 3, 10), new DateTime(Year, 3, 20));
                 Book(uow, Person(uow, "Ben", "Brandt", "20095", "Hamburg", "Birkenallee", "2"), yogaCourse, tarif, new DateTime(Year, 6, 2), new DateTime(Year, 6, 30));
-                Book(uow, Person(uow, "Clara", "Conrad", "80331", "München", "Cedernstraße", "3"), pilatesCourse, tarif, new DateTime(Year, 3, 12), new DateTime(Year, 3, 19));
+                tblTeilnehmer clara = Person(uow, "Clara", "Conrad", "80331", "München", "Cedernstraße", "3");
+                clara.CourseLeader = true;
+                Book(uow, clara, pilatesCourse, tarif, new DateTime(Year, 3, 12), new DateTime(Year, 3, 19));
                 uow.CommitChanges();
                 data.YogaKey = yoga.repGuid;
                 data.PilatesKey = pilates.repGuid;

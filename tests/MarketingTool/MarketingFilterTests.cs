@@ -101,6 +101,24 @@ namespace K3.Tests.Marketing
         }
 
         [Fact]
+        public void RoleTickedAmongThePersonsNarrowsTheRun()
+        {
+            using (var db = new ScratchDatabase())
+            {
+                MarketingData data = Make(db);
+                using (MarketingTool window = StartedWindow())
+                {
+                    FilterDetailDefinition filter = NewFilter(window, "Kursleiter im März", new[] { data.YogaKey, data.PilatesKey }, PeriodFrom, PeriodTo);
+                    var roles = Find<CheckedListBoxControl>(filter, "checkedListBoxControlRoles");
+                    roles.SetItemChecked(Enumerable.Range(0, roles.ItemCount).Single(i => roles.GetItemValue(i).ToString() == "CourseLeader"), true);
+                    PressHeaderButton(filter, "Ausführen");
+                    using (var results = Field<MarketingResultsPreselectionForm>(filter, "_resultForm"))
+                        Assert.Equal(new[] { "Conrad" }, results.DataSource.Select(r => r.GetParticipant().Nachname));
+                }
+            }
+        }
+
+        [Fact]
         public void RunWithoutMatchesWarnsAndExportsNothing()
         {
             using (var db = new ScratchDatabase())
