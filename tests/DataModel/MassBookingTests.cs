@@ -87,8 +87,10 @@ namespace K3.Tests.DataModel
             return new SelectedMassBookings { CourseGuidID = course.GuidKursID, PersonRepGuid = teil.repGuid, Selected = true };
         }
 
-        [Fact]
-        public void TwoPersonsAreBookedIntoACourseWithATariffAndGetTheirPaymentDates()
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void TwoPersonsAreBookedIntoACourseWithATariffAndGetTheirPaymentDates(bool invoiceProcessingLater)
         {
             using (var db = new ScratchDatabase())
             {
@@ -104,7 +106,7 @@ namespace K3.Tests.DataModel
                 tblTeilnehmer mia = CreatePerson(ses, "Mia", "Roth");
                 tblTeilnehmer tom = CreatePerson(ses, "Tom", "Roth");
 
-                MassBookingClass.ProcessBookingClass(new List<SelectedMassBookings> { Selection(mia, course), Selection(tom, course) }, "Test", true, ses, rechnung);
+                MassBookingClass.ProcessBookingClass(new List<SelectedMassBookings> { Selection(mia, course), Selection(tom, course) }, "Test", invoiceProcessingLater, ses, rechnung);
 
                 using (var uow = db.NewUnitOfWork())
                 {

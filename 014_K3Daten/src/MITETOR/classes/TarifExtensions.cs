@@ -16,12 +16,23 @@ namespace MITETOR.classes
         /// Creates the payment dates (tblCashTermine) of a booked contract under the given cash
         /// number, with the amounts that BookingMethods holds for this booking
         /// (SetAllDataForPriceCalculations), which include the selected price (baseAmountBrutto);
-        /// the work is that of the mass booking. Returns the first payment date.
+        /// the work is that of the mass booking. The caller asks for the dates explicitly, also for a
+        /// booking flagged for later invoicing, so that flag does not hold them back here. Returns
+        /// the first payment date.
         /// </summary>
         public static tblCashTermine ZahlungsstromBuchen(this tblTarifeTeilnehmer tarif, DataTable Teminliste, tblKursTimelineMainEntry main, paymentItem zahlart, decimal baseAmountBrutto, int cashNumber)
         {
             BookingMethods.MehrfachbuchungCashNummer = cashNumber;
-            return MassBookingClass.ZahlungsstromBuchen(tarif, Teminliste, main, zahlart, null);
+            bool spaetereRechnungslegung = BookingMethods.BuchungMitSpätererRechnungslegung;
+            BookingMethods.BuchungMitSpätererRechnungslegung = false;
+            try
+            {
+                return MassBookingClass.ZahlungsstromBuchen(tarif, Teminliste, main, zahlart, null);
+            }
+            finally
+            {
+                BookingMethods.BuchungMitSpätererRechnungslegung = spaetereRechnungslegung;
+            }
         }
 
         /// <summary>
