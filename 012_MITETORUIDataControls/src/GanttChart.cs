@@ -80,7 +80,7 @@ namespace MITETOR.UI.DataControls
 
         private void ganttControl1_TaskMoved(object sender, TaskMovedEventArgs e)
         {
-            projectsTask.TaskDefiendStartDate = e.OriginalTaskStart ?? DateTime.MinValue;
+            projectsTask.TaskDefiendStartDate = e.ProcessedTask.StartDate;
             projectsTask.Duration = GanttNodeHelper.Duration;
             // The finish is the start plus the duration in minutes. For example, a start of 08:00
             // with 90 minutes gives a finish of 09:30.

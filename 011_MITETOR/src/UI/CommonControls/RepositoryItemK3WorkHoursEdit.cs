@@ -4,19 +4,17 @@ using DevExpress.XtraEditors.Repository;
 namespace MITETOR.UI.CommonControls
 {
     /// <summary>
-    /// The settings of K3WorkHoursEdit, registered under its editor name so that a grid column using this item
-    /// edits its cells with a K3WorkHoursEdit.
+    /// The settings of K3WorkHoursEdit, registered under its editor name so that the editor and the
+    /// grid columns that use it (ColumnEdit) work with this item.
     /// </summary>
     public class RepositoryItemK3WorkHoursEdit : RepositoryItemTextEdit
     {
-        static RepositoryItemK3WorkHoursEdit()
-        {
-            RegisterWorkHoursEdit();
-        }
-
         public const string WorkHoursEditName = "K3WorkHoursEdit";
 
-        public override string EditorTypeName => WorkHoursEditName;
+        public override string EditorTypeName
+        {
+            get { return WorkHoursEditName; }
+        }
 
         public static void RegisterWorkHoursEdit()
         {
