@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.Linq;
+using DevExpress.Xpo;
 using K3Daten;
 
 namespace k3Projects
@@ -16,5 +19,18 @@ namespace k3Projects
         public static bool CalenderModuleIsLoaded;
 
         public static Projects SelectedProjectFromParticipantsForm;
+
+        /// <summary>
+        /// The customer that new projects are made for.
+        /// </summary>
+        public static tblTeilnehmer SelectedTeilnehmerForProjectCreation;
+
+        /// <summary>
+        /// The hourly rates per work type (ProjectsSalaryItems), read through the session of the project screens.
+        /// </summary>
+        public static List<ProjectsSalaryItems> SaleryItems
+        {
+            get { return new XPQuery<ProjectsSalaryItems>(AuthProvider.UsedSession).ToList(); }
+        }
     }
 }
