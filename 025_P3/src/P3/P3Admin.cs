@@ -3,11 +3,10 @@
 using System;
 using DevExpress.XtraEditors;
 using MITETOR.classes;
-using K3.Modules;
-using K3.Word;
+using MITETOR.Word;
 using K3Daten;
 using K3Daten.Data;
-using KursOrganizer.UserProperties;
+using static KursOrganizer.UserProperties;
 using k3Projects;
 #endregion
 namespace P3
