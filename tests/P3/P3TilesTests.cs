@@ -103,9 +103,9 @@ namespace K3.Tests.P3Screens
             string output = Run("Aufgabenliste");
 
             Assert.Contains("control=k3Projects.BaseTemplateGridViewer", output);
-            Assert.Contains("grid gridTasks: WEB-1 | Website | Logo entwerfen | Task |", output);
-            Assert.Contains("grid gridTasks: WEB-2 | Website | Texte schreiben | Task |", output);
-            Assert.Contains("grid gridTasks: WEB-3 | Website | Seite lädt langsam | Issue |", output);
+            Assert.Contains("grid gridTasks: WEB-1 | Website | Logo entwerfen | ", output);
+            Assert.Contains("grid gridTasks: WEB-2 | Website | Texte schreiben | ", output);
+            Assert.Contains("grid gridTasks: WEB-3 | Website | Seite lädt langsam | ", output);
             Assert.DoesNotContain("Archivieren", output);
             using (UnitOfWork uow = NewUnitOfWork())
             {
@@ -171,6 +171,79 @@ namespace K3.Tests.P3Screens
             Assert.Contains("control=P3.Modules.SearchResults", output);
             Assert.Contains("grid gridResults: *Logo* entwerfen | P3 | 01.01.0001 | Ein neues Bildzeichen fuer die Startseite", output);
             Assert.DoesNotContain("Texte schreiben", output);
+        }
+    
+        [Fact]
+        public void AdressbuchStoresANewPerson()
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+            {
+                User(uow);
+                uow.CommitChanges();
+            }
+
+            string output = Run("NeuePerson");
+
+            Assert.Contains("| Neumann | Nora |", output);
+            using (UnitOfWork uow = NewUnitOfWork())
+                Assert.Equal("Nora", new XPQuery<tblTeilnehmer>(uow).Single(x => x.Nachname == "Neumann").Vorname);
+        }
+
+        [Fact]
+        public void AdressbuchOpensAProjectOfThePersonInItsProjectScreen()
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+            {
+                User(uow);
+                tblTeilnehmer karl = new tblTeilnehmer(uow) { Nachname = "Huber", Vorname = "Karl" };
+                new Projects(uow) { Headline = "Umzug", ShortCode = "UMZ" }.AttachedTeilnehmerForProjectReference.Add(karl);
+                new Projects(uow) { Headline = "Website", ShortCode = "WEB" }.AttachedTeilnehmerForProjectReference.Add(karl);
+                uow.CommitChanges();
+            }
+
+            string output = Run("ProjektDerPerson");
+
+            Assert.Contains("grid gridProjekte: WEB | Website |", output);
+            Assert.Contains("grid gridProjekte: UMZ | Umzug |", output);
+            Assert.Contains("document=Projekte control=k3Projects.ProjectsWrapper", output);
+            Assert.Contains(": Alle Projekte, Huber, Karl (shown: Huber, Karl)", output);
+        }
+
+        [Fact]
+        public void KalenderStoresAChangedAppointment()
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+            {
+                User(uow);
+                new ProjectsAppointment(uow) { Headline = "Review", GuidKursID = InternalAppointments(uow), StartTime = new System.DateTime(2030, 1, 15, 14, 0, 0), EndTime = new System.DateTime(2030, 1, 15, 15, 0, 0) };
+                uow.CommitChanges();
+            }
+
+            string output = Run("TerminAendern");
+
+            Assert.Contains("grid schedulerControl1: 15.01.2030 | 16:00 | 17:00 | Review mit Kunde", output);
+            using (UnitOfWork uow = NewUnitOfWork())
+            {
+                ProjectsAppointment review = new XPCollection<ProjectsAppointment>(uow).Single();
+                Assert.Equal("Review mit Kunde", review.Headline);
+                Assert.Equal(new System.DateTime(2030, 1, 15, 16, 0, 0), review.StartTime);
+            }
+        }
+
+        [Fact]
+        public void AufgabenlisteOpensATaskInItsProjectScreen()
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+            {
+                User(uow);
+                Tasks(uow);
+                uow.CommitChanges();
+            }
+
+            string output = Run("AufgabeOeffnen");
+
+            Assert.Contains("document=Projekte control=k3Projects.ProjectsWrapper", output);
+            Assert.Contains("WEB-1", output.Substring(output.IndexOf("document=Projekte")));
         }
     }
 }

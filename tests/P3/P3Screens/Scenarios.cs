@@ -34,6 +34,7 @@ namespace K3.Tests.P3Screens
             Find<TextEdit>(appointmentForm, "txtHeadline").EditValue = headline;
             Find<DateEdit>(appointmentForm, "dateStart").EditValue = start;
             Find<DateEdit>(appointmentForm, "dateEnd").EditValue = end;
+            ScreenshotNow();
             Click(appointmentForm, "btnSpeichern");
         }
 
@@ -145,6 +146,7 @@ namespace K3.Tests.P3Screens
             WhenDialog(checker =>
             {
                 Dump(checker);
+                ScreenshotNow();
                 SetCell(checker, "gridAnfragen", "Person", "Huber, Karl", "erledigt", true);
                 Click(checker, "btnSpeichern");
             });
@@ -165,9 +167,7 @@ namespace K3.Tests.P3Screens
                 .Select(h => h.Control).OfType<SearchLookUpEdit>().First();
             choice.EditValue = ((System.Collections.IEnumerable)choice.Properties.DataSource).Cast<K3Daten.Projects>().First(p => p.Headline == "Website");
             Pump();
-            DevExpress.XtraBars.Docking2010.Views.WindowsUI.WindowsUIView view = (DevExpress.XtraBars.Docking2010.Views.WindowsUI.WindowsUIView)Get(form, "windowsUIView1");
-            Console.WriteLine("document=" + view.ActiveDocument?.Caption + " control=" + view.ActiveDocument?.Control?.GetType().FullName);
-            Dump(view.ActiveDocument.Control);
+            ShowProjectScreen();
         }
 
         /// <summary>The overdue-notes timer ticks once; the alerts it shows.</summary>
@@ -175,6 +175,7 @@ namespace K3.Tests.P3Screens
         {
             Call(form, "timerNotizen_Tick", null, EventArgs.Empty);
             Pump();
+            ScreenshotNow();
             foreach (Form alert in Application.OpenForms.Cast<Form>().Where(f => f.Owner == form && f.FormBorderStyle == FormBorderStyle.FixedToolWindow))
                 Console.WriteLine("alert: " + alert.Text + ": " + string.Join(" ", All(alert).OfType<Label>().Select(l => l.Text.Replace("\n", " / "))));
         }
@@ -207,6 +208,62 @@ namespace K3.Tests.P3Screens
             form.Close();
             Pump();
             Console.WriteLine("closed=" + form.IsDisposed);
+        }
+    
+        /// <summary>Double-clicks the grid's row whose column shows the text, as a user does.</summary>
+        private static void DoubleClickRow(Control screen, string gridName, string fieldName, string text)
+        {
+            FocusRow(screen, gridName, fieldName, text);
+            DataGridView grid = Find<DataGridView>(screen, gridName);
+            Call(grid, "OnCellDoubleClick", new DataGridViewCellEventArgs(0, ((ColumnView)((GridControl)grid).MainView).FocusedRowHandle));
+            Pump();
+        }
+
+        private static void ShowProjectScreen()
+        {
+            DevExpress.XtraBars.Docking2010.Views.WindowsUI.WindowsUIView view = (DevExpress.XtraBars.Docking2010.Views.WindowsUI.WindowsUIView)Get(form, "windowsUIView1");
+            Console.WriteLine("document=" + view.ActiveDocument?.Caption + " control=" + view.ActiveDocument?.Control?.GetType().FullName);
+            Dump(view.ActiveDocument.Control);
+        }
+
+        /// <summary>Aufgabenliste: "Logo entwerfen" double-clicked.</summary>
+        private static void AufgabeOeffnen()
+        {
+            DoubleClickRow(ClickTile("Aufgabenliste"), "gridTasks", "Headline", "Logo entwerfen");
+            ShowProjectScreen();
+        }
+
+        /// <summary>Adressbuch: a new person "Nora Neumann" entered and saved.</summary>
+        private static void NeuePerson()
+        {
+            Control screen = ClickTile("Adressbuch");
+            Click(screen, "btnNeu");
+            SetCell(screen, "gridTeilnehmer", "Nachname", "Neue Person", "Vorname", "Nora");
+            SetCell(screen, "gridTeilnehmer", "Vorname", "Nora", "Nachname", "Neumann");
+            Click(screen, "btnSpeichern");
+            Dump(screen);
+        }
+
+        /// <summary>Adressbuch: Karl Huber's project "Website" double-clicked.</summary>
+        private static void ProjektDerPerson()
+        {
+            Control screen = ClickTile("Adressbuch");
+            FocusRow(screen, "gridTeilnehmer", "Nachname", "Huber");
+            Pump();
+            Dump(screen);
+            DoubleClickRow(screen, "gridProjekte", "Headline", "Website");
+            ShowProjectScreen();
+        }
+
+        /// <summary>Kalender: "Review" double-clicked and moved to 16:00-17:00 on its day.</summary>
+        private static void TerminAendern()
+        {
+            Control screen = ClickTile("Kalender");
+            WhenDialog(appointment => SaveAppointment(appointment, "Review mit Kunde", new DateTime(2030, 1, 15, 16, 0, 0), new DateTime(2030, 1, 15, 17, 0, 0)));
+            DataGridView grid = Find<DataGridView>(screen, "schedulerControl1");
+            Call(grid, "OnCellDoubleClick", new DataGridViewCellEventArgs(0, grid.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells[3].Value) == "Review").Index));
+            Pump();
+            Dump(screen);
         }
     }
 }
