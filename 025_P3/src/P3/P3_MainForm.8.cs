@@ -44,8 +44,8 @@ namespace P3
                     AnruferSIPName = sip.LatestCallerName,
                     AnrufZeitpunkt = DateTime.Now,
                     AnruferBekannt = callers.Count > 0,
-                    AnruferIdentities = string.Join(";", callers.Select(t => t.TNID)),
                 };
+                anrufprotokoll.SerializeAnruferIdentities(callers.ToDictionary(t => t.TNID, t => t.DisplayName));
                 uow.CommitChanges();
 
                 tblAnrufProtokoll saved = XpoDefault.Session.GetObjectByKey<tblAnrufProtokoll>(anrufprotokoll.ProtokollID);
