@@ -37,6 +37,25 @@ namespace K3.Tests.P3Screens
         }
     
         [Fact]
+        public void TerminMakesAGeneralAppointmentOfTheInternalProject()
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+            {
+                User(uow);
+                InternalAppointments(uow);
+                new Projects(uow) { Headline = "Intern", ShortCode = "INT", ProjectID = new Guid(InternalCourses) };
+                new Projects(uow) { Headline = "Website", ShortCode = "WEB" };
+                uow.CommitChanges();
+            }
+
+            string output = Run("TerminAllgemein");
+
+            Assert.Contains("grid schedulerControl1: 01.06.2030 | 09:00 | 17:00 | Betriebsausflug", output);
+            using (UnitOfWork uow = NewUnitOfWork())
+                Assert.Equal("Intern", new XPCollection<ProjectsAppointment>(uow).Single().BaseProject.Headline);
+        }
+
+        [Fact]
         public void NotizenShowsTheUsersNotesAndStoresOneDone()
         {
             using (UnitOfWork uow = NewUnitOfWork())

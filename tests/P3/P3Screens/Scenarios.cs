@@ -255,6 +255,15 @@ namespace K3.Tests.P3Screens
             ShowProjectScreen();
         }
 
+        /// <summary>Termin: a general appointment, 2030-06-01 09:00-17:00.</summary>
+        private static void TerminAllgemein()
+        {
+            Answer(DialogResult.Yes);
+            WhenDialog(appointment => SaveAppointment(appointment, "Betriebsausflug", new DateTime(2030, 6, 1, 9, 0, 0), new DateTime(2030, 6, 1, 17, 0, 0)));
+            ClickTitleBar("Termin");
+            Dump(ClickTile("Kalender"));
+        }
+
         /// <summary>Kalender: "Review" double-clicked and moved to 16:00-17:00 on its day.</summary>
         private static void TerminAendern()
         {
