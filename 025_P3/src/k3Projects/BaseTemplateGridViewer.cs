@@ -11,7 +11,7 @@ using K3Daten;
 namespace k3Projects
 {
     /// <summary>
-    /// The "Aufgabenliste" tile of the main window: the tasks and issues of the open projects. "in Arbeit" and
+    /// The "Aufgabenliste" tile of the main window: the tasks and issues of the user's open projects. "in Arbeit" and
     /// "erledigt" are checked in the grid and stored with "Speichern"; a double-click opens the item in its
     /// project screen.
     /// </summary>
@@ -34,16 +34,17 @@ namespace k3Projects
             gridTasks.DataSource = Tasks(uow);
         }
 
-        /// <summary>The tasks and issues of the projects that are not closed, by project and number.</summary>
+        /// <summary>The tasks and issues of the user's projects that are not closed, by project and number.</summary>
         internal static System.Collections.Generic.List<ProjectBaseTemplate> Tasks(Session session)
         {
+            System.Collections.Generic.HashSet<Guid> allowed = new System.Collections.Generic.HashSet<Guid>(AuthProvider.AllowedProjects.Select(x => x.ProjectID));
             ProjectBaseTemplate.baseTemplateType[] taskTypes =
             {
                 ProjectBaseTemplate.baseTemplateType.task, ProjectBaseTemplate.baseTemplateType.Task,
                 ProjectBaseTemplate.baseTemplateType.issue, ProjectBaseTemplate.baseTemplateType.Issue,
             };
             return new XPQuery<ProjectBaseTemplate>(session).ToList()
-                .Where(x => taskTypes.Contains(x.Type) && x.BaseProject != null && !x.BaseProject.ClosedProject)
+                .Where(x => taskTypes.Contains(x.Type) && x.BaseProject != null && !x.BaseProject.ClosedProject && allowed.Contains(x.BaseProject.ProjectID))
                 .OrderBy(x => x.BaseProject.Headline).ThenBy(x => x.RunningNumber).ToList();
         }
 

@@ -9,7 +9,7 @@ using K3Daten;
 namespace k3Projects
 {
     /// <summary>
-    /// The "Kanban" tile of the main window: the tasks and issues of the open projects in one column per
+    /// The "Kanban" tile of the main window: the tasks and issues of the user's open projects in one column per
     /// KanbanStatus (the usual columns, then any other status the items carry; an item without status stands
     /// in the first). Dragging an item onto another column, or its menu "Verschieben nach", gives it that
     /// status and saves it; a double-click opens it in its project screen.

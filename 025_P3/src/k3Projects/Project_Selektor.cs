@@ -1,7 +1,6 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
-using DevExpress.Data.Filtering;
-using DevExpress.Xpo;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
@@ -11,7 +10,7 @@ using K3Daten;
 namespace k3Projects
 {
     /// <summary>
-    /// Dialog that picks one of the open projects (a double-click or "Auswählen"); SelectedProject is the pick.
+    /// Dialog that picks one of the user's open projects (a double-click or "Auswählen"); SelectedProject is the pick.
     /// </summary>
     public class Project_Selektor : XtraForm
     {
@@ -29,7 +28,7 @@ namespace k3Projects
         public Project_Selektor()
         {
             InitializeComponent();
-            gridProjekte.DataSource = new XPCollection<Projects>(AuthProvider.UsedSession, CriteriaOperator.Parse("[ClosedProject] = False"));
+            gridProjekte.DataSource = AuthProvider.AllowedProjects.Where(x => x.ClosedProject == false).ToList();
         }
 
         private void InitializeComponent()

@@ -12,7 +12,7 @@ using k3Projects;
 namespace P3.Modules
 {
     /// <summary>
-    /// The "Dashboard" tile of the main window: per open project its customer, its open and its done tasks
+    /// The "Dashboard" tile of the main window: per open project of the user its customer, its open and its done tasks
     /// and issues and the hours booked on it; a double-click opens the project in the project screen.
     /// </summary>
     public class P3DashboardWidgets : XtraUserControl
@@ -40,7 +40,8 @@ namespace P3.Modules
                 ProjectBaseTemplate.baseTemplateType.task, ProjectBaseTemplate.baseTemplateType.Task,
                 ProjectBaseTemplate.baseTemplateType.issue, ProjectBaseTemplate.baseTemplateType.Issue,
             };
-            gridDashboard.DataSource = new XPQuery<Projects>(uow).Where(x => x.ClosedProject == false).ToList().OrderBy(x => x.Headline)
+            System.Collections.Generic.HashSet<Guid> allowed = new System.Collections.Generic.HashSet<Guid>(AuthProvider.AllowedProjects.Select(x => x.ProjectID));
+            gridDashboard.DataSource = new XPQuery<Projects>(uow).Where(x => x.ClosedProject == false).ToList().Where(x => allowed.Contains(x.ProjectID)).OrderBy(x => x.Headline)
                 .Select(x => new ProjectFigures
                 {
                     Project = x,
