@@ -67,8 +67,6 @@ namespace DevExpress.Xpo
             }
         }
 
-        internal void ForgetSchema() { lock (SyncRoot) schemaDone.Clear(); }
-
         void LoadObjectTypes()
         {
             var data = ConnectionProvider.SelectData(new SelectStatement("XPObjectType", "OID", "TypeName"));

@@ -39,20 +39,18 @@ namespace EasyHttp.Http
             using (response)
             using (var reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
             {
-                return new HttpResponse(response.StatusCode, reader.ReadToEnd());
+                return new HttpResponse(reader.ReadToEnd());
             }
         }
     }
 
     public class HttpResponse
     {
-        public HttpResponse(HttpStatusCode statusCode, string rawText)
+        public HttpResponse(string rawText)
         {
-            StatusCode = statusCode;
             RawText = rawText;
         }
 
-        public HttpStatusCode StatusCode { get; }
         public string RawText { get; }
     }
 }

@@ -62,9 +62,6 @@ namespace MailBee.Mime
         public EmailAddressCollection Cc => Addresses(_message.Cc);
         public EmailAddressCollection Bcc => Addresses(_message.Bcc);
 
-        public string BodyPlainText => _message.TextBody;
-        public string BodyHtmlText => _message.HtmlBody;
-
         /// <summary>
         /// Writes the message as a MIME (.eml) file.
         /// </summary>

@@ -106,7 +106,6 @@ namespace DevExpress.Xpo.Metadata
         }
 
         public IEnumerable<XPMemberInfo> PersistentProperties => Members.Where(m => m.IsPersistent);
-        public IEnumerable<XPMemberInfo> CollectionProperties => Members.Where(m => m.IsAssociationList);
 
         public void AddMember(XPMemberInfo member) { lock (addedMembers) addedMembers.Add(member); }
 
@@ -130,7 +129,6 @@ namespace DevExpress.Xpo.Metadata
         }
 
         public XPMemberInfo OptimisticLockField => RootClass.OwnMembers.FirstOrDefault(m => m.Name == "OptimisticLockField");
-        public XPMemberInfo DeletedField => RootClass.OwnMembers.FirstOrDefault(m => m.Name == "GCRecord");
 
         /// <summary>True when the database generates the key (an integer key marked AutoGenerate, or Oid).</summary>
         public bool IsIdentityKey

@@ -32,8 +32,6 @@ namespace DevExpress.Xpo.Metadata
             }
         }
 
-        public XPClassInfo QueryClassInfo(Type classType) => classType == null ? null : GetClassInfo(classType);
-
         /// <summary>Registers the persistent classes of the assemblies and returns their tables.</summary>
         public DBTable[] GetDataStoreSchema(params Assembly[] assemblies)
         {

@@ -45,7 +45,6 @@ namespace DevExpress.Xpo.Metadata
         // ---- mapping --------------------------------------------------------------------------
         public bool IsPersistent => !nonPersistent && CanPersist && !HasAttribute(typeof(NonPersistentAttribute))
             && !HasAttribute(typeof(PersistentAliasAttribute)) && !IsAssociationList;
-        public bool IsAliased => HasAttribute(typeof(PersistentAliasAttribute));
         public bool IsDelayed => HasAttribute(typeof(DelayedAttribute));
         public bool IsKey => HasAttribute(typeof(KeyAttribute));
         public bool IsAutoGenerate => ((KeyAttribute)GetAttributeInfo(typeof(KeyAttribute)))?.AutoGenerate == true;
