@@ -10,15 +10,7 @@ namespace Itenso.TimePeriod
     {
         After,
         StartTouching,
-        StartInside,
-        InsideStartTouching,
-        EnclosingStartTouching,
-        Enclosing,
-        EnclosingEndTouching,
-        ExactMatch,
-        Inside,
-        InsideEndTouching,
-        EndInside,
+        Overlapping,
         EndTouching,
         Before
     }
@@ -73,8 +65,6 @@ namespace Itenso.TimePeriod
             }
         }
 
-        public TimeSpan Duration => _end - _start;
-
         /// <summary>
         /// The relation of test to this range (for example Before: test starts after this range ends).
         /// </summary>
@@ -88,30 +78,12 @@ namespace Itenso.TimePeriod
             if (test.Start > End)
                 return PeriodRelation.Before;
             if (test.Start == Start && test.End == End)
-                return PeriodRelation.ExactMatch;
+                return PeriodRelation.Overlapping;
             if (test.End == Start)
                 return PeriodRelation.StartTouching;
             if (test.Start == End)
                 return PeriodRelation.EndTouching;
-
-            if (Contains(this, test))
-            {
-                if (test.Start == Start)
-                    return PeriodRelation.EnclosingStartTouching;
-                return test.End == End ? PeriodRelation.EnclosingEndTouching : PeriodRelation.Enclosing;
-            }
-
-            bool testContainsStart = test.Start <= Start && Start <= test.End;
-            bool testContainsEnd = test.Start <= End && End <= test.End;
-            if (testContainsStart && testContainsEnd)
-            {
-                if (test.Start == Start)
-                    return PeriodRelation.InsideStartTouching;
-                return test.End == End ? PeriodRelation.InsideEndTouching : PeriodRelation.Inside;
-            }
-            if (testContainsStart)
-                return PeriodRelation.StartInside;
-            return PeriodRelation.EndInside;
+            return PeriodRelation.Overlapping;
         }
 
         /// <summary>
@@ -119,14 +91,7 @@ namespace Itenso.TimePeriod
         /// </summary>
         public bool OverlapsWith(TimeRange test)
         {
-            PeriodRelation relation = GetRelation(test);
-            return relation != PeriodRelation.After && relation != PeriodRelation.StartTouching
-                && relation != PeriodRelation.EndTouching && relation != PeriodRelation.Before;
-        }
-
-        private static bool Contains(TimeRange outer, TimeRange inner)
-        {
-            return inner.Start >= outer.Start && inner.End <= outer.End;
+            return GetRelation(test) == PeriodRelation.Overlapping;
         }
 
         private void CheckModification()
