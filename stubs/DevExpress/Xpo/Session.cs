@@ -15,8 +15,8 @@ using DevExpress.Xpo.Metadata;
 namespace DevExpress.Xpo
 {
     public enum LockingOption { None, Optimistic }
-    public enum IdentityMapBehavior { Default, Weak, Strong }
-    public enum OptimisticLockingReadBehavior { Default, Ignore, ReloadObject, ThrowException, Mixed }
+    public enum IdentityMapBehavior { Default, Strong }
+    public enum OptimisticLockingReadBehavior { Default, Ignore, ReloadObject, Mixed }
 
     /// <summary>
     /// Objects of one session: one object per key (identity map). Queries read whole tables (or rows by

@@ -7,12 +7,12 @@ using DevExpress.Utils;
 
 namespace DevExpress.XtraEditors.Controls
 {
-    public enum ButtonPredefines { Glyph, Ellipsis, Combo, Close, Delete, Plus, Minus, Search, Clear, OK, Undo, Redo, Left, Right, Up, Down }
-    public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
-    public enum CheckBoxStyle { Default, CheckBox, Radio, SvgCheckBox1, SvgToggle1, SvgStar1, SvgHeart1 }
-    public enum BorderStyles { Default, NoBorder, Simple, Flat, HotFlat, UltraFlat, Style3D, Office2003 }
-    public enum ResizeMode { Default, NoResize, LiveResize, FrameResize }
-    public enum SearchMode { OnlyInPopup, AutoComplete, AutoFilter, AutoSearch }
+    public enum ButtonPredefines { Glyph, Combo, Close, Delete, Plus, Minus, Search, Clear, OK, Left, Right, Up, Down }
+    public enum TextEditStyles { Standard, DisableTextEditor }
+    public enum CheckBoxStyle { Default, CheckBox, Radio, SvgToggle1 }
+    public enum BorderStyles { Default, NoBorder, Flat, UltraFlat, Style3D, Office2003 }
+    public enum ResizeMode { Default, FrameResize }
+    public enum SearchMode { AutoComplete }
 
     /// <summary>A button shown at the right of a button editor.</summary>
     public class EditorButton

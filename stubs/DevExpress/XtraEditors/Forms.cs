@@ -7,15 +7,15 @@ using DevExpress.Utils;
 
 namespace DevExpress.XtraEditors
 {
-    public enum AnimationMode { Default, EnableAll, DisableAll, UserPreferred }
+    public enum AnimationMode { Default, EnableAll, UserPreferred }
     public enum PopupAnimation { Default, System, None, Fade, Slide }
     public enum ScrollUIMode { Default, Desktop, Touch, Fluent }
-    [Flags] public enum SettingsCompatibilityMode { Default = 0, Grid = 1, TreeList = 2, Latest = 4 }
+    [Flags] public enum SettingsCompatibilityMode { Default = 0, Grid = 1, TreeList = 2 }
     public enum FormBorderEffect { Default, None, Shadow, Glow }
-    public enum ImageAlignToText { None, LeftCenter, RightCenter, TopCenter, BottomCenter }
+    public enum ImageAlignToText { None, LeftCenter, RightCenter }
     public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
     public enum LabelLineOrientation { Default, Horizontal, Vertical }
-    public enum PopupWidthMode { Default, ContentWidth, UseEditorWidth }
+    public enum PopupWidthMode { Default, ContentWidth }
     public enum FindPanelBehavior { Default, Filter, Search }
     public enum ColumnFilterPopupMode { Default, Classic, Excel }
 

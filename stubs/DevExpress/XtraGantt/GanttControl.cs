@@ -17,7 +17,7 @@ using DevExpress.XtraTreeList.Nodes;
 namespace DevExpress.XtraGantt
 {
     public enum DependencyType { FinishToStart, StartToStart, FinishToFinish, StartToFinish }
-    public enum GanttZoomMode { Default, FitToZoomChart, KeepTimescaleUnit }
+    public enum GanttZoomMode { Default, FitToZoomChart }
     public enum GanttControlTaskType { Task, Milestone, SummaryTask }
     public enum TaskValidationResult { Valid, Invalid }
 
@@ -474,7 +474,7 @@ namespace DevExpress.XtraGantt
 
 namespace DevExpress.XtraGantt.Options
 {
-    public enum TaskDateChangeMode { Default, Drag, DragAndResize }
+    public enum TaskDateChangeMode { Default, Drag }
 }
 
 namespace DevExpress.XtraGantt.Ribbon

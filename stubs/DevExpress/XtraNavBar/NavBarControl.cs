@@ -6,7 +6,7 @@ using DevExpress.Utils;
 
 namespace DevExpress.XtraNavBar
 {
-    public enum NavBarGroupStyle { Default, LargeIconsText, SmallIconsText, LargeIconsList, SmallIconsList, ControlContainer }
+    public enum NavBarGroupStyle { Default, ControlContainer }
 
     public class NavBarItem : Component
     {

@@ -8,10 +8,10 @@ using DevExpress.XtraGrid.Views.Base;
 
 namespace DevExpress.Utils.Filtering
 {
-    public enum BooleanUIEditorType { Default, NotSpecified, Check, Toggle, DropDown, List }
-    public enum DateTimeRangeUIEditorType { Default, NotSpecified, Range, Calendar, Picker }
-    public enum LookupUIEditorType { Default, NotSpecified, List, DropDown, TokenBox }
-    public enum RangeUIEditorType { Default, NotSpecified, Range, Spin, Text }
+    public enum BooleanUIEditorType { Default, NotSpecified, Check, DropDown, List }
+    public enum DateTimeRangeUIEditorType { Default, NotSpecified, Range, Calendar }
+    public enum LookupUIEditorType { Default, NotSpecified, List, DropDown }
+    public enum RangeUIEditorType { Default, NotSpecified, Range, Text }
 
     /// <summary>Filter values bound to filter editors (Binding("EditValue", context, "FieldName")): each value set filters the client
     /// view to the rows whose text in that column contains it.</summary>

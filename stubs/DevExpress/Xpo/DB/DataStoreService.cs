@@ -68,7 +68,7 @@ namespace DevExpress.Xpo.DB
     {
     }
 
-    public enum DataCacheConfigurationCaching { All, InList, NotInList }
+    public enum DataCacheConfigurationCaching { All }
 
     public class DataCacheConfiguration
     {

@@ -9,7 +9,7 @@ using DevExpress.XtraBars.Docking2010.Views;
 
 namespace DevExpress.XtraBars.Docking
 {
-    public enum DockVisibility { Visible, Hidden, AutoHide }
+    public enum DockVisibility { Visible, Hidden }
     public enum DockingStyle { Float, Top, Bottom, Left, Right, Fill }
 
     public class DockManager : Component, ISupportInitialize

@@ -13,7 +13,7 @@ using DevExpress.XtraEditors;
 namespace DevExpress.XtraBars.Navigation
 {
     public enum ElementStyle { Default, Group, Item }
-    public enum AccordionControlDisplayMode { Default, Overlay, Inline, Minimal }
+    public enum AccordionControlDisplayMode { Default, Inline }
     public enum AccordionControlViewType { Standard, HamburgerMenu }
     public enum ScrollBarMode { Default, Auto, Touch, Hidden, Fluent }
     public enum HeaderElementType { Image, Text, HeaderControl, ContextButtons }

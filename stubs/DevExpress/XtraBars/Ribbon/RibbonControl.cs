@@ -10,9 +10,9 @@ using DevExpress.XtraEditors;
 
 namespace DevExpress.XtraBars.Ribbon
 {
-    public enum RibbonControlColorScheme { Default, Yellow, Blue, Green, Orange, DarkBlue, Teal, Red, Purple, Magenta }
-    public enum RibbonControlStyle { Default, Office2007, Office2010, Office2013, Office2019, OfficeUniversal }
-    public enum ShowPageHeadersMode { Default, Show, ShowOnMultiplePages, Hide }
+    public enum RibbonControlColorScheme { Default, Orange, DarkBlue, Red, Magenta }
+    public enum RibbonControlStyle { Default, Office2019 }
+    public enum ShowPageHeadersMode { Default, Show, Hide }
 
     public class RibbonPageGroup : Component
     {

@@ -4,7 +4,7 @@ using System.ComponentModel;
 
 namespace DevExpress.XtraBars.ToastNotifications
 {
-    public enum ToastNotificationTemplate { Text01, Text02, Text03, Text04, ImageAndText01, ImageAndText02, ImageAndText03, ImageAndText04, Generic }
+    public enum ToastNotificationTemplate { Text04, Generic }
 
     public interface IToastNotificationProperties
     {
