@@ -1,5 +1,4 @@
-// Stand-in for the update server of 028 Update: serves version.txt, <customer path>/version.txt, deploy.zip,
-// deploySprache.zip and ReleaseInfos.html from a folder over HTTP on 127.0.0.1.
+// Stand-in for the update server of 028 Update: serves version.txt, <customer path>/version.txt, deploy.zip, deploySprache.zip and ReleaseInfos.html from a folder over HTTP on 127.0.0.1.
 using System;
 using System.IO;
 using System.Net;
