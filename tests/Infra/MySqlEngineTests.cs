@@ -3,9 +3,8 @@ using System.Data;
 using Datenbank.MySQL;
 using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
+using K3.Tests.DataModel;
 using K3Daten;
-using MySql.Data.MySqlClient;
-using XmlFiles;
 using Xunit;
 
 namespace K3.Tests.Infra
@@ -14,34 +13,13 @@ namespace K3.Tests.Infra
     /// The MySQL engine on the MariaDB of the shipped profile, on a database of the test's own, built
     /// the way the programs build it (6-argument constructor from the profile's values).
     /// </summary>
+    [Collection("DataModel")]
     public class MySqlEngineTests : IDisposable
     {
-        readonly SettingsFile settings = new SettingsFileReader().GetSettingsFile(new PersistentSettingFileReader().GetProfileName());
-        readonly string database = "k3test_" + Guid.NewGuid().ToString("N");
-        readonly CMySQL dbConnect;
+        readonly ScratchDatabase database = new ScratchDatabase();
+        CMySQL dbConnect => database.Connection;
 
-        public MySqlEngineTests()
-        {
-            Execute("CREATE DATABASE `" + database + "`");
-            dbConnect = new CMySQL(settings.GetServerName(), database, settings.GetDbUser(), settings.GetDbPassword(),
-                                   settings.GetMediaDatabase(), settings.GetDbPort());
-        }
-
-        public void Dispose()
-        {
-            Execute("DROP DATABASE IF EXISTS `" + database + "`");
-        }
-
-        void Execute(string sql)
-        {
-            var b = new MySqlConnectionStringBuilder { Server = settings.GetServerName(), Port = uint.Parse(settings.GetDbPort()),
-                                                       UserID = settings.GetDbUser(), Password = settings.GetDbPassword() };
-            using (var c = new MySqlConnection(b.ConnectionString))
-            {
-                c.Open();
-                using (var cmd = new MySqlCommand(sql, c)) cmd.ExecuteNonQuery();
-            }
-        }
+        public void Dispose() => database.Dispose();
 
         void SaveLexicon(string docName, string text)
         {

@@ -13,8 +13,7 @@ using DevExpress.Xpo.DB;
 using DevExpress.Xpo.DB.Helpers;
 using K3Daten;
 using k3WcfTerminal;
-using MySql.Data.MySqlClient;
-using XmlFiles;
+using K3.Tests.DataModel;
 using Xunit;
 
 namespace K3.Tests.Wcf
@@ -23,19 +22,17 @@ namespace K3.Tests.Wcf
     /// k3WcfTerminal's service hosted on 127.0.0.1 (019's host) over a database of the test's own on the MariaDB of
     /// the shipped profile; the programs reach it through the "WCF" database type.
     /// </summary>
+    [Collection("DataModel")]
     public class WcfServiceTests : IDisposable
     {
-        readonly SettingsFile settings = new SettingsFileReader().GetSettingsFile(new PersistentSettingFileReader().GetProfileName());
-        readonly string database = "k3wcf_" + Guid.NewGuid().ToString("N");
+        readonly ScratchDatabase database = new ScratchDatabase();
         readonly CMySQL dbConnect;
         readonly ServiceHost host;
         readonly string address;
 
         public WcfServiceTests()
         {
-            Execute("CREATE DATABASE `" + database + "`");
-            dbConnect = new CMySQL(settings.GetServerName(), database, settings.GetDbUser(), settings.GetDbPassword(),
-                                   settings.GetMediaDatabase(), settings.GetDbPort());
+            dbConnect = database.Connection;
             // The service's data store as its static constructor builds it from the profile, here over the test's database.
             k3wcfService.DataStore = new DataCacheRoot(XpoDefault.GetConnectionProvider(dbConnect.XPOConnectionString, AutoCreateOption.DatabaseAndSchema));
             var listener = new TcpListener(IPAddress.Loopback, 0);
@@ -48,18 +45,7 @@ namespace K3.Tests.Wcf
         public void Dispose()
         {
             host.Close();
-            Execute("DROP DATABASE IF EXISTS `" + database + "`");
-        }
-
-        void Execute(string sql)
-        {
-            var b = new MySqlConnectionStringBuilder { Server = settings.GetServerName(), Port = uint.Parse(settings.GetDbPort()),
-                                                       UserID = settings.GetDbUser(), Password = settings.GetDbPassword() };
-            using (var c = new MySqlConnection(b.ConnectionString))
-            {
-                c.Open();
-                using (var cmd = new MySqlCommand(sql, c)) cmd.ExecuteNonQuery();
-            }
+            database.Dispose();
         }
 
         [Fact]
