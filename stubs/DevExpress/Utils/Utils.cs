@@ -10,13 +10,13 @@ using System.Linq;
 namespace DevExpress.Utils
 {
     public enum DefaultBoolean { True, False, Default }
-    public enum FormatType { None, Numeric, DateTime, Custom }
+    public enum FormatType { None, DateTime, Custom }
     public enum HorzAlignment { Default, Near, Center, Far }
     public enum VertAlignment { Default, Top, Center, Bottom }
     public enum WordWrap { Default, Wrap, NoWrap }
     public enum Locations { Default, Left, Top, Right, Bottom }
-    public enum GroupElementLocation { Default, BeforeText, AfterText }
-    public enum GroupStyle { Default, Light, Title, Card, Inherited }
+    public enum GroupElementLocation { Default, AfterText }
+    public enum GroupStyle { Default, Light, Title, Card }
 
     /// <summary>An entry of a <see cref="SuperToolTip"/>.</summary>
     public abstract class BaseToolTipItem
@@ -62,7 +62,6 @@ namespace DevExpress.Utils
     public class TextOptions
     {
         public WordWrap WordWrap { get; set; }
-        public HorzAlignment HAlignment { get; set; }
         public VertAlignment VAlignment { get; set; }
     }
     /// <summary>Style values of a control or a part of it; they only keep what is set.</summary>

@@ -16,7 +16,7 @@ namespace DevExpress.XtraBars
     public enum BarItemVisibility { Always, Never, OnlyInCustomizing, OnlyInRuntime }
     public enum BarItemLinkAlignment { Default, Left, Right }
     public enum BarItemPaintStyle { Standard, Caption, CaptionGlyph, CaptionInMenu }
-    public enum AnimationType { Default, System, None, Unfold, Slide, Fade, Random }
+    public enum AnimationType { Default, System, None, Slide, Fade, Random }
 
     public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
 

@@ -244,8 +244,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 {
     using DevExpress.XtraGrid.Views.Base;
 
-    public enum DrawFocusRectStyle { None, CellFocus, RowFocus, RowFullFocus }
-    public enum GridMultiSelectMode { RowSelect, CellSelect, CheckBoxRowSelect }
+    public enum DrawFocusRectStyle { None, RowFocus }
+    public enum GridMultiSelectMode { CheckBoxRowSelect }
 
     public class GridOptionsBehavior
     {

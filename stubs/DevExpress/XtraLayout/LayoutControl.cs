@@ -30,7 +30,7 @@ namespace DevExpress.XtraLayout.Utils
 namespace DevExpress.XtraLayout
 {
     public enum SizeConstraintsType { Default, SupportHorzAlignment, Custom }
-    public enum TextAlignModeItem { UseParentOptions, AutoSize, CustomSize, AutoSizeInGroup }
+    public enum TextAlignModeItem { AutoSize, CustomSize }
 
     /// <summary>An element of a layout: its place (Location, Size) is in its group's coordinates as the designer set it.</summary>
     public class BaseLayoutItem : Component, ISupportInitialize

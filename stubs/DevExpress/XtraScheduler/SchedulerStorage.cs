@@ -16,7 +16,7 @@ namespace DevExpress.XtraScheduler
 
     public enum FieldValueType { Object, Integer, String, DateTime, Boolean, Decimal }
 
-    public enum ColorSavingType { OleColor, ArgbColor, SystemColor, Color }
+    public enum ColorSavingType { ArgbColor, Color }
 
     public class TimeInterval
     {

@@ -20,13 +20,13 @@ using DevExpress.XtraTreeList.Nodes;
 
 namespace DevExpress.XtraTreeList
 {
-    public enum FilterMode { Default, Standard, Extended, Smart, ParentBranch, EntireBranch, Matches }
-    public enum FindMode { Default, Always, FindClick }
-    public enum LineStyle { None, Percent50, Solid, Dark, Light, Wide, Large }
+    public enum FilterMode { Default, Standard, Extended, Matches }
+    public enum FindMode { Default, Always }
+    public enum LineStyle { None, Solid, Dark, Light }
     public enum NodeCheckBoxStyle { Default, Check, Radio, None }
     public enum SummaryItemType { Sum, Min, Max, Count, Average, Custom, None }
-    public enum TreeListEditingMode { Default, Inplace, EditForm }
-    public enum TreeListEditorShowMode { Default, MouseDown, MouseUp, Click, MouseDownFocused, DoubleClick }
+    public enum TreeListEditingMode { Default, EditForm }
+    public enum TreeListEditorShowMode { Default, MouseDown, MouseUp, Click, DoubleClick }
     public enum TreeListViewStyle { Default, TreeList, TreeView }
     public enum HitInfoType { None, Empty, Cell, Column, Button, RowIndicator }
 

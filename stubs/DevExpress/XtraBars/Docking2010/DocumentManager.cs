@@ -11,7 +11,7 @@ using DevExpress.XtraEditors.ButtonPanel;
 
 namespace DevExpress.XtraBars.Docking2010
 {
-    public enum ButtonStyle { PushButton, CheckButton }
+    public enum ButtonStyle { PushButton }
 
     public delegate void BaseButtonEventHandler(object sender, BaseButtonEventArgs e);
     public delegate void ButtonEventHandler(object sender, ButtonEventArgs e);
