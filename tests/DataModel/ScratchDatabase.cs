@@ -1,4 +1,9 @@
 using System;
+using System.IO;
+using System.Security.Cryptography;
+using System.Security.Cryptography.Xml;
+using System.Text;
+using System.Xml;
 using Datenbank.MySQL;
 using DevExpress.Xpo;
 using K3Daten;
@@ -35,6 +40,39 @@ namespace K3.Tests.DataModel
         }
 
         public UnitOfWork NewUnitOfWork() => Connection.GetNewUnitOfWork();
+
+        /// <summary>
+        /// A program's settings for this database: &lt;xmlFolder&gt;/sttg.xml naming the profile and
+        /// &lt;profile&gt;.sttg.xml with the shipped profile's server and this database, its server and proxy
+        /// parts encrypted as 031's SettingsFileReader decrypts them.
+        /// </summary>
+        public void WriteProfile(string xmlFolder, string profile)
+        {
+            Directory.CreateDirectory(xmlFolder);
+            File.WriteAllText(Path.Combine(xmlFolder, "sttg.xml"), "<?xml version=\"1.0\" encoding=\"utf-8\"?><SETTINGS><Profile>" + profile + "</Profile></SETTINGS>");
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml("<SETTINGS><Localization><Lang>DE</Lang></Localization><DbServer><Name/><Type>MySQL</Type><DBPath/><Port/><Database/><MediaDatabase/><User/><Password/></DbServer>"
+                        + "<Proxy><Host/><Port/><User/><Password/></Proxy></SETTINGS>");
+            XmlElement server = (XmlElement)doc.SelectSingleNode("/SETTINGS/DbServer");
+            server["Name"].InnerText = settings.GetServerName();
+            server["Port"].InnerText = settings.GetDbPort();
+            server["Database"].InnerText = Name;
+            server["MediaDatabase"].InnerText = settings.GetMediaDatabase();
+            server["User"].InnerText = settings.GetDbUser();
+            server["Password"].InnerText = settings.GetDbPassword();
+            using (TripleDESCryptoServiceProvider key = new TripleDESCryptoServiceProvider { KeySize = 128 })
+            {
+                key.Key = Encoding.ASCII.GetBytes("PLACEHOLDER_KEY1");
+                foreach (string part in new[] { "DbServer", "Proxy" })
+                {
+                    XmlElement element = (XmlElement)doc.SelectSingleNode("/SETTINGS/" + part);
+                    EncryptedData encrypted = new EncryptedData { Type = EncryptedXml.XmlEncElementContentUrl, EncryptionMethod = new EncryptionMethod(EncryptedXml.XmlEncTripleDESUrl) };
+                    encrypted.CipherData.CipherValue = new EncryptedXml().EncryptData(element, key, true);
+                    EncryptedXml.ReplaceElement(element, encrypted, true);
+                }
+            }
+            doc.Save(Path.Combine(xmlFolder, profile + ".sttg.xml"));
+        }
 
         void Execute(string sql)
         {

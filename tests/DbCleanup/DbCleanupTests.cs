@@ -3,16 +3,12 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Security.Cryptography;
-using System.Security.Cryptography.Xml;
 using System.Text;
 using System.Threading;
-using System.Xml;
 using DbCleanupTool;
 using DevExpress.Xpo;
 using K3.Tests.DataModel;
 using K3Daten;
-using XmlFiles;
 using Xunit;
 
 namespace K3.Tests.DbCleanup
@@ -187,17 +183,6 @@ namespace K3.Tests.DbCleanup
             Assert.Equal(0, tool.PropertiesClass.skipMarker);
         }
 
-        /// <summary>Content encrypted as 031's SettingsFileReader decrypts it (TripleDES EncryptedData).</summary>
-        static string Encrypted(string content)
-        {
-            var doc = new XmlDocument();
-            doc.LoadXml("<x>" + content + "</x>");
-            var key = new TripleDESCryptoServiceProvider { KeySize = 128, Key = Encoding.ASCII.GetBytes("PLACEHOLDER_KEY1") };
-            var data = new EncryptedData { Type = EncryptedXml.XmlEncElementContentUrl, EncryptionMethod = new EncryptionMethod(EncryptedXml.XmlEncTripleDESUrl) };
-            data.CipherData.CipherValue = new EncryptedXml().EncryptData(doc.DocumentElement, key, true);
-            return data.GetXml().OuterXml;
-        }
-
         /// <summary>
         /// The arguments "2;1;350" start step 2 after one restart at object 350: the program, in a folder whose
         /// profile names the test's database, logs the restart and cleans only from document 350 on.
@@ -222,13 +207,7 @@ namespace K3.Tests.DbCleanup
             string binFolder = AppDomain.CurrentDomain.BaseDirectory;
             string appFolder = Path.Combine(Path.GetTempPath(), "dbcleanup-" + Guid.NewGuid().ToString("N"));
             string profile = "dbcleanuptest" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            SettingsFile shipped = new SettingsFileReader().GetSettingsFile(new PersistentSettingFileReader().GetProfileName());
-            string server = string.Format("<Name>{0}</Name><Type>MySQL</Type><DBPath></DBPath><Port>{1}</Port><Database>{2}</Database><MediaDatabase>{3}</MediaDatabase><User>{4}</User><Password>{5}</Password>",
-                shipped.GetServerName(), shipped.GetDbPort(), db.Name, shipped.GetMediaDatabase(), shipped.GetDbUser(), shipped.GetDbPassword());
-            Directory.CreateDirectory(Path.Combine(appFolder, "xml"));
-            File.WriteAllText(Path.Combine(appFolder, "xml", profile + ".sttg.xml"), "<SETTINGS><Localization><Lang>DE</Lang></Localization><DbServer>" + Encrypted(server)
-                + "</DbServer><Proxy>" + Encrypted("<Host></Host><Port></Port><User></User><Password></Password>") + "</Proxy></SETTINGS>");
-            File.WriteAllText(Path.Combine(appFolder, "xml", "sttg.xml"), "<SETTINGS><Profile>" + profile + "</Profile></SETTINGS>");
+            db.WriteProfile(Path.Combine(appFolder, "xml"), profile);
             foreach (string file in new[] { "DbCleanupTool.exe", "DbCleanupTool.exe.config" })
                 File.Copy(Path.Combine(binFolder, file), Path.Combine(appFolder, file));
             string log = Path.Combine(appFolder, "DbCleanupTool.log");

@@ -3,14 +3,9 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Security.Cryptography;
-using System.Security.Cryptography.Xml;
-using System.Text;
-using System.Xml;
 using DevExpress.Xpo;
 using K3.Tests.DataModel;
 using K3Daten;
-using XmlFiles;
 using Xunit;
 
 namespace K3.Tests.K3DBAdmin
@@ -30,14 +25,8 @@ namespace K3.Tests.K3DBAdmin
 
         public K3DBAdminTests()
         {
-            SettingsFile shipped = new SettingsFileReader().GetSettingsFile(new PersistentSettingFileReader().GetProfileName());
-            string server = string.Format("<Name>{0}</Name><Type>MySQL</Type><DBPath></DBPath><Port>{1}</Port><Database>{2}</Database><MediaDatabase>{3}</MediaDatabase><User>{4}</User><Password>{5}</Password>",
-                shipped.GetServerName(), shipped.GetDbPort(), db.Name, shipped.GetMediaDatabase(), shipped.GetDbUser(), shipped.GetDbPassword());
-            Directory.CreateDirectory(Path.Combine(appFolder, "xml"));
-            File.WriteAllText(Path.Combine(appFolder, "xml", profile + ".sttg.xml"), "<SETTINGS><Localization><Lang>DE</Lang></Localization><DbServer>" + Encrypted(server)
-                + "</DbServer><Proxy>" + Encrypted("<Host></Host><Port></Port><User></User><Password></Password>") + "</Proxy></SETTINGS>");
-            foreach (string name in new[] { "sttg.xml", "sttg2.xml" })
-                File.WriteAllText(Path.Combine(appFolder, "xml", name), "<SETTINGS><Profile>" + profile + "</Profile></SETTINGS>");
+            db.WriteProfile(Path.Combine(appFolder, "xml"), profile);
+            File.WriteAllText(Path.Combine(appFolder, "xml", "sttg2.xml"), "<SETTINGS><Profile>" + profile + "</Profile></SETTINGS>");
             foreach (string file in new[] { "AdminCheck.exe", "AdminCheck.exe.config" })
                 File.Copy(Path.Combine(binFolder, file), Path.Combine(appFolder, file));
         }
@@ -46,17 +35,6 @@ namespace K3.Tests.K3DBAdmin
         {
             Directory.Delete(appFolder, true);
             db.Dispose();
-        }
-
-        /// <summary>Content encrypted as 031's SettingsFileReader decrypts it (TripleDES EncryptedData).</summary>
-        static string Encrypted(string content)
-        {
-            var doc = new XmlDocument();
-            doc.LoadXml("<x>" + content + "</x>");
-            var key = new TripleDESCryptoServiceProvider { KeySize = 128, Key = Encoding.ASCII.GetBytes("PLACEHOLDER_KEY1") };
-            var data = new EncryptedData { Type = EncryptedXml.XmlEncElementContentUrl, EncryptionMethod = new EncryptionMethod(EncryptedXml.XmlEncTripleDESUrl) };
-            data.CipherData.CipherValue = new EncryptedXml().EncryptData(doc.DocumentElement, key, true);
-            return data.GetXml().OuterXml;
         }
 
         List<string> RunAdminCheck(string arguments)
