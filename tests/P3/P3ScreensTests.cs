@@ -3,16 +3,11 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
-using System.Security.Cryptography;
-using System.Security.Cryptography.Xml;
 using System.Text;
-using System.Xml;
-using Datenbank.MySQL;
 using DevExpress.Xpo;
 using K3Daten;
+using K3.Tests.DataModel;
 using KursOrganizer;
-using MySql.Data.MySqlClient;
-using XmlFiles;
 using Xunit;
 
 namespace K3.Tests.P3Screens
@@ -20,83 +15,32 @@ namespace K3.Tests.P3Screens
     /// <summary>
     /// The screens of P3's main window (tiles and title-bar buttons) behind its licence checks: P3Screens.exe
     /// runs the start as P3BehindLicence does, then plays one scenario (Scenarios.cs) in the shown window, in a
-    /// program folder of the test's own whose settings profile names a database of the test's own. Each test
-    /// makes the records its screen shows, then checks what the screen showed and what it stored. With the
-    /// environment variable P3_SCREENSHOTS set to a folder, each scenario leaves a screenshot and its output there.
+    /// program folder of the test's own whose settings profile names a database of the test's own
+    /// (ScratchDatabase). Each test makes the records its screen shows, then checks what the screen showed and
+    /// what it stored. With the environment variable P3_SCREENSHOTS set to a folder, each scenario leaves a
+    /// screenshot and its output there.
     /// </summary>
     [Collection("DataModel")]
     public partial class P3ScreensTests : IDisposable
     {
-        private readonly SettingsFile settings = new SettingsFileReader().GetSettingsFile(new PersistentSettingFileReader().GetProfileName());
-        private readonly string database = "k3test_p3s_" + Guid.NewGuid().ToString("N").Substring(0, 16);
+        private readonly ScratchDatabase database = new ScratchDatabase();
         private readonly string programFolder = Path.Combine(Path.GetTempPath(), "k3p3s-" + Guid.NewGuid().ToString("N"));
-        private readonly CMySQL dbConnect;
 
         public P3ScreensTests()
         {
-            Execute("CREATE DATABASE `" + database + "` CHARACTER SET utf8mb4");
-            dbConnect = new CMySQL(settings.GetServerName(), database, settings.GetDbUser(), settings.GetDbPassword(), settings.GetMediaDatabase(), settings.GetDbPort());
-            XpoDefault.DataLayer = dbConnect.GetDataLayer();
-            XpoDefault.Session = dbConnect.GetNewSession();
-            globaleWerte.Instance().dbConnect = dbConnect;
-
             string binFolder = AppDomain.CurrentDomain.BaseDirectory;
             Directory.CreateDirectory(Path.Combine(programFolder, "xml"));
             foreach (string file in Directory.GetFiles(binFolder).Where(f => f.EndsWith(".dll") || f.EndsWith(".exe") || f.EndsWith(".config") || f.EndsWith(".so")))
                 File.Copy(file, Path.Combine(programFolder, Path.GetFileName(file)));
             foreach (string file in new[] { "loc_DE.xml", "settings.xml", "holidays.xml", "Legacy.xml" })
                 File.Copy(Path.Combine(binFolder, "xml", file), Path.Combine(programFolder, "xml", file));
-            WriteProfile();
+            database.WriteProfile(Path.Combine(programFolder, "xml"), "P3Test");
         }
 
         public void Dispose()
         {
-            XpoDefault.Session = null;
-            XpoDefault.DataLayer = null;
-            MySqlConnection.ClearAllPools();
-            Execute("DROP DATABASE IF EXISTS `" + database + "`");
+            database.Dispose();
             Directory.Delete(programFolder, true);
-        }
-
-        private void Execute(string sql)
-        {
-            var builder = new MySqlConnectionStringBuilder { Server = settings.GetServerName(), Port = uint.Parse(settings.GetDbPort()),
-                                                             UserID = settings.GetDbUser(), Password = settings.GetDbPassword() };
-            using (var connection = new MySqlConnection(builder.ConnectionString))
-            using (var command = new MySqlCommand(sql, connection))
-            {
-                connection.Open();
-                command.ExecuteNonQuery();
-            }
-        }
-
-        /// <summary>xml/sttg.xml naming the profile "P3Test", and xml/P3Test.sttg.xml for the test's database.</summary>
-        private void WriteProfile()
-        {
-            string xml = Path.Combine(programFolder, "xml");
-            File.WriteAllText(Path.Combine(xml, "sttg.xml"), "<?xml version=\"1.0\" encoding=\"utf-8\"?><SETTINGS><Profile>P3Test</Profile></SETTINGS>");
-            XmlDocument doc = new XmlDocument();
-            doc.LoadXml("<SETTINGS><Localization><Lang>DE</Lang></Localization><DbServer><Name/><Type>MySQL</Type><DBPath/><Port/><Database/><MediaDatabase/><User/><Password/></DbServer>"
-                        + "<Proxy><Host/><Port/><User/><Password/></Proxy></SETTINGS>");
-            XmlElement server = (XmlElement)doc.SelectSingleNode("/SETTINGS/DbServer");
-            server["Name"].InnerText = settings.GetServerName();
-            server["Port"].InnerText = settings.GetDbPort();
-            server["Database"].InnerText = database;
-            server["MediaDatabase"].InnerText = settings.GetMediaDatabase();
-            server["User"].InnerText = settings.GetDbUser();
-            server["Password"].InnerText = settings.GetDbPassword();
-            using (TripleDESCryptoServiceProvider key = new TripleDESCryptoServiceProvider { KeySize = 128 })
-            {
-                key.Key = Encoding.ASCII.GetBytes("PLACEHOLDER_KEY1");
-                foreach (string part in new[] { "DbServer", "Proxy" })
-                {
-                    XmlElement element = (XmlElement)doc.SelectSingleNode("/SETTINGS/" + part);
-                    EncryptedData encrypted = new EncryptedData { Type = EncryptedXml.XmlEncElementContentUrl, EncryptionMethod = new EncryptionMethod(EncryptedXml.XmlEncTripleDESUrl) };
-                    encrypted.CipherData.CipherValue = new EncryptedXml().EncryptData(element, key, true);
-                    EncryptedXml.ReplaceElement(element, encrypted, true);
-                }
-            }
-            doc.Save(Path.Combine(xml, "P3Test.sttg.xml"));
         }
 
         /// <summary>
@@ -144,6 +88,6 @@ namespace K3.Tests.P3Screens
             }
         }
 
-        private UnitOfWork NewUnitOfWork() => dbConnect.GetNewUnitOfWork();
+        private UnitOfWork NewUnitOfWork() => database.NewUnitOfWork();
     }
 }
