@@ -3,10 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
-using System.Security.Cryptography;
-using System.Security.Cryptography.Xml;
 using System.Text;
-using System.Xml;
 using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
 using K3.Tests.DataModel;
@@ -38,45 +35,13 @@ namespace K3.Tests.P3Start
                 File.Copy(file, Path.Combine(programFolder, Path.GetFileName(file)));
             foreach (string file in new[] { "loc_DE.xml", "settings.xml", "holidays.xml", "Legacy.xml" })
                 File.Copy(Path.Combine(binFolder, "xml", file), Path.Combine(programFolder, "xml", file));
-            WriteProfile();
+            db.WriteProfile(Path.Combine(programFolder, "xml"), "P3Test");
         }
 
         public void Dispose()
         {
             db.Dispose();
             Directory.Delete(programFolder, true);
-        }
-
-        /// <summary>
-        /// xml/sttg.xml naming the profile "P3Test" and xml/P3Test.sttg.xml for the test's database, its
-        /// server part encrypted as 031's SettingsFileReader decrypts it.
-        /// </summary>
-        private void WriteProfile()
-        {
-            string xml = Path.Combine(programFolder, "xml");
-            File.WriteAllText(Path.Combine(xml, "sttg.xml"), "<?xml version=\"1.0\" encoding=\"utf-8\"?><SETTINGS><Profile>P3Test</Profile></SETTINGS>");
-            XmlDocument doc = new XmlDocument();
-            doc.LoadXml("<SETTINGS><Localization><Lang>DE</Lang></Localization><DbServer><Name/><Type>MySQL</Type><DBPath/><Port/><Database/><MediaDatabase/><User/><Password/></DbServer>"
-                        + "<Proxy><Host/><Port/><User/><Password/></Proxy></SETTINGS>");
-            XmlElement server = (XmlElement)doc.SelectSingleNode("/SETTINGS/DbServer");
-            server["Name"].InnerText = settings.GetServerName();
-            server["Port"].InnerText = settings.GetDbPort();
-            server["Database"].InnerText = db.Name;
-            server["MediaDatabase"].InnerText = settings.GetMediaDatabase();
-            server["User"].InnerText = settings.GetDbUser();
-            server["Password"].InnerText = settings.GetDbPassword();
-            using (TripleDESCryptoServiceProvider key = new TripleDESCryptoServiceProvider { KeySize = 128 })
-            {
-                key.Key = Encoding.ASCII.GetBytes("PLACEHOLDER_KEY1");
-                foreach (string part in new[] { "DbServer", "Proxy" })
-                {
-                    XmlElement element = (XmlElement)doc.SelectSingleNode("/SETTINGS/" + part);
-                    EncryptedData encrypted = new EncryptedData { Type = EncryptedXml.XmlEncElementContentUrl, EncryptionMethod = new EncryptionMethod(EncryptedXml.XmlEncTripleDESUrl) };
-                    encrypted.CipherData.CipherValue = new EncryptedXml().EncryptData(element, key, true);
-                    EncryptedXml.ReplaceElement(element, encrypted, true);
-                }
-            }
-            doc.Save(Path.Combine(xml, "P3Test.sttg.xml"));
         }
 
         /// <summary>
