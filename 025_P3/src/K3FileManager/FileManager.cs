@@ -34,6 +34,7 @@ namespace K3FileManager
         {
             using (OpenFileDialog openDialog = new OpenFileDialog())
             {
+                openDialog.InitialDirectory = Path.Combine(streamHelper.AssemblyDirectory, "documents");
                 if (openDialog.ShowDialog(this) != DialogResult.OK)
                     return;
                 FileInfo fileInfo = new FileInfo(openDialog.FileName);
@@ -55,6 +56,7 @@ namespace K3FileManager
                 return;
             using (SaveFileDialog saveDialog = new SaveFileDialog())
             {
+                saveDialog.InitialDirectory = Path.Combine(streamHelper.AssemblyDirectory, "documents");
                 saveDialog.FileName = datei.DocName;
                 if (saveDialog.ShowDialog(this) != DialogResult.OK)
                     return;

@@ -85,14 +85,16 @@ namespace DevExpress.XtraGrid
             get => dataSource;
             set
             {
-                if (dataSource is IBindingList oldList) oldList.ListChanged -= OnListChanged;
+                if (Followed(dataSource) is IBindingList oldList) oldList.ListChanged -= OnListChanged;
                 if (dataSource is INotifyCollectionChanged oldNcc) oldNcc.CollectionChanged -= OnCollectionChanged;
                 dataSource = value;
-                if (value is IBindingList list) list.ListChanged += OnListChanged;
+                if (Followed(value) is IBindingList list) list.ListChanged += OnListChanged;
                 else if (value is INotifyCollectionChanged ncc) ncc.CollectionChanged += OnCollectionChanged;
                 RefreshDataSource();
             }
         }
+        /// <summary>The list whose changes the grid follows: a list source's list (a DataTable's view), else the source itself.</summary>
+        static object Followed(object source) => source is IListSource ls ? ls.GetList() : source;
         void OnListChanged(object sender, ListChangedEventArgs e)
         {
             if (e.ListChangedType == ListChangedType.ItemChanged) { if (!IsDisposed) Invalidate(); }
