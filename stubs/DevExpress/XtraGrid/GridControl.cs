@@ -154,6 +154,14 @@ namespace DevExpress.XtraGrid
             }
             finally { syncing--; }
         }
+        /// <summary>Replaces the view's columns by one column for each member of the rows.</summary>
+        internal void PopulateColumns(ColumnView view)
+        {
+            view.BeginUpdate();
+            view.Columns.Clear();
+            if (dataSource != null) AddColumnsForMembers(view);
+            view.EndUpdate();
+        }
         void AddColumnsForMembers(ColumnView view)
         {
             var first = view.GetRow(0);

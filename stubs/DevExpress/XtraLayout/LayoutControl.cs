@@ -30,7 +30,7 @@ namespace DevExpress.XtraLayout.Utils
 namespace DevExpress.XtraLayout
 {
     public enum SizeConstraintsType { Default, SupportHorzAlignment, Custom }
-    public enum TextAlignModeItem { UseParentOptions, AutoSize, CustomSize, AutoSizeInGroup }
+    public enum TextAlignModeItem { AutoSize, CustomSize }
 
     /// <summary>An element of a layout: its place (Location, Size) is in its group's coordinates as the designer set it.</summary>
     public class BaseLayoutItem : Component, ISupportInitialize
@@ -233,7 +233,8 @@ namespace DevExpress.XtraLayout
         {
             if (group.IsHidden) { group.Hide(); return; }
             var client = rect;
-            if (!isRoot && group.ShowsBox)
+            // The root shows as a box only where it has header buttons to show (its title bar).
+            if (group.ShowsBox && (!isRoot || group.CustomHeaderButtons.Count > 0))
             {
                 if (group.box == null) group.box = new GroupBox();
                 var box = group.box;
