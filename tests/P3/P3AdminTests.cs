@@ -218,6 +218,25 @@ namespace K3.Tests.P3Screens
         }
 
         [Fact]
+        public void ArbeitszeitenShowsTheTimesOfAllUsers()
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+            {
+                Admin(uow);
+                new ProjectsTimeSpendings(uow) { Creator = "anna", WorkType = "Grafik", StartWork = new DateTime(2030, 1, 2, 8, 0, 0), EndWork = new DateTime(2030, 1, 2, 9, 30, 0) };
+                new ProjectsTimeSpendings(uow) { Creator = "karl", WorkType = "Text", StartWork = new DateTime(2030, 1, 3, 8, 0, 0), EndWork = new DateTime(2030, 1, 3, 11, 0, 0) };
+                uow.CommitChanges();
+            }
+
+            string output = Run("AdminArbeitszeiten");
+
+            Assert.Contains("admin document=Arbeitszeiten Manager control=k3Projects.WorkTimesOverview", output);
+            Assert.Contains("| anna |", output);
+            Assert.Contains("| karl |", output);
+            Assert.Contains("label lblSumme: Summe: 4,5 Stunden", output);
+        }
+
+        [Fact]
         public void VorlagenAreEditedAndSaved()
         {
             using (UnitOfWork uow = NewUnitOfWork())

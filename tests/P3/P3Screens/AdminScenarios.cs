@@ -118,6 +118,12 @@ namespace K3.Tests.P3Screens
             Dump(screen);
         }
 
+        /// <summary>Arbeitszeiten Übersicht: the work times of all users.</summary>
+        private static void AdminArbeitszeiten()
+        {
+            Dump(ClickAdmin("Arbeitszeiten Übersicht"));
+        }
+
         /// <summary>Vorlagen: the template "Brief" gets a new text, saved.</summary>
         private static void AdminVorlagen()
         {
