@@ -5,7 +5,8 @@ using DevExpress.XtraEditors;
 namespace MITETOR.UI.CommonControls
 {
     /// <summary>
-    /// The wait form that the marketing tool's splash screen managers show while data is loaded.
+    /// The wait form that the splash screen managers of the marketing tool and of P3 (as P3.WaitForm1) show
+    /// while data is loaded.
     /// </summary>
     public class WaitForm1 : XtraForm
     {
