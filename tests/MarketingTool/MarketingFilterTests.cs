@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.Xpo;
 using DevExpress.XtraBars.Navigation;
@@ -126,7 +125,7 @@ namespace K3.Tests.Marketing
                 MarketingData data = Make(db);
                 var messages = new List<string>();
                 using (MarketingTool window = StartedWindow())
-                using (var closer = new MessageBoxCloser(messages))
+                using (var closer = new MessageBoxCloser(messages.Add))
                 {
                     FilterDetailDefinition filter = NewFilter(window, "Pilates im Juni", new[] { data.PilatesKey }, PeriodFrom.AddMonths(3), PeriodTo.AddMonths(3));
                     PressHeaderButton(filter, "Ausführen");
@@ -142,29 +141,5 @@ namespace K3.Tests.Marketing
                 Assert.Equal("Keine Daten zum Exportieren vorhanden!", messages[1]);
             }
         }
-    }
-
-    /// <summary>
-    /// Answers the message boxes of the thread that makes it, as a user closes them, and keeps their texts.
-    /// </summary>
-    internal sealed class MessageBoxCloser : IDisposable
-    {
-        private readonly Timer timer = new Timer { Interval = 100 };
-
-        public MessageBoxCloser(List<string> messages)
-        {
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                {
-                    FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                    messages.Add((string)(text != null ? text.GetValue(box) : box.Text));
-                    box.Close();
-                }
-            };
-            timer.Start();
-        }
-
-        public void Dispose() => timer.Dispose();
     }
 }

@@ -9,7 +9,6 @@ using DevExpress.XtraBars.Navigation;
 using K3Daten;
 using MITETOR.classes;
 using MITETOR.MarketingTool;
-using Timer = System.Windows.Forms.Timer;
 
 namespace K3.Tests.MarketingStart
 {
@@ -32,9 +31,7 @@ namespace K3.Tests.MarketingStart
         [STAThread]
         private static void Main(string[] args)
         {
-            Timer closer = new Timer { Interval = 200 };
-            closer.Tick += (s, e) => CloseMessageBoxes();
-            closer.Start();
+            MessageBoxCloser closer = new MessageBoxCloser(text => Console.WriteLine("MessageBox: " + text));
 
             MarketingTool form = new MarketingTool(true);
             Start(form);
@@ -42,7 +39,7 @@ namespace K3.Tests.MarketingStart
 
             if (args.Length > 0 && args[0] == "show")
             {
-                closer.Stop();
+                closer.Dispose();
                 form.Shown += (s, e) => Call(form, "OnExistingFilterElementClick", ((AccordionControlElement)Get(form, "accElementGroupKnownFilters")).Elements.First(), EventArgs.Empty);
                 Application.Run(form);
             }
@@ -77,15 +74,5 @@ namespace K3.Tests.MarketingStart
         private static object Get(object target, string field) => target.GetType().GetField(field, Members).GetValue(target);
 
         private static void Call(object target, string method, params object[] arguments) => target.GetType().GetMethod(method, Members).Invoke(target, arguments);
-
-        private static void CloseMessageBoxes()
-        {
-            foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-            {
-                FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                Console.WriteLine("MessageBox: " + (text != null ? text.GetValue(box) : box.Text));
-                box.Close();
-            }
-        }
     }
 }
