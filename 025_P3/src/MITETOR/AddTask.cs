@@ -6,6 +6,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraRichEdit;
 using K3Daten;
 using k3Projects;
+using static k3Projects.BaseTemplateViewer;
 
 namespace MITETOR
 {
@@ -113,15 +114,6 @@ namespace MITETOR
                     dateEnd.EditValue = InternalTask.TaskLatestCompletionDate == DateTime.MinValue ? (object)null : InternalTask.TaskLatestCompletionDate;
                 }
             }
-        }
-
-        private static void AddRow(TableLayoutPanel table, string caption, Control editor)
-        {
-            editor.Dock = DockStyle.Fill;
-            table.Controls.Add(new LabelControl { Text = caption, AutoSize = true }, 0, table.RowCount);
-            table.Controls.Add(editor, 1, table.RowCount);
-            table.RowStyles.Add(new RowStyle(SizeType.AutoSize));
-            table.RowCount++;
         }
 
         private Projects ChosenProject => lookUpProject.EditValue == null ? null : (Projects)lookUpProject.Properties.GetRowByKeyValue(lookUpProject.EditValue);

@@ -62,7 +62,8 @@ namespace k3Projects
             ObserverPatternStore.ProjectsNoteObserverList.Add(this);
         }
 
-        private static void AddRow(TableLayoutPanel table, string caption, Control editor)
+        /// <summary>One row of a two-column dialog (also of AddTask, CreateAndEditProject, frmBookingTarifSpecs): the caption, then the editor.</summary>
+        internal static void AddRow(TableLayoutPanel table, string caption, Control editor)
         {
             editor.Dock = DockStyle.Fill;
             table.Controls.Add(new LabelControl { Text = caption, AutoSize = true }, 0, table.RowCount);

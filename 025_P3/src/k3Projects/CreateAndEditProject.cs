@@ -5,6 +5,7 @@ using DevExpress.Xpo;
 using DevExpress.XtraEditors;
 using K3Daten;
 using K3Daten.Data;
+using static k3Projects.BaseTemplateViewer;
 
 namespace k3Projects
 {
@@ -97,15 +98,6 @@ namespace k3Projects
                 foreach (Control editor in new Control[] { txtHeadline, txtShortCode, memoDescription, dateStart, dateEnd, lePaymentReference, chkClosed })
                     editor.Enabled = false;
             }
-        }
-
-        private static void AddRow(TableLayoutPanel table, string caption, Control editor)
-        {
-            editor.Dock = DockStyle.Fill;
-            table.Controls.Add(new LabelControl { Text = caption, AutoSize = true, Anchor = AnchorStyles.Left }, 0, table.RowCount);
-            table.Controls.Add(editor, 1, table.RowCount);
-            table.RowStyles.Add(new RowStyle(SizeType.AutoSize));
-            table.RowCount++;
         }
 
         private void btnOK_Click(object sender, EventArgs e)

@@ -5,6 +5,7 @@ using DevExpress.Xpo;
 using DevExpress.XtraEditors;
 using K3Daten;
 using KursOrganizer;
+using static k3Projects.BaseTemplateViewer;
 
 namespace MITETOR.Booking
 {
@@ -68,14 +69,10 @@ namespace MITETOR.Booking
             TableLayoutPanel table = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, Padding = new Padding(8) };
             table.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 110));
             table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
-            foreach (var row in new (string, Control)[] { ("Tarif", lookUpTarif), ("Von", dateFrom), ("Bis", dateTo), ("Zahlart", cboZahlart) })
-            {
-                row.Item2.Dock = DockStyle.Fill;
-                table.Controls.Add(new LabelControl { Text = row.Item1, AutoSize = true }, 0, table.RowCount);
-                table.Controls.Add(row.Item2, 1, table.RowCount);
-                table.RowStyles.Add(new RowStyle(SizeType.AutoSize));
-                table.RowCount++;
-            }
+            AddRow(table, "Tarif", lookUpTarif);
+            AddRow(table, "Von", dateFrom);
+            AddRow(table, "Bis", dateTo);
+            AddRow(table, "Zahlart", cboZahlart);
             FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 36 };
             buttons.Controls.Add(btnCancel);
             buttons.Controls.Add(btnOK);
