@@ -34,14 +34,23 @@ namespace MITETOR
             using (Stream stream = File.Create(file))
                 new BinaryFormatter().Serialize(stream, (CProperties)propertyGridEinstellungen.SelectedObject);
 
+            StoreInDatabase(file, "prop");
+        }
+
+        /// <summary>
+        /// Writes the file as the database's copy of its kind (centralStorageEngine with that docExt), one version
+        /// higher, so that the next start takes it (also Grundlagentexte's Legacy.xml).
+        /// </summary>
+        internal static void StoreInDatabase(string file, string docExt)
+        {
             using (UnitOfWork uow = globaleWerte.Instance().dbConnect.GetNewUnitOfWork())
             {
-                centralStorageEngine prop = new XPQuery<centralStorageEngine>(uow).Where(c => c.docExt == "prop").FirstOrDefault()
-                                            ?? new centralStorageEngine(uow) { docExt = "prop" };
-                prop.DocName = "pro.pop";
+                centralStorageEngine stored = new XPQuery<centralStorageEngine>(uow).Where(c => c.docExt == docExt).FirstOrDefault()
+                                              ?? new centralStorageEngine(uow) { docExt = docExt };
+                stored.DocName = Path.GetFileName(file);
                 using (MemoryStream fs = streamHelper.CreateMemoryStream(file))
-                    prop.doc = streamHelper.convertToCompressedByte(fs);
-                prop.VersionsID = prop.VersionsID + 1;
+                    stored.doc = streamHelper.convertToCompressedByte(fs);
+                stored.VersionsID = stored.VersionsID + 1;
                 uow.CommitChanges();
             }
         }

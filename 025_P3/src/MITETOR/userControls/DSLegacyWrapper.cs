@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
-using DevExpress.Xpo;
 using DevExpress.XtraEditors;
 using K3Daten;
 using MITETOR.classes;
@@ -54,16 +53,7 @@ namespace MITETOR.userControls
             dsLegacy.AcceptChanges();
             dsLegacy.WriteXml(file);
 
-            using (UnitOfWork uow = globaleWerte.Instance().dbConnect.GetNewUnitOfWork())
-            {
-                centralStorageEngine legacy = new XPQuery<centralStorageEngine>(uow).Where(c => c.docExt == "legacy").FirstOrDefault()
-                                              ?? new centralStorageEngine(uow) { docExt = "legacy" };
-                legacy.DocName = "Legacy.xml";
-                using (MemoryStream fs = streamHelper.CreateMemoryStream(file))
-                    legacy.doc = streamHelper.convertToCompressedByte(fs);
-                legacy.VersionsID = legacy.VersionsID + 1;
-                uow.CommitChanges();
-            }
+            propertyKO.StoreInDatabase(file, "legacy");
         }
     }
 }
