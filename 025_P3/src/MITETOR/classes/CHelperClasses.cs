@@ -20,15 +20,11 @@ namespace MITETOR.classes
         }
 
         /// <summary>
-        /// A run date for a payment that the bank can execute: not before today and on a working day
-        /// (Saturday and Sunday move to the Monday after).
+        /// A run date for a payment: not before today (the booking's rule, frmBookingSpecificationsNewPriceModel).
         /// </summary>
         public static DateTime validateAusfuehrungstermin(DateTime termin)
         {
-            DateTime date = termin.Date < DateTime.Today ? DateTime.Today : termin.Date;
-            if (date.DayOfWeek == DayOfWeek.Saturday) date = date.AddDays(2);
-            if (date.DayOfWeek == DayOfWeek.Sunday) date = date.AddDays(1);
-            return date;
+            return frmBookingSpecificationsNewPriceModel.validateAusfuehrungstermin(termin);
         }
 
         /// <summary>
