@@ -63,7 +63,7 @@ namespace DevExpress.XtraScheduler
             ShowEditAppointmentForm(new Appointment(start, start.AddHours(1)));
         }
 
-        public void ShowEditAppointmentForm(Appointment appointment)
+        private void ShowEditAppointmentForm(Appointment appointment)
         {
             EditAppointmentFormShowing?.Invoke(this, new AppointmentFormEventArgs(appointment));
         }

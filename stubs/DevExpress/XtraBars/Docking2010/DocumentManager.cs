@@ -198,12 +198,7 @@ namespace DevExpress.XtraBars.Docking2010.Views
     }
 
     /// <summary>Carries out the document commands of its view.</summary>
-    public interface IBaseViewController
-    {
-        BaseView View { get; }
-    }
-
-    internal class BaseViewController : IBaseViewController
+    public class BaseViewController
     {
         internal BaseViewController(BaseView view) { View = view; }
         public BaseView View { get; }
@@ -220,8 +215,8 @@ namespace DevExpress.XtraBars.Docking2010.Views
         public DocumentManager Manager { get; internal set; }
         public BaseDocumentCollection Documents { get; }
         public BaseDocument ActiveDocument { get; protected set; }
-        public IBaseViewController Controller => controller ?? (controller = new BaseViewController(this));
-        private IBaseViewController controller;
+        public BaseViewController Controller => controller ?? (controller = new BaseViewController(this));
+        private BaseViewController controller;
 
         public event QueryControlEventHandler QueryControl;
         public event DocumentEventHandler DocumentActivated;
