@@ -1,7 +1,5 @@
 using System;
-using System.Diagnostics;
 using System.IO;
-using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using DevExpress.Xpo;
@@ -21,43 +19,17 @@ namespace K3.Tests.Marketing
     public class MarketingStartTests : IDisposable
     {
         private readonly ScratchDatabase db = new ScratchDatabase();
-        private readonly string programFolder = Path.Combine(Path.GetTempPath(), "k3marketing-" + Guid.NewGuid().ToString("N"));
+        private readonly ProgramFolder program;
 
         public MarketingStartTests()
         {
-            string binFolder = AppDomain.CurrentDomain.BaseDirectory;
-            Directory.CreateDirectory(Path.Combine(programFolder, "xml"));
-            foreach (string file in Directory.GetFiles(binFolder).Where(f => f.EndsWith(".dll") || f.EndsWith(".exe") || f.EndsWith(".config") || f.EndsWith(".so")))
-                File.Copy(file, Path.Combine(programFolder, Path.GetFileName(file)));
-            foreach (string file in new[] { "loc_DE.xml", "settings.xml", "Legacy.xml" })
-                File.Copy(Path.Combine(binFolder, "xml", file), Path.Combine(programFolder, "xml", file));
-            db.WriteProfile(Path.Combine(programFolder, "xml"), "MarketingTest");
+            program = new ProgramFolder(db, "MarketingTest", "loc_DE.xml", "settings.xml", "Legacy.xml");
         }
 
         public void Dispose()
         {
             db.Dispose();
-            Directory.Delete(programFolder, true);
-        }
-
-        private string Start(out int exitCode)
-        {
-            ProcessStartInfo start = new ProcessStartInfo("mono", "MarketingBehindLicence.exe")
-            {
-                WorkingDirectory = programFolder,
-                UseShellExecute = false,
-                RedirectStandardOutput = true,
-                RedirectStandardError = true,
-            };
-            start.EnvironmentVariables["MONO_IOMAP"] = "all";
-            using (Process tool = Process.Start(start))
-            {
-                string error = tool.StandardError.ReadToEndAsync().Result;
-                string output = tool.StandardOutput.ReadToEnd();
-                Assert.True(tool.WaitForExit(180000), output + error);
-                exitCode = tool.ExitCode;
-                return output + error;
-            }
+            program.Dispose();
         }
 
         private static byte[] Serialized(object value)
@@ -82,14 +54,14 @@ namespace K3.Tests.Marketing
                 uow.CommitChanges();
             }
 
-            string output = Start(out int exitCode);
+            string output = program.Run("MarketingBehindLicence.exe", out int exitCode);
 
             Assert.Equal(0, exitCode);
             Assert.Contains("User=Admin", output);
             Assert.Contains("MailAccount=marketing@example.org 127.0.0.1:2525", output);
             Assert.Contains("Filter=Stammkunden", output);
             Assert.Contains("Courses=Yoga", output);
-            Assert.Equal("<Properties/>", File.ReadAllText(Path.Combine(programFolder, "xml", "mt-test.prop")).TrimEnd('\0'));
+            Assert.Equal("<Properties/>", File.ReadAllText(Path.Combine(program.Folder, "xml", "mt-test.prop")).TrimEnd('\0'));
         }
 
         [Fact]
@@ -101,7 +73,7 @@ namespace K3.Tests.Marketing
                 uow.CommitChanges();
             }
 
-            string output = Start(out int exitCode);
+            string output = program.Run("MarketingBehindLicence.exe", out int exitCode);
 
             Assert.Equal(0, exitCode);
             Assert.DoesNotContain("User=", output);

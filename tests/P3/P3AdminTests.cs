@@ -192,7 +192,7 @@ namespace K3.Tests.P3Screens
                 using (MemoryStream stream = new MemoryStream(Content(prop)))
                     Assert.Equal("Muster AG", ((CProperties)new BinaryFormatter().Deserialize(stream)).NameDesKunden);
             }
-            using (Stream stream = File.OpenRead(Path.Combine(programFolder, "xml", "pro.pop")))
+            using (Stream stream = File.OpenRead(Path.Combine(program.Folder, "xml", "pro.pop")))
                 Assert.Equal("Muster AG", ((CProperties)new BinaryFormatter().Deserialize(stream)).NameDesKunden);
         }
 
@@ -214,7 +214,7 @@ namespace K3.Tests.P3Screens
                 centralStorageEngine legacy = new XPQuery<centralStorageEngine>(uow).Single(c => c.docExt == "legacy");
                 Assert.Contains("<Methode>Fax</Methode>", Encoding.UTF8.GetString(Content(legacy)));
             }
-            Assert.Contains("<Methode>Fax</Methode>", File.ReadAllText(Path.Combine(programFolder, "xml", "Legacy.xml")));
+            Assert.Contains("<Methode>Fax</Methode>", File.ReadAllText(Path.Combine(program.Folder, "xml", "Legacy.xml")));
         }
 
         [Fact]
@@ -264,8 +264,8 @@ namespace K3.Tests.P3Screens
         [Fact]
         public void DateimanagerAddsExportsAndDeletesStoredFiles()
         {
-            Directory.CreateDirectory(Path.Combine(programFolder, "documents"));
-            string file = Path.Combine(programFolder, "documents", "Anfahrt.txt");
+            Directory.CreateDirectory(Path.Combine(program.Folder, "documents"));
+            string file = Path.Combine(program.Folder, "documents", "Anfahrt.txt");
             File.WriteAllText(file, "Parkplatz im Hof");
             Environment.SetEnvironmentVariable("P3_ADMIN_FILE", file);
             using (UnitOfWork uow = NewUnitOfWork())
@@ -280,7 +280,7 @@ namespace K3.Tests.P3Screens
 
             Assert.Contains("control=K3FileManager.FileManager", output);
             Assert.Contains("MessageBox: Soll die Datei gelöscht werden?", output);
-            Assert.Equal(@"{\rtf1 Brief}", File.ReadAllText(Path.Combine(programFolder, "documents", "Brief-export.rtf")));
+            Assert.Equal(@"{\rtf1 Brief}", File.ReadAllText(Path.Combine(program.Folder, "documents", "Brief-export.rtf")));
             using (UnitOfWork uow = NewUnitOfWork())
             {
                 string[] names = new XPCollection<centralStorageEngine>(uow).Select(c => c.DocName).ToArray();

@@ -1,9 +1,6 @@
 using System;
-using System.Diagnostics;
 using System.IO;
-using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
-using System.Text;
 using DevExpress.Xpo;
 using K3Daten;
 using K3.Tests.DataModel;
@@ -24,23 +21,17 @@ namespace K3.Tests.P3Screens
     public partial class P3ScreensTests : IDisposable
     {
         private readonly ScratchDatabase database = new ScratchDatabase();
-        private readonly string programFolder = Path.Combine(Path.GetTempPath(), "k3p3s-" + Guid.NewGuid().ToString("N"));
+        private readonly ProgramFolder program;
 
         public P3ScreensTests()
         {
-            string binFolder = AppDomain.CurrentDomain.BaseDirectory;
-            Directory.CreateDirectory(Path.Combine(programFolder, "xml"));
-            foreach (string file in Directory.GetFiles(binFolder).Where(f => f.EndsWith(".dll") || f.EndsWith(".exe") || f.EndsWith(".config") || f.EndsWith(".so")))
-                File.Copy(file, Path.Combine(programFolder, Path.GetFileName(file)));
-            foreach (string file in new[] { "loc_DE.xml", "settings.xml", "holidays.xml", "Legacy.xml" })
-                File.Copy(Path.Combine(binFolder, "xml", file), Path.Combine(programFolder, "xml", file));
-            database.WriteProfile(Path.Combine(programFolder, "xml"), "P3Test");
+            program = new ProgramFolder(database, "P3Test", "loc_DE.xml", "settings.xml", "holidays.xml", "Legacy.xml");
         }
 
         public void Dispose()
         {
             database.Dispose();
-            Directory.Delete(programFolder, true);
+            program.Dispose();
         }
 
         /// <summary>
@@ -66,26 +57,11 @@ namespace K3.Tests.P3Screens
         {
             string screenshots = Environment.GetEnvironmentVariable("P3_SCREENSHOTS");
             string arguments = "P3Screens.exe anna geheim " + scenario + (string.IsNullOrEmpty(screenshots) ? "" : " " + Path.Combine(screenshots, scenario + ".png"));
-            ProcessStartInfo start = new ProcessStartInfo("mono", arguments)
-            {
-                WorkingDirectory = programFolder,
-                UseShellExecute = false,
-                RedirectStandardOutput = true,
-                RedirectStandardError = true,
-                StandardOutputEncoding = Encoding.UTF8,
-            };
-            start.EnvironmentVariables["MONO_IOMAP"] = "all";
-            start.EnvironmentVariables["LANG"] = "de_DE.UTF-8";
-            using (Process p3 = Process.Start(start))
-            {
-                string error = p3.StandardError.ReadToEndAsync().Result;
-                string output = p3.StandardOutput.ReadToEnd();
-                Assert.True(p3.WaitForExit(180000), output + error);
-                if (!string.IsNullOrEmpty(screenshots))
-                    File.WriteAllText(Path.Combine(screenshots, scenario + ".txt"), output + error);
-                Assert.True(p3.ExitCode == 0, output + error);
-                return output + error;
-            }
+            string output = program.Run(arguments, out int exitCode);
+            if (!string.IsNullOrEmpty(screenshots))
+                File.WriteAllText(Path.Combine(screenshots, scenario + ".txt"), output);
+            Assert.True(exitCode == 0, output);
+            return output;
         }
 
         private UnitOfWork NewUnitOfWork() => database.NewUnitOfWork();

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
@@ -25,23 +24,17 @@ namespace K3.Tests.P3Start
     {
         private readonly SettingsFile settings = new SettingsFileReader().GetSettingsFile(new PersistentSettingFileReader().GetProfileName());
         private readonly ScratchDatabase db = new ScratchDatabase();
-        private readonly string programFolder = Path.Combine(Path.GetTempPath(), "k3p3-" + Guid.NewGuid().ToString("N"));
+        private readonly ProgramFolder program;
 
         public P3StartTests()
         {
-            string binFolder = AppDomain.CurrentDomain.BaseDirectory;
-            Directory.CreateDirectory(Path.Combine(programFolder, "xml"));
-            foreach (string file in Directory.GetFiles(binFolder).Where(f => f.EndsWith(".dll") || f.EndsWith(".so") || f.EndsWith(".exe") || f.EndsWith(".config")))
-                File.Copy(file, Path.Combine(programFolder, Path.GetFileName(file)));
-            foreach (string file in new[] { "loc_DE.xml", "settings.xml", "holidays.xml", "Legacy.xml" })
-                File.Copy(Path.Combine(binFolder, "xml", file), Path.Combine(programFolder, "xml", file));
-            db.WriteProfile(Path.Combine(programFolder, "xml"), "P3Test");
+            program = new ProgramFolder(db, "P3Test", "loc_DE.xml", "settings.xml", "holidays.xml", "Legacy.xml");
         }
 
         public void Dispose()
         {
             db.Dispose();
-            Directory.Delete(programFolder, true);
+            program.Dispose();
         }
 
         /// <summary>
@@ -63,26 +56,7 @@ namespace K3.Tests.P3Start
             }
         }
 
-        private string StartP3(string user, string password, out int exitCode)
-        {
-            ProcessStartInfo start = new ProcessStartInfo("mono", "P3BehindLicence.exe " + user + " " + password)
-            {
-                WorkingDirectory = programFolder,
-                UseShellExecute = false,
-                RedirectStandardOutput = true,
-                RedirectStandardError = true,
-            };
-            start.EnvironmentVariables["MONO_IOMAP"] = "all";
-            start.EnvironmentVariables["LANG"] = "de_DE.UTF-8";
-            using (Process p3 = Process.Start(start))
-            {
-                string error = p3.StandardError.ReadToEndAsync().Result;
-                string output = p3.StandardOutput.ReadToEnd();
-                Assert.True(p3.WaitForExit(180000), output + error);
-                exitCode = p3.ExitCode;
-                return output + error;
-            }
-        }
+        private string StartP3(string user, string password, out int exitCode) => program.Run("P3BehindLicence.exe " + user + " " + password, out exitCode);
 
         private static byte[] Serialized(object value)
         {
