@@ -7,6 +7,10 @@ using DevExpress.XtraRichEdit;
 using K3.Tests.DataModel;
 using K3Daten;
 using K3ExtendedSearch;
+using UglyToad.PdfPig.Content;
+using UglyToad.PdfPig.Core;
+using UglyToad.PdfPig.Fonts.Standard14Fonts;
+using UglyToad.PdfPig.Writer;
 using Xunit;
 
 namespace K3.Tests.Search
@@ -40,6 +44,17 @@ namespace K3.Tests.Search
 
         static byte[] RtfFile(string text) => Encoding.ASCII.GetBytes(Rtf(text));
 
+        /// <summary>A one-page PDF with one text line for each of the lines.</summary>
+        static byte[] PdfFile(params string[] lines)
+        {
+            var builder = new PdfDocumentBuilder();
+            PdfPageBuilder page = builder.AddPage(PageSize.A4);
+            PdfDocumentBuilder.AddedFont font = builder.AddStandard14Font(Standard14Font.Helvetica);
+            for (int i = 0; i < lines.Length; i++)
+                page.AddText(lines[i], 12, new PdfPoint(50, 700 - 20 * i), font);
+            return builder.Build();
+        }
+
         [Fact]
         public void TheIndexFindsADocumentByAWordOfItsTextAndNotTheOthers()
         {
@@ -49,6 +64,7 @@ namespace K3.Tests.Search
                 var letter = Document(uow, "Einladung", "doc", RtfFile("Einladung zum Segelkurs am Bodensee"));
                 var invoice = Document(uow, "Rechnung", "pdf", Encoding.ASCII.GetBytes("%PDF-1.4"));
                 invoice.RtfText = "Rechnung für den Kletterkurs";
+                Document(uow, "Kursrechnung", "pdf", PdfFile("Rechnung 2024-118", "Schweisskurs Grundstufe"));
                 new ProjectBaseTemplate(uow) { Headline = "Bootsbau", Description = Rtf("Neue Segel nähen"), CreationDate = DateTime.Today };
                 uow.CommitChanges();
                 letterGuid = letter.repGuid;
@@ -61,6 +77,7 @@ namespace K3.Tests.Search
             Assert.Equal("Einladung", hit.SearchResultTitel);
             Assert.Contains("<b>Segelkurs</b>", hit.SearchResultText);
             Assert.Equal("Documents", hit.ContentType);
+            Assert.Equal("Kursrechnung", Assert.Single(IndexCreator.luceneQueryResults("Schweisskurs", 10, "<b>", "</b>")).SearchResultTitel);
 
             var item = Assert.Single(IndexCreator.luceneQueryResults("Segel", 10, "<b>", "</b>"));
             Assert.Equal("P3", item.ContentType);

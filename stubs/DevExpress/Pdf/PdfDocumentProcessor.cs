@@ -3,6 +3,7 @@ using System;
 using System.IO;
 using System.Linq;
 using UglyToad.PdfPig;
+using UglyToad.PdfPig.DocumentLayoutAnalysis.TextExtractor;
 
 namespace DevExpress.Pdf
 {
@@ -31,7 +32,7 @@ namespace DevExpress.Pdf
         public string GetText()
         {
             if (document == null) return string.Empty;
-            return string.Join("\r\n", document.GetPages().Select(p => p.Text)).Trim();
+            return string.Join("\r\n", document.GetPages().Select(p => ContentOrderTextExtractor.GetText(p))).Trim();
         }
 
         public void Dispose()
