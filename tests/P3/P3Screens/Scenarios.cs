@@ -108,12 +108,12 @@ namespace K3.Tests.P3Screens
             Dump(ClickTile("Dashboard"));
         }
 
-        /// <summary>Suche for "Logo", on the index the index service builds in the program folder.</summary>
+        /// <summary>Suche for "Logo Bildzeichen" (a word of a title and one of a description), on the index the index service builds in the program folder.</summary>
         private static void Suche()
         {
             K3ExtendedSearch.IndexCreator.CreateLuceneIndexSync(K3Daten.streamHelper.AssemblyDirectory);
             Control screen = ClickTile("Suche");
-            Find<TextEdit>(screen, "txtSuche").Text = "Logo";
+            Find<TextEdit>(screen, "txtSuche").Text = "Logo Bildzeichen";
             Click(screen, "btnSuchen");
             Dump(screen);
         }

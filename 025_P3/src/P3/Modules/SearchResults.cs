@@ -44,7 +44,7 @@ namespace P3.Modules
             gridResults = new GridControl { Name = "gridResults", Dock = DockStyle.Fill };
             gridViewResults = new GridView { Name = "gridViewResults" };
             gridResults.MainView = gridViewResults;
-            foreach (string[] column in new[] { new[] { "SearchResultTitel", "Titel" }, new[] { "ContentType", "Quelle" }, new[] { "CreationDate", "Datum" }, new[] { "SearchResultPlainText", "Text" } })
+            foreach (string[] column in new[] { new[] { "SearchResultTitel", "Titel" }, new[] { "ContentType", "Quelle" }, new[] { "CreationDate", "Datum" }, new[] { "SearchResultText", "Text" } })
             {
                 GridColumn gridColumn = new GridColumn { FieldName = column[0], Caption = column[1], Name = "col" + column[0], Visible = true };
                 gridColumn.OptionsColumn.AllowEdit = false;
