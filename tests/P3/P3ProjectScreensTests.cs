@@ -245,15 +245,22 @@ namespace K3.Tests.P3Screens
         public void ItemIsCopiedWithItsSubtreeIntoAnotherProject()
         {
             using (UnitOfWork uow = NewUnitOfWork())
-                Relaunch(uow, Website(uow));
+            {
+                Projects website = Website(uow);
+                Relaunch(uow, website);
+                new ProjectsIssue(uow) { Headline = "Frage", BaseProject = website, RunningNumber = 4, ReferenceToParent = website.ProjectItems.Single(x => x.Headline == "Konzept"), Type = ProjectBaseTemplate.baseTemplateType.issue };
+                uow.CommitChanges();
+            }
 
             Run("ZuAnderemProjektKopieren");
 
             using (UnitOfWork uow = NewUnitOfWork())
             {
                 var copies = new XPQuery<ProjectBaseTemplate>(uow).Where(x => x.BaseProject.Headline == "Relaunch").ToList();
-                Assert.Equal(new[] { "Entwurf", "Konzept" }, copies.Select(x => x.Headline).OrderBy(x => x));
+                Assert.Equal(new[] { "Entwurf", "Frage", "Konzept" }, copies.Select(x => x.Headline).OrderBy(x => x));
                 Assert.Equal(2, new XPQuery<ProjectBaseTemplate>(uow).Count(x => x.BaseProject.Headline == "Website" && (x.Headline == "Konzept" || x.Headline == "Entwurf")));
+                Assert.Null(copies.Single(x => x.Headline == "Konzept").ReferenceToParent);
+                Assert.All(copies.Where(x => x.Headline != "Konzept"), x => Assert.Same(copies.Single(c => c.Headline == "Konzept"), x.ReferenceToParent));
             }
         }
 
@@ -623,9 +630,13 @@ namespace K3.Tests.P3Screens
                 new tblTeilnehmer(uow) { Nachname = "Meier", Vorname = "Eva", OrganisationName = "Meier AG" };
                 if (kleinIsUser)
                 {
+                    tblTeilnehmer anna = website.AttachedProjects[0].LinkUser;
                     new AttachedMembersToProject(uow) { LinkProjects = website, LinkUser = klein };
                     foreach (ProjectBaseTemplate item in website.ProjectItems)
+                    {
                         new AttachedMembersToProjectDetails(uow) { LinkProjects = item, LinkUser = klein, DisableEdit = true, DisableNew = true };
+                        new AttachedMembersToProjectDetails(uow) { LinkProjects = item, LinkUser = anna };
+                    }
                 }
                 uow.CommitChanges();
             }
@@ -688,6 +699,7 @@ namespace K3.Tests.P3Screens
                 Assert.DoesNotContain(Project(uow).AttachedProjects, m => m.LinkUser.Nachname == "Klein");
                 Assert.Empty(new XPQuery<AttachedMembersToProjectDetails>(uow).Where(d => d.LinkUser.Nachname == "Klein"));
                 Assert.Contains(Project(uow).AttachedProjects, m => m.LinkUser.Nachname == "Berger");
+                Assert.All(Project(uow).ProjectItems, item => Assert.Contains(item.AttachedProjectsDetails, d => d.LinkUser.Nachname == "Berger"));
             }
         }
 

@@ -124,7 +124,9 @@ namespace MITETOR
                 if (selektor.ShowDialog() == DialogResult.OK)
                 {
                     // The list holds the selected records first and then their descendants, one
-                    // tree level after another. Copies are created in that order.
+                    // tree level after another. Copies are created in that order, so a record's
+                    // parent is copied before it. Each copy is noted by its source's BaseID.
+                    Dictionary<Guid, ProjectBaseTemplate> copies = new Dictionary<Guid, ProjectBaseTemplate>();
                     foreach (var template in templatesToHandle)
                     {
                         switch (template.Type)
@@ -165,8 +167,7 @@ namespace MITETOR
                                 // sets can differ.
                                 foreach (var wokrer in issue.BaseProject.AttachedProjects.Select(x => x.LinkUser))
                                     issue1.AttachedWorkersFromDetails.Add(wokrer);
-                                // The copy is placed in the project chosen in the dialog. Its
-                                // parent reference below still comes from the source.
+                                // The copy is placed in the project chosen in the dialog.
                                 issue1.BaseProject = selektor.SelectedProject;
                                 // A copy counts as new, so its creation date is the time of
                                 // copying. The creator is kept from the source.
@@ -203,9 +204,10 @@ namespace MITETOR
                                     newField.WorkInProgressTerm = field.WorkInProgressTerm;
                                     issue1.ProjectsDynamicFields.Add(newField);
                                 }
-                                // The copy keeps the source's parent reference exactly as it is.
-                                // No mapping to newly created copies is done here.
-                                issue1.ReferenceToParent = issue.ReferenceToParent;
+                                // A source parent that was copied too is replaced by its copy;
+                                // otherwise the copy keeps the source's parent reference.
+                                issue1.ReferenceToParent = copies.FirstOrDefault(c => c.Key == issue.ReferenceToParent?.BaseID).Value ?? issue.ReferenceToParent;
+                                copies[template.BaseID] = issue1;
                                 issue1.Type = issue.Type;
 
                                 // Save runs only after all collections and fields are filled, so
@@ -263,7 +265,8 @@ namespace MITETOR
                                     newField.WorkInProgressTerm = field.WorkInProgressTerm;
                                     note1.ProjectsDynamicFields.Add(newField);
                                 }
-                                note1.ReferenceToParent = note.ReferenceToParent;
+                                note1.ReferenceToParent = copies.FirstOrDefault(c => c.Key == note.ReferenceToParent?.BaseID).Value ?? note.ReferenceToParent;
+                                copies[template.BaseID] = note1;
                                 note1.Type = note.Type;
 
                                 note1.Save();
@@ -317,7 +320,8 @@ namespace MITETOR
                                     newField.WorkInProgressTerm = field.WorkInProgressTerm;
                                     task1.ProjectsDynamicFields.Add(newField);
                                 }
-                                task1.ReferenceToParent = task.ReferenceToParent;
+                                task1.ReferenceToParent = copies.FirstOrDefault(c => c.Key == task.ReferenceToParent?.BaseID).Value ?? task.ReferenceToParent;
+                                copies[template.BaseID] = task1;
                                 task1.Type = task.Type;
                                 // Only tasks carry the planned start, latest completion and
                                 // completion dates, so this case copies three more fields than the
@@ -381,7 +385,8 @@ namespace MITETOR
                                     newField.WorkInProgressTerm = field.WorkInProgressTerm;
                                     survey1.ProjectsDynamicFields.Add(newField);
                                 }
-                                survey1.ReferenceToParent = survey.ReferenceToParent;
+                                survey1.ReferenceToParent = copies.FirstOrDefault(c => c.Key == survey.ReferenceToParent?.BaseID).Value ?? survey.ReferenceToParent;
+                                copies[template.BaseID] = survey1;
                                 survey1.Type = survey.Type;
 
                                 survey1.Save();

@@ -166,11 +166,11 @@ namespace P3
             AttachedMembersToProject focusedATP = (AttachedMembersToProject)this.gridViewUsers.GetFocusedRow();
             if (focusedATP == null) { return; }
             dgv_Users.BeginUpdate();
-            // The detail records of the project items are deleted before the project-level link
-            // itself.
+            // The removed user's detail records of the project items are deleted before the
+            // project-level link itself.
             foreach (ProjectBaseTemplate item in focusedATP.LinkProjects.ProjectItems)
             {
-                var x = item.AttachedProjectsDetails.ToList();
+                var x = item.AttachedProjectsDetails.Where(d => d.LinkUser == focusedATP.LinkUser).ToList();
                 AuthProvider.UsedSession.Delete(x);
             }
             AuthProvider.UsedSession.Delete(focusedATP);
