@@ -1,6 +1,8 @@
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
 using MITETOR.UI.CommonControls;
 using Xunit;
 
@@ -45,16 +47,27 @@ namespace K3.Tests.WorkHours
         }
 
         [Fact]
-        public void TestFormWritesTheSpinValueIntoTheEditor()
+        public void TestFormWritesTheSpinValueIntoTheEditorAndItsGridNormalizesOnEnter()
         {
             using (XtraForm1 form = new XtraForm1())
             {
                 SpinEdit spin = (SpinEdit)typeof(XtraForm1).GetField("spinEdit1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
                 K3WorkHoursEdit edit = (K3WorkHoursEdit)typeof(XtraForm1).GetField("k3WorkHoursEdit1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                GridControl grid = (GridControl)typeof(XtraForm1).GetField("gridControl1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
 
                 spin.EditValue = 412m;
 
                 Assert.Equal("6h 52m", edit.Text);
+
+                // the grid's cell (RepositoryItemK3WorkHoursEdit) edits through the registered editor; releasing Enter ends the edit
+                form.Show();
+                grid.CurrentCell = grid.Rows[0].Cells[0];
+                grid.BeginEdit(true);
+                K3WorkHoursEdit cellEdit = Assert.Single(grid.EditingControl.Controls.OfType<K3WorkHoursEdit>());
+                Type(cellEdit, "1d 12h 75m");
+                typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(cellEdit, new object[] { new KeyEventArgs(Keys.Return) });
+
+                Assert.Equal("2d 5h 15m", Data.DataSource[0].Value1);
             }
         }
     }

@@ -27,6 +27,39 @@ namespace DevExpress.XtraGrid
         public void AddRange(BaseView[] views) { foreach (var v in views) Add(v); }
     }
 
+    /// <summary>A cell edited through the editor that its column's repository item creates (a registered editor).</summary>
+    class RepositoryItemCell : DataGridViewTextBoxCell
+    {
+        public override Type EditType => typeof(RepositoryItemEditingControl);
+        public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
+            => ((RepositoryItemEditingControl)DataGridView.EditingControl).Edit(((GridColumn)OwningColumn.Tag).ColumnEdit.CreateEditor(), initialFormattedValue);
+    }
+    /// <summary>Holds a cell's editor while the cell is edited: Enter reaches the editor first, then ends the edit.</summary>
+    class RepositoryItemEditingControl : Panel, IDataGridViewEditingControl
+    {
+        internal Control Editor { get; private set; }
+        internal void Edit(Control editor, object value)
+        {
+            Controls.Add(Editor = editor);
+            editor.Dock = DockStyle.Fill;
+            editor.Text = value as string ?? "";
+            editor.PreviewKeyDown += (s, e) => e.IsInputKey |= e.KeyCode == Keys.Enter;
+            editor.KeyUp += (s, e) => { if (e.KeyCode == Keys.Enter) EditingControlDataGridView?.EndEdit(); };
+        }
+        public DataGridView EditingControlDataGridView { get; set; }
+        public object EditingControlFormattedValue { get => Editor.Text; set => Editor.Text = value as string ?? ""; }
+        public int EditingControlRowIndex { get; set; }
+        public bool EditingControlValueChanged { get; set; }
+        public Cursor EditingPanelCursor => Cursors.IBeam;
+        public bool RepositionEditingControlOnValueChange => false;
+        public void ApplyCellStyleToEditingControl(DataGridViewCellStyle dataGridViewCellStyle) => Editor.Font = dataGridViewCellStyle.Font;
+        public bool EditingControlWantsInputKey(Keys keyData, bool dataGridViewWantsInputKey) => keyData == Keys.Left || keyData == Keys.Right;
+        public object GetEditingControlFormattedValue(DataGridViewDataErrorContexts context) => Editor.Text;
+        public void PrepareEditingControlForEdit(bool selectAll) { Editor.Focus(); if (selectAll) (Editor as TextBoxBase)?.SelectAll(); }
+        /// <summary>The key that began the edit, which the grid hands to this control, goes into the editor.</summary>
+        protected override void OnKeyPress(KeyPressEventArgs e) { if (Editor is TextBoxBase t && !char.IsControl(e.KeyChar)) t.SelectedText = e.KeyChar.ToString(); }
+    }
+
     /// <summary>Grid: shows the rows of DataSource through the columns of MainView.</summary>
     public class GridControl : DataGridView, ISupportInitialize
     {
@@ -184,6 +217,8 @@ namespace DevExpress.XtraGrid
                 cc.Items.AddRange(combo.Items.Where(o => o != null).ToArray());
                 col = cc;
             }
+            else if (c.ColumnEdit != null && XtraEditors.Registrator.EditorRegistrationInfo.Default.Editors.Any(e => e.Name == c.ColumnEdit.EditorTypeName))
+                col = new DataGridViewTextBoxColumn { CellTemplate = new RepositoryItemCell() };
             else col = new DataGridViewTextBoxColumn();
             col.Name = c.Name ?? c.FieldName;
             col.HeaderText = c.GetCaption();
