@@ -4,6 +4,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.ServiceModel;
 using System.Text;
+using System.Windows.Forms;
 using Datenbank.DBAL;
 using Datenbank.MySQL;
 using Datenbank.WCFServices;
@@ -48,8 +49,22 @@ namespace K3.Tests.Wcf
             database.Dispose();
         }
 
+        /// <summary>The calls come from a form's handler on the WinForms UI thread, as the programs make them.</summary>
         [Fact]
         public void SessionOfTheWcfTypeSharesItsObjectsWithTheMySqlEngine()
+        {
+            Exception error = null;
+            var form = new Form();
+            form.Shown += (sender, e) =>
+            {
+                try { SharesItsObjects(); } catch (Exception ex) { error = ex; }
+                form.Close();
+            };
+            Application.Run(form);
+            Assert.Null(error);
+        }
+
+        void SharesItsObjects()
         {
             CDBAL wcf = new WCFService(address, "", "", "");
             using (UnitOfWork uow = wcf.GetNewUnitOfWork())
@@ -71,6 +86,9 @@ namespace K3.Tests.Wcf
                 var found = session.FindObject<MyLexiconEntriesInDB>(new BinaryOperator("DocName", "direkt"));
                 Assert.Equal("zwei", found.RtfText);
                 Assert.Equal(3, found.VersionsID);
+                // read again and again, as a grid reads its rows: from the UI thread the calls hung after a few dozen
+                for (int i = 0; i < 100; i++)
+                    Assert.Equal("zwei", session.FindObject<MyLexiconEntriesInDB>(new BinaryOperator("DocName", "direkt")).RtfText);
             }
         }
 

@@ -5,6 +5,7 @@ using System.Runtime.Serialization;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
+using System.Threading;
 using System.Xml;
 using DevExpress.Xpo.DB;
 using DevExpress.Xpo.Helpers;
@@ -102,10 +103,21 @@ namespace Datenbank.WCFServices
         private T Call<T>(Func<ICachedDataStoreService, OperationResult<T>> call)
         {
             OperationResult<T> result;
-            using (new OperationContextScope((IContextChannel)channel))
+            // Mono's HttpWebRequest continues its awaits on the caller's synchronization context; a WinForms UI thread
+            // that waits here for the answer would never run them, so the call goes out without the context.
+            SynchronizationContext context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
+            try
             {
-                OperationContext.Current.OutgoingMessageHeaders.Add(MessageHeader.CreateHeader("MyHeader", "urn:meheader.com", clientId));
-                result = call(channel);
+                using (new OperationContextScope((IContextChannel)channel))
+                {
+                    OperationContext.Current.OutgoingMessageHeaders.Add(MessageHeader.CreateHeader("MyHeader", "urn:meheader.com", clientId));
+                    result = call(channel);
+                }
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(context);
             }
             if (result.ErrorType != null)
                 throw new InvalidOperationException(result.ErrorType + ": " + result.ErrorMessage);
