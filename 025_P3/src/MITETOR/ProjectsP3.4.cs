@@ -126,7 +126,10 @@ namespace MITETOR
                     // The list holds the selected records first and then their descendants, one
                     // tree level after another. Copies are created in that order, so a record's
                     // parent is copied before it. Each copy is noted by its source's BaseID.
+                    // A source parent that was copied too is replaced by its copy; otherwise the copy
+                    // keeps the source's parent reference.
                     Dictionary<Guid, ProjectBaseTemplate> copies = new Dictionary<Guid, ProjectBaseTemplate>();
+                    Func<ProjectBaseTemplate, ProjectBaseTemplate> copyOfParent = parent => parent != null && copies.TryGetValue(parent.BaseID, out ProjectBaseTemplate copy) ? copy : parent;
                     foreach (var template in templatesToHandle)
                     {
                         switch (template.Type)
@@ -204,9 +207,7 @@ namespace MITETOR
                                     newField.WorkInProgressTerm = field.WorkInProgressTerm;
                                     issue1.ProjectsDynamicFields.Add(newField);
                                 }
-                                // A source parent that was copied too is replaced by its copy;
-                                // otherwise the copy keeps the source's parent reference.
-                                issue1.ReferenceToParent = copies.FirstOrDefault(c => c.Key == issue.ReferenceToParent?.BaseID).Value ?? issue.ReferenceToParent;
+                                issue1.ReferenceToParent = copyOfParent(issue.ReferenceToParent);
                                 copies[template.BaseID] = issue1;
                                 issue1.Type = issue.Type;
 
@@ -265,7 +266,7 @@ namespace MITETOR
                                     newField.WorkInProgressTerm = field.WorkInProgressTerm;
                                     note1.ProjectsDynamicFields.Add(newField);
                                 }
-                                note1.ReferenceToParent = copies.FirstOrDefault(c => c.Key == note.ReferenceToParent?.BaseID).Value ?? note.ReferenceToParent;
+                                note1.ReferenceToParent = copyOfParent(note.ReferenceToParent);
                                 copies[template.BaseID] = note1;
                                 note1.Type = note.Type;
 
@@ -320,7 +321,7 @@ namespace MITETOR
                                     newField.WorkInProgressTerm = field.WorkInProgressTerm;
                                     task1.ProjectsDynamicFields.Add(newField);
                                 }
-                                task1.ReferenceToParent = copies.FirstOrDefault(c => c.Key == task.ReferenceToParent?.BaseID).Value ?? task.ReferenceToParent;
+                                task1.ReferenceToParent = copyOfParent(task.ReferenceToParent);
                                 copies[template.BaseID] = task1;
                                 task1.Type = task.Type;
                                 // Only tasks carry the planned start, latest completion and
@@ -385,7 +386,7 @@ namespace MITETOR
                                     newField.WorkInProgressTerm = field.WorkInProgressTerm;
                                     survey1.ProjectsDynamicFields.Add(newField);
                                 }
-                                survey1.ReferenceToParent = copies.FirstOrDefault(c => c.Key == survey.ReferenceToParent?.BaseID).Value ?? survey.ReferenceToParent;
+                                survey1.ReferenceToParent = copyOfParent(survey.ReferenceToParent);
                                 copies[template.BaseID] = survey1;
                                 survey1.Type = survey.Type;
 
