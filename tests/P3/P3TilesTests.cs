@@ -169,8 +169,7 @@ namespace K3.Tests.P3Screens
             string output = Run("Suche");
 
             Assert.Contains("control=P3.Modules.SearchResults", output);
-            Assert.Contains("grid gridResults: *Logo* entwerfen | P3 | 01.01.0001 | ", output);
-            Assert.Contains("Ein neues *Bildzeichen* fuer die Startseite", output);
+            Assert.Contains("grid gridResults: *Logo* entwerfen | P3 | 01.01.0001 | Ein neues *Bildzeichen* fuer die Startseite", output.Split('\n').Select(line => line.TrimEnd('\r')));
             Assert.DoesNotContain("Texte schreiben", output);
         }
     

@@ -1,9 +1,13 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraRichEdit;
 using K3Daten;
 using K3ExtendedSearch;
 using k3Projects;
@@ -65,7 +69,15 @@ namespace P3.Modules
                 IndexCreator.path = streamHelper.AssemblyDirectory;
             try
             {
-                gridResults.DataSource = IndexCreator.luceneQueryResults(txtSuche.Text, AnzahlTreffer, "*", "*");
+                List<LuceneQueryResult> results = IndexCreator.luceneQueryResults(txtSuche.Text, AnzahlTreffer, "*", "*");
+                // the marked text is the hit's stored RTF or HTML: the Text column shows it as a reader sees it
+                foreach (LuceneQueryResult result in results)
+                    using (RichEditDocumentServer server = new RichEditDocumentServer())
+                    {
+                        server.LoadDocument(new MemoryStream(Encoding.UTF8.GetBytes(result.SearchResultText)));
+                        result.SearchResultText = server.Text;
+                    }
+                gridResults.DataSource = results;
             }
             catch (Exception ex)
             {
