@@ -579,10 +579,10 @@ namespace MITETOR.MarketingTool
             this.accElementGroupKnownFilters.Elements.Clear();
             // StackOverflow suggestion - convert an XPCollection to a struct/class before doing ordering
             // cf: http://stackoverflow.com/questions/34782698/sorting-list
-            l<Guid, String>[] alleGefundeneFilter = this.DataPool.MarketingFilterStorage.Select(c => new l<Guid, String>(c.IdFilter, c.FilterName)).ToArray();
+            FilterIdAndName<Guid, String>[] alleGefundeneFilter = this.DataPool.MarketingFilterStorage.Select(c => new FilterIdAndName<Guid, String>(c.IdFilter, c.FilterName)).ToArray();
             var CountMax = 0;
             // und dann mit Linq sortieren, zudem noch ohne Groß/Klein festzulegen
-            foreach (l<Guid, String> item in alleGefundeneFilter.OrderBy(c => c.FilterName, StringComparer.OrdinalIgnoreCase))
+            foreach (FilterIdAndName<Guid, String> item in alleGefundeneFilter.OrderBy(c => c.FilterName, StringComparer.OrdinalIgnoreCase))
                 {
                 var newAccordeonElement = new AccordionControlElement(ElementStyle.Item);
                 newAccordeonElement.Tag = item.IDFilter;

@@ -3,9 +3,9 @@ namespace MITETOR.MarketingTool
     /// <summary>
     /// Id and name of a stored filter, taken out of the XPO collection before it is sorted.
     /// </summary>
-    public class l<TK, TV>
+    public class FilterIdAndName<TK, TV>
     {
-        public l(TK idFilter, TV filterName)
+        public FilterIdAndName(TK idFilter, TV filterName)
         {
             IDFilter = idFilter;
             FilterName = filterName;
