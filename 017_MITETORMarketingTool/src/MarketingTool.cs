@@ -307,10 +307,10 @@ namespace MITETOR.MarketingTool
                     BinaryFormatter formatter = new BinaryFormatter();
                     using (MemoryStream downStream = new MemoryStream(pObject.doc))
                         {
-                        using (MemoryStream fuck = (MemoryStream)formatter.Deserialize(new MemoryStream(streamHelper.Decompress(downStream))))
+                        using (MemoryStream decompressed = (MemoryStream)formatter.Deserialize(new MemoryStream(streamHelper.Decompress(downStream))))
                             {
                             string tmpfilenameProp = Path.Combine(Path.Combine(streamHelper.AssemblyDirectory, "xml"), pObject.DocName);
-                            streamHelper.ConvertMemoryStreamToFileStream_1(fuck, tmpfilenameProp);
+                            streamHelper.ConvertMemoryStreamToFileStream_1(decompressed, tmpfilenameProp);
                             }
                         }
                     }
