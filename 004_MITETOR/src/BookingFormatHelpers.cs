@@ -641,8 +641,7 @@ namespace MITETOR
             // count of 0 gives 0.
             get
             {
-                decimal result = BruttoPreis * CountOfBookings;
-                return result;
+                return BruttoPreis * CountOfBookings;
             }
 
         }
@@ -655,8 +654,7 @@ namespace MITETOR
             // Discount per booking times CountOfBookings. Example: 5 and 3 give 15.
             get
             {
-                decimal result = Discount * CountOfBookings;
-                return result;
+                return Discount * CountOfBookings;
             }
 
         }
@@ -671,8 +669,7 @@ namespace MITETOR
             // changes this value without any row changing.
             get
             {
-                decimal result = KursOrganizer.classes.BruttoNetto.getCalculatedUmsatzsteuerValue(NettoPriceTotal, VAT, MITETOR.classes.publicProperties.Instance().PropertiesClass);
-                return result;
+                return KursOrganizer.classes.BruttoNetto.getCalculatedUmsatzsteuerValue(NettoPriceTotal, VAT, MITETOR.classes.publicProperties.Instance().PropertiesClass);
             }
         }
 
@@ -683,8 +680,7 @@ namespace MITETOR
             // row's VAT rate.
             get
             {
-                decimal result = KursOrganizer.classes.BruttoNetto.getCalculatedNettoValue(TotalPriceWithVAT, VAT, MITETOR.classes.publicProperties.Instance().PropertiesClass);
-                return result;
+                return KursOrganizer.classes.BruttoNetto.getCalculatedNettoValue(TotalPriceWithVAT, VAT, MITETOR.classes.publicProperties.Instance().PropertiesClass);
             }
         }
 

@@ -455,9 +455,7 @@ namespace MITETOR
             // An empty or missing basket gives an empty bookings object, never null.
             if (cartItemDbObj != null && !string.IsNullOrEmpty(cartItemDbObj.OrderXML))
             {
-                string xmlCartItems = cartItemDbObj.OrderXML;
-                bookings xmlObj = XMLSerializerHelper.Deserialize<bookings>(xmlCartItems);
-                return xmlObj;
+                return XMLSerializerHelper.Deserialize<bookings>(cartItemDbObj.OrderXML);
             }
             else
                 return new bookings();
@@ -535,9 +533,7 @@ namespace MITETOR
                 // Reloads so the XML read is what is currently stored, not the value cached in
                 // this session.
                 session.Reload(cartItemDbObj);
-                string xmlCartItems = cartItemDbObj.OrderXML;
-                bookings xmlObj = XMLSerializerHelper.Deserialize<bookings>(xmlCartItems);
-                return xmlObj;
+                return XMLSerializerHelper.Deserialize<bookings>(cartItemDbObj.OrderXML);
             }
             else
                 return new bookings();
@@ -583,9 +579,7 @@ namespace MITETOR
             cartItemDbObj = SearchOrder.Where(c => c.OrderID.ToString() == cartID).FirstOrDefault();
             if (cartItemDbObj != null && !string.IsNullOrEmpty(cartItemDbObj.OrderXML))
             {
-                string xmlCartItems = cartItemDbObj.OrderXML;
-                bookings xmlObj = XMLSerializerHelper.Deserialize<bookings>(xmlCartItems);
-                return xmlObj;
+                return XMLSerializerHelper.Deserialize<bookings>(cartItemDbObj.OrderXML);
             }
             else
                 return new bookings();

@@ -1774,9 +1774,7 @@ namespace MITETOR.CAMTclasses
                     // This takes the five characters at zero-based positions 7 to 11. For a
                     // 20-character reference, the characters before and after that span are
                     // ignored. The result is not checked to be numeric.
-                    string invoiceFound = this.referenz.Substring(7, 5);
-
-                    return invoiceFound;
+                    return this.referenz.Substring(7, 5);
                 }
                 else
                     return string.Empty;
