@@ -157,9 +157,7 @@ namespace MITETOR.UI.CommonControls
                     var obj = checkedListBoxControl.GetItemValue(i);
                     // Without a converter, a null item value is stored as null rather than
                     // skipped.
-                    var val = valueConverter != null ? valueConverter(obj) : obj?.ToString();
-
-                    storageList.Add(val);
+                    storageList.Add(valueConverter != null ? valueConverter(obj) : obj?.ToString());
                 }
             }
         }

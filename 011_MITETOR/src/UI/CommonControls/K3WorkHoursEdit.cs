@@ -189,8 +189,7 @@ namespace MITETOR.UI.CommonControls
                 // shown through DisplayedValue.
                 IsValidInput = false;
             }
-            var displayedText = DisplayedValue;
-            this.Text = displayedText;
+            this.Text = DisplayedValue;
             _processTextChanged = true;
         }
         private void CompileParsePatterns()
@@ -234,11 +233,9 @@ namespace MITETOR.UI.CommonControls
                 {
                     // Units that the matching pattern did not supply arrive here as -1.
                     K3WorkingTime.NormalizeDateTimeValues(ref dayValue, ref hourValue, ref minutesValue, this.HoursPerDay, this.MinutesPerHour);
-                    var parsedTime = new K3WorkingTime(
+                    return new K3WorkingTime(
                         // Pflicht-Einträge, werden nur gefunden, wenn diese im Pattern auch vorhanden sind
                         dayValue, hourValue, minutesValue);
-
-                    return parsedTime;
                 }
             }
             return null;
