@@ -101,8 +101,7 @@ namespace MITETOR.MarketingTool
             // distinct across kinds.
             var member = adressArtParentGroup.AccordionControl.CreateCheckEditMember("checkEditAdressFeldSelection" + adressArt + adressFeld.DbFieldName, adressFeld.IsSelected);
             _ownElements.Add(member);
-            var element = adressArtParentGroup.CreateChildElement("accElementAdressFeldSelection" + adressArt + adressFeld.DbFieldName, adressFeld.DisplayName, adressFeld.DbFieldName, member, DevExpress.XtraBars.Navigation.ElementStyle.Item);
-            return element;
+            return adressArtParentGroup.CreateChildElement("accElementAdressFeldSelection" + adressArt + adressFeld.DbFieldName, adressFeld.DisplayName, adressFeld.DbFieldName, member, DevExpress.XtraBars.Navigation.ElementStyle.Item);
         }
 
         public IEnumerable<AdressExportConfiguration> GetAdressExportConfigurations()

@@ -99,8 +99,7 @@ namespace MITETOR.MarketingTool
                 }
 
                 // create new configuration
-                var newMenuCfg = new ExportUISelectionConfiguration(newName, isStartAnsicht, participantKind, teilnehmerExportConfigurations, adressFelderConfigurations);
-                _availableMenuConfigs.Add(newMenuCfg);
+                _availableMenuConfigs.Add(new ExportUISelectionConfiguration(newName, isStartAnsicht, participantKind, teilnehmerExportConfigurations, adressFelderConfigurations));
             }
 
             // Every configuration is saved, not only the changed one, because clearing the

@@ -452,7 +452,7 @@ namespace MITETOR.MarketingTool
             // survives.
             IEnumerable<TempQueryItem> totalResult = orderQueryResult.Union(mainQueryResult, TempItemComparer.Instance)
                 .Union(channelSetQueryResult, TempItemComparer.Instance);
-            var result = totalResult
+            return totalResult
                 .Select(o => new MarketingSearchRecord(o.TarifTeilnehmer, o.Product, o.Order, o.Kurs,
                         DataPool.TeilnehmerIdMapping.TryGetValue(o.TarifTeilnehmer.RefToTeilnehmer != null
                                                           ? o.TarifTeilnehmer.RefToTeilnehmer.TNID
@@ -461,7 +461,6 @@ namespace MITETOR.MarketingTool
                             ? teilnehmer
                             : null))
                 .ToList();
-            return result;
         }
 
         #endregion
@@ -503,14 +502,11 @@ namespace MITETOR.MarketingTool
             // If no product option is set, this still joins the current query with all non-deleted
             // orders. Every order whose tariff row matches the filters adds a product-and-order
             // item.
-            IEnumerable<TempQueryItem> productOrderResults =
-                _queryApplet.GetCurrentQuery(usesReferencedOrderAndProduct)
+            return _queryApplet.GetCurrentQuery(usesReferencedOrderAndProduct)
                     .Where(c => c?.IsDeleted == false)
                     .Join(productOrderCandidates, ttt => ttt.AutoIDNMTeilnehmerTarife,
                         o => o.TarifReference.AutoIDNMTeilnehmerTarife,
                         (ttt, o) => new TempQueryItem(ttt, o, o.ProductInfos, null, EnrichmentType.ProductAndOrder));
-
-            return productOrderResults;
         }
 
         private IEnumerable<TempQueryItem> GetChannelsetRelatedProductResults(CourseFilterContents courseFilter)

@@ -217,8 +217,7 @@ namespace MITETOR.MarketingTool
                     DataSourceFiltered = new List<MarketingSearchRecord>();
                     for (int rowHandle = 0; rowHandle < gridView1.RowCount; rowHandle++)
                     {
-                        MarketingSearchRecord row = (MarketingSearchRecord)gridView1.GetRow(rowHandle);
-                        DataSourceFiltered.Add(row);
+                        DataSourceFiltered.Add((MarketingSearchRecord)gridView1.GetRow(rowHandle));
                     }
                     // The export form receives the rows viewed through
                     // IParticipantBookingRelation. It is shown modelessly, so this screen stays

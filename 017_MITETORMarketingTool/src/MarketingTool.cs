@@ -309,8 +309,7 @@ namespace MITETOR.MarketingTool
                         {
                         using (MemoryStream decompressed = (MemoryStream)formatter.Deserialize(new MemoryStream(streamHelper.Decompress(downStream))))
                             {
-                            string tmpfilenameProp = Path.Combine(Path.Combine(streamHelper.AssemblyDirectory, "xml"), pObject.DocName);
-                            streamHelper.ConvertMemoryStreamToFileStream_1(decompressed, tmpfilenameProp);
+                            streamHelper.ConvertMemoryStreamToFileStream_1(decompressed, Path.Combine(Path.Combine(streamHelper.AssemblyDirectory, "xml"), pObject.DocName));
                             }
                         }
                     }

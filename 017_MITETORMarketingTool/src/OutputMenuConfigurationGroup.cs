@@ -59,8 +59,7 @@ namespace MITETOR.MarketingTool
                 {
                     if (ibr.HasParticipantOfKind(_participantKind))
                     {
-                        var participantRecord = new FocusedContactAddressSelectionRecord(ibr, _participantKind);
-                        allTeilnehmerRecords.Add(participantRecord);
+                        allTeilnehmerRecords.Add(new FocusedContactAddressSelectionRecord(ibr, _participantKind));
                     }
                 }
                 createMenu = allTeilnehmerRecords.Any();
@@ -203,8 +202,7 @@ namespace MITETOR.MarketingTool
                 from ace in KontaktArtenGroup.GetCheckedSubElements(ace => ace.Style == ElementStyle.Item)
                 select ace.Tag as string;
 
-            var asd = new TeilnehmerExportConfiguration(_participantKind, selectedAdressArten, selectedKontaktArten);
-            return asd;
+            return new TeilnehmerExportConfiguration(_participantKind, selectedAdressArten, selectedKontaktArten);
         }
 
         /// <summary>

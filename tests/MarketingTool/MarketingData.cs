@@ -63,7 +63,7 @@ namespace K3.Tests.Marketing
         }
 
         /// <summary>
-        /// The marketing window as the tool has it after its start (MarketingTool.cs:335-358; the login and the
+        /// The marketing window as the tool has it after its start (MarketingTool.cs:334-357; the login and the
         /// settings file are the start tests' part): its data pool, the legacy lists, the menu of stored filters,
         /// the lists for new filters; shown.
         /// </summary>

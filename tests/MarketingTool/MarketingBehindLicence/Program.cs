@@ -14,7 +14,7 @@ namespace K3.Tests.MarketingStart
 {
     /// <summary>
     /// Runs the marketing tool's start behind its licence check, in the folder of this exe: the steps that the
-    /// MarketingTool constructor takes after BuchungsserverLizenzCheck (MarketingTool.cs:335-358), the same calls
+    /// MarketingTool constructor takes after BuchungsserverLizenzCheck (MarketingTool.cs:334-357), the same calls
     /// in the same order (the empty serial table _dtSerial, which nothing reads, left out), on the window as the
     /// tool's translation mode creates it (new MarketingTool(true) runs
     /// InitializeComponent and the localisation only). A message box is answered as a user closes it, and its
