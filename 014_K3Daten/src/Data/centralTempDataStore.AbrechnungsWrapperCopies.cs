@@ -414,8 +414,8 @@ namespace K3Daten.Data {
 				int counter = ww.Where(c => c.TNID == a.TNID&&c.vnr==a.vnr).Count();
 
 				if (a.count < lessThanDates && counter < lessThanDates) {
-					lessDatesParticipant sfsdf = new lessDatesParticipant() { count = a.count, guid = a.guid, TNID = a.TNID,vnr=a.vnr };
-					listLessDates.Add(sfsdf);
+					lessDatesParticipant participant = new lessDatesParticipant() { count = a.count, guid = a.guid, TNID = a.TNID,vnr=a.vnr };
+					listLessDates.Add(participant);
 				}
 			}
 		}

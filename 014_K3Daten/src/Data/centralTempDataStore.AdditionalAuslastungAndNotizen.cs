@@ -106,25 +106,25 @@ namespace K3Daten.Data
             // where nobody is booked yet.
             var query44 = query33.Where(c => c.AutoIDKursDates > maxx && status.Contains(c.Status) );
 
-            foreach (tblKursTimeline výraz in query44)
+            foreach (tblKursTimeline timeline in query44)
             {
                 // Dates already filled from the participant query are skipped, so no date is added
                 // twice.
-                if (!dDict.ContainsKey(výraz.AutoIDKursDates))
+                if (!dDict.ContainsKey(timeline.AutoIDKursDates))
                 {
                     // A date without participants gets Teilnehmer = 0. Its location comes from the
                     // room's site (KursRaumID), not from KursOrtID.
                     auslastungsWrapper wbc = new auslastungsWrapper() {
-                        AutoIDKursdates = výraz.AutoIDKursDates,
-                        Datum = výraz.StartTime,
-                        guid = výraz.GuidKursID.GuidKursID,
+                        AutoIDKursdates = timeline.AutoIDKursDates,
+                        Datum = timeline.StartTime,
+                        guid = timeline.GuidKursID.GuidKursID,
                         Teilnehmer = 0,
-                        DatumOhneZeit = výraz.StartTime.Date,
-                        KursnameLang = výraz.DisplayedKursName,
-                        Stadt = výraz.KursRaumID.refTotblKurstandorte.Standort,
-                        Standort = výraz.KursRaumID.refTotblKurstandorte.Standortname,
+                        DatumOhneZeit = timeline.StartTime.Date,
+                        KursnameLang = timeline.DisplayedKursName,
+                        Stadt = timeline.KursRaumID.refTotblKurstandorte.Standort,
+                        Standort = timeline.KursRaumID.refTotblKurstandorte.Standortname,
                         Warteliste = 0,
-                        MindestTeilnehmer = výraz.KursIDReftblKursPool.TeilnehmerMin
+                        MindestTeilnehmer = timeline.KursIDReftblKursPool.TeilnehmerMin
                     };
                     AuslastungsList.Add(wbc);
                 }            
