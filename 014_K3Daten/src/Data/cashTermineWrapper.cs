@@ -400,8 +400,7 @@ namespace K3Daten.Data
             {
                 // Worked out on every read from the configured number of days. With 14 days, a
                 // date of 1 March gives 15 March. A change to the setting takes effect at once.
-                DateTime date = Ausfuerungstermin.AddDays(globaleWerte.Instance().ZahlungseingangInTagenErwartetNachAusfuehrungstermin);
-                return date;
+                return Ausfuerungstermin.AddDays(globaleWerte.Instance().ZahlungseingangInTagenErwartetNachAusfuehrungstermin);
             }
         }
 

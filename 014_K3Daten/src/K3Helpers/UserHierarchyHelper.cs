@@ -25,13 +25,11 @@ namespace K3Helpers
                 var participants = userHierarchyWrapper.SegmentsList.Where(x => x.ID == SegmentID).FirstOrDefault().ParticipantsList;
                 // The result contains only participants present in cachedTeilnehmerData, so anyone
                 // missing from the cache is silently dropped.
-                var teilergebnisParticipants = cachedTeilnehmerData.Where(x => participants.Contains(x.TNID)).ToList();
-                return teilergebnisParticipants;
+                return cachedTeilnehmerData.Where(x => participants.Contains(x.TNID)).ToList();
             }
             else
             {
-                var teilergebnis = teilnehmer.GetAllParticipantsOfAGroup();
-                return teilergebnis;
+                return teilnehmer.GetAllParticipantsOfAGroup();
             }
         }
 
@@ -50,13 +48,11 @@ namespace K3Helpers
                 var userHierarchyWrapper = GetUserHierarchy(teilnehmer.UserHierarchy);
                 var segIds = userHierarchyWrapper.SegmentsList.Select(x => x.ID).ToList();
                 // This query will fetch the tblTeilnehmer instances using the cached participants data
-                var gruppenleiterteilnehmer = cachedTeilnehmerData.Where(x => segIds.Contains(x.ZusatzID)).ToList();
-                return gruppenleiterteilnehmer;
+                return cachedTeilnehmerData.Where(x => segIds.Contains(x.ZusatzID)).ToList();
             }
             else
             {
-                var teilergebnis = teilnehmer.GetAllParticipantsOfAGroup();
-                return teilergebnis;
+                return teilnehmer.GetAllParticipantsOfAGroup();
             }
         }
 
@@ -357,8 +353,7 @@ namespace K3Helpers
             // Service accounts are recognised by these four ZusatzIDs. The list of their repGuids
             // is compared against GroupIndexRepGuid.
             List<string> lstServices = new List<string> { "393", "390", "398", "399" };
-            List<string> dataAccountServices = dataTeilnehmer.Where(t => lstServices.Contains(t.ZusatzID)).Select(t => t.repGuid).ToList();
-            return dataAccountServices;
+            return dataTeilnehmer.Where(t => lstServices.Contains(t.ZusatzID)).Select(t => t.repGuid).ToList();
         }
     }
 }

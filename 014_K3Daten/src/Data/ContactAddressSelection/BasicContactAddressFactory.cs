@@ -135,8 +135,7 @@ namespace K3Daten.Data.ContactAddressSelection
 				}
 				CreatedSourceField.Add(currentExpando);
 			}
-			var commonRetVal = (IReadOnlyList<ExpandoObject>) CreatedSourceField;
-			return commonRetVal;
+			return (IReadOnlyList<ExpandoObject>) CreatedSourceField;
 		}
 
 		protected virtual void OnXpandoPropertyChanged(object sender, PropertyChangedEventArgs e)
@@ -295,8 +294,7 @@ namespace K3Daten.Data.ContactAddressSelection
 		{
 			var message = (string) null;
 			warning = message;
-			var retVal = message != null;
-			return retVal;
+			return message != null;
 		}
 		#endregion
 	}

@@ -139,8 +139,7 @@ namespace K3Daten.Data.ContactAddressSelection
 		public bool TryGetParticipantIdOfKind(TeilnehmerArt participantKind, out int participantId)
 		{
 			participantId = GetParticipantIdOfKind(participantKind);
-			var retVal = participantId > 0;
-			return retVal;
+			return participantId > 0;
 		}
 
 		public IIdSet GetIdSet(BookingIdKinds bookingIdKinds)

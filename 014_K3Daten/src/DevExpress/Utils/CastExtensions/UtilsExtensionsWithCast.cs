@@ -5,8 +5,7 @@ namespace DevExpress.Utils.CastExtensions {
         /// throws NullReferenceException.
         /// </summary>
         public static T CastTo<T>(this object this_) {
-            var result = (T)this_;
-            return result;
+            return (T)this_;
         }
     }
 }
