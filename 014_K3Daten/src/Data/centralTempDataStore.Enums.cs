@@ -13,8 +13,7 @@ namespace K3Daten.Data
     public partial class centralTempDataStore : IDisposable
     {
         /// <summary>
-        /// Option for how instructor billing is done for a customer; the shown code only declares
-        /// the two choices.
+        /// Option for how instructor billing is done for a customer.
         /// </summary>
         public enum KundenKursleiterAbrechnung
         {
