@@ -54,28 +54,28 @@ namespace K3Daten.Data.ContactAddressSelection
             this.Expired = bookingRecord.Expired;
             this.QuitReason = bookingRecord.ContractQuitReason;
 
-            this.ParticipantName = ky(bookingRecord.participantName);
+            this.ParticipantName = FirstNonBlank(bookingRecord.participantName);
 
             // Each display field takes the first non-blank value in the order participant, invoice
             // recipient, reference participant.
-            this.Organisation = ky(this.ParticipantField?.OrganisationName, this.InvoiceRecipientField?.OrganisationName, this.ReferenceParticipantField?.OrganisationName);
+            this.Organisation = FirstNonBlank(this.ParticipantField?.OrganisationName, this.InvoiceRecipientField?.OrganisationName, this.ReferenceParticipantField?.OrganisationName);
             // Uses the participant's main or office address; only if that yields null does it try
             // the invoice recipient, then the reference participant.
             this.ParticipantAdresse = this.ParticipantField?.GetPriorityAdressDataFormatted(MainAdressArten, true, AddressFormatString, MainAddressFields) ?? this.InvoiceRecipientField?.GetPriorityAdressDataFormatted(MainAdressArten, true, AddressFormatString, MainAddressFields) ?? this.ReferenceParticipantField?.GetPriorityAdressDataFormatted(MainAdressArten, true, AddressFormatString, MainAddressFields);
-            this.Beziehung = ky(this.ParticipantField?.RelationToParent, this.InvoiceRecipientField?.RelationToParent, this.ReferenceParticipantField?.RelationToParent);
+            this.Beziehung = FirstNonBlank(this.ParticipantField?.RelationToParent, this.InvoiceRecipientField?.RelationToParent, this.ReferenceParticipantField?.RelationToParent);
 
             // Angabe von Kurs bzw. wenn möglich von Produkt
-            this.ProductOrKursName = ky(product?.ProductName, kurs?.KursBezeichung, bookingRecord.GuidIDFromCourse?.Kursname, bookingRecord.RefIDToTarif?.Description);
-            this.ProductOrKursnummer = ky(product?.InternalShortCode, bookingRecord.GuidIDFromCourse?.Kursnummer, bookingRecord.RefIDToTarif?.InternalShortCode);
+            this.ProductOrKursName = FirstNonBlank(product?.ProductName, kurs?.KursBezeichung, bookingRecord.GuidIDFromCourse?.Kursname, bookingRecord.RefIDToTarif?.Description);
+            this.ProductOrKursnummer = FirstNonBlank(product?.InternalShortCode, bookingRecord.GuidIDFromCourse?.Kursnummer, bookingRecord.RefIDToTarif?.InternalShortCode);
             // Dates on or before 1990-12-31 count as unset and become null, so placeholder dates
             // never show as real dates.
             this.StartDatum = bookingRecord.FromDate > MinDate ? (DateTime?)bookingRecord.FromDate : null;
             this.EndDatum = bookingRecord.ToDate > MinDate ? (DateTime?)bookingRecord.ToDate : null;
             this.BuchungsDatum = bookingRecord.dateCreate > MinDate ? (DateTime?)bookingRecord.dateCreate : null;
-            this.KursKuerzel = ky(kurs?.KursShort);
-            this.KursgruppenDetail = ky(kurs?.CourseGroupingDetail);
-            this.KursKategory = ky(product?.CourseCategory, kurs?.CourseCategory, bookingRecord.RefIDToTarif?.TarifCategory);
-            this.Kursgruppe = ky(product?.Kursgruppe, kurs?.Kursgruppe, bookingRecord.RefIDToTarif?.TarifGruppe);
+            this.KursKuerzel = FirstNonBlank(kurs?.KursShort);
+            this.KursgruppenDetail = FirstNonBlank(kurs?.CourseGroupingDetail);
+            this.KursKategory = FirstNonBlank(product?.CourseCategory, kurs?.CourseCategory, bookingRecord.RefIDToTarif?.TarifCategory);
+            this.Kursgruppe = FirstNonBlank(product?.Kursgruppe, kurs?.Kursgruppe, bookingRecord.RefIDToTarif?.TarifGruppe);
             var kursStandort = bookingRecord.GuidIDFromCourse?.KursRaumID?.refTotblKurstandorte;
             // Built with the same layout as AddressFormatString; with a location of "D", "12345",
             // "Town", "Road", "5" this gives "D-12345 Town, Road 5".
@@ -99,13 +99,13 @@ namespace K3Daten.Data.ContactAddressSelection
             this.Expired = false;
             this.QuitReason = "not Quited";
 
-            this.ParticipantName = kz(referenceParticipant.DisplayName);
+            this.ParticipantName = FirstNonBlankWithoutContract(referenceParticipant.DisplayName);
 
             // All three arguments are the same participant, so the result is its organisation name
             // or an empty string.
-            this.Organisation = kz(referenceParticipant?.OrganisationName, referenceParticipant?.OrganisationName, referenceParticipant?.OrganisationName);
+            this.Organisation = FirstNonBlankWithoutContract(referenceParticipant?.OrganisationName, referenceParticipant?.OrganisationName, referenceParticipant?.OrganisationName);
             this.ParticipantAdresse = referenceParticipant?.GetPriorityAdressDataFormatted(MainAdressArten, true, AddressFormatString, MainAddressFields) ?? referenceParticipant?.GetPriorityAdressDataFormatted(MainAdressArten, true, AddressFormatString, MainAddressFields) ?? referenceParticipant?.GetPriorityAdressDataFormatted(MainAdressArten, true, AddressFormatString, MainAddressFields);
-            this.Beziehung = kz(referenceParticipant?.RelationToParent, referenceParticipant?.RelationToParent, referenceParticipant?.RelationToParent);
+            this.Beziehung = FirstNonBlankWithoutContract(referenceParticipant?.RelationToParent, referenceParticipant?.RelationToParent, referenceParticipant?.RelationToParent);
 
 
         }
@@ -183,12 +183,12 @@ namespace K3Daten.Data.ContactAddressSelection
         /// Returns the first argument that is not null, empty or whitespace, and an empty string if
         /// none is, never null.
         /// </summary>
-        internal static string ky(params string[] strings)
+        internal static string FirstNonBlank(params string[] strings)
         {
             return strings.FirstOrDefault(s => !string.IsNullOrWhiteSpace(s)) ?? "";
         }
 
-        internal static string kz(params string[] strings)
+        internal static string FirstNonBlankWithoutContract(params string[] strings)
         {
             return strings.FirstOrDefault(s => !string.IsNullOrWhiteSpace(s)) ?? "";
         }
