@@ -311,12 +311,12 @@ namespace K3Daten.Data {
                                 {
                                     IEnumerable<cashTermineWrapper> mm2 = all.Where(c => c.TNID == einzelDaten.RefIDtblTeilnehmer.TNID);
                                     decimal ggg = 0M;
-                                    foreach (cashTermineWrapper dfg in mm2)
+                                    foreach (cashTermineWrapper cashWrapper in mm2)
                                     {
-                                        if (!dfg.IsGutschrift)
-                                            ggg += dfg.CashBetrag;
+                                        if (!cashWrapper.IsGutschrift)
+                                            ggg += cashWrapper.CashBetrag;
                                         else
-                                            ggg -= dfg.CashBetrag;
+                                            ggg -= cashWrapper.CashBetrag;
                                     }
 
                                     if (mm2.Count() == 0)

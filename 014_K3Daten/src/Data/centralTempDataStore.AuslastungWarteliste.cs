@@ -119,11 +119,11 @@ namespace K3Daten.Data
 
             // Without a main entry there are no further dates to add, so only dates with
             // waiting-list bookings are kept current.
-            IEnumerable<tblKursTimeline> kverria = mainEntry == null
+            IEnumerable<tblKursTimeline> kursTermine = mainEntry == null
                 ? Enumerable.Empty<tblKursTimeline>()
                 : from c in mainEntry.KursTimeLine where status.Contains(c.Status) select c;
 
-            foreach (var pro in kverria)
+            foreach (var pro in kursTermine)
             {
                 // A date gets a fresh row only if it has neither waiting-list bookings nor an
                 // existing row, so rows already in the list are never duplicated by key.
