@@ -646,9 +646,7 @@ namespace K3Daten.Data
                     return string.Empty;
                 else
                 {
-                    string rck = ESRCodierZeileKurz.Replace(" ", "");
-
-                    return rck;
+                    return ESRCodierZeileKurz.Replace(" ", "");
                 }
             }
         }

@@ -55,9 +55,7 @@ namespace K3Daten.Data
                 {
                     // The date is built as day.month.year and parsed with the current culture. An
                     // impossible date, such as month 13, falls to the catch.
-                    DateTime dt = DateTime.Parse(string.Format("{0}.{1}.20{2}",day,mon,str));
-
-                    return dt;
+                    return DateTime.Parse(string.Format("{0}.{1}.20{2}",day,mon,str));
                 }
                 catch 
                 {

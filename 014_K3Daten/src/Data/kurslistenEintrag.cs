@@ -251,9 +251,7 @@ namespace K3Daten.Data
             get
             {
                 var xpoSession = DevExpress.Xpo.XpoDefault.Session;
-                var t = xpoSession.GetObjectByKey<tblNMKurseTeilnehmer>(_AutoIDNMTeilnehmerKurse, false);
-
-                return t;
+                return xpoSession.GetObjectByKey<tblNMKurseTeilnehmer>(_AutoIDNMTeilnehmerKurse, false);
             }
         }
 

@@ -143,9 +143,7 @@ namespace K3Daten.PriceClasses
                 item.Save();
             }
 
-            var cashTermineIDList = DataList.Select(x => x.AutoIDCashTermin).ToList();
-
-            return cashTermineIDList;
+            return DataList.Select(x => x.AutoIDCashTermin).ToList();
         }
 
         /// <summary>
@@ -158,9 +156,7 @@ namespace K3Daten.PriceClasses
 
             var queryCashTermine = new XPQuery<tblCashTermine>(new UnitOfWork(value.Session.DataLayer));
 
-            var tblListIDs = queryCashTermine.Where(c => c.GroupForSummaryInt == value.GroupForSummaryInt && c.Mahnstufe == 0 && c.entwertet == false).Select(c => c.AutoIDCashTermin).ToList();
-
-            return tblListIDs;
+            return queryCashTermine.Where(c => c.GroupForSummaryInt == value.GroupForSummaryInt && c.Mahnstufe == 0 && c.entwertet == false).Select(c => c.AutoIDCashTermin).ToList();
         }
 
 
@@ -172,9 +168,7 @@ namespace K3Daten.PriceClasses
         {
             List<tblCashTermine> tblList = new List<tblCashTermine>();
             var queryCashTermine = new XPQuery<tblCashTermine>(value.Session);
-            var tblListDuplicated = queryCashTermine.Where(c => c.GroupForSummaryInt == value.GroupForSummaryInt && c.Mahnstufe == 0 && c.entwertet == false).ToList();
-
-            return tblListDuplicated;
+            return queryCashTermine.Where(c => c.GroupForSummaryInt == value.GroupForSummaryInt && c.Mahnstufe == 0 && c.entwertet == false).ToList();
         }
 
         /// <summary>
