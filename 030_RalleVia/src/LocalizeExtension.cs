@@ -1069,12 +1069,12 @@ public static class LocalizeExtension
                     {
                         BandedGridView Instance = (BandedGridView)item;
 
-                        foreach (GridColumn viewColumn in ((BandedGridView)Instance).Columns)
+                        foreach (GridColumn viewColumn in Instance.Columns)
                         {
                             ReplaceControlsTexts(viewColumn);
                         }
 
-                        foreach (GridBand viewBand in ((BandedGridView)Instance).Bands)
+                        foreach (GridBand viewBand in Instance.Bands)
                         {
                             ReplaceControlsTexts(viewBand);
                         }
@@ -1085,7 +1085,7 @@ public static class LocalizeExtension
                     if (typeof(GridView).IsAssignableFrom(item.GetType()))
                     {
                         GridView Instance = (GridView)item;
-                        foreach (GridColumn viewColumn in ((GridView)Instance).Columns)
+                        foreach (GridColumn viewColumn in Instance.Columns)
                         {
                             ReplaceControlsTexts(viewColumn);
                         }
@@ -1096,7 +1096,7 @@ public static class LocalizeExtension
                     if (typeof(TileView).IsAssignableFrom(item.GetType()))
                     {
                         TileView Instance = (TileView)item;
-                        foreach (TileViewColumn viewColumn in ((TileView)Instance).Columns)
+                        foreach (TileViewColumn viewColumn in Instance.Columns)
                         {
                             ReplaceControlsTexts(viewColumn);
                         }
@@ -1108,11 +1108,11 @@ public static class LocalizeExtension
                     {
                         LayoutView Instance = (LayoutView)item;
 
-                        foreach (LayoutViewColumn viewColumn in ((LayoutView)Instance).Columns)
+                        foreach (LayoutViewColumn viewColumn in Instance.Columns)
                         {
                             ReplaceControlsTexts(viewColumn);
                         }
-                        foreach (object viewField in ((LayoutView)Instance).Items)
+                        foreach (object viewField in Instance.Items)
                         {
                             ReplaceControlsTexts(viewField);
                         }
@@ -1122,7 +1122,7 @@ public static class LocalizeExtension
                     if (typeof(CardView).IsAssignableFrom(item.GetType()))
                     {
                         CardView Instance = (CardView)item;
-                        foreach (GridColumn viewColumn in ((CardView)Instance).Columns)
+                        foreach (GridColumn viewColumn in Instance.Columns)
                         {
                             ReplaceControlsTexts(viewColumn);
                         }
@@ -1317,14 +1317,14 @@ public static class LocalizeExtension
                             }
                             if (!String.IsNullOrEmpty(ControlValue.ToolTip))
                             {
-                                ((XtraTabPage)Instance).Tooltip = ControlValue.ToolTip;
+                                Instance.Tooltip = ControlValue.ToolTip;
                             }
                             if (ControlValue.SuperTipTitlesList.Count() > 0 || ControlValue.SuperTipContentsList.Count() > 0)
                             {
                                 int iterationTip = 0;
                                 int iterationContent = 0;
                                 SuperToolTip Tip = new SuperToolTip();
-                                foreach (object item1 in ((XtraTabPage)Instance).SuperTip.Items)
+                                foreach (object item1 in Instance.SuperTip.Items)
                                 {
                                     if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > 0 && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
                                     {
@@ -1345,8 +1345,8 @@ public static class LocalizeExtension
                                         Tip.Items.Add(Content);
                                         iterationContent++;
                                     }
-                                    ((XtraTabPage)Instance).SuperTip = null;
-                                    ((XtraTabPage)Instance).SuperTip = Tip;
+                                    Instance.SuperTip = null;
+                                    Instance.SuperTip = Tip;
                                 }
                             }
 
@@ -1354,8 +1354,8 @@ public static class LocalizeExtension
                         }
 
 
-                        if (((XtraTabPage)Instance).Controls != null && ((XtraTabPage)Instance).Controls.Count > 0)
-                            foreach (Control item1 in ((XtraTabPage)Instance).Controls)
+                        if (Instance.Controls != null && Instance.Controls.Count > 0)
+                            foreach (Control item1 in Instance.Controls)
                             {
                                 ReplaceControlsTexts(item1);
                             }
@@ -1368,7 +1368,7 @@ public static class LocalizeExtension
                     {
                         RepositoryItemLookUpEdit Instance = (RepositoryItemLookUpEdit)item;
 
-                        LookUpColumnInfoCollection RepositoryColumns = ((RepositoryItemLookUpEdit)Instance).Columns;
+                        LookUpColumnInfoCollection RepositoryColumns = Instance.Columns;
                         foreach (LookUpColumnInfo ColumnInCollection in RepositoryColumns)
                         {
                             ReplaceControlsTexts(ColumnInCollection);
@@ -1464,7 +1464,7 @@ public static class LocalizeExtension
                     if (typeof(PopupMenu).IsAssignableFrom(item.GetType())) //* PopupMenu (Row, Column...)
                     {
                         PopupMenu Instance = (PopupMenu)item;
-                        foreach (BarItemLink item1 in ((PopupMenu)Instance).ItemLinks)
+                        foreach (BarItemLink item1 in Instance.ItemLinks)
                         {
                             ReplaceControlsTexts(item1);
                         }
@@ -1479,7 +1479,7 @@ public static class LocalizeExtension
                     if (typeof(BarItemLink).IsAssignableFrom(item.GetType())) //* PopupMenu
                     {
                         BarItemLink Instance = (BarItemLink)item;
-                        BarItem LinkedBarItem = ((BarItemLink)Instance).Item;
+                        BarItem LinkedBarItem = Instance.Item;
                         ReplaceControlsTexts(LinkedBarItem);
 
                         return;
@@ -1488,7 +1488,7 @@ public static class LocalizeExtension
                     if (typeof(BarItem).IsAssignableFrom(item.GetType())) //* PopupMenu
                     {
                         BarItem Instance = (BarItem)item;
-                        if (MyUiElementsDictFromJson.TryGetValue(((BarItem)Instance).Name, out ControlValue))
+                        if (MyUiElementsDictFromJson.TryGetValue(Instance.Name, out ControlValue))
                         {
                             if (!String.IsNullOrEmpty(ControlValue.Caption))
                             {
@@ -1503,7 +1503,7 @@ public static class LocalizeExtension
                                 int iterationTip = 0;
                                 int iterationContent = 0;
                                 SuperToolTip Tip = new SuperToolTip();
-                                foreach (object item1 in ((BarItem)Instance).SuperTip.Items)
+                                foreach (object item1 in Instance.SuperTip.Items)
                                 {
                                     if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > 0 && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
                                     {
@@ -1524,8 +1524,8 @@ public static class LocalizeExtension
                                         Tip.Items.Add(Content);
                                         iterationContent++;
                                     }
-                                    ((BarItem)Instance).ResetSuperTip();
-                                    ((BarItem)Instance).SuperTip = Tip;
+                                    Instance.ResetSuperTip();
+                                    Instance.SuperTip = Tip;
                                 }
                             }
 
@@ -2138,14 +2138,14 @@ public static class LocalizeExtension
                             }
                             if (!String.IsNullOrEmpty(ControlValue.NullValuePrompt))
                             {
-                                ((TextEdit)Instance).Properties.NullValuePrompt = ControlValue.NullValuePrompt;
+                                Instance.Properties.NullValuePrompt = ControlValue.NullValuePrompt;
                             }
                             if (ControlValue.SuperTipTitlesList.Count() > 0 || ControlValue.SuperTipContentsList.Count() > 0)
                             {
                                 int iterationTip = 0;
                                 int iterationContent = 0;
                                 SuperToolTip Tip = new SuperToolTip();
-                                foreach (object item1 in ((DevExpress.XtraEditors.TextEdit)Instance).SuperTip.Items)
+                                foreach (object item1 in Instance.SuperTip.Items)
                                 {
                                     if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > 0 && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
                                     {
@@ -2726,23 +2726,23 @@ public static class LocalizeExtension
                     if (typeof(AccordionControlElement).IsAssignableFrom(item.GetType()))
                     {
                         AccordionControlElement Instance = (AccordionControlElement)item;
-                        if (MyUiElementsDictFromJson.TryGetValue(((AccordionControlElement)Instance).Name, out ControlValue))
+                        if (MyUiElementsDictFromJson.TryGetValue(Instance.Name, out ControlValue))
                         {
                             if (!String.IsNullOrEmpty(ControlValue.Text))
                             {
-                                ((AccordionControlElement)Instance).Text = ControlValue.Text;
+                                Instance.Text = ControlValue.Text;
                             }
 
                             if (!String.IsNullOrEmpty(ControlValue.Hint))
                             {
-                                ((AccordionControlElement)Instance).Hint = ControlValue.Hint;
+                                Instance.Hint = ControlValue.Hint;
                             }
                             if (ControlValue.SuperTipTitlesList.Count() > 0 || ControlValue.SuperTipContentsList.Count() > 0)
                             {
                                 int iterationTip = 0;
                                 int iterationContent = 0;
                                 SuperToolTip Tip = new SuperToolTip();
-                                foreach (object item1 in ((AccordionControlElement)Instance).SuperTip.Items)
+                                foreach (object item1 in Instance.SuperTip.Items)
                                 {
                                     if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > 0 && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
                                     {
@@ -2872,10 +2872,10 @@ public static class LocalizeExtension
                         return;
                     }
 
-                    if (typeof(TileItem).IsAssignableFrom(((object)item).GetType()))
+                    if (typeof(TileItem).IsAssignableFrom(item.GetType()))
                     {
                         TileItem Instance = (TileItem)item;
-                        if (MyUiElementsDictFromJson.TryGetValue(((TileItem)Instance).Name, out ControlValue))
+                        if (MyUiElementsDictFromJson.TryGetValue(Instance.Name, out ControlValue))
                         {
                             if (!String.IsNullOrEmpty(ControlValue.Text))
                             {
@@ -2925,11 +2925,11 @@ public static class LocalizeExtension
                     if (typeof(System.Windows.Forms.CheckBox).IsAssignableFrom(item.GetType()))
                     {
                         System.Windows.Forms.CheckBox Instance = (System.Windows.Forms.CheckBox)item;
-                        if (MyUiElementsDictFromJson.TryGetValue(((System.Windows.Forms.CheckBox)Instance).Name, out ControlValue))
+                        if (MyUiElementsDictFromJson.TryGetValue(Instance.Name, out ControlValue))
                         {
                             if (!String.IsNullOrEmpty(ControlValue.Text))
                             {
-                                ((System.Windows.Forms.CheckBox)Instance).Text = ControlValue.Text;
+                                Instance.Text = ControlValue.Text;
                             }
                         }
                         return;
@@ -2938,11 +2938,11 @@ public static class LocalizeExtension
                     if (typeof(System.Windows.Forms.Button).IsAssignableFrom(item.GetType()))
                     {
                         System.Windows.Forms.Button Instance = (System.Windows.Forms.Button)item;
-                        if (MyUiElementsDictFromJson.TryGetValue(((System.Windows.Forms.Button)Instance).Name, out ControlValue))
+                        if (MyUiElementsDictFromJson.TryGetValue(Instance.Name, out ControlValue))
                         {
                             if (!String.IsNullOrEmpty(ControlValue.Text))
                             {
-                                ((System.Windows.Forms.Button)Instance).Text = ControlValue.Text;
+                                Instance.Text = ControlValue.Text;
                             }
                         }
                         return;
@@ -2951,11 +2951,11 @@ public static class LocalizeExtension
                     if (typeof(System.Windows.Forms.Label).IsAssignableFrom(item.GetType()))
                     {
                         System.Windows.Forms.Label Instance = (System.Windows.Forms.Label)item;
-                        if (MyUiElementsDictFromJson.TryGetValue(((System.Windows.Forms.Label)Instance).Name, out ControlValue))
+                        if (MyUiElementsDictFromJson.TryGetValue(Instance.Name, out ControlValue))
                         {
                             if (!String.IsNullOrEmpty(ControlValue.Text))
                             {
-                                ((System.Windows.Forms.Label)Instance).Text = ControlValue.Text;
+                                Instance.Text = ControlValue.Text;
                             }
                         }
                         return;
@@ -2964,11 +2964,11 @@ public static class LocalizeExtension
                     if (typeof(System.Windows.Forms.PictureBox).IsAssignableFrom(item.GetType()))
                     {
                         System.Windows.Forms.PictureBox Instance = (System.Windows.Forms.PictureBox)item;
-                        if (MyUiElementsDictFromJson.TryGetValue(((System.Windows.Forms.PictureBox)Instance).Name, out ControlValue))
+                        if (MyUiElementsDictFromJson.TryGetValue(Instance.Name, out ControlValue))
                         {
                             if (!String.IsNullOrEmpty(ControlValue.Text))
                             {
-                                ((System.Windows.Forms.PictureBox)Instance).Text = ControlValue.Text;
+                                Instance.Text = ControlValue.Text;
                             }
                         }
                         return;
