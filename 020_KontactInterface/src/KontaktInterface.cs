@@ -1262,8 +1262,7 @@ namespace KontactInterface
                     string signedOn = teil.dateCreate.ToString("yyyy-MM-dd");
                     string onStart = teil.FromDate.ToString("yyyy-MM-dd");
                     string onSchoolStart = teil.FromDate.ToString("yyyy-MM-dd");
-                    // The cast to short wraps for values above 32767 days.
-                    short initContractDur = (short)teil.RefIDToTarif.daysUntilExpires;
+                    short initContractDur = teil.RefIDToTarif.daysUntilExpires;
                     string initContrProdShortCode = teil.RefIDToTarif.InternalShortCode;
                     string termNotBefore = " ";
                     try {
@@ -1412,7 +1411,7 @@ namespace KontactInterface
                 string signedOn = teil.dateCreate.ToString("yyyy-MM-dd");
                 string onStart = teil.FromDate.ToString("yyyy-MM-dd");
                 string onSchoolStart = teil.FromDate.ToString("yyyy-MM-dd");
-                short initContractDur = (short)teil.RefIDToTarif.daysUntilExpires;
+                short initContractDur = teil.RefIDToTarif.daysUntilExpires;
                 string initContrProdShortCode = teil.RefIDToTarif.InternalShortCode;
                 string termNotBefore = " ";
                 try {
