@@ -1205,7 +1205,7 @@ namespace Datenbank.MSSQLI
             byte[] picInByte;
 
             picInByte = new byte[filestream.Length];
-            filestream.Read(picInByte, 0, (int)picInByte.Length);
+            filestream.Read(picInByte, 0, picInByte.Length);
 
             return picInByte;
         }
