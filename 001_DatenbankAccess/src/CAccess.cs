@@ -1109,8 +1109,7 @@ namespace Datenbank.Access
 			fs2.Write(blob, 0, blob.Length);
 			fs2.Close();
 
-			FileStream fs = new FileStream(Directory.GetCurrentDirectory() + "\\temp" + index.ToString() + filetype, FileMode.Open, FileAccess.Read);
-			return fs;
+			return new FileStream(Directory.GetCurrentDirectory() + "\\temp" + index.ToString() + filetype, FileMode.Open, FileAccess.Read);
 		}
 
 		//----------------------------------------------------------------------------

@@ -43,8 +43,7 @@ namespace Lokalisierung.ImportLokal
                 Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath), "xml");
             // The localization file is opened anew on every call. Nothing is cached between calls.
             CXMLHandler handler = new CXMLHandler(path + "\\loc_DE.xml");
-            XmlNodeList nodeList = handler.ReadList(Tag);
-            return nodeList;
+            return handler.ReadList(Tag);
         }
         /// <summary>
         /// Imports all localization data from xml file which are marked with the firstLevelTag

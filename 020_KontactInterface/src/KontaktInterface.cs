@@ -91,8 +91,7 @@ namespace KontactInterface
         /// </summary>
         public static users? GetUserData(string userId)
         {
-            var entity = GetEntityById<users, string>(userId, "user", out object errorInfo);
-            return entity;
+            return GetEntityById<users, string>(userId, "user", out object errorInfo);
         }
 
         public static void LoadSchoolTypes(int maxPagesCount = 1, JsonSerializerSettings? settings = null)
@@ -698,8 +697,7 @@ namespace KontactInterface
                     client.Timeout = -1;
                     var request = CreateAuthGetRequest();
 
-                    RestSharp.IRestResponse response = client.Execute(request);
-                    return response;
+                    return client.Execute(request);
                 }
                 return null;
             }
@@ -787,8 +785,7 @@ namespace KontactInterface
                 IRestResponse response = client.Execute(request);
 
                 if (response.StatusCode == HttpStatusCode.OK) {
-                    var contactResponse = Newtonsoft.Json.JsonConvert.DeserializeObject<contact>(response.Content);
-                    return contactResponse;
+                    return Newtonsoft.Json.JsonConvert.DeserializeObject<contact>(response.Content);
                 }
                 return null;
             }
@@ -825,8 +822,7 @@ namespace KontactInterface
 
                 IRestResponse response = client.Execute(request);
                 if (response.StatusCode == HttpStatusCode.OK) {
-                    var emailResponse = Newtonsoft.Json.JsonConvert.DeserializeObject<emails>(response.Content);
-                    return emailResponse;
+                    return Newtonsoft.Json.JsonConvert.DeserializeObject<emails>(response.Content);
                 }
                 return null;
             }
@@ -1380,8 +1376,7 @@ namespace KontactInterface
                 else {
                     // Update existing contract
                     IcasContract update = dataHelper.serviceContractList.FirstOrDefault(c => c.ContractId == contract_id);
-                    IcasContract returnContract = UpdateContractInServiceData(teil, update);
-                    return returnContract;
+                    return UpdateContractInServiceData(teil, update);
                 }
             }
             catch (Exception ex) {
@@ -1648,8 +1643,7 @@ namespace KontactInterface
                 IRestResponse response = client.Execute(request);
 
                 if (response.StatusCode == HttpStatusCode.OK) {
-                    var cntractItemResponse = Newtonsoft.Json.JsonConvert.DeserializeObject<contract_item>(response.Content);
-                    return cntractItemResponse;
+                    return Newtonsoft.Json.JsonConvert.DeserializeObject<contract_item>(response.Content);
                 }
                 return null;
             }
@@ -1744,8 +1738,7 @@ namespace KontactInterface
             IRestResponse response = client.Execute(request);
 
             if (response.StatusCode == HttpStatusCode.OK) {
-                var bankResponse = Newtonsoft.Json.JsonConvert.DeserializeObject<bank_account>(response.Content);
-                return bankResponse;
+                return Newtonsoft.Json.JsonConvert.DeserializeObject<bank_account>(response.Content);
             }
             else
                 return null;

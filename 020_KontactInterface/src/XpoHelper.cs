@@ -337,8 +337,7 @@ namespace KontactInterface
 
                 // ThreadSafeDataLayer requires the dictionary to be filled before it is
                 // constructed.
-                IDataLayer dl = new ThreadSafeDataLayer(dictionary, store);
-                return dl;
+                return new ThreadSafeDataLayer(dictionary, store);
             }
             else
             {
@@ -371,8 +370,7 @@ namespace KontactInterface
                 dictionary.GetDataStoreSchema(new Assembly[] { typeof(tblKursortDetails).Assembly });
                 dictionary.GetDataStoreSchema(new Assembly[] { typeof(tblCashTermine).Assembly });
                 dictionary.GetDataStoreSchema(new Assembly[] { typeof(tblAnmeldeformular).Assembly });
-                IDataLayer dl = new ThreadSafeDataLayer(dictionary, store);
-                return dl;
+                return new ThreadSafeDataLayer(dictionary, store);
             }
         }
     }

@@ -217,8 +217,7 @@ namespace Datenbank.MSSQLI
             Assembly asmtrStr = Assembly.Load("TranslationStrings");
             mydict.GetDataStoreSchema(asmtrStr);
 
-            IDataLayer dl = new ThreadSafeDataLayer(mydict, store);
-            return dl;
+            return new ThreadSafeDataLayer(mydict, store);
         }
 
         #endregion
@@ -1226,8 +1225,7 @@ namespace Datenbank.MSSQLI
             try
             {
                 System.IO.MemoryStream ms = new System.IO.MemoryStream(byteArrayIn);
-                System.Drawing.Image returnImage = System.Drawing.Image.FromStream(ms);
-                return returnImage;
+                return System.Drawing.Image.FromStream(ms);
             }
             catch
             {
@@ -1255,8 +1253,7 @@ namespace Datenbank.MSSQLI
             MemoryStream memstream = new MemoryStream(bytes);
             System.Runtime.Serialization.IFormatter bf = new BinaryFormatter();
 
-            object obj_ = bf.Deserialize(memstream);
-            return obj_;
+            return bf.Deserialize(memstream);
         }
 
         #region Mediamethods

@@ -218,8 +218,7 @@ namespace Datenbank.MySQL
 
             Assembly analyzedAssembly1 = Assembly.Load("TranslationStrings");
             dictionary.GetDataStoreSchema(analyzedAssembly1);
-            IDataLayer dl2 = new ThreadSafeDataLayer(dictionary, provider);
-            return dl2;
+            return new ThreadSafeDataLayer(dictionary, provider);
         }
 
         public override SimpleDataLayer dbSessionDL(bool ohneSchemaUpdate)
@@ -694,8 +693,7 @@ namespace Datenbank.MySQL
             FileStream theFile = new FileStream(Directory.GetCurrentDirectory() + "\\temp" + index + filetype, FileMode.Create, FileAccess.Write);
             theFile.Write(blob, 0, blob.Length);
             theFile.Close();
-            FileStream picFile = new FileStream(Directory.GetCurrentDirectory() + "\\temp" + index + filetype, FileMode.Open, FileAccess.Read);
-            return picFile;
+            return new FileStream(Directory.GetCurrentDirectory() + "\\temp" + index + filetype, FileMode.Open, FileAccess.Read);
         }
 
         public override System.Drawing.Image byteArrayToImage(byte[] byteArrayIn)
@@ -703,8 +701,7 @@ namespace Datenbank.MySQL
             try
             {
                 MemoryStream ms = new MemoryStream(byteArrayIn);
-                System.Drawing.Image returnImage = System.Drawing.Image.FromStream(ms);
-                return returnImage;
+                return System.Drawing.Image.FromStream(ms);
             }
             catch
             {

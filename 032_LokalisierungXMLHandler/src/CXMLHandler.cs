@@ -51,8 +51,7 @@ namespace Lokalisierung.XMLHandler
             nodeList = importXml.GetElementsByTagName(Tag);
             // Only the first match and its first child are read. No match or no child node raises
             // an exception. InnerXml returns markup, so "&amp;" stays escaped.
-            string value = nodeList[0].ChildNodes[0].InnerXml;
-            return value;
+            return nodeList[0].ChildNodes[0].InnerXml;
         }
         
         /// <summary>
