@@ -242,8 +242,7 @@ namespace DevExpress.XtraBars
         /// <summary>The further arguments (key tips, editor flags) only style the link.</summary>
         public BarItemLink Add(BarItem item, bool beginGroup, string keyTip, string dropDownKeyTip, bool userDefined, bool visible)
         {
-            BarItemLink link = Add(item, beginGroup);
-            return link;
+            return Add(item, beginGroup);
         }
 
         public void Clear() { links.Clear(); Changed?.Invoke(this, EventArgs.Empty); }
