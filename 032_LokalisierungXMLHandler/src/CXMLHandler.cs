@@ -85,9 +85,7 @@ namespace Lokalisierung.XMLHandler
         /// <param name="Tag">Knotenname</param>
         public XmlNodeList ReadList(String Tag)
         {
-            XmlNodeList elemList;
-            elemList = importXml.GetElementsByTagName(Tag);
-            return elemList;
+            return importXml.GetElementsByTagName(Tag);
         }
 
         /// <summary>
