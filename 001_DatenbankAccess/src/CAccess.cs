@@ -139,15 +139,13 @@ namespace Datenbank.Access
 			{
 				
 				string rs = AccessConnectionProvider.GetConnectionString(Path.Combine(path1, database));
-				MyCustomXPOACCESS _mydataStore = new MyCustomXPOACCESS(g_connect, AutoCreateOption.DatabaseAndSchema);
-				return new DevExpress.Xpo.SimpleDataLayer(_mydataStore);
+				return new DevExpress.Xpo.SimpleDataLayer(new MyCustomXPOACCESS(g_connect, AutoCreateOption.DatabaseAndSchema));
 			}
 			else
 			{
 				
 				string rs = AccessConnectionProvider.GetConnectionString(Path.Combine(path1, database));
-				MyCustomXPOACCESS _mydataStore = new MyCustomXPOACCESS(g_connect, AutoCreateOption.DatabaseAndSchema);
-				return new DevExpress.Xpo.SimpleDataLayer(_mydataStore);
+				return new DevExpress.Xpo.SimpleDataLayer(new MyCustomXPOACCESS(g_connect, AutoCreateOption.DatabaseAndSchema));
 			}
 		}
 
@@ -374,8 +372,7 @@ namespace Datenbank.Access
 				}
 				else
 				{
-					OleDbDataReader dr = comm.ExecuteReader();
-					ds.Load(dr);
+					ds.Load(comm.ExecuteReader());
 				}
 
 
@@ -567,8 +564,7 @@ namespace Datenbank.Access
 					}
 					else
 					{
-						OleDbDataReader dr = comm.ExecuteReader();
-						ds.Load(dr);
+						ds.Load(comm.ExecuteReader());
 					}
 
 
@@ -747,8 +743,7 @@ namespace Datenbank.Access
 				}
 				else
 				{
-					OleDbDataReader dr = comm.ExecuteReader();
-					ds.Load(dr);
+					ds.Load(comm.ExecuteReader());
 				}
 
 
@@ -1303,8 +1298,7 @@ namespace Datenbank.Access
 				}
 				else
 				{
-					OleDbDataReader dr = comm.ExecuteReader();
-					ds.Load(dr);
+					ds.Load(comm.ExecuteReader());
 				}
 
 

@@ -51,8 +51,7 @@ namespace Datenbank.DBAL
 
 		public virtual Image byteArrayToImage(byte[] byteArrayIn)
 		{
-			FileStream filestream = new FileStream(System.AppDomain.CurrentDomain.BaseDirectory + "\\a.bmp", FileMode.Open, FileAccess.Read);
-			return Image.FromStream(filestream);
+			return Image.FromStream(new FileStream(System.AppDomain.CurrentDomain.BaseDirectory + "\\a.bmp", FileMode.Open, FileAccess.Read));
 		}
 
 		public virtual void QueryDiagnosisConfig(String queryname, String param1, String param2) { }

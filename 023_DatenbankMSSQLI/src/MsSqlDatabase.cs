@@ -83,14 +83,12 @@ namespace Datenbank.MSSQLI
         // für XafSolution Application und WindowsFormsApplication
         public override SimpleDataLayer dbSessionDL()
         {
-            MyCustomXPOMSSQLI mysql = new MyCustomXPOMSSQLI(g_connect, AutoCreateOption.DatabaseAndSchema);
-            return new SimpleDataLayer(mysql);
+            return new SimpleDataLayer(new MyCustomXPOMSSQLI(g_connect, AutoCreateOption.DatabaseAndSchema));
         }
 
         public override SimpleDataLayer dbSessionDL(bool ohneSchemaUpdate)
         {
-            MyCustomXPOMSSQLI mysql = new MyCustomXPOMSSQLI(g_connect, AutoCreateOption.DatabaseAndSchema);
-            return new SimpleDataLayer(mysql);
+            return new SimpleDataLayer(new MyCustomXPOMSSQLI(g_connect, AutoCreateOption.DatabaseAndSchema));
         }
         /// <summary>
         /// String für XPO-Session
@@ -204,18 +202,15 @@ namespace Datenbank.MSSQLI
 
             if (!UseInBlazorWithObjectSpaceClasses)
             {
-                Assembly aktbal = Assembly.Load("K3DBAL");
-                mydict.GetDataStoreSchema(aktbal);
+                mydict.GetDataStoreSchema(Assembly.Load("K3DBAL"));
             }
             else
             {
-                Assembly businessObject = Assembly.Load("BusinessObjectsLibrary");
-                mydict.GetDataStoreSchema(businessObject);
+                mydict.GetDataStoreSchema(Assembly.Load("BusinessObjectsLibrary"));
                 mydict.GetDataStoreSchema(typeof(DevExpress.Persistent.BaseImpl.PermissionPolicy.PermissionPolicyRoleBase).Assembly);
             }
 
-            Assembly asmtrStr = Assembly.Load("TranslationStrings");
-            mydict.GetDataStoreSchema(asmtrStr);
+            mydict.GetDataStoreSchema(Assembly.Load("TranslationStrings"));
 
             return new ThreadSafeDataLayer(mydict, store);
         }
@@ -444,8 +439,7 @@ namespace Datenbank.MSSQLI
                 }
                 else
                 {
-                    SqlDataReader jk = comm.ExecuteReader();
-                    dt.Load(jk);
+                    dt.Load(comm.ExecuteReader());
                 }
             }
             catch (Exception)
@@ -645,8 +639,7 @@ namespace Datenbank.MSSQLI
                     }
                     else
                     {
-                        SqlDataReader jk = comm.ExecuteReader();
-                        dt.Load(jk);
+                        dt.Load(comm.ExecuteReader());
 
 
                     }
@@ -837,8 +830,7 @@ namespace Datenbank.MSSQLI
                 }
                 else
                 {
-                    SqlDataReader jk = comm.ExecuteReader();
-                    dt.Load(jk);
+                    dt.Load(comm.ExecuteReader());
 
 
                 }
@@ -1224,8 +1216,7 @@ namespace Datenbank.MSSQLI
         {
             try
             {
-                System.IO.MemoryStream ms = new System.IO.MemoryStream(byteArrayIn);
-                return System.Drawing.Image.FromStream(ms);
+                return System.Drawing.Image.FromStream(new System.IO.MemoryStream(byteArrayIn));
             }
             catch
             {
@@ -1438,8 +1429,7 @@ namespace Datenbank.MSSQLI
                 }
                 else
                 {
-                    SqlDataReader jk = comm.ExecuteReader();
-                    dt.Load(jk);
+                    dt.Load(comm.ExecuteReader());
                 }
             }
             catch (Exception)

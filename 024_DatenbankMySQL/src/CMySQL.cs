@@ -115,8 +115,7 @@ namespace Datenbank.MySQL
 
         public override SimpleDataLayer dbSessionDL()
         {
-            MyCustomXPOMySQL xpoDb = new MyCustomXPOMySQL(G_connect, AutoCreateOption.DatabaseAndSchema);
-            return (new SimpleDataLayer(xpoDb));
+            return (new SimpleDataLayer(new MyCustomXPOMySQL(G_connect, AutoCreateOption.DatabaseAndSchema)));
         }
         public override Session GetNewSession()
         {
@@ -204,8 +203,7 @@ namespace Datenbank.MySQL
             if (!UseInBlazorWithObjectSpaceClasses)
             {
                 //Not ObjectSpace
-                Assembly analyzedAssembly = Assembly.Load("K3DBAL");
-                dictionary.GetDataStoreSchema(analyzedAssembly);
+                dictionary.GetDataStoreSchema(Assembly.Load("K3DBAL"));
             }
             else
             {
@@ -216,8 +214,7 @@ namespace Datenbank.MySQL
                 dictionary.GetDataStoreSchema(analyzedAssembly);
             }
 
-            Assembly analyzedAssembly1 = Assembly.Load("TranslationStrings");
-            dictionary.GetDataStoreSchema(analyzedAssembly1);
+            dictionary.GetDataStoreSchema(Assembly.Load("TranslationStrings"));
             return new ThreadSafeDataLayer(dictionary, provider);
         }
 
@@ -225,13 +222,11 @@ namespace Datenbank.MySQL
         {
             if (ohneSchemaUpdate)
             {
-                MyCustomXPOMySQL xpoDb = new MyCustomXPOMySQL(G_connect, AutoCreateOption.None);
-                return (new SimpleDataLayer(xpoDb));
+                return (new SimpleDataLayer(new MyCustomXPOMySQL(G_connect, AutoCreateOption.None)));
             }
             else
             {
-                MyCustomXPOMySQL xpoDb = new MyCustomXPOMySQL(G_connect, AutoCreateOption.DatabaseAndSchema);
-                return (new SimpleDataLayer(xpoDb));
+                return (new SimpleDataLayer(new MyCustomXPOMySQL(G_connect, AutoCreateOption.DatabaseAndSchema)));
             }
 
         }
@@ -700,13 +695,11 @@ namespace Datenbank.MySQL
         {
             try
             {
-                MemoryStream ms = new MemoryStream(byteArrayIn);
-                return System.Drawing.Image.FromStream(ms);
+                return System.Drawing.Image.FromStream(new MemoryStream(byteArrayIn));
             }
             catch
             {
-                FileStream picFile = new FileStream(AppDomain.CurrentDomain.BaseDirectory + "\\a.bmp", FileMode.Open, FileAccess.Read);
-                return System.Drawing.Image.FromStream(picFile);
+                return System.Drawing.Image.FromStream(new FileStream(AppDomain.CurrentDomain.BaseDirectory + "\\a.bmp", FileMode.Open, FileAccess.Read));
             }
         }
         public override byte[] SaveObjToDB(object obj)
