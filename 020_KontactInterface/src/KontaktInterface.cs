@@ -257,8 +257,7 @@ namespace KontactInterface
             JObject? TryExecuteAuthGetRequest(RestClient c, string? relativeUriPathToAdd = null)
             {
                 try {
-                    var request = CreateAuthGetRequest(relativeUriPathToAdd);
-                    var responseData = c.Execute(request);
+                    var responseData = c.Execute(CreateAuthGetRequest(relativeUriPathToAdd));
                     // Only a 200 response whose JSON has an "_embedded" object counts. Anything
                     // else returns null, and the caller treats that as the end of the data.
                     if ((responseData.StatusCode == HttpStatusCode.OK) && (JObject.Parse(responseData.Content) is { } jObj) && jObj.TryGetValue("_embedded", out var _embeddedJoken) && (_embeddedJoken is JObject _embeddedJo)) {
@@ -299,8 +298,7 @@ namespace KontactInterface
                     // The id is formatted into the path as is, giving "{base}/{entity}/{id}".
                     var uri = string.Format("{0}/{1}/{2}", dataHelper.baseURL, entityName, id);
                     var client = new RestClient(uri) { Timeout = -1 };
-                    IRestRequest request = CreateAuthGetRequest();
-                    IRestResponse response = client.Execute(request);
+                    IRestResponse response = client.Execute(CreateAuthGetRequest());
 
                     if (response.StatusCode == HttpStatusCode.OK) {
                         var entity = Newtonsoft.Json.JsonConvert.DeserializeObject<TEntity>(response.Content);
@@ -399,8 +397,7 @@ namespace KontactInterface
                 if (!string.IsNullOrEmpty(dataHelper.access_token)) {
                     string URI = dataHelper.baseURL + "/contact";
                     var client = new RestClient(URI) { Timeout = -1 };
-                    IRestRequest request = CreateAuthGetRequest();
-                    IRestResponse response = client.Execute(request);
+                    IRestResponse response = client.Execute(CreateAuthGetRequest());
                     return response.StatusCode != HttpStatusCode.OK;
                 }
             }
@@ -2152,8 +2149,7 @@ namespace KontactInterface
             JObject? TryExecuteAuthGetRequest(RestClient c, string? relativeUriPathToAdd = null)
             {
                 try {
-                    var request = CreateAuthGetRequest(relativeUriPathToAdd);
-                    var responseData = c.Execute(request);
+                    var responseData = c.Execute(CreateAuthGetRequest(relativeUriPathToAdd));
                     if ((responseData.StatusCode == HttpStatusCode.OK) && (JObject.Parse(responseData.Content) is { } jObj) && jObj.TryGetValue("_embedded", out var _embeddedJoken) && (_embeddedJoken is JObject _embeddedJo))
                         return _embeddedJo;
                 }
