@@ -307,8 +307,7 @@ namespace k3WcfTerminal
                     {
                         var formatter = new BinaryFormatter();
                         formatter.Binder = new LegacyDocBinder();
-                        var source = new MemoryStream(binaryData);
-                        var obj = formatter.Deserialize(source);
+                        var obj = formatter.Deserialize(new MemoryStream(binaryData));
                         if (obj is MemoryStream ms)
                             converted = ms;
                         else if (obj is byte[] arr)
