@@ -169,8 +169,7 @@ public static class LocalizeExtension
                         {
                             // Any exception from DocumentManager.FromControl is swallowed, so a
                             // form without a manager still gets its controls translated.
-                            DocumentManager Manager = DevExpress.XtraBars.Docking2010.DocumentManager.FromControl(Instance);
-                            ReplaceControlsTexts(Manager);
+                            ReplaceControlsTexts(DevExpress.XtraBars.Docking2010.DocumentManager.FromControl(Instance));
                         }
 
                         catch
@@ -209,8 +208,7 @@ public static class LocalizeExtension
 
                         try
                         {
-                            DocumentManager Manager = DevExpress.XtraBars.Docking2010.DocumentManager.FromControl(Instance);
-                            ReplaceControlsTexts(Manager);
+                            ReplaceControlsTexts(DevExpress.XtraBars.Docking2010.DocumentManager.FromControl(Instance));
                         }
 
                         catch
@@ -237,8 +235,7 @@ public static class LocalizeExtension
 
                         try
                         {
-                            DocumentManager Manager = DevExpress.XtraBars.Docking2010.DocumentManager.FromControl(Instance);
-                            ReplaceControlsTexts(Manager);                          
+                            ReplaceControlsTexts(DevExpress.XtraBars.Docking2010.DocumentManager.FromControl(Instance));                          
                         }
 
                         catch
@@ -259,8 +256,7 @@ public static class LocalizeExtension
 
                         try
                         {
-                            DocumentManager Manager = DevExpress.XtraBars.Docking2010.DocumentManager.FromControl(Instance);
-                            ReplaceControlsTexts(Manager);                            
+                            ReplaceControlsTexts(DevExpress.XtraBars.Docking2010.DocumentManager.FromControl(Instance));                            
                         }
 
                         catch
@@ -682,8 +678,7 @@ public static class LocalizeExtension
 
                         try
                         {
-                            DocumentManager Manager = DevExpress.XtraBars.Docking2010.DocumentManager.FromControl(Instance);
-                            ReplaceControlsTexts(Manager);
+                            ReplaceControlsTexts(DevExpress.XtraBars.Docking2010.DocumentManager.FromControl(Instance));
                         }
                         catch
                         {
@@ -716,8 +711,7 @@ public static class LocalizeExtension
 
                         try
                         {
-                            DocumentManager Manager = DevExpress.XtraBars.Docking2010.DocumentManager.FromControl(Instance);
-                            ReplaceControlsTexts(Manager);
+                            ReplaceControlsTexts(DevExpress.XtraBars.Docking2010.DocumentManager.FromControl(Instance));
                         }
                         catch
                         {
@@ -747,8 +741,7 @@ public static class LocalizeExtension
 
                         try
                         {
-                            DocumentManager Manager = DevExpress.XtraBars.Docking2010.DocumentManager.FromControl(Instance);
-                            ReplaceControlsTexts(Manager);
+                            ReplaceControlsTexts(DevExpress.XtraBars.Docking2010.DocumentManager.FromControl(Instance));
                         }
                         catch
                         {
@@ -1014,8 +1007,7 @@ public static class LocalizeExtension
 
                         // Only MainView and the level templates are walked. Views created at run
                         // time for detail rows are not part of this tree.
-                        DevExpress.XtraGrid.Views.Base.BaseView gridView = Instance.MainView;
-                        ReplaceControlsTexts(gridView);
+                        ReplaceControlsTexts(Instance.MainView);
                         GridLevelNodeCollection gridLevelNodeCollection = Instance.LevelTree.Nodes;
                         foreach (GridLevelNode nodeInCollection in gridLevelNodeCollection)
                         {
@@ -1479,8 +1471,7 @@ public static class LocalizeExtension
                     if (typeof(BarItemLink).IsAssignableFrom(item.GetType())) //* PopupMenu
                     {
                         BarItemLink Instance = (BarItemLink)item;
-                        BarItem LinkedBarItem = Instance.Item;
-                        ReplaceControlsTexts(LinkedBarItem);
+                        ReplaceControlsTexts(Instance.Item);
 
                         return;
                     }
