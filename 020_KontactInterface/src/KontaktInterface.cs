@@ -91,8 +91,7 @@ namespace KontactInterface
         /// </summary>
         public static users? GetUserData(string userId)
         {
-            var entity = GetEntityById<users, string>(userId, "user", out object errorInfo);
-            return entity;
+            return GetEntityById<users, string>(userId, "user", out object errorInfo);
         }
 
         public static void LoadSchoolTypes(int maxPagesCount = 1, JsonSerializerSettings? settings = null)
@@ -258,8 +257,7 @@ namespace KontactInterface
             JObject? TryExecuteAuthGetRequest(RestClient c, string? relativeUriPathToAdd = null)
             {
                 try {
-                    var request = CreateAuthGetRequest(relativeUriPathToAdd);
-                    var responseData = c.Execute(request);
+                    var responseData = c.Execute(CreateAuthGetRequest(relativeUriPathToAdd));
                     // Only a 200 response whose JSON has an "_embedded" object counts. Anything
                     // else returns null, and the caller treats that as the end of the data.
                     if ((responseData.StatusCode == HttpStatusCode.OK) && (JObject.Parse(responseData.Content) is { } jObj) && jObj.TryGetValue("_embedded", out var _embeddedJoken) && (_embeddedJoken is JObject _embeddedJo)) {
@@ -300,8 +298,7 @@ namespace KontactInterface
                     // The id is formatted into the path as is, giving "{base}/{entity}/{id}".
                     var uri = string.Format("{0}/{1}/{2}", dataHelper.baseURL, entityName, id);
                     var client = new RestClient(uri) { Timeout = -1 };
-                    IRestRequest request = CreateAuthGetRequest();
-                    IRestResponse response = client.Execute(request);
+                    IRestResponse response = client.Execute(CreateAuthGetRequest());
 
                     if (response.StatusCode == HttpStatusCode.OK) {
                         var entity = Newtonsoft.Json.JsonConvert.DeserializeObject<TEntity>(response.Content);
@@ -400,8 +397,7 @@ namespace KontactInterface
                 if (!string.IsNullOrEmpty(dataHelper.access_token)) {
                     string URI = dataHelper.baseURL + "/contact";
                     var client = new RestClient(URI) { Timeout = -1 };
-                    IRestRequest request = CreateAuthGetRequest();
-                    IRestResponse response = client.Execute(request);
+                    IRestResponse response = client.Execute(CreateAuthGetRequest());
                     return response.StatusCode != HttpStatusCode.OK;
                 }
             }
@@ -698,8 +694,7 @@ namespace KontactInterface
                     client.Timeout = -1;
                     var request = CreateAuthGetRequest();
 
-                    RestSharp.IRestResponse response = client.Execute(request);
-                    return response;
+                    return client.Execute(request);
                 }
                 return null;
             }
@@ -787,8 +782,7 @@ namespace KontactInterface
                 IRestResponse response = client.Execute(request);
 
                 if (response.StatusCode == HttpStatusCode.OK) {
-                    var contactResponse = Newtonsoft.Json.JsonConvert.DeserializeObject<contact>(response.Content);
-                    return contactResponse;
+                    return Newtonsoft.Json.JsonConvert.DeserializeObject<contact>(response.Content);
                 }
                 return null;
             }
@@ -825,8 +819,7 @@ namespace KontactInterface
 
                 IRestResponse response = client.Execute(request);
                 if (response.StatusCode == HttpStatusCode.OK) {
-                    var emailResponse = Newtonsoft.Json.JsonConvert.DeserializeObject<emails>(response.Content);
-                    return emailResponse;
+                    return Newtonsoft.Json.JsonConvert.DeserializeObject<emails>(response.Content);
                 }
                 return null;
             }
@@ -1262,8 +1255,7 @@ namespace KontactInterface
                     string signedOn = teil.dateCreate.ToString("yyyy-MM-dd");
                     string onStart = teil.FromDate.ToString("yyyy-MM-dd");
                     string onSchoolStart = teil.FromDate.ToString("yyyy-MM-dd");
-                    // The cast to short wraps for values above 32767 days.
-                    short initContractDur = (short)teil.RefIDToTarif.daysUntilExpires;
+                    short initContractDur = teil.RefIDToTarif.daysUntilExpires;
                     string initContrProdShortCode = teil.RefIDToTarif.InternalShortCode;
                     string termNotBefore = " ";
                     try {
@@ -1381,8 +1373,7 @@ namespace KontactInterface
                 else {
                     // Update existing contract
                     IcasContract update = dataHelper.serviceContractList.FirstOrDefault(c => c.ContractId == contract_id);
-                    IcasContract returnContract = UpdateContractInServiceData(teil, update);
-                    return returnContract;
+                    return UpdateContractInServiceData(teil, update);
                 }
             }
             catch (Exception ex) {
@@ -1412,7 +1403,7 @@ namespace KontactInterface
                 string signedOn = teil.dateCreate.ToString("yyyy-MM-dd");
                 string onStart = teil.FromDate.ToString("yyyy-MM-dd");
                 string onSchoolStart = teil.FromDate.ToString("yyyy-MM-dd");
-                short initContractDur = (short)teil.RefIDToTarif.daysUntilExpires;
+                short initContractDur = teil.RefIDToTarif.daysUntilExpires;
                 string initContrProdShortCode = teil.RefIDToTarif.InternalShortCode;
                 string termNotBefore = " ";
                 try {
@@ -1649,8 +1640,7 @@ namespace KontactInterface
                 IRestResponse response = client.Execute(request);
 
                 if (response.StatusCode == HttpStatusCode.OK) {
-                    var cntractItemResponse = Newtonsoft.Json.JsonConvert.DeserializeObject<contract_item>(response.Content);
-                    return cntractItemResponse;
+                    return Newtonsoft.Json.JsonConvert.DeserializeObject<contract_item>(response.Content);
                 }
                 return null;
             }
@@ -1745,8 +1735,7 @@ namespace KontactInterface
             IRestResponse response = client.Execute(request);
 
             if (response.StatusCode == HttpStatusCode.OK) {
-                var bankResponse = Newtonsoft.Json.JsonConvert.DeserializeObject<bank_account>(response.Content);
-                return bankResponse;
+                return Newtonsoft.Json.JsonConvert.DeserializeObject<bank_account>(response.Content);
             }
             else
                 return null;
@@ -2160,8 +2149,7 @@ namespace KontactInterface
             JObject? TryExecuteAuthGetRequest(RestClient c, string? relativeUriPathToAdd = null)
             {
                 try {
-                    var request = CreateAuthGetRequest(relativeUriPathToAdd);
-                    var responseData = c.Execute(request);
+                    var responseData = c.Execute(CreateAuthGetRequest(relativeUriPathToAdd));
                     if ((responseData.StatusCode == HttpStatusCode.OK) && (JObject.Parse(responseData.Content) is { } jObj) && jObj.TryGetValue("_embedded", out var _embeddedJoken) && (_embeddedJoken is JObject _embeddedJo))
                         return _embeddedJo;
                 }

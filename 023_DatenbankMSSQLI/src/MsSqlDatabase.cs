@@ -83,14 +83,12 @@ namespace Datenbank.MSSQLI
         // für XafSolution Application und WindowsFormsApplication
         public override SimpleDataLayer dbSessionDL()
         {
-            MyCustomXPOMSSQLI mysql = new MyCustomXPOMSSQLI(g_connect, AutoCreateOption.DatabaseAndSchema);
-            return new SimpleDataLayer(mysql);
+            return new SimpleDataLayer(new MyCustomXPOMSSQLI(g_connect, AutoCreateOption.DatabaseAndSchema));
         }
 
         public override SimpleDataLayer dbSessionDL(bool ohneSchemaUpdate)
         {
-            MyCustomXPOMSSQLI mysql = new MyCustomXPOMSSQLI(g_connect, AutoCreateOption.DatabaseAndSchema);
-            return new SimpleDataLayer(mysql);
+            return new SimpleDataLayer(new MyCustomXPOMSSQLI(g_connect, AutoCreateOption.DatabaseAndSchema));
         }
         /// <summary>
         /// String für XPO-Session
@@ -204,21 +202,17 @@ namespace Datenbank.MSSQLI
 
             if (!UseInBlazorWithObjectSpaceClasses)
             {
-                Assembly aktbal = Assembly.Load("K3DBAL");
-                mydict.GetDataStoreSchema(aktbal);
+                mydict.GetDataStoreSchema(Assembly.Load("K3DBAL"));
             }
             else
             {
-                Assembly businessObject = Assembly.Load("BusinessObjectsLibrary");
-                mydict.GetDataStoreSchema(businessObject);
+                mydict.GetDataStoreSchema(Assembly.Load("BusinessObjectsLibrary"));
                 mydict.GetDataStoreSchema(typeof(DevExpress.Persistent.BaseImpl.PermissionPolicy.PermissionPolicyRoleBase).Assembly);
             }
 
-            Assembly asmtrStr = Assembly.Load("TranslationStrings");
-            mydict.GetDataStoreSchema(asmtrStr);
+            mydict.GetDataStoreSchema(Assembly.Load("TranslationStrings"));
 
-            IDataLayer dl = new ThreadSafeDataLayer(mydict, store);
-            return dl;
+            return new ThreadSafeDataLayer(mydict, store);
         }
 
         #endregion
@@ -445,8 +439,7 @@ namespace Datenbank.MSSQLI
                 }
                 else
                 {
-                    SqlDataReader jk = comm.ExecuteReader();
-                    dt.Load(jk);
+                    dt.Load(comm.ExecuteReader());
                 }
             }
             catch (Exception)
@@ -646,8 +639,7 @@ namespace Datenbank.MSSQLI
                     }
                     else
                     {
-                        SqlDataReader jk = comm.ExecuteReader();
-                        dt.Load(jk);
+                        dt.Load(comm.ExecuteReader());
 
 
                     }
@@ -838,8 +830,7 @@ namespace Datenbank.MSSQLI
                 }
                 else
                 {
-                    SqlDataReader jk = comm.ExecuteReader();
-                    dt.Load(jk);
+                    dt.Load(comm.ExecuteReader());
 
 
                 }
@@ -1205,7 +1196,7 @@ namespace Datenbank.MSSQLI
             byte[] picInByte;
 
             picInByte = new byte[filestream.Length];
-            filestream.Read(picInByte, 0, (int)picInByte.Length);
+            filestream.Read(picInByte, 0, picInByte.Length);
 
             return picInByte;
         }
@@ -1225,9 +1216,7 @@ namespace Datenbank.MSSQLI
         {
             try
             {
-                System.IO.MemoryStream ms = new System.IO.MemoryStream(byteArrayIn);
-                System.Drawing.Image returnImage = System.Drawing.Image.FromStream(ms);
-                return returnImage;
+                return System.Drawing.Image.FromStream(new System.IO.MemoryStream(byteArrayIn));
             }
             catch
             {
@@ -1255,8 +1244,7 @@ namespace Datenbank.MSSQLI
             MemoryStream memstream = new MemoryStream(bytes);
             System.Runtime.Serialization.IFormatter bf = new BinaryFormatter();
 
-            object obj_ = bf.Deserialize(memstream);
-            return obj_;
+            return bf.Deserialize(memstream);
         }
 
         #region Mediamethods
@@ -1441,8 +1429,7 @@ namespace Datenbank.MSSQLI
                 }
                 else
                 {
-                    SqlDataReader jk = comm.ExecuteReader();
-                    dt.Load(jk);
+                    dt.Load(comm.ExecuteReader());
                 }
             }
             catch (Exception)

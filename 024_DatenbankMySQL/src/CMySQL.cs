@@ -115,8 +115,7 @@ namespace Datenbank.MySQL
 
         public override SimpleDataLayer dbSessionDL()
         {
-            MyCustomXPOMySQL xpoDb = new MyCustomXPOMySQL(G_connect, AutoCreateOption.DatabaseAndSchema);
-            return (new SimpleDataLayer(xpoDb));
+            return (new SimpleDataLayer(new MyCustomXPOMySQL(G_connect, AutoCreateOption.DatabaseAndSchema)));
         }
         public override Session GetNewSession()
         {
@@ -204,8 +203,7 @@ namespace Datenbank.MySQL
             if (!UseInBlazorWithObjectSpaceClasses)
             {
                 //Not ObjectSpace
-                Assembly analyzedAssembly = Assembly.Load("K3DBAL");
-                dictionary.GetDataStoreSchema(analyzedAssembly);
+                dictionary.GetDataStoreSchema(Assembly.Load("K3DBAL"));
             }
             else
             {
@@ -216,23 +214,19 @@ namespace Datenbank.MySQL
                 dictionary.GetDataStoreSchema(analyzedAssembly);
             }
 
-            Assembly analyzedAssembly1 = Assembly.Load("TranslationStrings");
-            dictionary.GetDataStoreSchema(analyzedAssembly1);
-            IDataLayer dl2 = new ThreadSafeDataLayer(dictionary, provider);
-            return dl2;
+            dictionary.GetDataStoreSchema(Assembly.Load("TranslationStrings"));
+            return new ThreadSafeDataLayer(dictionary, provider);
         }
 
         public override SimpleDataLayer dbSessionDL(bool ohneSchemaUpdate)
         {
             if (ohneSchemaUpdate)
             {
-                MyCustomXPOMySQL xpoDb = new MyCustomXPOMySQL(G_connect, AutoCreateOption.None);
-                return (new SimpleDataLayer(xpoDb));
+                return (new SimpleDataLayer(new MyCustomXPOMySQL(G_connect, AutoCreateOption.None)));
             }
             else
             {
-                MyCustomXPOMySQL xpoDb = new MyCustomXPOMySQL(G_connect, AutoCreateOption.DatabaseAndSchema);
-                return (new SimpleDataLayer(xpoDb));
+                return (new SimpleDataLayer(new MyCustomXPOMySQL(G_connect, AutoCreateOption.DatabaseAndSchema)));
             }
 
         }
@@ -694,22 +688,18 @@ namespace Datenbank.MySQL
             FileStream theFile = new FileStream(Directory.GetCurrentDirectory() + "\\temp" + index + filetype, FileMode.Create, FileAccess.Write);
             theFile.Write(blob, 0, blob.Length);
             theFile.Close();
-            FileStream picFile = new FileStream(Directory.GetCurrentDirectory() + "\\temp" + index + filetype, FileMode.Open, FileAccess.Read);
-            return picFile;
+            return new FileStream(Directory.GetCurrentDirectory() + "\\temp" + index + filetype, FileMode.Open, FileAccess.Read);
         }
 
         public override System.Drawing.Image byteArrayToImage(byte[] byteArrayIn)
         {
             try
             {
-                MemoryStream ms = new MemoryStream(byteArrayIn);
-                System.Drawing.Image returnImage = System.Drawing.Image.FromStream(ms);
-                return returnImage;
+                return System.Drawing.Image.FromStream(new MemoryStream(byteArrayIn));
             }
             catch
             {
-                FileStream picFile = new FileStream(AppDomain.CurrentDomain.BaseDirectory + "\\a.bmp", FileMode.Open, FileAccess.Read);
-                return System.Drawing.Image.FromStream(picFile);
+                return System.Drawing.Image.FromStream(new FileStream(AppDomain.CurrentDomain.BaseDirectory + "\\a.bmp", FileMode.Open, FileAccess.Read));
             }
         }
         public override byte[] SaveObjToDB(object obj)
