@@ -706,7 +706,7 @@ namespace K3Daten
 
             if (tarifReferenz.gebuchteTarifeDesTeilnehmerRechnung.Count > 0)
             {
-                tblRechnungsbetrag xRB = (tblRechnungsbetrag)tarifReferenz.gebuchteTarifeDesTeilnehmerRechnung[0];
+                tblRechnungsbetrag xRB = tarifReferenz.gebuchteTarifeDesTeilnehmerRechnung[0];
                 if (xRB.Rechnung == false)
                     auszahlung = true;
             }
@@ -950,7 +950,7 @@ namespace K3Daten
 
             if (tarifReferenz.gebuchteTarifeDesTeilnehmerRechnung.Count > 0)
             {
-                tblRechnungsbetrag xRB = (tblRechnungsbetrag)tarifReferenz.gebuchteTarifeDesTeilnehmerRechnung[0];
+                tblRechnungsbetrag xRB = tarifReferenz.gebuchteTarifeDesTeilnehmerRechnung[0];
                 if (xRB.Rechnung == false)
                     auszahlung = true;
             }

@@ -360,7 +360,7 @@ namespace K3Daten
                     {
                         if (this.fGroupForSummary > 0)
                         {
-                            XPQuery<tblCashTermine> CashTermine = new XPQuery<tblCashTermine>((Session)this.Session);
+                            XPQuery<tblCashTermine> CashTermine = new XPQuery<tblCashTermine>(this.Session);
                             decimal total = CashTermine.Where(c => c.GroupForSummaryInt == this.GroupForSummaryInt).Sum(x => x.CashBetrag);
                             this.fTotal = total;
                         }

@@ -1950,7 +1950,7 @@ namespace K3Daten {
         public int VeranstalterAdresseID {
             get {
                 if (VeranstalterAdresse != null)
-                    return (int)VeranstalterAdresse.TNID;
+                    return VeranstalterAdresse.TNID;
                 return 0;
             }
         }
