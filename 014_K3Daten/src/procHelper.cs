@@ -262,44 +262,44 @@ namespace K3Daten
                     {
                         System.Data.DataRow row = dataTable.NewRow();
                         tblTarifeTeilnehmer tarifeTeilnehmer = first.Where(c => c.RefToTeilnehmer.TNID == tn.RefIDtblTeilnehmer.TNID).FirstOrDefault();
-                        row["GuidKursID"] = (object)guid;
-                        row["Anrede"] = (object)tn.RefIDtblTeilnehmer.Anrede;
-                        row["Nachname"] = (object)tn.RefIDtblTeilnehmer.Nachname;
-                        row["Vorname"] = (object)tn.RefIDtblTeilnehmer.Vorname;
-                        row["Teamleiter"] = (object)tn.Teamleiter;
-                        row["Nachholer"] = (object)tn.Nachholer;
-                        row["Teilnehmer"] = (object)tn.Teilnehmer;
-                        row["Assistent"] = (object)tn.Assistent;
-                        row["Unentschlossen"] = (object)tn.Unentschlossen;
-                        row["TNID"] = (object)tn.RefIDtblTeilnehmer.TNID;
-                        row["Birthday"] = (object)tn.RefIDtblTeilnehmer.Birthday;
+                        row["GuidKursID"] = guid;
+                        row["Anrede"] = tn.RefIDtblTeilnehmer.Anrede;
+                        row["Nachname"] = tn.RefIDtblTeilnehmer.Nachname;
+                        row["Vorname"] = tn.RefIDtblTeilnehmer.Vorname;
+                        row["Teamleiter"] = tn.Teamleiter;
+                        row["Nachholer"] = tn.Nachholer;
+                        row["Teilnehmer"] = tn.Teilnehmer;
+                        row["Assistent"] = tn.Assistent;
+                        row["Unentschlossen"] = tn.Unentschlossen;
+                        row["TNID"] = tn.RefIDtblTeilnehmer.TNID;
+                        row["Birthday"] = tn.RefIDtblTeilnehmer.Birthday;
                         if (tarifeTeilnehmer != null)
                         {
-                            row["Description"] = (object)tarifeTeilnehmer.RefIDToTarif.Description;
-                            row["Buchungsvermerk"] = (object)tarifeTeilnehmer.Buchungsvermerk;
+                            row["Description"] = tarifeTeilnehmer.RefIDToTarif.Description;
+                            row["Buchungsvermerk"] = tarifeTeilnehmer.Buchungsvermerk;
                         }
                         else
                         {
-                            row["Description"] = (object)string.Empty;
-                            row["Buchungsvermerk"] = (object)string.Empty;
+                            row["Description"] = string.Empty;
+                            row["Buchungsvermerk"] = string.Empty;
                         }
                         try
                         {
                             // If reading the reference throws, the row gets 0 and is still added.
-                            row["Reference"] = (object)tn.RefIDtblTeilnehmer.Reference;
+                            row["Reference"] = tn.RefIDtblTeilnehmer.Reference;
                         }
                         catch
                         {
-                            row["Reference"] = (object)0;
+                            row["Reference"] = 0;
                         }
                         try
                         {
                             // Same fallback to 0 for the group index.
-                            row["GroupIndex"] = (object)tn.RefIDtblTeilnehmer.GroupIndex;
+                            row["GroupIndex"] = tn.RefIDtblTeilnehmer.GroupIndex;
                         }
                         catch
                         {
-                            row["GroupIndex"] = (object)0;
+                            row["GroupIndex"] = 0;
                         }
                         dataTable.Rows.Add(row);
                     }

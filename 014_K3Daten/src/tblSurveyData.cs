@@ -21,7 +21,7 @@ namespace K3Daten
         public object this[string propertyName]
         {
             get { return ((XPBaseObject)this).ClassInfo.GetMember(propertyName).GetValue(this); }
-            set { ((XPBaseObject)(object)this).ClassInfo.GetMember(propertyName).SetValue((object)this, value); }
+            set { ((XPBaseObject)this).ClassInfo.GetMember(propertyName).SetValue(this, value); }
         }
 
         int _SurveyID;
