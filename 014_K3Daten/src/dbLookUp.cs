@@ -25,22 +25,19 @@ namespace K3Daten
         public static tblTeilnehmer getTeilByGuid(string zusatzid, bool isSegment, Session ses)
         {
 
-            tblTeilnehmer teil = ses.FindObject<tblTeilnehmer>(new BinaryOperator("ZusatzID", zusatzid));
-            return teil;
+            return ses.FindObject<tblTeilnehmer>(new BinaryOperator("ZusatzID", zusatzid));
         }
 
         public static tblAnmeldeformular getAnmeldeformularByAutoid(int autoID, Session uow)
         {
 
-            tblAnmeldeformular anmeld = uow.FindObject<tblAnmeldeformular>(new BinaryOperator("AutoID", autoID));
-            return anmeld;
+            return uow.FindObject<tblAnmeldeformular>(new BinaryOperator("AutoID", autoID));
 
         }
 
         public static tblVertragsabschluss getTarifByConfirmedContractID(string ContractID, Session uow)
         {
-            tblVertragsabschluss tarif = uow.FindObject<tblVertragsabschluss>(new BinaryOperator("confirmedContractID", ContractID));
-            return tarif;
+            return uow.FindObject<tblVertragsabschluss>(new BinaryOperator("confirmedContractID", ContractID));
 
         }
 
@@ -171,8 +168,7 @@ namespace K3Daten
         public static tblTeilnehmer getTeilnehmerByID(int TNID)
         {
 
-            tblTeilnehmer teil = XpoDefault.Session.FindObject<tblTeilnehmer>(new BinaryOperator("TNID", TNID));
-            return teil;
+            return XpoDefault.Session.FindObject<tblTeilnehmer>(new BinaryOperator("TNID", TNID));
         }
 
         /// <summary>
@@ -183,52 +179,43 @@ namespace K3Daten
         public static tblTeilnehmer getTeilnehmerByID(string TNID)
         {
 
-            tblTeilnehmer teil = XpoDefault.Session.FindObject<tblTeilnehmer>(new BinaryOperator("TNID", Convert.ToInt32(TNID)));
-            return teil;
+            return XpoDefault.Session.FindObject<tblTeilnehmer>(new BinaryOperator("TNID", Convert.ToInt32(TNID)));
         }
         public static tblTeilnehmer getTeilnehmerByID(int TNID, Session uow)
         {
 
-            tblTeilnehmer teil = uow.FindObject<tblTeilnehmer>(new BinaryOperator("TNID", TNID));
-            return teil;
+            return uow.FindObject<tblTeilnehmer>(new BinaryOperator("TNID", TNID));
         }
         public static tblTeilnehmer getTeilnehmerByID(int TNID, UnitOfWork uow)
         {
-            tblTeilnehmer teil = uow.FindObject<tblTeilnehmer>(new BinaryOperator("TNID", TNID));
-            return teil;
+            return uow.FindObject<tblTeilnehmer>(new BinaryOperator("TNID", TNID));
         }
         public static tblTeilnehmer getTeilnehmerByID(string TNID, UnitOfWork uow)
         {
-            tblTeilnehmer teil = uow.FindObject<tblTeilnehmer>(new BinaryOperator("TNID", Convert.ToInt32(TNID)));
-            return teil;
+            return uow.FindObject<tblTeilnehmer>(new BinaryOperator("TNID", Convert.ToInt32(TNID)));
         }
         public static tblTeilnehmer getTeilnehmerByRepID(string repGuid, Session uow)
         {
-            tblTeilnehmer teil = uow.FindObject<tblTeilnehmer>(new BinaryOperator("repGuid", repGuid));
-            return teil;
+            return uow.FindObject<tblTeilnehmer>(new BinaryOperator("repGuid", repGuid));
         }
 
         public static tblTeilnehmer getTeilnehmerBySNUsername(string SNid, Session uow)
         {
-            tblTeilnehmer teil = uow.FindObject<tblTeilnehmer>(new BinaryOperator("SNUsername", SNid));
-            return teil;
+            return uow.FindObject<tblTeilnehmer>(new BinaryOperator("SNUsername", SNid));
         }
 
         public static tblCourseBookingGroups getBookingGroupByRepID(string repGuid, Session uow)
         {
-            tblCourseBookingGroups teil = uow.FindObject<tblCourseBookingGroups>(new BinaryOperator("repGuid", repGuid));
-            return teil;
+            return uow.FindObject<tblCourseBookingGroups>(new BinaryOperator("repGuid", repGuid));
         }
 
         public static tblAdresse getAdresseByRepID(string repGuid, Session uow)
         {
-            tblAdresse teil = uow.FindObject<tblAdresse>(new BinaryOperator("repGuid", repGuid));
-            return teil;
+            return uow.FindObject<tblAdresse>(new BinaryOperator("repGuid", repGuid));
         }
         public static tblTeilnehmerRelations getTeilnehmerRelationsByRepID(string repGuid, Session uow)
         {
-            tblTeilnehmerRelations teil = uow.FindObject<tblTeilnehmerRelations>(new BinaryOperator("repGuid", repGuid));
-            return teil;
+            return uow.FindObject<tblTeilnehmerRelations>(new BinaryOperator("repGuid", repGuid));
         }
 
         /// <summary>
@@ -239,8 +226,7 @@ namespace K3Daten
         {
 
             {
-                tblProducts produkt = uow.GetObjectByKey<tblProducts>(ID);
-                return produkt;
+                return uow.GetObjectByKey<tblProducts>(ID);
             }
         }
 
@@ -248,62 +234,52 @@ namespace K3Daten
         {
 
             {
-                tblProducts produkt = uow.GetObjectByKey<tblProducts>(ID);
-                return produkt;
+                return uow.GetObjectByKey<tblProducts>(ID);
             }
         }
 
         public static ProjectBaseTemplate getProjectBaseTemplateByID(string repGuid, Session uow)
         {
-            ProjectBaseTemplate pro = uow.FindObject<ProjectBaseTemplate>(new BinaryOperator("BaseID", repGuid));
-            return pro;
+            return uow.FindObject<ProjectBaseTemplate>(new BinaryOperator("BaseID", repGuid));
         }
         public static ProjectBaseTemplate getProjectBaseTemplateByID(System.Guid repGuid, Session uow)
         {
-            ProjectBaseTemplate pro = uow.FindObject<ProjectBaseTemplate>(new BinaryOperator("BaseID", repGuid));
-            return pro;
+            return uow.FindObject<ProjectBaseTemplate>(new BinaryOperator("BaseID", repGuid));
         }
 
         public static Projects getProjectByID(System.Guid repGuid, Session uow)
         {
-            Projects pro = uow.FindObject<Projects>(new BinaryOperator("ProjectID", repGuid));
-            return pro;
+            return uow.FindObject<Projects>(new BinaryOperator("ProjectID", repGuid));
         }
 
         public static ProjectsAppointment getProjectAppointmentsByID(string repGuid, Session uow)
         {
-            ProjectsAppointment teil = uow.FindObject<ProjectsAppointment>(new BinaryOperator("BaseID", repGuid));
-            return teil;
+            return uow.FindObject<ProjectsAppointment>(new BinaryOperator("BaseID", repGuid));
         }
 
         public static tblSurveyData getSurveyByRepID(string repGuid, Session uow)
         {
-            tblSurveyData teil = uow.FindObject<tblSurveyData>(new BinaryOperator("repGuid", repGuid));
-            return teil;
+            return uow.FindObject<tblSurveyData>(new BinaryOperator("repGuid", repGuid));
         }
 
         public static tblDebitorenKreditorenManagement getKreditorenDebitorenByRepID(string repGuid, Session uow)
         {
-            tblDebitorenKreditorenManagement con = uow.FindObject<tblDebitorenKreditorenManagement>(new BinaryOperator("repGuid", repGuid));
-            return con;
+            return uow.FindObject<tblDebitorenKreditorenManagement>(new BinaryOperator("repGuid", repGuid));
         }
 
         public static tblContactDetails getContactDetailByRepID(string repGuid, Session uow)
         {
-            tblContactDetails teil = uow.FindObject<tblContactDetails>(new BinaryOperator("repGuid", repGuid));
-            return teil;
+            return uow.FindObject<tblContactDetails>(new BinaryOperator("repGuid", repGuid));
         }
 
         public static tblKonto getKontoByRepID(string repGuid, Session uow)
         {
-            tblKonto teil = uow.FindObject<tblKonto>(new BinaryOperator("repGuid", repGuid));
-            return teil;
+            return uow.FindObject<tblKonto>(new BinaryOperator("repGuid", repGuid));
         }
 
         public static tblMitgliedschaft getMitgliedschaftByRepID(string repGuid, Session uow)
         {
-            tblMitgliedschaft teil = uow.FindObject<tblMitgliedschaft>(new BinaryOperator("repGuid", repGuid));
-            return teil;
+            return uow.FindObject<tblMitgliedschaft>(new BinaryOperator("repGuid", repGuid));
         }
 
         /// <summary>
@@ -364,84 +340,70 @@ namespace K3Daten
 
         public static tblKursPool getKursPoolByRepID(string repGuid, Session uow)
         {
-            tblKursPool kurs = uow.FindObject<tblKursPool>(new BinaryOperator("repGuid", repGuid));
-            return kurs;
+            return uow.FindObject<tblKursPool>(new BinaryOperator("repGuid", repGuid));
         }
         public static tblKursPool getKursPoolByRepID(string repGuid, UnitOfWork uow)
         {
-            tblKursPool kurs = uow.FindObject<tblKursPool>(new BinaryOperator("repGuid", repGuid));
-            return kurs;
+            return uow.FindObject<tblKursPool>(new BinaryOperator("repGuid", repGuid));
         }
 
         public static tblNMKurseTarife getNMKurseTarifeByRepID(string repGuid, Session uow)
         {
-            tblNMKurseTarife teil = uow.FindObject<tblNMKurseTarife>(new BinaryOperator("repGuid", repGuid));
-            return teil;
+            return uow.FindObject<tblNMKurseTarife>(new BinaryOperator("repGuid", repGuid));
         }
 
         public static centralGeneratedDocuments getCentralGeneratedDocsByRepID(string repGuid, Session uow)
         {
-            centralGeneratedDocuments teil = uow.FindObject<centralGeneratedDocuments>(new BinaryOperator("repGuid", repGuid));
-            return teil;
+            return uow.FindObject<centralGeneratedDocuments>(new BinaryOperator("repGuid", repGuid));
         }
         public static centralGeneratedDocumentsBackupStore getCentralGeneratedBackupDocsByRepID(string repGuid, Session uow)
         {
-            centralGeneratedDocumentsBackupStore teil = uow.FindObject<centralGeneratedDocumentsBackupStore>(new BinaryOperator("repGuid", repGuid));
-            return teil;
+            return uow.FindObject<centralGeneratedDocumentsBackupStore>(new BinaryOperator("repGuid", repGuid));
         }
 
         public static tblCashTermine getCashTerminByRepID(string repGuid, Session uow)
         {
-            tblCashTermine teil = uow.FindObject<tblCashTermine>(new BinaryOperator("repGuid", repGuid));
-            return teil;
+            return uow.FindObject<tblCashTermine>(new BinaryOperator("repGuid", repGuid));
         }
 
         public static tblDebitorenKreditorenManagement getCreditorenDebitorenByRepID(string repGuid, Session uow)
         {
-            tblDebitorenKreditorenManagement teil = uow.FindObject<tblDebitorenKreditorenManagement>(new BinaryOperator("repGuid", repGuid));
-            return teil;
+            return uow.FindObject<tblDebitorenKreditorenManagement>(new BinaryOperator("repGuid", repGuid));
         }
 
         public static tblKursortDetails gettblKursOrtDetailsByRepID(string repGuid, Session uow)
         {
-            tblKursortDetails teil = uow.FindObject<tblKursortDetails>(new BinaryOperator("repGuid", repGuid));
-            return teil;
+            return uow.FindObject<tblKursortDetails>(new BinaryOperator("repGuid", repGuid));
         }
 
         public static tblKursstandorte gettblKursStandorteByRepID(string repGuid, Session uow)
         {
-            tblKursstandorte teil = uow.FindObject<tblKursstandorte>(new BinaryOperator("repGuid", repGuid));
-            return teil;
+            return uow.FindObject<tblKursstandorte>(new BinaryOperator("repGuid", repGuid));
         }
         public static tblKursTimeline getTimeLineByRepID(string repGuid, Session uow)
         {
-            tblKursTimeline teil = uow.FindObject<tblKursTimeline>(new BinaryOperator("repGuid", repGuid));
-            return teil;
+            return uow.FindObject<tblKursTimeline>(new BinaryOperator("repGuid", repGuid));
         }
 
         public static tblKursTimelineMainEntry getTimeLineMainEntryByRepID(string repGuid, Session uow)
         {
-            tblKursTimelineMainEntry teil = uow.FindObject<tblKursTimelineMainEntry>(new BinaryOperator("repGuid", repGuid));
-            return teil;
+            return uow.FindObject<tblKursTimelineMainEntry>(new BinaryOperator("repGuid", repGuid));
         }
 
 
         public static tblNMKurseTeilnehmer getKurseTeilnehmerByRepID(string repGuid, Session uow)
         {
-            tblNMKurseTeilnehmer teil = uow.FindObject<tblNMKurseTeilnehmer>(new BinaryOperator("repGuid", repGuid));
-            return teil;
+            return uow.FindObject<tblNMKurseTeilnehmer>(new BinaryOperator("repGuid", repGuid));
         }
 
         public static tblRechnungsbetrag getRechnungByRepID(string repGuid, Session uow)
         {
-            tblRechnungsbetrag teil = uow.FindObject<tblRechnungsbetrag>(new BinaryOperator("repGuid", repGuid));
-            return teil;
+            return uow.FindObject<tblRechnungsbetrag>(new BinaryOperator("repGuid", repGuid));
         }
 
         public static tblTarifeTeilnehmer getTarifeTeilnehmerByRepID(string repGuid, Session uow)
         {
-            tblTarifeTeilnehmer teil = uow.FindObject<tblTarifeTeilnehmer>(new BinaryOperator("repGuid", repGuid));
-            return teil;
+            return uow.FindObject<tblTarifeTeilnehmer>(new BinaryOperator("repGuid", repGuid));
         }
 
         /// <summary>
@@ -500,8 +462,7 @@ namespace K3Daten
         public static tblTeilnehmer getTeilnehmerByKundenNummer(string ZusatzID)
         {
 
-            tblTeilnehmer teil = XpoDefault.Session.FindObject<tblTeilnehmer>(new BinaryOperator("ZusatzID", ZusatzID));
-            return teil;
+            return XpoDefault.Session.FindObject<tblTeilnehmer>(new BinaryOperator("ZusatzID", ZusatzID));
         }
 
 
@@ -513,66 +474,56 @@ namespace K3Daten
         {
 
             CriteriaOperator CritOp = CriteriaOperator.Parse("[ZusatzID] = ? AND [Nachname] = 'Mr. Gutscheincode'", ZusatzID);
-            tblTeilnehmer teil = uow.FindObject<tblTeilnehmer>(CritOp);
-            return teil;
+            return uow.FindObject<tblTeilnehmer>(CritOp);
         }
         public static tblTeilnehmer getTeilnehmerByKundenNummerForGutschein(string ZusatzID, Session uow)
         {
 
             CriteriaOperator CritOp = CriteriaOperator.Parse("[ZusatzID] = ? AND [Nachname] = 'Mr. Gutscheincode'", ZusatzID);
-            tblTeilnehmer teil = uow.FindObject<tblTeilnehmer>(CritOp);
-            return teil;
+            return uow.FindObject<tblTeilnehmer>(CritOp);
         }
 
         public static tblTeilnehmer getTeilnehmerByKundenNummer(string ZusatzID, UnitOfWork uow)
         {
 
-            tblTeilnehmer teil = uow.FindObject<tblTeilnehmer>(new BinaryOperator("ZusatzID", ZusatzID));
-            return teil;
+            return uow.FindObject<tblTeilnehmer>(new BinaryOperator("ZusatzID", ZusatzID));
         }
 
         public static tblTeilnehmer getTeilnehmerByKundenNummer(string ZusatzID, Session ses)
         {
 
-            tblTeilnehmer teil = ses.FindObject<tblTeilnehmer>(new BinaryOperator("ZusatzID", ZusatzID));
-            return teil;
+            return ses.FindObject<tblTeilnehmer>(new BinaryOperator("ZusatzID", ZusatzID));
         }
 
         public static tblMitgliedschaft getMitgliedschaftByID(int AutoIDMitgliedschaft)
         {
-            tblMitgliedschaft teil1 = XpoDefault.Session.FindObject<tblMitgliedschaft>(new BinaryOperator("AutoIDMitgliedschaft", AutoIDMitgliedschaft));
-            return teil1;
+            return XpoDefault.Session.FindObject<tblMitgliedschaft>(new BinaryOperator("AutoIDMitgliedschaft", AutoIDMitgliedschaft));
         }
 
 
         public static tblMitgliedschaft getMitgliedschaftByID(string AutoIDMitgliedschaft)
         {
-            tblMitgliedschaft teil1 = XpoDefault.Session.FindObject<tblMitgliedschaft>(new BinaryOperator("AutoIDMitgliedschaft", Convert.ToInt32(AutoIDMitgliedschaft)));
-            return teil1;
+            return XpoDefault.Session.FindObject<tblMitgliedschaft>(new BinaryOperator("AutoIDMitgliedschaft", Convert.ToInt32(AutoIDMitgliedschaft)));
         }
 
 
         public static tblMitgliedschaft getMitgliedschaftByID(int AutoIDMitgliedschaft, UnitOfWork uow)
         {
-            tblMitgliedschaft teil1 = uow.FindObject<tblMitgliedschaft>(new BinaryOperator("AutoIDMitgliedschaft", AutoIDMitgliedschaft));
-            return teil1;
+            return uow.FindObject<tblMitgliedschaft>(new BinaryOperator("AutoIDMitgliedschaft", AutoIDMitgliedschaft));
         }
 
         public static tblMitgliedschaft getMitgliedschaftByID(string AutoIDMitgliedschaft, UnitOfWork uow)
         {
-            tblMitgliedschaft teil1 = uow.FindObject<tblMitgliedschaft>(new BinaryOperator("AutoIDMitgliedschaft", Convert.ToInt32(AutoIDMitgliedschaft)));
-            return teil1;
+            return uow.FindObject<tblMitgliedschaft>(new BinaryOperator("AutoIDMitgliedschaft", Convert.ToInt32(AutoIDMitgliedschaft)));
         }
 
         public static tblMitgliedschaft getMitgliedschaftByID(string AutoIDMitgliedschaft, Session uow)
         {
-            tblMitgliedschaft teil1 = uow.FindObject<tblMitgliedschaft>(new BinaryOperator("AutoIDMitgliedschaft", Convert.ToInt32(AutoIDMitgliedschaft)));
-            return teil1;
+            return uow.FindObject<tblMitgliedschaft>(new BinaryOperator("AutoIDMitgliedschaft", Convert.ToInt32(AutoIDMitgliedschaft)));
         }
         public static tblMitgliedschaft getMitgliedschaftByID(int AutoIDMitgliedschaft, Session uow)
         {
-            tblMitgliedschaft teil1 = uow.FindObject<tblMitgliedschaft>(new BinaryOperator("AutoIDMitgliedschaft", Convert.ToInt32(AutoIDMitgliedschaft)));
-            return teil1;
+            return uow.FindObject<tblMitgliedschaft>(new BinaryOperator("AutoIDMitgliedschaft", Convert.ToInt32(AutoIDMitgliedschaft)));
         }
 
 
@@ -626,49 +577,41 @@ namespace K3Daten
 
         public static tblKursTimelineMainEntry getMaintimelineByID(int AutoIDKursDates)
         {
-            tblKursTimelineMainEntry kurs = XpoDefault.Session.FindObject<tblKursTimelineMainEntry>(new BinaryOperator("AutoIDKursDates", AutoIDKursDates));
-            return kurs;
+            return XpoDefault.Session.FindObject<tblKursTimelineMainEntry>(new BinaryOperator("AutoIDKursDates", AutoIDKursDates));
         }
 
         public static tblKursTimelineMainEntry getMaintimelineByID(string AutoIDKursDates)
         {
-            tblKursTimelineMainEntry kurs = XpoDefault.Session.FindObject<tblKursTimelineMainEntry>(new BinaryOperator("AutoIDKursDates", Convert.ToInt32(AutoIDKursDates)));
-            return kurs;
+            return XpoDefault.Session.FindObject<tblKursTimelineMainEntry>(new BinaryOperator("AutoIDKursDates", Convert.ToInt32(AutoIDKursDates)));
         }
 
         public static tblKursTimelineMainEntry getMaintimelineByID(int AutoIDKursDates, Session uow)
         {
-            tblKursTimelineMainEntry kurs = uow.FindObject<tblKursTimelineMainEntry>(new BinaryOperator("AutoIDKursDates", AutoIDKursDates));
-            return kurs;
+            return uow.FindObject<tblKursTimelineMainEntry>(new BinaryOperator("AutoIDKursDates", AutoIDKursDates));
         }
 
         public static tblKursTimelineMainEntry getMaintimelineByID(int AutoIDKursDates, UnitOfWork uow)
         {
-            tblKursTimelineMainEntry kurs = uow.FindObject<tblKursTimelineMainEntry>(new BinaryOperator("AutoIDKursDates", AutoIDKursDates));
-            return kurs;
+            return uow.FindObject<tblKursTimelineMainEntry>(new BinaryOperator("AutoIDKursDates", AutoIDKursDates));
         }
 
         public static tblKursTimelineMainEntry getMaintimelineByID(string AutoIDKursDates, UnitOfWork uow)
         {
-            tblKursTimelineMainEntry kurs = uow.FindObject<tblKursTimelineMainEntry>(new BinaryOperator("AutoIDKursDates", Convert.ToInt32(AutoIDKursDates)));
-            return kurs;
+            return uow.FindObject<tblKursTimelineMainEntry>(new BinaryOperator("AutoIDKursDates", Convert.ToInt32(AutoIDKursDates)));
         }
 
         public static tblKursTimelineMainEntry getMaintimelineByGuid(string GuidKursID)
         {
-            tblKursTimelineMainEntry kurs = XpoDefault.Session.FindObject<tblKursTimelineMainEntry>(new BinaryOperator("GuidKursID", GuidKursID));
-            return kurs;
+            return XpoDefault.Session.FindObject<tblKursTimelineMainEntry>(new BinaryOperator("GuidKursID", GuidKursID));
         }
         public static tblKursTimelineMainEntry getMaintimelineByGuid(System.Guid GuidKursID)
         {
-            tblKursTimelineMainEntry kurs = XpoDefault.Session.FindObject<tblKursTimelineMainEntry>(new BinaryOperator("GuidKursID", GuidKursID));
-            return kurs;
+            return XpoDefault.Session.FindObject<tblKursTimelineMainEntry>(new BinaryOperator("GuidKursID", GuidKursID));
         }
 
         public static tblKursTimelineMainEntry getMaintimelineByGuid(System.Guid GuidKursID, UnitOfWork uow)
         {
-            tblKursTimelineMainEntry kurs = uow.FindObject<tblKursTimelineMainEntry>(new BinaryOperator("GuidKursID", GuidKursID));
-            return kurs;
+            return uow.FindObject<tblKursTimelineMainEntry>(new BinaryOperator("GuidKursID", GuidKursID));
         }
 
         /// <summary>
@@ -678,24 +621,21 @@ namespace K3Daten
         /// </summary>
         public static tblKursTimelineMainEntry getMaintimelineByGuid(string GuidKursID, UnitOfWork uow)
         {
-            tblKursTimelineMainEntry kurs = uow.GetObjectByKey<tblKursTimelineMainEntry>(Guid.Parse(GuidKursID));
-            return kurs;
+            return uow.GetObjectByKey<tblKursTimelineMainEntry>(Guid.Parse(GuidKursID));
         }
         /// <summary>
         /// Guid.Parse throws on malformed input before any query runs.
         /// </summary>
         public static tblKursTimelineMainEntry getMaintimelineByGuid(string GuidKursID, Session uow)
         {
-            tblKursTimelineMainEntry kurs = uow.FindObject<tblKursTimelineMainEntry>(new BinaryOperator("GuidKursID", Guid.Parse(GuidKursID)));
-            return kurs;
+            return uow.FindObject<tblKursTimelineMainEntry>(new BinaryOperator("GuidKursID", Guid.Parse(GuidKursID)));
 
         }
 
         public static tblKursTimelineMainEntry getMaintimelineByKursNummer(string Kursnummer)
         {
 
-            tblKursTimelineMainEntry kurs = XpoDefault.Session.FindObject<tblKursTimelineMainEntry>(new BinaryOperator("Kursnummer", Kursnummer));
-            return kurs;
+            return XpoDefault.Session.FindObject<tblKursTimelineMainEntry>(new BinaryOperator("Kursnummer", Kursnummer));
         }
 
         public static tblKursTimelineMainEntry getMaintimelineByKursNummer(string Kursnummer, UnitOfWork uow)
@@ -717,38 +657,32 @@ namespace K3Daten
 
         public static tblKursTimeline getTimelineByID(int AutoIDKursDates)
         {
-            tblKursTimeline kurs = XpoDefault.Session.FindObject<tblKursTimeline>(new BinaryOperator("AutoIDKursDates", AutoIDKursDates));
-            return kurs;
+            return XpoDefault.Session.FindObject<tblKursTimeline>(new BinaryOperator("AutoIDKursDates", AutoIDKursDates));
         }
 
         public static tblKursTimeline getTimelineByID(string AutoIDKursDates)
         {
-            tblKursTimeline kurs = XpoDefault.Session.FindObject<tblKursTimeline>(new BinaryOperator("AutoIDKursDates", Convert.ToInt32(AutoIDKursDates)));
-            return kurs;
+            return XpoDefault.Session.FindObject<tblKursTimeline>(new BinaryOperator("AutoIDKursDates", Convert.ToInt32(AutoIDKursDates)));
         }
 
         public static tblKursTimeline getTimelineByID(int AutoIDKursDates, UnitOfWork uow)
         {
-            tblKursTimeline kurs = uow.FindObject<tblKursTimeline>(new BinaryOperator("AutoIDKursDates", AutoIDKursDates));
-            return kurs;
+            return uow.FindObject<tblKursTimeline>(new BinaryOperator("AutoIDKursDates", AutoIDKursDates));
         }
 
         public static tblKursTimeline getTimelineByID(string AutoIDKursDates, UnitOfWork uow)
         {
-            tblKursTimeline kurs = uow.FindObject<tblKursTimeline>(new BinaryOperator("AutoIDKursDates", Convert.ToInt32(AutoIDKursDates)));
-            return kurs;
+            return uow.FindObject<tblKursTimeline>(new BinaryOperator("AutoIDKursDates", Convert.ToInt32(AutoIDKursDates)));
         }
 
         public static tblKursTimeline getTimelineByID(int AutoIDKursDates, Session uow)
         {
-            tblKursTimeline kurs = uow.FindObject<tblKursTimeline>(new BinaryOperator("AutoIDKursDates", AutoIDKursDates));
-            return kurs;
+            return uow.FindObject<tblKursTimeline>(new BinaryOperator("AutoIDKursDates", AutoIDKursDates));
         }
 
         public static tblKursTimeline getTimelineByID(string AutoIDKursDates, Session uow)
         {
-            tblKursTimeline kurs = uow.FindObject<tblKursTimeline>(new BinaryOperator("AutoIDKursDates", Convert.ToInt32(AutoIDKursDates)));
-            return kurs;
+            return uow.FindObject<tblKursTimeline>(new BinaryOperator("AutoIDKursDates", Convert.ToInt32(AutoIDKursDates)));
         }
 
         /// <summary>
@@ -757,46 +691,39 @@ namespace K3Daten
         /// </summary>
         public static tblKursTimeline getTimelineByGuidFirstEntry(string guid, Session uow)
         {
-            tblKursTimeline kurs = uow.FindObject<tblKursTimeline>(new BinaryOperator("GuidIDKurs", guid));
-            return kurs;
+            return uow.FindObject<tblKursTimeline>(new BinaryOperator("GuidIDKurs", guid));
         }
 
         public static tblKursTimeline getTimelineByGuidFirstEntry(string guid, UnitOfWork uow)
         {
-            tblKursTimeline kurs = uow.FindObject<tblKursTimeline>(new BinaryOperator("GuidIDKurs", guid));
-            return kurs;
+            return uow.FindObject<tblKursTimeline>(new BinaryOperator("GuidIDKurs", guid));
         }
 
         public static tblKursTimeline getTimelineByGuidFirstEntry(string guid)
         {
-            tblKursTimeline kurs = XpoDefault.Session.FindObject<tblKursTimeline>(new BinaryOperator("GuidIDKurs", guid));
-            return kurs;
+            return XpoDefault.Session.FindObject<tblKursTimeline>(new BinaryOperator("GuidIDKurs", guid));
         }
 
         public static tblKursTimeline getTimelineByGuid(string GuidKursID)
         {
-            tblKursTimeline kurs = XpoDefault.Session.FindObject<tblKursTimeline>(new BinaryOperator("GuidKursID", GuidKursID));
-            return kurs;
+            return XpoDefault.Session.FindObject<tblKursTimeline>(new BinaryOperator("GuidKursID", GuidKursID));
         }
 
 
         public static tblKursTimeline getTimelineByGuid(string GuidKursID, UnitOfWork uow)
         {
-            tblKursTimeline kurs = uow.FindObject<tblKursTimeline>(new BinaryOperator("GuidKursID", GuidKursID));
-            return kurs;
+            return uow.FindObject<tblKursTimeline>(new BinaryOperator("GuidKursID", GuidKursID));
         }
 
 
         public static tblKursTimeline getTimelineByGuid(string GuidKursID, Session uow)
         {
-            tblKursTimeline kurs = uow.FindObject<tblKursTimeline>(new BinaryOperator("GuidKursID", GuidKursID));
-            return kurs;
+            return uow.FindObject<tblKursTimeline>(new BinaryOperator("GuidKursID", GuidKursID));
         }
 
         public static tblKursTimeline getTimelineByRepGuid(string repGuid, Session uow)
         {
-            tblKursTimeline kurs = uow.FindObject<tblKursTimeline>(new BinaryOperator("repGuid", repGuid));
-            return kurs;
+            return uow.FindObject<tblKursTimeline>(new BinaryOperator("repGuid", repGuid));
         }
 
         /// <summary>
@@ -909,30 +836,25 @@ namespace K3Daten
 
         public static tblKursortDetails getKursOrtDetailsByID(int IDtblStandortDetails)
         {
-            tblKursortDetails kursO = XpoDefault.Session.FindObject<tblKursortDetails>(new BinaryOperator("IDtblStandortDetails", IDtblStandortDetails));
-            return kursO;
+            return XpoDefault.Session.FindObject<tblKursortDetails>(new BinaryOperator("IDtblStandortDetails", IDtblStandortDetails));
         }
 
         public static tblKursortDetails getKursOrtDetailsByID(string IDtblStandortDetails)
         {
-            tblKursortDetails kursO = XpoDefault.Session.FindObject<tblKursortDetails>(new BinaryOperator("IDtblStandortDetails", Convert.ToInt32(IDtblStandortDetails)));
-            return kursO;
+            return XpoDefault.Session.FindObject<tblKursortDetails>(new BinaryOperator("IDtblStandortDetails", Convert.ToInt32(IDtblStandortDetails)));
         }
         public static tblKursortDetails getKursOrtDetailsByID(int IDtblStandortDetails, UnitOfWork uow)
         {
-            tblKursortDetails kursO = uow.FindObject<tblKursortDetails>(new BinaryOperator("IDtblStandortDetails", IDtblStandortDetails));
-            return kursO;
+            return uow.FindObject<tblKursortDetails>(new BinaryOperator("IDtblStandortDetails", IDtblStandortDetails));
         }
         public static tblKursortDetails getKursOrtDetailsByID(string IDtblStandortDetails, UnitOfWork uow)
         {
-            tblKursortDetails kursO = uow.FindObject<tblKursortDetails>(new BinaryOperator("IDtblStandortDetails", System.Convert.ToInt32(IDtblStandortDetails)));
-            return kursO;
+            return uow.FindObject<tblKursortDetails>(new BinaryOperator("IDtblStandortDetails", System.Convert.ToInt32(IDtblStandortDetails)));
         }
 
         public static tblKursortDetails getKursOrtDetailsByID(int IDtblStandortDetails, Session ses)
         {
-            tblKursortDetails kursO = ses.FindObject<tblKursortDetails>(new BinaryOperator("IDtblStandortDetails", IDtblStandortDetails));
-            return kursO;
+            return ses.FindObject<tblKursortDetails>(new BinaryOperator("IDtblStandortDetails", IDtblStandortDetails));
         }
 
         public static tblKursPool getKursPoolByID(int IDKursPool)
@@ -956,8 +878,7 @@ namespace K3Daten
         public static tblKursPool getKursPoolByID(string IDKursPool)
         {
             IDKursPool = getIDFromLongString(IDKursPool);
-            tblKursPool kursP = XpoDefault.Session.FindObject<tblKursPool>(new BinaryOperator("IDKursPool", Convert.ToInt32(IDKursPool)));
-            return kursP;
+            return XpoDefault.Session.FindObject<tblKursPool>(new BinaryOperator("IDKursPool", Convert.ToInt32(IDKursPool)));
         }
 
         /// <summary>
@@ -1006,24 +927,20 @@ namespace K3Daten
 
         public static tblCashTermine getCashTerminByID(string IDCashTermin)
         {
-            tblCashTermine cash = XpoDefault.Session.FindObject<tblCashTermine>(new BinaryOperator("AutoIDCashTermin", System.Convert.ToInt32(IDCashTermin)));
-            return cash;
+            return XpoDefault.Session.FindObject<tblCashTermine>(new BinaryOperator("AutoIDCashTermin", System.Convert.ToInt32(IDCashTermin)));
         }
 
         public static tblCashTermine getCashTerminByID(int IDCashTermin)
         {
-            tblCashTermine cash = XpoDefault.Session.FindObject<tblCashTermine>(new BinaryOperator("AutoIDCashTermin", IDCashTermin));
-            return cash;
+            return XpoDefault.Session.FindObject<tblCashTermine>(new BinaryOperator("AutoIDCashTermin", IDCashTermin));
         }
         public static tblCashTermine getCashTerminByID(string IDCashTermin, UnitOfWork uow)
         {
-            tblCashTermine cash = uow.FindObject<tblCashTermine>(new BinaryOperator("AutoIDCashTermin", System.Convert.ToInt32(IDCashTermin)));
-            return cash;
+            return uow.FindObject<tblCashTermine>(new BinaryOperator("AutoIDCashTermin", System.Convert.ToInt32(IDCashTermin)));
         }
         public static tblCashTermine getCashTerminByID(int IDCashTermin, UnitOfWork uow)
         {
-            tblCashTermine cash = uow.FindObject<tblCashTermine>(new BinaryOperator("AutoIDCashTermin", IDCashTermin));
-            return cash;
+            return uow.FindObject<tblCashTermine>(new BinaryOperator("AutoIDCashTermin", IDCashTermin));
         }
 
         public static tblCashTermine getCashTerminByID(string IDCashTermin, Session uow)
@@ -1031,14 +948,12 @@ namespace K3Daten
             // Null or empty input returns null here, before Convert.ToInt32 would turn null into 0
             // or throw on an empty string.
             if (string.IsNullOrEmpty(IDCashTermin)) return null;
-            tblCashTermine cash = uow.FindObject<tblCashTermine>(new BinaryOperator("AutoIDCashTermin", System.Convert.ToInt32(IDCashTermin)));
-            return cash;
+            return uow.FindObject<tblCashTermine>(new BinaryOperator("AutoIDCashTermin", System.Convert.ToInt32(IDCashTermin)));
         }
 
         public static tblCashTermine getCashTerminByID(int IDCashTermin, Session uow)
         {
-            tblCashTermine cash = uow.FindObject<tblCashTermine>(new BinaryOperator("AutoIDCashTermin", IDCashTermin));
-            return cash;
+            return uow.FindObject<tblCashTermine>(new BinaryOperator("AutoIDCashTermin", IDCashTermin));
         }
 
         public static tblKursstandorte getKursOrtByID(int KursStandortID)
@@ -1178,8 +1093,7 @@ namespace K3Daten
         }
         public static tblCashTermine getCashNummer(string RENummer)
         {
-            tblCashTermine renr = XpoDefault.Session.FindObject<tblCashTermine>(new BinaryOperator("GroupForSummaryInt", System.Convert.ToInt32(RENummer)));
-            return renr;
+            return XpoDefault.Session.FindObject<tblCashTermine>(new BinaryOperator("GroupForSummaryInt", System.Convert.ToInt32(RENummer)));
         }
 
         /// <summary>
@@ -1233,8 +1147,7 @@ namespace K3Daten
         }
         public static tblDebitorenKreditorenManagement getDebitorenNummer(string DebNr)
         {
-            tblDebitorenKreditorenManagement renr = XpoDefault.Session.FindObject<tblDebitorenKreditorenManagement>(new BinaryOperator("DebitorennummerInt", System.Convert.ToInt32(DebNr)));
-            return renr;
+            return XpoDefault.Session.FindObject<tblDebitorenKreditorenManagement>(new BinaryOperator("DebitorennummerInt", System.Convert.ToInt32(DebNr)));
         }
 
 
@@ -1259,8 +1172,7 @@ namespace K3Daten
         }
         public static tblCashTermine getCashGutschriftsNummer(string RENummer)
         {
-            tblCashTermine renr = XpoDefault.Session.FindObject<tblCashTermine>(new BinaryOperator("GroupForGutschrift", System.Convert.ToInt32(RENummer)));
-            return renr;
+            return XpoDefault.Session.FindObject<tblCashTermine>(new BinaryOperator("GroupForGutschrift", System.Convert.ToInt32(RENummer)));
         }
 
         public static tblRechnungsbetrag getRechnungsNummer(int RENummer)
@@ -1405,8 +1317,7 @@ namespace K3Daten
 
         public static tbl_login getLoginDS(string LoginName)
         {
-            tbl_login tbllogin = XpoDefault.Session.FindObject<tbl_login>(new BinaryOperator("Loginname", LoginName));
-            return tbllogin;
+            return XpoDefault.Session.FindObject<tbl_login>(new BinaryOperator("Loginname", LoginName));
         }
 
 
@@ -1418,8 +1329,7 @@ namespace K3Daten
         {
             try
             {
-                tbl_login tbllogin = uow.FindObject<tbl_login>(new BinaryOperator("Loginname", LoginName));
-                return tbllogin;
+                return uow.FindObject<tbl_login>(new BinaryOperator("Loginname", LoginName));
             }
             catch
             {
@@ -1430,8 +1340,7 @@ namespace K3Daten
         {
             try
             {
-                tbl_login tbllogin = uow.FindObject<tbl_login>(new BinaryOperator("Loginname", LoginName));
-                return tbllogin;
+                return uow.FindObject<tbl_login>(new BinaryOperator("Loginname", LoginName));
             }
             catch
             {
@@ -1441,34 +1350,29 @@ namespace K3Daten
 
         public static tblNMKurseTeilnehmer getNMDateTeilnehmer(int AutoIDNMKursTeilnehmer)
         {
-            tblNMKurseTeilnehmer nmDateTeilnehmer = XpoDefault.Session.FindObject<tblNMKurseTeilnehmer>(new BinaryOperator("AutoIDNMKursTeilnehmer", AutoIDNMKursTeilnehmer));
-            return nmDateTeilnehmer;
+            return XpoDefault.Session.FindObject<tblNMKurseTeilnehmer>(new BinaryOperator("AutoIDNMKursTeilnehmer", AutoIDNMKursTeilnehmer));
         }
 
 
         public static tblNMKurseTeilnehmer getNMDateTeilnehmer(string AutoIDNMKursTeilnehmer)
         {
-            tblNMKurseTeilnehmer nmDateTeilnehmer = XpoDefault.Session.FindObject<tblNMKurseTeilnehmer>(new BinaryOperator("AutoIDNMKursTeilnehmer", Convert.ToInt32(AutoIDNMKursTeilnehmer)));
-            return nmDateTeilnehmer;
+            return XpoDefault.Session.FindObject<tblNMKurseTeilnehmer>(new BinaryOperator("AutoIDNMKursTeilnehmer", Convert.ToInt32(AutoIDNMKursTeilnehmer)));
         }
 
 
         public static tblNMKurseTeilnehmer getNMDateTeilnehmer(int AutoIDNMKursTeilnehmer, Session uow)
         {
-            tblNMKurseTeilnehmer nmDateTeilnehmer = uow.FindObject<tblNMKurseTeilnehmer>(new BinaryOperator("AutoIDNMKursTeilnehmer", AutoIDNMKursTeilnehmer));
-            return nmDateTeilnehmer;
+            return uow.FindObject<tblNMKurseTeilnehmer>(new BinaryOperator("AutoIDNMKursTeilnehmer", AutoIDNMKursTeilnehmer));
         }
 
         public static tblNMKurseTeilnehmer getNMDateTeilnehmer(int AutoIDNMKursTeilnehmer, UnitOfWork uow)
         {
-            tblNMKurseTeilnehmer nmDateTeilnehmer = uow.FindObject<tblNMKurseTeilnehmer>(new BinaryOperator("AutoIDNMKursTeilnehmer", AutoIDNMKursTeilnehmer));
-            return nmDateTeilnehmer;
+            return uow.FindObject<tblNMKurseTeilnehmer>(new BinaryOperator("AutoIDNMKursTeilnehmer", AutoIDNMKursTeilnehmer));
         }
 
         public static tblNMKurseTeilnehmer getNMDateTeilnehmer(string AutoIDNMKursTeilnehmer, UnitOfWork uow)
         {
-            tblNMKurseTeilnehmer nmDateTeilnehmer = uow.FindObject<tblNMKurseTeilnehmer>(new BinaryOperator("AutoIDNMKursTeilnehmer", Convert.ToInt32(AutoIDNMKursTeilnehmer)));
-            return nmDateTeilnehmer;
+            return uow.FindObject<tblNMKurseTeilnehmer>(new BinaryOperator("AutoIDNMKursTeilnehmer", Convert.ToInt32(AutoIDNMKursTeilnehmer)));
         }
 
         public static centralGeneratedDocuments getCentralGeneratedDocsByID(string docID, Session uow)
@@ -1505,8 +1409,7 @@ namespace K3Daten
         {
             // OrderID is the primary key of the basket, so GetObjectByKey is used instead of a
             // criteria query.
-            tblShoppingBasket basket = uow.GetObjectByKey<tblShoppingBasket>(OrderID);
-            return basket;
+            return uow.GetObjectByKey<tblShoppingBasket>(OrderID);
 
         }
 
@@ -1618,26 +1521,22 @@ namespace K3Daten
 
         public static tblKursTimelineMainEntry getMaintimelineByGuid(Guid guid, Session sesToSaveTo)
         {
-            tblKursTimelineMainEntry kurs = sesToSaveTo.GetObjectByKey<tblKursTimelineMainEntry>(guid);
-            return kurs;
+            return sesToSaveTo.GetObjectByKey<tblKursTimelineMainEntry>(guid);
         }
 
         public static tblKursPool getKursPoolByRepID(string repGuidCoursePool)
         {
-            tblKursPool kurs = XpoDefault.Session.FindObject<tblKursPool>(new BinaryOperator("repGuid", repGuidCoursePool));
-            return kurs;
+            return XpoDefault.Session.FindObject<tblKursPool>(new BinaryOperator("repGuid", repGuidCoursePool));
         }
 
         public static tblKursortDetails gettblKursOrtDetailsByRepID(string repGuidLocation)
         {
-            tblKursortDetails teil = XpoDefault.Session.FindObject<tblKursortDetails>(new BinaryOperator("repGuid", repGuidLocation));
-            return teil;
+            return XpoDefault.Session.FindObject<tblKursortDetails>(new BinaryOperator("repGuid", repGuidLocation));
         }
 
         public static tblTeilnehmer getTeilnehmerByRepID(string repGuidCourseLeader)
         {
-            tblTeilnehmer teil = XpoDefault.Session.FindObject<tblTeilnehmer>(new BinaryOperator("repGuid", repGuidCourseLeader));
-            return teil;
+            return XpoDefault.Session.FindObject<tblTeilnehmer>(new BinaryOperator("repGuid", repGuidCourseLeader));
         }
 
         public static tblKursDetailsProc getWebKursByGuid(string guid)
@@ -1914,56 +1813,47 @@ namespace K3Daten
 
         public static tblKursGruppen getKurseGruppenByRepID(string repGuid, Session uow)
         {
-            tblKursGruppen teil = uow.FindObject<tblKursGruppen>(new BinaryOperator("repGuid", repGuid));
-            return teil;
+            return uow.FindObject<tblKursGruppen>(new BinaryOperator("repGuid", repGuid));
         }
 
         public static tblCourseCategory getKursCategoryByRepID(string repGuid, Session uow)
         {
-            tblCourseCategory teil = uow.FindObject<tblCourseCategory>(new BinaryOperator("repGuid", repGuid));
-            return teil;
+            return uow.FindObject<tblCourseCategory>(new BinaryOperator("repGuid", repGuid));
         }
 
         public static tblCoursGroupingDetailed getKursGroupDetailsByRepID(string repGuid, Session uow)
         {
-            tblCoursGroupingDetailed teil = uow.FindObject<tblCoursGroupingDetailed>(new BinaryOperator("repGuid", repGuid));
-            return teil;
+            return uow.FindObject<tblCoursGroupingDetailed>(new BinaryOperator("repGuid", repGuid));
         }
 
         public static tblTarifCategories getTarifCategoryByRepID(string repGuid, Session uow)
         {
-            tblTarifCategories teil = uow.FindObject<tblTarifCategories>(new BinaryOperator("repGuid", repGuid));
-            return teil;
+            return uow.FindObject<tblTarifCategories>(new BinaryOperator("repGuid", repGuid));
         }
 
         public static tblTarifGruppen getTarifGruppenByRepID(string repGuid, Session uow)
         {
-            tblTarifGruppen teil = uow.FindObject<tblTarifGruppen>(new BinaryOperator("repGuid", repGuid));
-            return teil;
+            return uow.FindObject<tblTarifGruppen>(new BinaryOperator("repGuid", repGuid));
         }
 
         public static centralGeneratedDocuments getDocumentsByRepID(string repGuid, Session uow)
         {
-            centralGeneratedDocuments teil = uow.FindObject<centralGeneratedDocuments>(new BinaryOperator("repGuid", repGuid));
-            return teil;
+            return uow.FindObject<centralGeneratedDocuments>(new BinaryOperator("repGuid", repGuid));
         }
 
         public static tbl_login getTbl_LoginByRepID(string repGuid, Session uow)
         {
-            tbl_login teil = uow.FindObject<tbl_login>(new BinaryOperator("repGuid", repGuid));
-            return teil;
+            return uow.FindObject<tbl_login>(new BinaryOperator("repGuid", repGuid));
         }
 
         public static centralStorageEngine getcentralStorageEngineByRepID(string repGuid, Session uow)
         {
-            centralStorageEngine teil = uow.FindObject<centralStorageEngine>(new BinaryOperator("repGuid", repGuid));
-            return teil;
+            return uow.FindObject<centralStorageEngine>(new BinaryOperator("repGuid", repGuid));
         }
 
         public static tblNotizen gettblNotizenByRepID(string repGuid, Session uow)
         {
-            tblNotizen teil = uow.FindObject<tblNotizen>(new BinaryOperator("repGuid", repGuid));
-            return teil;
+            return uow.FindObject<tblNotizen>(new BinaryOperator("repGuid", repGuid));
         }
 
         /// <summary>
@@ -2006,8 +1896,7 @@ namespace K3Daten
         public static tblCMS getCMSById(string ID, Session uow)
         {
 
-            tblCMS cms = uow.FindObject<tblCMS>(new BinaryOperator("ID", System.Convert.ToInt32(ID)));
-            return cms;
+            return uow.FindObject<tblCMS>(new BinaryOperator("ID", System.Convert.ToInt32(ID)));
         }
 
         /// <summary>
@@ -2016,8 +1905,7 @@ namespace K3Daten
         public static tblCMS getCMSByStartseite(string ID, Session uow)
         {
 
-            tblCMS cms = uow.FindObject<tblCMS>(new BinaryOperator("startseite", true));
-            return cms;
+            return uow.FindObject<tblCMS>(new BinaryOperator("startseite", true));
         }
 
 
