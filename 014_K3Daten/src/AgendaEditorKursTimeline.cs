@@ -330,8 +330,7 @@ namespace K3Daten
                 if (!String.IsNullOrEmpty(LanguagesInformationJsonText))
                     try
                     {
-                        var agendaLanguageItem = JsonConvert.DeserializeObject<AgendaLanguages>(LanguagesInformationJsonText);
-                        return agendaLanguageItem;
+                        return JsonConvert.DeserializeObject<AgendaLanguages>(LanguagesInformationJsonText);
                     }
                     catch (Exception ex)
                     {

@@ -1032,8 +1032,7 @@ namespace K3Daten
                 // The round trip goes through strings formatted and parsed with the current
                 // culture, so the result depends on that culture's short date and time patterns
                 // being parseable back.
-                DateTime newDate = DateTime.Parse(datePart.ToShortDateString() + " " + timePart.ToShortTimeString());
-                return newDate;
+                return DateTime.Parse(datePart.ToShortDateString() + " " + timePart.ToShortTimeString());
             }
             catch
             {

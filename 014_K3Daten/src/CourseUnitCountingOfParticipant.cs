@@ -255,8 +255,7 @@ namespace K3Daten
                 // course.
                 if (this.KursObject != null && _firstCourseDate == DateTime.MinValue)
                 {
-                    DateTime sDate = KursObject.StartTime;
-                    return sDate;
+                    return KursObject.StartTime;
                 }
                 else
                     return this._firstCourseDate;
@@ -335,8 +334,7 @@ namespace K3Daten
                 // course can be loaded.
                 if (this.KursObject != null)
                 {
-                    String a = KursObject.DisplayedKursName;
-                    return a;
+                    return KursObject.DisplayedKursName;
                 }
                 else
                     return this.kursnameExposed;
@@ -438,8 +436,7 @@ namespace K3Daten
                     return TimeStampInternal;
                 else if (this.KursObject != null)
                 {
-                    String a = KursObject.timeDuration;
-                    return a;
+                    return KursObject.timeDuration;
                 }
                 else
                     return this.timeStamp;
@@ -478,8 +475,7 @@ namespace K3Daten
                     // This reads through KursRaumID.tblKursstandorte, so both must be present when
                     // a course is linked. The room location and the full address are joined by one
                     // space.
-                    String a = KursObject.Location + " " + KursObject.KursRaumID.tblKursstandorte.FullAddress;
-                    return a;
+                    return KursObject.Location + " " + KursObject.KursRaumID.tblKursstandorte.FullAddress;
                 }
                 else
                     return this.location;

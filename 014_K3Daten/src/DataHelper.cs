@@ -452,8 +452,7 @@ namespace K3Daten
         {
             List<tblTeilnehmer> returnList = new List<tblTeilnehmer>();
             XPQuery<tblTeilnehmer> teilnehmerListQuery = new XPQuery<tblTeilnehmer>(ses);
-            List<tblTeilnehmer> resault = (from c in teilnehmerListQuery where teilnehmerIntList.Contains(c.TNID) select c).ToList();
-            return resault;
+            return (from c in teilnehmerListQuery where teilnehmerIntList.Contains(c.TNID) select c).ToList();
         }
 
         /// <summary>

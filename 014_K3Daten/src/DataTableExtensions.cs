@@ -17,8 +17,7 @@ namespace K3Daten
                 return decimal.Zero;
 
             var output = value.ToString().Replace(",", ".");
-            decimal parsed = System.Convert.ToDecimal(output, CultureInfo.InvariantCulture);
-            return parsed;
+            return System.Convert.ToDecimal(output, CultureInfo.InvariantCulture);
         }
         #endregion
     }

@@ -104,8 +104,7 @@ namespace K3Daten
         {
             var array = ConvertToByteArray(filePath);
 
-            var compressed = Compress.CompressBuffer(array);
-            return compressed;
+            return Compress.CompressBuffer(array);
         }
 
         public static bool ConvertCompressedArrayToFile(string filePath, byte[] byteArray)
@@ -133,8 +132,7 @@ namespace K3Daten
 
         public static MemoryStream ConvertByteArrayToMemoryStream(byte[] data)
         {
-            MemoryStream ms = new MemoryStream(data);
-            return ms; //MemoryStream object 
+            return new MemoryStream(data); //MemoryStream object 
         }
         public static byte[] ConvertToByteArrayChunked(string filePath)
         {

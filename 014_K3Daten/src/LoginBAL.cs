@@ -332,8 +332,7 @@ namespace K3Daten
         {
 
             var filterCriterion = CriteriaOperator.Parse("AutoIDAdr = ?", delAutoId);
-            var theObj = ses.FindObject<tblAdresse>(filterCriterion);
-            return theObj; 
+            return ses.FindObject<tblAdresse>(filterCriterion); 
         }
     }
 

@@ -407,8 +407,7 @@ namespace K3Daten
                 {
                     try
                     {
-                        var t = Newtonsoft.Json.JsonConvert.DeserializeObject<CustomDataFields>(CustomFieldsJsonText);
-                        return t;
+                        return Newtonsoft.Json.JsonConvert.DeserializeObject<CustomDataFields>(CustomFieldsJsonText);
                     }
                     catch (Exception ex)
                     {

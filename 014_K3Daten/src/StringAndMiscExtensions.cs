@@ -261,8 +261,7 @@ namespace K3Daten
             }
             else
             {
-                string temp = str.Substring(0, str.Length - 2);
-                return temp;
+                return str.Substring(0, str.Length - 2);
             }
         }
 

@@ -1003,8 +1003,7 @@ namespace K3Daten
                     try
                     {
 
-                        basisGruppenLanguages deserialized = Newtonsoft.Json.JsonConvert.DeserializeObject<basisGruppenLanguages>(LanguagesInformationJsonText);
-                        return deserialized;
+                        return Newtonsoft.Json.JsonConvert.DeserializeObject<basisGruppenLanguages>(LanguagesInformationJsonText);
                     }
                     catch (Exception ex)
                     {
@@ -1013,8 +1012,7 @@ namespace K3Daten
                     }
                 }
 
-                basisGruppenLanguages result = new basisGruppenLanguages();
-                return result;
+                return new basisGruppenLanguages();
 
             }
         }

@@ -63,8 +63,7 @@ namespace K3Daten
                     return DateTime.MaxValue;
                 else
                 {
-                    DateTime aDatetimeToReturn = KursObject.StartTime.AddDays(-1* ToDoListDaysBeforeCourseStart);
-                    return aDatetimeToReturn;
+                    return KursObject.StartTime.AddDays(-1* ToDoListDaysBeforeCourseStart);
                 }
             }
         }

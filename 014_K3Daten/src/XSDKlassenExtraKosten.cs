@@ -94,8 +94,7 @@ namespace K3Daten
         {
             get
             {
-                var a = KursOrganizer.classes.BruttoNetto.getCalculatedBruttoValue(KostenJeEinheit, Umsatzsteuer, MITETOR.classes.publicProperties.Instance().PropertiesClass);
-                return a;
+                return KursOrganizer.classes.BruttoNetto.getCalculatedBruttoValue(KostenJeEinheit, Umsatzsteuer, MITETOR.classes.publicProperties.Instance().PropertiesClass);
             }
         }
 

@@ -1495,8 +1495,7 @@ namespace K3Daten
         /// <returns></returns>
         private string buchungstext(tblTarifeTeilnehmer tarifReferenz)
         {
-            string text = string.Format("Kursname: {0} - Zeitraum: {1} - {2}", BookingMethods.main.Kursname, tarifReferenz.FromDate.ToShortDateString(), tarifReferenz.ToDate.ToShortDateString());
-            return text;
+            return string.Format("Kursname: {0} - Zeitraum: {1} - {2}", BookingMethods.main.Kursname, tarifReferenz.FromDate.ToShortDateString(), tarifReferenz.ToDate.ToShortDateString());
         }
 
         private int RENummernCheck(Session session)

@@ -541,8 +541,7 @@ namespace K3Daten
         public static string getCurVal(decimal Preis)
         {
             RegionInfo localRegion = new RegionInfo(Thread.CurrentThread.CurrentCulture.LCID);
-            string localCurrencySymbol = string.Format("{0:F2}", Preis) + " " + localRegion.ISOCurrencySymbol;
-            return localCurrencySymbol;
+            return string.Format("{0:F2}", Preis) + " " + localRegion.ISOCurrencySymbol;
         }
 
         public static bool isWebformData { get; set; }
@@ -830,8 +829,7 @@ namespace K3Daten
 
         public static string getGuid()
         {
-            string guid = System.Guid.NewGuid().ToString();
-            return guid;
+            return System.Guid.NewGuid().ToString();
         }
 
         public static decimal GetTotalAdditionalPricesPerProduct(bookingsBookinbgItemParticipant[] Participants)

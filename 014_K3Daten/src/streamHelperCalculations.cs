@@ -57,8 +57,7 @@ namespace K3Daten
 
         private static string getCurVal(decimal Preis)
         {
-            string val = string.Format("{0:F2}", Math.Round(Preis, 2));
-            return val;
+            return string.Format("{0:F2}", Math.Round(Preis, 2));
         }
 
         public static decimal EndBetragEnthalteneUST { get; set; }
@@ -944,8 +943,7 @@ namespace K3Daten
             {
                 // The value is already a decimal, so this conversion returns it unchanged. The
                 // catch path only ever returns the same value.
-                decimal valDec = Convert.ToDecimal(val, System.Globalization.CultureInfo.InvariantCulture);
-                return valDec;
+                return Convert.ToDecimal(val, System.Globalization.CultureInfo.InvariantCulture);
             }
             catch
             {
@@ -958,8 +956,7 @@ namespace K3Daten
         {
             // The currency code comes from the region of the current thread culture, set in ri by
             // calculatePreis. It must be called after ri is set, or it throws on null.
-            string val = string.Format("{0} {1}", string.Format("{0:F2}", Preis), ri.ISOCurrencySymbol);
-            return val;
+            return string.Format("{0} {1}", string.Format("{0:F2}", Preis), ri.ISOCurrencySymbol);
         }
 
         private static void getGrundbetragVomAnzeigeString(string anzeige)
@@ -1114,8 +1111,7 @@ namespace K3Daten
             // decimal point. Example: " 123.45 CHF" keeps "12345" and yields 123.45. The amount
             // therefore must have exactly two decimal places. A minus sign is dropped, and a
             // string with no digits makes Convert.ToDecimal throw.
-            decimal val = Convert.ToDecimal(Convert.ToDecimal(decPart) / Convert.ToDecimal(100));
-            return val;
+            return Convert.ToDecimal(Convert.ToDecimal(decPart) / Convert.ToDecimal(100));
         }
     }
 }

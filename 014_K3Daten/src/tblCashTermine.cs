@@ -875,8 +875,7 @@ namespace K3Daten
                 
         public System.Data.DataTable getUmsatzsteuerDetailBetraegeFromString()
         {
-            System.Data.DataTable table = Helpers.getdtUmsatzsteuerFromString(this.UmsatzsteuerDetailBetraege);
-            return table;
+            return Helpers.getdtUmsatzsteuerFromString(this.UmsatzsteuerDetailBetraege);
         }
         #endregion
         #endregion
@@ -1215,8 +1214,7 @@ namespace K3Daten
                 {
                     try
                     {
-                        CNachberechnungsDaten cNachberechnungsDaten = JsonConvert.DeserializeObject<CNachberechnungsDaten>(RestTermineKundenabrechnungJsonText);
-                        return cNachberechnungsDaten;
+                        return JsonConvert.DeserializeObject<CNachberechnungsDaten>(RestTermineKundenabrechnungJsonText);
                     }
                     catch (Exception ex)
                     {
@@ -1485,8 +1483,7 @@ namespace K3Daten
                 {
                     try
                     {
-                        CPaymentAmountStatusList cPaymentAmountStatusList = JsonConvert.DeserializeObject<CPaymentAmountStatusList>(PaymentAmountStatusJsonText);
-                        return cPaymentAmountStatusList;
+                        return JsonConvert.DeserializeObject<CPaymentAmountStatusList>(PaymentAmountStatusJsonText);
                     }
                     catch (Exception ex)
                     {
@@ -1844,8 +1841,7 @@ namespace K3Daten
                 {
                     string value = EvaluateAlias("PercentageForAmountSplittUp").ToString();
                     double conv;
-                    int retNumber = double.TryParse(value, out conv) ? (int)conv : 0;
-                    return retNumber;
+                    return double.TryParse(value, out conv) ? (int)conv : 0;
                 }
                 catch
                 {
@@ -1892,8 +1888,7 @@ namespace K3Daten
             {
                 try
                 {
-                    InvoiceTotalValuesOnDocumentCollection cInvoiceTotalValuesOnDocuments = JsonConvert.DeserializeObject<InvoiceTotalValuesOnDocumentCollection>(ValuesFromInvoicePrinting);
-                    return cInvoiceTotalValuesOnDocuments;
+                    return JsonConvert.DeserializeObject<InvoiceTotalValuesOnDocumentCollection>(ValuesFromInvoicePrinting);
                 }
                 catch (Exception ex)
                 {
@@ -1923,8 +1918,7 @@ namespace K3Daten
             {
                 try
                 {
-                    ZUGFeRDDocument cZUGFeRDDocumentD = JsonConvert.DeserializeObject<ZUGFeRDDocument>(ZugFerdInformations);
-                    return cZUGFeRDDocumentD;
+                    return JsonConvert.DeserializeObject<ZUGFeRDDocument>(ZugFerdInformations);
                 }
                 catch (Exception ex)
                 {
@@ -1982,8 +1976,7 @@ namespace K3Daten
             {
                 try
                 {
-                    AdditionalPricesPerProducts cAdditionalPricesPerProducts = JsonConvert.DeserializeObject<AdditionalPricesPerProducts>(AdditionalPricesPerProduct);
-                    return cAdditionalPricesPerProducts;
+                    return JsonConvert.DeserializeObject<AdditionalPricesPerProducts>(AdditionalPricesPerProduct);
                 }
                 catch (Exception ex)
                 {

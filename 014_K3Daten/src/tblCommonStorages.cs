@@ -262,8 +262,7 @@ namespace K3Daten
             {
                 try
                 {
-                    var val = JsonConvert.DeserializeObject<CustomDataExtensionListWithWorkFlow>(JsonClassString);
-                    return val;
+                    return JsonConvert.DeserializeObject<CustomDataExtensionListWithWorkFlow>(JsonClassString);
                 }
                 catch (Exception e)
                 {

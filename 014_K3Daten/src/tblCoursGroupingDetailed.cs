@@ -201,8 +201,7 @@ namespace K3Daten
         {
             get
             {
-                string newDescription = StringAndMiscExtensions.FirstCharToUpper(Beschreibung);
-                return newDescription;
+                return StringAndMiscExtensions.FirstCharToUpper(Beschreibung);
             }
         }
         [Size(-1), DisplayName("Zusatzinformationen")]
@@ -744,16 +743,14 @@ namespace K3Daten
                 {
                     try
                     {
-                        var languagesInformation = JsonConvert.DeserializeObject<basisGruppenLanguages>(LanguagesInformationJsonText);
-                        return languagesInformation;
+                        return JsonConvert.DeserializeObject<basisGruppenLanguages>(LanguagesInformationJsonText);
                     }
                     catch (Exception ex)
                     {
                         Console.WriteLine(ex.Message);
                     }
                 }
-                var returnLanguages = new basisGruppenLanguages();
-                return returnLanguages;
+                return new basisGruppenLanguages();
             }
         }
 

@@ -365,8 +365,7 @@ namespace K3Daten {
         {
             get
             {
-                int res = (int)EvaluateAlias(nameof(maxParticipantsInCourse));
-                return res;
+                return (int)EvaluateAlias(nameof(maxParticipantsInCourse));
             }
         }
 
@@ -377,8 +376,7 @@ namespace K3Daten {
         {
             get
             {
-                int res = (int)EvaluateAlias(nameof(maxParticipantsPlusNachholerInCourse));
-                return res;
+                return (int)EvaluateAlias(nameof(maxParticipantsPlusNachholerInCourse));
             }
         }
 
@@ -390,8 +388,7 @@ namespace K3Daten {
         {
             get
             {
-                int res = (int)EvaluateAlias(nameof(maxNachholerInCourse));
-                return res;
+                return (int)EvaluateAlias(nameof(maxNachholerInCourse));
             }
         }
 
@@ -403,8 +400,7 @@ namespace K3Daten {
             {
                 try
                 {
-                    int res = (int)EvaluateAlias(nameof(maxParticipantsInCourseFromTodayOn));
-                    return res;
+                    return (int)EvaluateAlias(nameof(maxParticipantsInCourseFromTodayOn));
                 }
                 catch
                 {
@@ -421,8 +417,7 @@ namespace K3Daten {
             {
                 try
                 {
-                    int res = (int)EvaluateAlias(nameof(Interessenten));
-                    return res;
+                    return (int)EvaluateAlias(nameof(Interessenten));
                 }
                 catch
                 {
@@ -533,8 +528,7 @@ namespace K3Daten {
                 {
                     try
                     {
-                        var result = Newtonsoft.Json.JsonConvert.DeserializeObject<tblKurstimeLineMainEntryLanguages>(LanguagesInformationJsonText);
-                        return result;
+                        return Newtonsoft.Json.JsonConvert.DeserializeObject<tblKurstimeLineMainEntryLanguages>(LanguagesInformationJsonText);
                     }
                     catch (Exception ex)
                     {
@@ -1392,8 +1386,7 @@ namespace K3Daten {
         private string getCurVal(decimal Preis)
         {
             System.Globalization.RegionInfo cultureInfo = new System.Globalization.RegionInfo(System.Threading.Thread.CurrentThread.CurrentCulture.LCID);
-            string curVal = String.Format("{0:F2}", Preis) + " " + cultureInfo.CurrencySymbol;
-            return curVal;
+            return String.Format("{0:F2}", Preis) + " " + cultureInfo.CurrencySymbol;
         }
 
         [DisplayName("Erweiterte Kosten Anzeige")]
@@ -1581,8 +1574,7 @@ namespace K3Daten {
             {
                 try
                 {
-                    var result = Newtonsoft.Json.JsonConvert.DeserializeObject<AdditionalPersonsPerCourse>(JsonStringAdditionalPersons);
-                    return result;
+                    return Newtonsoft.Json.JsonConvert.DeserializeObject<AdditionalPersonsPerCourse>(JsonStringAdditionalPersons);
                 }
                 catch (Exception ex)
                 {
@@ -2009,8 +2001,7 @@ namespace K3Daten {
                 {
                     try
                     {
-                        var result = Newtonsoft.Json.JsonConvert.DeserializeObject<toDoList>(ToDoListInformationJsonText);
-                        return result;
+                        return Newtonsoft.Json.JsonConvert.DeserializeObject<toDoList>(ToDoListInformationJsonText);
                     }
                     catch (Exception ex)
                     {

@@ -687,8 +687,7 @@ namespace K3Daten
         {
           if (!String.IsNullOrEmpty(this.TimetableJsonText))
           {
-            var jsondata = JsonConvert.DeserializeObject<CWeeklyTimeTableList>(this.TimetableJsonText);
-            return jsondata;
+            return JsonConvert.DeserializeObject<CWeeklyTimeTableList>(this.TimetableJsonText);
           }
         }
         catch (Exception ex)

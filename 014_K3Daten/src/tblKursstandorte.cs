@@ -736,8 +736,7 @@ namespace K3Daten {
 
                 if (!string.IsNullOrEmpty(this.GebietsInformationJsonText)) {
                     try {
-                        GebietsLocationsList res = Newtonsoft.Json.JsonConvert.DeserializeObject<GebietsLocationsList>(this.GebietsInformationJsonText);
-                        return res;
+                        return Newtonsoft.Json.JsonConvert.DeserializeObject<GebietsLocationsList>(this.GebietsInformationJsonText);
                     }
                     catch (Exception ex) {
                         Console.WriteLine(ex.Message);
@@ -798,8 +797,7 @@ namespace K3Daten {
 
         public static DataTable getTimeSheetFromString() {
 
-            DataTable dt = new DataTable();
-            return dt;
+            return new DataTable();
         }
 
     }

@@ -722,8 +722,7 @@ namespace K3Daten {
             // The code is escaped here and then escaped again on the next line, so a '%' from the
             // first pass becomes "%25" in the result.
             string source = Uri.EscapeDataString(streamHelper.GetVideoValidationCode(validationSource.Product, ContractIDRepGuid, this.ID.ToString(), Session));
-            string result = "?AuthCode=" + Uri.EscapeDataString(source);
-            return result;
+            return "?AuthCode=" + Uri.EscapeDataString(source);
         }
 
         [System.ComponentModel.DisplayName("Erlöskonto"), Size(100)]

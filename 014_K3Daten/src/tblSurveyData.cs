@@ -391,8 +391,7 @@ namespace K3Daten
             {
                 if (!String.IsNullOrEmpty(SurveyData))
                 {
-                    var ClassStorage = JsonConvert.DeserializeObject<ClassStorage>(SurveyData);
-                    return ClassStorage;
+                    return JsonConvert.DeserializeObject<ClassStorage>(SurveyData);
                 }
                 else return new ClassStorage();
             }

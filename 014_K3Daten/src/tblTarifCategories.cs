@@ -432,8 +432,7 @@ namespace K3Daten
                 {
                     try
                     {
-                        var basisGruppenLanguage = Newtonsoft.Json.JsonConvert.DeserializeObject<basisGruppenLanguages>(LanguagesInformationJsonText);
-                        return basisGruppenLanguage;
+                        return Newtonsoft.Json.JsonConvert.DeserializeObject<basisGruppenLanguages>(LanguagesInformationJsonText);
                     }
                     catch (Exception ex)
                     {

@@ -216,8 +216,7 @@ namespace K3Daten
                 {
                     try
                     {
-                        CustomDataExtensionListWithWorkFlow custom = Newtonsoft.Json.JsonConvert.DeserializeObject<CustomDataExtensionListWithWorkFlow>(ClassStorageJsonText);
-                        return custom;
+                        return Newtonsoft.Json.JsonConvert.DeserializeObject<CustomDataExtensionListWithWorkFlow>(ClassStorageJsonText);
                     }
                     catch (Exception ex)
                     {

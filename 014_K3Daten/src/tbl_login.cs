@@ -324,8 +324,7 @@ namespace K3Daten
             {
                 try
                 {
-                    var custom = System.Text.Json.JsonSerializer.Deserialize<UserProperties>(UserRightsClassJson);
-                    return custom;
+                    return System.Text.Json.JsonSerializer.Deserialize<UserProperties>(UserRightsClassJson);
                 }
                 catch (Exception ex)
                 {
