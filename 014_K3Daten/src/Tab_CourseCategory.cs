@@ -578,7 +578,7 @@ namespace K3Daten
             get
             {
 
-                if (MITETOR.classes.publicProperties.Instance().PropertiesClass.routingSettings == (KursOrganizer.CProperties.routingMethods)1)
+                if (MITETOR.classes.publicProperties.Instance().PropertiesClass.routingSettings == KursOrganizer.CProperties.routingMethods.forIIS)
                     return string.Format("/kurscategorydetails.aspx?kgb={0}&KCatrepGuid={1}", Beschreibung, this.repGuid);
                 else
                     return string.Format("kurscategorydetails.aspx?kgb={0}&KCatrepGuid={1}", Beschreibung, this.repGuid);
