@@ -578,7 +578,7 @@ namespace K3Daten
             get
             {
 
-                if (MITETOR.classes.publicProperties.Instance().PropertiesClass.routingSettings == (KursOrganizer.CProperties.routingMethods)1)
+                if (MITETOR.classes.publicProperties.Instance().PropertiesClass.routingSettings == KursOrganizer.CProperties.routingMethods.forIIS)
                     return string.Format("/kurscategorydetails.aspx?kgb={0}&KCatrepGuid={1}", Beschreibung, this.repGuid);
                 else
                     return string.Format("kurscategorydetails.aspx?kgb={0}&KCatrepGuid={1}", Beschreibung, this.repGuid);
@@ -1003,8 +1003,7 @@ namespace K3Daten
                     try
                     {
 
-                        basisGruppenLanguages deserialized = Newtonsoft.Json.JsonConvert.DeserializeObject<basisGruppenLanguages>(LanguagesInformationJsonText);
-                        return deserialized;
+                        return Newtonsoft.Json.JsonConvert.DeserializeObject<basisGruppenLanguages>(LanguagesInformationJsonText);
                     }
                     catch (Exception ex)
                     {
@@ -1013,8 +1012,7 @@ namespace K3Daten
                     }
                 }
 
-                basisGruppenLanguages result = new basisGruppenLanguages();
-                return result;
+                return new basisGruppenLanguages();
 
             }
         }

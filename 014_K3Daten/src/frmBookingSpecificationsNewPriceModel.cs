@@ -706,7 +706,7 @@ namespace K3Daten
 
             if (tarifReferenz.gebuchteTarifeDesTeilnehmerRechnung.Count > 0)
             {
-                tblRechnungsbetrag xRB = (tblRechnungsbetrag)tarifReferenz.gebuchteTarifeDesTeilnehmerRechnung[0];
+                tblRechnungsbetrag xRB = tarifReferenz.gebuchteTarifeDesTeilnehmerRechnung[0];
                 if (xRB.Rechnung == false)
                     auszahlung = true;
             }
@@ -950,7 +950,7 @@ namespace K3Daten
 
             if (tarifReferenz.gebuchteTarifeDesTeilnehmerRechnung.Count > 0)
             {
-                tblRechnungsbetrag xRB = (tblRechnungsbetrag)tarifReferenz.gebuchteTarifeDesTeilnehmerRechnung[0];
+                tblRechnungsbetrag xRB = tarifReferenz.gebuchteTarifeDesTeilnehmerRechnung[0];
                 if (xRB.Rechnung == false)
                     auszahlung = true;
             }
@@ -1495,8 +1495,7 @@ namespace K3Daten
         /// <returns></returns>
         private string buchungstext(tblTarifeTeilnehmer tarifReferenz)
         {
-            string text = string.Format("Kursname: {0} - Zeitraum: {1} - {2}", BookingMethods.main.Kursname, tarifReferenz.FromDate.ToShortDateString(), tarifReferenz.ToDate.ToShortDateString());
-            return text;
+            return string.Format("Kursname: {0} - Zeitraum: {1} - {2}", BookingMethods.main.Kursname, tarifReferenz.FromDate.ToShortDateString(), tarifReferenz.ToDate.ToShortDateString());
         }
 
         private int RENummernCheck(Session session)
