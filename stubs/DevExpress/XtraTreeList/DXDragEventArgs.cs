@@ -1,4 +1,4 @@
-// Stand-in for the drag-and-drop arguments of DevExpress.XtraTreeList (node under the mouse and where a drop would go; the only caller, 025 ProjectsP3.2.cs, finds them through its XtraTreeList using), written from this repo's callers.
+// Stand-in for the drag-and-drop arguments of DevExpress.XtraTreeList (node under the mouse and where a drop would go; the only caller, 025 ProjectsP3.NavigationTree.cs, finds them through its XtraTreeList using), written from this repo's callers.
 using System.Windows.Forms;
 using DevExpress.XtraTreeList.Nodes;
 
