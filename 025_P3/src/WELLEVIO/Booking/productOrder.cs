@@ -354,13 +354,13 @@ namespace P3.Booking
 
     private void refreshTotals()
     {
-      Decimal num1 = this.internalOrderList.Sum<tblOrders>((Func<tblOrders, Decimal>) (x => x.TotalPriceBrutto));
-      Decimal num2 = this.internalOrderList.Sum<tblOrders>((Func<tblOrders, Decimal>) (x => x.TotalPriceNetto));
-      Decimal num3 = this.internalOrderList.Sum<tblOrders>((Func<tblOrders, Decimal>) (x => x.Discount));
+      Decimal summeBrutto = this.internalOrderList.Sum<tblOrders>((Func<tblOrders, Decimal>) (x => x.TotalPriceBrutto));
+      Decimal summeNetto = this.internalOrderList.Sum<tblOrders>((Func<tblOrders, Decimal>) (x => x.TotalPriceNetto));
+      Decimal summeRabatt = this.internalOrderList.Sum<tblOrders>((Func<tblOrders, Decimal>) (x => x.Discount));
       // VAT is taken as gross minus net. Example: gross 120 and net 100 give VAT 20. The discount
       // sum is shown on its own and not subtracted here.
-      Decimal num4 = num1 - num2;
-      ((Control) this.labelControl1).Text = string.Format("Summe Brutto: {0}, Summe Netto: {1}, Summe Rabatt: {2}, USt.: {3}", (object) streamHelper.getCurVal(num1), (object) streamHelper.getCurVal(num2), (object) streamHelper.getCurVal(num3), (object) streamHelper.getCurVal(num4));
+      Decimal umsatzsteuer = summeBrutto - summeNetto;
+      ((Control) this.labelControl1).Text = string.Format("Summe Brutto: {0}, Summe Netto: {1}, Summe Rabatt: {2}, USt.: {3}", (object) streamHelper.getCurVal(summeBrutto), (object) streamHelper.getCurVal(summeNetto), (object) streamHelper.getCurVal(summeRabatt), (object) streamHelper.getCurVal(umsatzsteuer));
     }
 
     private void InitializePopupMenuOrders()
