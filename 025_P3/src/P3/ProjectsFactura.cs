@@ -761,7 +761,7 @@ namespace P3
             DevExpress.XtraEditors.ComboBoxEdit combo = (DevExpress.XtraEditors.ComboBoxEdit)sender;
             string type = combo.EditValue.ToString();
 
-            DevExpress.XtraGrid.Views.Grid.GridView grid = (DevExpress.XtraGrid.Views.Grid.GridView)this.gridView1;
+            DevExpress.XtraGrid.Views.Grid.GridView grid = this.gridView1;
             K3Daten.ProjectsTimeSpendings time = (K3Daten.ProjectsTimeSpendings)grid.GetFocusedRow();
             
             if (time == null) 
