@@ -27,8 +27,7 @@ namespace Extensions
             // The index is used directly, so it must address the same list that was resolved
             // above.
             var index = edit.GetIndexByKeyValue(key);
-            var row = list[index];
-            return row;
+            return list[index];
         }
     }
 }

@@ -170,8 +170,7 @@ namespace P3
             // project-level link itself.
             foreach (ProjectBaseTemplate item in focusedATP.LinkProjects.ProjectItems)
             {
-                var x = item.AttachedProjectsDetails.Where(d => d.LinkUser == focusedATP.LinkUser).ToList();
-                AuthProvider.UsedSession.Delete(x);
+                AuthProvider.UsedSession.Delete(item.AttachedProjectsDetails.Where(d => d.LinkUser == focusedATP.LinkUser).ToList());
             }
             AuthProvider.UsedSession.Delete(focusedATP);
             this.dgv_Users.RefreshDataSource();
@@ -234,8 +233,7 @@ namespace P3
             // as on the project tab.
             foreach (ProjectBaseTemplate item in focusedATP.LinkProjects.ProjectItems)
             {
-                var x = item.AttachedProjectsDetails.ToList();
-                AuthProvider.UsedSession.Delete(x);
+                AuthProvider.UsedSession.Delete(item.AttachedProjectsDetails.ToList());
             }
             AuthProvider.UsedSession.Delete(focusedATP);
             this.gridControlAttachedProjects.RefreshDataSource();
