@@ -17,7 +17,8 @@ namespace K3.Tests.P3Screens
     {
         /// <summary>
         /// "anna" with the rights of the project modules, the customer "Huber GmbH" and his project "Website"
-        /// (WEB, anna a member) with the task "Konzept", under it the task "Entwurf", and the issue "Login".
+        /// (WEB, anna a member) with the task "Konzept", under it the task "Entwurf", and the issue "Login";
+        /// the items' keys run against their numbers, so the stored order is Login, Entwurf, Konzept.
         /// </summary>
         private Projects Website(UnitOfWork uow)
         {
@@ -34,9 +35,9 @@ namespace K3.Tests.P3Screens
             Projects website = new Projects(uow) { Headline = "Website", ShortCode = "WEB", CreationDate = new DateTime(2030, 1, 2) };
             website.AttachedTeilnehmerForProjectReference.Add(huber);
             new AttachedMembersToProject(uow) { LinkProjects = website, LinkUser = anna };
-            ProjectsTask konzept = new ProjectsTask(uow) { Headline = "Konzept", BaseProject = website, RunningNumber = 1, Type = ProjectBaseTemplate.baseTemplateType.task };
-            new ProjectsTask(uow) { Headline = "Entwurf", BaseProject = website, RunningNumber = 2, ReferenceToParent = konzept, Type = ProjectBaseTemplate.baseTemplateType.task, Estimation = 90 };
-            new ProjectsIssue(uow) { Headline = "Login", BaseProject = website, RunningNumber = 3, Type = ProjectBaseTemplate.baseTemplateType.issue };
+            ProjectsTask konzept = new ProjectsTask(uow) { BaseID = new Guid("30000000-0000-0000-0000-000000000000"), Headline = "Konzept", BaseProject = website, RunningNumber = 1, Type = ProjectBaseTemplate.baseTemplateType.task };
+            new ProjectsTask(uow) { BaseID = new Guid("20000000-0000-0000-0000-000000000000"), Headline = "Entwurf", BaseProject = website, RunningNumber = 2, ReferenceToParent = konzept, Type = ProjectBaseTemplate.baseTemplateType.task, Estimation = 90 };
+            new ProjectsIssue(uow) { BaseID = new Guid("10000000-0000-0000-0000-000000000000"), Headline = "Login", BaseProject = website, RunningNumber = 3, Type = ProjectBaseTemplate.baseTemplateType.issue };
             uow.CommitChanges();
             return website;
         }
@@ -50,9 +51,7 @@ namespace K3.Tests.P3Screens
             string output = Run("ProjektBaum");
 
             Assert.Contains("project=Website", output);
-            Assert.Contains("item: WEB-1 | Konzept | -", output);
-            Assert.Contains("item: WEB-2 | Entwurf | Konzept", output);
-            Assert.Contains("item: WEB-3 | Login | -", output);
+            Assert.Contains("item: WEB-1 | Konzept | -\nitem: WEB-2 | Entwurf | Konzept\nitem: WEB-3 | Login | -\n", output.Replace("\r", ""));
             Assert.Contains("Zugeordnete Personen: <br />Anna Berger", output);
         }
     

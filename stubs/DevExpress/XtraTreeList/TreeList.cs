@@ -326,6 +326,14 @@ namespace DevExpress.XtraTreeList
                 Nodes.Add(lost, null);
                 Reach(lost);
             }
+            // Each level stands in the order of the sorted column's display text.
+            TreeListColumn sorted = Columns.FirstOrDefault(c => c.SortOrder != SortOrder.None);
+            void SortLevel(TreeListNodes level)
+            {
+                level.Sort(n => DisplayText(n, sorted), sorted.SortOrder == SortOrder.Descending);
+                foreach (TreeListNode n in level) SortLevel(n.Nodes);
+            }
+            if (sorted != null) SortLevel(Nodes);
             lastFocused = focusedKey == null ? null : allNodes.FirstOrDefault(n => Equals(KeyOf(n), focusedKey));
         }
 
@@ -809,6 +817,12 @@ namespace DevExpress.XtraTreeList.Nodes
         internal void Add(TreeListNode node, TreeListNode parent) { node.ParentNode = parent; nodes.Add(node); }
         internal void Remove(TreeListNode node) => nodes.Remove(node);
         internal void Clear() => nodes.Clear();
+        internal void Sort(Func<TreeListNode, string> text, bool descending)
+        {
+            List<TreeListNode> ordered = (descending ? nodes.OrderByDescending(text, StringComparer.CurrentCulture) : nodes.OrderBy(text, StringComparer.CurrentCulture)).ToList();
+            nodes.Clear();
+            nodes.AddRange(ordered);
+        }
         public IEnumerator<TreeListNode> GetEnumerator() => nodes.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
