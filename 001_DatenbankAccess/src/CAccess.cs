@@ -571,9 +571,8 @@ namespace Datenbank.Access
 				}//end 1rst try            
 				catch (Exception e)
 				{
-					if (e.Message.Contains("Execute"))
+					if (e.Message.Contains("Execute") && OpenSession())
 					{
-						OpenSession();
 						_query = queryRem;
 						continue;
 					}
@@ -960,8 +959,9 @@ namespace Datenbank.Access
 
 				
 			}
-			catch (Exception)
+			catch (Exception er)
 			{
+				MessageBox.Show(er.Message);
 				return "";
 			}
 
@@ -1254,7 +1254,7 @@ namespace Datenbank.Access
 								}
 								else
 								{
-									rs = rs + rs;
+									rs = rs + arr[i].ToString();
 								}
 							}
 							else
