@@ -57,7 +57,9 @@ namespace Lokalisierung.ImportLokal
         /// <returns>Dictionary&lt;string, Dictionary&lt;string,object&gt;&gt;, or null if the tag has no child nodes</returns>
         public Dictionary<string, Dictionary<string, object>> ImportLocaleDataMap(string firstLevelTag)
         {
-            CXMLHandler xmlHandler = new CXMLHandler("loc_DE.xml");
+            string path = Path.Combine(
+                Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath), "xml");
+            CXMLHandler xmlHandler = new CXMLHandler(path + "\\loc_DE.xml");
             var firstLevelNode = xmlHandler.GetFirstLevelNode(firstLevelTag);
             // A missing or empty tag returns null, not an empty map, so callers must null-check.
             if (firstLevelNode == null || firstLevelNode.ChildNodes == null || firstLevelNode.ChildNodes.Count == 0) return null;
