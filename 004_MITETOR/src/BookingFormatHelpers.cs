@@ -75,7 +75,13 @@ namespace MITETOR
                 System.IO.StringReader reader = new System.IO.StringReader(StringSource);
 
                 
-                LoadedBookingFile = (BookingFormatXML.bookings)ser.Deserialize(reader);
+                try
+                {
+                    LoadedBookingFile = (BookingFormatXML.bookings)ser.Deserialize(reader);
+                }
+                catch (Exception)
+                {
+                }
                 // The file is logged as corrupt, so no parsed result is kept from this branch.
                 LoadedBookingFile = null;
             }

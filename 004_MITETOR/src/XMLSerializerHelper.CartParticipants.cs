@@ -604,6 +604,9 @@ namespace MITETOR
                 // call, so the two calls must stay together.
                 BookingFormatHelpers.loadFile(basketItem.OrderXML, true);
                 BookingFormatXML.bookings bookings = BookingFormatHelpers.LoadedBookingFile;
+                // A basket row whose XML did not parse is logged by loadFile and skipped.
+                if (bookings == null)
+                    continue;
 
                 // A basket row with no items ends the whole method, and rows after it are skipped.
                 if (bookings.BookingItems == null)
