@@ -369,11 +369,14 @@ namespace MITETOR.CAMTclasses
     {
 
         /// <summary>
-        /// This is a byte, so only the values 0 to 255 deserialize. Anything longer or non-numeric
-        /// makes the whole document fail to load.
+        /// This is a byte, so it only holds the values 0 to 255. The element text is read through
+        /// IdText, and Id stays 0 when that text is longer or non-numeric.
         /// </summary>
         private byte idField;
 
+        private string idTextField;
+
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public byte Id
         {
             get
@@ -383,6 +386,22 @@ namespace MITETOR.CAMTclasses
             set
             {
                 this.idField = value;
+                this.idTextField = null;
+            }
+        }
+
+        [System.Xml.Serialization.XmlElementAttribute("Id")]
+        public string IdText
+        {
+            get
+            {
+                return this.idTextField ?? this.idField.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            }
+            set
+            {
+                byte parsed;
+                this.idField = byte.TryParse(value, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out parsed) ? parsed : (byte)0;
+                this.idTextField = value;
             }
         }
     }
