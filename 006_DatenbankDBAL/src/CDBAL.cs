@@ -44,10 +44,10 @@ namespace Datenbank.DBAL
 		public virtual bool FromBool(int _value ) { return false; }
 
 		public virtual byte[] SavePicToDB(FileStream filestream) { return new byte[0]; }
-		public virtual FileStream GetPicFromDB(byte[] blob, string filetype, int index) { return new FileStream(null, FileMode.Create, FileAccess.Write); }
+		public virtual FileStream GetPicFromDB(byte[] blob, string filetype, int index) { return null; }
 
 		public virtual byte[] SaveObjToDB(object obj) { return new byte[0]; }
-		public virtual object  GetObjFromDB(byte[] bytes) { return new FileStream(null, FileMode.Create, FileAccess.Write); }
+		public virtual object  GetObjFromDB(byte[] bytes) { return null; }
 
 		public virtual Image byteArrayToImage(byte[] byteArrayIn)
 		{
