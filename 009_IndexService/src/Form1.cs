@@ -82,13 +82,18 @@ namespace IndexService
             timer.Enabled = false;
             //v8.0.2 Umstellung auf K3ExtendedSearch
 
+            try
+            {
             K3ExtendedSearch.IndexCreator.IndexingDone = false;
             // The timer is disabled for the duration of the run, so a rebuild longer than ten
             // minutes cannot overlap the next tick; the interval restarts only after indexing
             // returns.
             K3ExtendedSearch.IndexCreator.CreateLuceneIndexSync(streamHelper.AssemblyDirectory);
-
+            }
+            finally
+            {
             timer.Enabled = true;
+            }
 
         }
 
@@ -122,7 +127,7 @@ namespace IndexService
                             if (settings.alternateAdress != string.Empty)
                             {
                                 Uri uri1 = new Uri(settings.alternateAdress);
-                                System.Net.IPHostEntry IPInformation = System.Net.Dns.GetHostEntry(uri1.Authority);
+                                System.Net.IPHostEntry IPInformation = System.Net.Dns.GetHostEntry(uri1.Host);
                                 // Only the first resolved address is used, so the server is
                                 // reached by IP from outside the LAN, such as over VPN.
                                 settings.GetServerNameAlternative = IPInformation.AddressList[0].ToString();
@@ -147,6 +152,7 @@ namespace IndexService
                     }
                     catch (Exception e)
                     {
+                        MessageBox.Show(e.Message);
                     }
                     break;
                 
