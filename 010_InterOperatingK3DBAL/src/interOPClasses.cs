@@ -200,7 +200,7 @@ namespace InterOperatingK3DBAL
                                         }
                                         else
                                         {
-                                            return String.Format("~/Anmeldung.aspx?Guid={0}&TNID={1}", GuidKursID, tnid);
+                                            return String.Format("~/AnmeldungMitTarif.aspx?Guid={0}&TNID={1}", GuidKursID, tnid);
                                         }
                                     }
                                     else
