@@ -192,9 +192,9 @@ namespace MITETOR.UI.CommonControls
                     // "X;Y;" with a trailing separator, or "" when nothing matches.
                     corrGrData = $"{LocalizeExtension.TranslateSingleTextBack(corrGrData)}{separator}";
 
-                    // AppendFormat treats the text as a format string, so braces in an item value
-                    // are parsed as format placeholders.
-                    sb.AppendFormat(corrGrData);
+                    // The text is appended literally, so braces in an item value are kept as they
+                    // are.
+                    sb.Append(corrGrData);
                 }
             }
 
