@@ -86,22 +86,25 @@ namespace K3DBAdmin
                     // its configured port instead.
                     dbconnect = new CMSSQL(settings.GetServerNameAlternative, settings.GetDatabase(), settings.GetDbUser(), settings.GetDbPassword(), settings.GetMediaDatabase(), "1433");
                     break;
+                case "MSSQLI":
+                    dbconnect = new CMSSQLI(settings.GetServerNameAlternative, settings.GetDatabase(), settings.GetDbUser(), settings.GetDbPassword(), settings.GetMediaDatabase(), settings.GetDbPort());
+                    break;
                 case "MySQL":
                     // Any exception in this block, including a failed DNS lookup or a null port,
-                    // is caught silently, and dbconnect keeps whatever value it had.
+                    // is rethrown to the caller.
                     try
                     {
                         if (settings.alternateAdress != null)
                         {
                             if (settings.alternateAdress != string.Empty)
                             {
-                                // Only the Authority part of the URI is resolved. The first
+                                // Only the Host part of the URI is resolved. The first
                                 // address DNS returns replaces the server name, so whichever
                                 // address family comes first is used.
                                 Uri uri = new Uri(settings.alternateAdress);
 
                                 IPHostEntry iPHostEntry;
-                                iPHostEntry = Dns.GetHostEntry(uri.Authority);
+                                iPHostEntry = Dns.GetHostEntry(uri.Host);
 
                                 settings.GetServerNameAlternative = iPHostEntry.AddressList[0].ToString();
                             }
@@ -125,6 +128,7 @@ namespace K3DBAdmin
                     }
                     catch (Exception ex)
                     {
+                        throw;
                     }
                     break;
                 case "Access":
@@ -172,8 +176,7 @@ namespace K3DBAdmin
                 XpoDefault.UseFastAccessors = true;
             }
 
-            // This mirrors the source switch but also accepts MSSQLI, which the source does not
-            // handle.
+            // This mirrors the source switch.
             switch (settingsZiel.GetServerType())
             {
                 case "WCF":
@@ -199,7 +202,7 @@ namespace K3DBAdmin
                                 Uri uri = new Uri(settingsZiel.alternateAdress);
 
                                 IPHostEntry iPHostEntry;
-                                iPHostEntry = Dns.GetHostEntry(uri.Authority);
+                                iPHostEntry = Dns.GetHostEntry(uri.Host);
 
                                 settingsZiel.GetServerNameAlternative = iPHostEntry.AddressList[0].ToString();
                             }
@@ -220,6 +223,7 @@ namespace K3DBAdmin
                     }
                     catch (Exception ex)
                     {
+                        throw;
                     }
                     break;
                 case "Access":
