@@ -147,7 +147,7 @@ namespace K3Daten
                         if (getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingKursPool.ToString()).FirstOrDefault() is agendaLanguageItems languageItem)
                         {
                             if (string.IsNullOrEmpty(languageItem.Content))
-                                SetPropertyValue("Content", ref content, languageItem.Content);
+                                SetPropertyValue("Content", ref content, value);
                         }
                     }
                 }
@@ -187,7 +187,7 @@ namespace K3Daten
                         if (getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingKursPool.ToString()).FirstOrDefault() is agendaLanguageItems languageItem)
                         {
                             if (string.IsNullOrEmpty(languageItem.Prerequisits))
-                                SetPropertyValue("Prerequisits", ref prerequisits, languageItem.Prerequisits);
+                                SetPropertyValue("Prerequisits", ref prerequisits, value);
                         }
                     }
                 }
@@ -228,7 +228,7 @@ namespace K3Daten
                         if (getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingKursPool.ToString()).FirstOrDefault() is agendaLanguageItems languageItem)
                         {
                             if (string.IsNullOrEmpty(languageItem.Overview))
-                                SetPropertyValue("Overview", ref overview, languageItem.Overview);
+                                SetPropertyValue("Overview", ref overview, value);
                         }
 
                     }
