@@ -103,11 +103,11 @@ namespace K3Daten {
                     {
                         agendaLanguageItems item = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingKursPool.ToString()).FirstOrDefault();
 
-                        // The base field is written only when the language entry exists and its
-                        // text is empty, so the value given to the setter is not used on this
-                        // path.
-                        if (item != null && (string.IsNullOrEmpty(item.Content)))
-                            SetPropertyValue<string>("Content", ref content, item.Content);
+                        // The base field takes the value given to the setter only when the language
+                        // entry is missing or its text is empty, so a translation is never copied
+                        // over the base text.
+                        if (item == null || (string.IsNullOrEmpty(item.Content)))
+                            SetPropertyValue<string>("Content", ref content, value);
                     }
                 }
             }
@@ -136,8 +136,8 @@ namespace K3Daten {
                     {
                         agendaLanguageItems item = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingKursPool.ToString()).FirstOrDefault();
 
-                        if (item != null && (string.IsNullOrEmpty(item.Prerequisits)))
-                            SetPropertyValue<string>("Prerequisits", ref prerequisits, item.Prerequisits);
+                        if (item == null || (string.IsNullOrEmpty(item.Prerequisits)))
+                            SetPropertyValue<string>("Prerequisits", ref prerequisits, value);
                     }
                 }
             }
@@ -167,8 +167,8 @@ namespace K3Daten {
                     {
                         agendaLanguageItems item = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingKursPool.ToString()).FirstOrDefault();
 
-                        if (item != null && (string.IsNullOrEmpty(item.Overview)))
-                            SetPropertyValue<string>("Overview", ref overview, item.Overview);
+                        if (item == null || (string.IsNullOrEmpty(item.Overview)))
+                            SetPropertyValue<string>("Overview", ref overview, value);
                     }
                 }
             }
