@@ -244,7 +244,9 @@ xpAktuelleTarifeTeilnehmer.Add(tt);
           xpRabattKarte.Add(tt);
       }
 
-      // idNummerMitgliedschaften is never filled, so this In filter is given an empty list of IDs.
+      // idNummerMitgliedschaften holds the memberships of the course pool's active tariffs, so only
+      // those contracts pass this In filter.
+      foreach (var kursTarif in xpAktuelleTarife) idNummerMitgliedschaften.Add(Convert.ToInt32(kursTarif.RefIDToTarif.AutoIDMitgliedschaft));
       xpAktuelleTarifeTeilnehmer.Filter = new DevExpress.Data.Filtering.InOperator("RefIDToTarif.AutoIDMitgliedschaft", idNummerMitgliedschaften);
 
       foreach (var item in xpRabattKarte)
