@@ -138,7 +138,7 @@ namespace K3Daten
 
           Guid ik = main.GuidKursID;
           int v = dtDistinctTeilnehmer.Count;
-          int w = dtDistinctTeilnehmer.Count;
+          int w = loadDistinctTeilnehmer(main.GuidKursID, main.StartTime, main.EndTime, session).Count;
           if (PropertiesClass.TarifBuchungBuchungsmaskeAnzeigeLetzterPreis == CProperties.boolVal.ja)
               dtTarifeTeilnehmer = procHelper.dtMapTarifHistory(teil.TNID, true,session,window);
           else
@@ -150,8 +150,8 @@ namespace K3Daten
           // participant may change minimum or full state.
           changeKursStatus(main, l2, session);
 
-          // v and w both hold the list count taken before the booking, so as written this
-          // condition is never true and the web shop count is not raised here.
+          // v holds the list count taken before the booking and w the count after it, so the
+          // web shop count is only raised when the booking added a participant.
           if (UseWebShop && v<w)
           {
               try
@@ -828,7 +828,7 @@ namespace K3Daten
                                 {
                                     // In partial booking the late-start rule applies as well, so
                                     // dates before the first course day are skipped.
-                                    if (ersterKursTag <= xpCTimeline.StartTime.Date)
+                                    if (ersterKursTag.Date <= xpCTimeline.StartTime.Date)
                                     {
                                         tblNMKurseTeilnehmer tnte = new tblNMKurseTeilnehmer(session);
                                         tnte.Anwesend = false;
@@ -1092,6 +1092,7 @@ namespace K3Daten
                     continue;
 
                 var origStatus = te.Status;
+                var origFull = te.isFull;
 
                 XPQuery<tblNMKurseTeilnehmer> xpQ_NMTeilnehmer = new XPQuery<tblNMKurseTeilnehmer>(session);
                 int AnzahlTeilnehmer = 0;
@@ -1136,10 +1137,10 @@ namespace K3Daten
                     streamHelper.setReplikationsEintraege(replikationsStatus.propClass.tblKursTimeline, replikationsStatus.repStatus.bearbeitet, te.repGuid, session);
                 }
 
-                // Only changed dates are saved, so a date whose status already matched is not
-                // written back; the replication entry above is still recorded for every
-                // non-cancelled date.
-                if (origStatus != te.Status)
+                // Only changed dates are saved, so a date whose status and full flag already
+                // matched is not written back; the replication entry above is still recorded for
+                // every non-cancelled date.
+                if (origStatus != te.Status || origFull != te.isFull)
                 {
                     te.Save();
                 }
