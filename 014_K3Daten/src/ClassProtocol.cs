@@ -35,6 +35,10 @@ namespace K3Daten
             //Loop through and get the properties of the object
             foreach (PropertyInfo info in myPropertyInfo)
             {
+                //Indexers cannot be read without index arguments
+                if (info.GetIndexParameters().Length > 0)
+                    continue;
+
                 //Get the property value of the class
                 object value = info.GetValue(ClassToInvestigate, null);
 
