@@ -62,13 +62,13 @@ namespace K3Daten
             get
             {
                 // Subtract items already come back negative from UsedCourseUnitsForDiscount, so
-                // adding all three sums subtracts them. Example: initial 10, add 2, subtract 3
-                // gives 10 + 2 + (-3) = 9.
+                // subtracting both sums from the initial value deducts Add items and restores
+                // Subtract items. Example: initial 10, add 2, subtract 3 gives 10 - 2 - (-3) = 11.
                 decimal totalCountAdd = data.Where(c => c.Selector == CourseUnitCounterItems.AddOrSubtractChooser.Add).Sum(x => x.UsedCourseUnitsForDiscount);
                 decimal totalCountSubtract = data.Where(c => c.Selector == CourseUnitCounterItems.AddOrSubtractChooser.Subtract).Sum(x => x.UsedCourseUnitsForDiscount);
                 decimal totalCount = data.Where(c => c.Selector == CourseUnitCounterItems.AddOrSubtractChooser.initialValue).Sum(x => x.UsedCourseUnitsForDiscount);
 
-                return totalCount + totalCountAdd + totalCountSubtract;
+                return totalCount - totalCountAdd - totalCountSubtract;
             }
         }
         public decimal RestValueVerrechnungThisYear
@@ -121,7 +121,7 @@ namespace K3Daten
                 decimal totalCountSubtract = data.Where(c => c.firstCourseDate.Year == DateTime.Today.Year && c.Selector == CourseUnitCounterItems.AddOrSubtractChooser.Subtract).Sum(x => x.calculatedReturnValue);
 
 
-                return totalCountAdd + totalCountSubtract;
+                return totalCountAdd - totalCountSubtract;
             }
         }
         public void Dispose()
