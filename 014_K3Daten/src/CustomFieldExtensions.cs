@@ -207,9 +207,8 @@ namespace K3Daten
                     int anIntMaxValue = 0;
                     bool converted = false;
                     bool convertedMax = false;
-                    // value must not be null here for rating fields, since ToString is called on
-                    // it.
-                    converted = int.TryParse(value.ToString(), out anIntUserAwnser);
+                    // An unanswered field (value null) does not parse and yields null.
+                    converted = int.TryParse(value?.ToString(), out anIntUserAwnser);
                     convertedMax = int.TryParse(listItems, out anIntMaxValue);
 
                     // A maximum of "0" parses but makes the division throw.
