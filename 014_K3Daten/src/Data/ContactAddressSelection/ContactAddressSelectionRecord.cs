@@ -168,7 +168,7 @@ namespace K3Daten.Data.ContactAddressSelection
 				case BookingIdKinds.Teilnehmer | BookingIdKinds.Besteller | BookingIdKinds.Referenz:
 					return _ptsIdSet;
 
-				case BookingIdKinds.Teilnehmer | BookingIdKinds.Referenz | BookingIdKinds.Booking:
+				case BookingIdKinds.Teilnehmer | BookingIdKinds.Besteller | BookingIdKinds.Referenz | BookingIdKinds.Booking:
 					return _allIdSet;
 
 				default:
