@@ -28,14 +28,14 @@ namespace K3Daten.Data
                     // 12000000 gives the prefix "12". A bound with fewer than two digits throws
                     // here.
                     var firstNumber = foundcharakteristic.UntergrenzeKontenrahmen.ToString().Substring(0, 2);
-                    // Max runs on the number string, so the order is by text, not by value.
-                    var max = checkQuery.Where(c1 => c1.Debitorennummer1.ToString().StartsWith(firstNumber)).Max(x => x.Debitorennummer1);
+                    // The maximum is taken by length first and then by text, so it follows the numeric value.
+                    var max = checkQuery.Where(c1 => c1.Debitorennummer1.ToString().StartsWith(firstNumber)).Select(x => x.Debitorennummer1).AsEnumerable().OrderBy(s => s.Length).ThenBy(s => s, StringComparer.Ordinal).LastOrDefault();
                     if (string.IsNullOrEmpty(max))
                     {
-                        // An empty range starts at prefix + "00001", for example "1200001" becomes
-                        // 1200001.
-                        var tempStart = firstNumber + "00001";
-                        newNumber = Convert.ToInt32(tempStart);
+                        // An empty range starts one above the lower bound, for example 12000000 becomes
+                        // 12000001.
+                        var tempStart = Convert.ToInt32(foundcharakteristic.UntergrenzeKontenrahmen);
+                        newNumber = tempStart + 1;
                     }
                     else {
                         // Two calls running at the same time can read the same maximum and save
