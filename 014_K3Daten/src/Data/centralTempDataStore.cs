@@ -616,7 +616,7 @@ namespace K3Daten.Data
                 XPQuery<tblKursTimeline> test = new XPQuery<tblKursTimeline>(XpoDefault.Session);
                 // Rows added after the last load are found by their auto-increment ID, which
                 // relies on new dates always getting a higher AutoIDKursDates.
-                var dd = test.Where(c => c.AutoIDKursDates > anzTermineKalender);
+                var dd = new XPCollection<tblKursTimeline>(XpoDefault.Session, CriteriaOperator.And(xpKursTermineIntern.Criteria, new BinaryOperator("AutoIDKursDates", anzTermineKalender, BinaryOperatorType.Greater)));
                 Console.WriteLine(dd.Count());
                 xpKursTermineIntern.AddRange(dd);
                 if (xpKursTermineIntern.Count > 0)

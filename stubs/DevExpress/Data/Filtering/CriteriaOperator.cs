@@ -79,6 +79,8 @@ namespace DevExpress.Data.Filtering {
         /// <summary><c>[propertyName] = value</c>.</summary>
         public BinaryOperator(string propertyName, object value)
             : this(new OperandProperty(propertyName), new OperandValue(value), BinaryOperatorType.Equal) { }
+        public BinaryOperator(string propertyName, object value, BinaryOperatorType type)
+            : this(new OperandProperty(propertyName), new OperandValue(value), type) { }
         public BinaryOperator(CriteriaOperator leftOperand, CriteriaOperator rightOperand, BinaryOperatorType type) {
             LeftOperand = leftOperand;
             RightOperand = rightOperand;
