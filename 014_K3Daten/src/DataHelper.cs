@@ -583,14 +583,15 @@ namespace K3Daten
                     if (internalProject == null)
                         calenderAppointmentsProjects = v.ProjectDates;
                     else
-                        calenderAppointmentsProjects = v.ProjectDates.Where(x => x.BaseProject.ProjectID == internalProject.ProjectID);
+                        calenderAppointmentsProjects = v.ProjectDates.Where(x => x.BaseProject != null && x.BaseProject.ProjectID == internalProject.ProjectID);
                     break;
                 case AppoinmentsFilter.ProjectsDates:
                     // With no project selected, every date is shown instead of none.
-                    if (SelectedProject == null)
+                    Projects filterProject = SelectedProject;
+                    if (filterProject == null)
                         calenderAppointmentsProjects = v.ProjectDates;
                     else
-                        calenderAppointmentsProjects = v.ProjectDates.Where(x => x.BaseProject.ProjectID == SelectedProject.ProjectID);
+                        calenderAppointmentsProjects = v.ProjectDates.Where(x => x.BaseProject != null && x.BaseProject.ProjectID == filterProject.ProjectID);
                     break;
             }
             return calenderAppointmentsProjects;
@@ -641,13 +642,14 @@ namespace K3Daten
                     if (internalProject == null)
                         calenderAppointmentsProjects = v.ProjectDates;
                     else
-                        calenderAppointmentsProjects = v.ProjectDates.Where(x => x.BaseProject.ProjectID == internalProject.ProjectID);
+                        calenderAppointmentsProjects = v.ProjectDates.Where(x => x.BaseProject != null && x.BaseProject.ProjectID == internalProject.ProjectID);
                     break;
                 case AppoinmentsFilter.ProjectsDates:
-                    if (SelectedProject == null)
+                    Projects filterProject = SelectedProject;
+                    if (filterProject == null)
                         calenderAppointmentsProjects = v.ProjectDates;
                     else
-                        calenderAppointmentsProjects = v.ProjectDates.Where(x => x.BaseProject.ProjectID == SelectedProject.ProjectID);
+                        calenderAppointmentsProjects = v.ProjectDates.Where(x => x.BaseProject != null && x.BaseProject.ProjectID == filterProject.ProjectID);
                     break;
             }
 
