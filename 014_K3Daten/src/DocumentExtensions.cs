@@ -18,7 +18,7 @@ namespace K3Daten
         {
             try
             {
-                using (FileStream newStream = File.OpenWrite(newFilePath))
+                using (FileStream newStream = File.Create(newFilePath))
                 {
                     byte[] bytes = new byte[1024];
                     int readAmount;
@@ -113,7 +113,7 @@ namespace K3Daten
             var ms = ConvertByteArrayToMemoryStream(uncompressed);
             try
             {
-                using (FileStream newStream = File.OpenWrite(filePath))
+                using (FileStream newStream = File.Create(filePath))
                 {
                     byte[] bytes = new byte[1024];
                     int readAmount;
@@ -154,7 +154,7 @@ namespace K3Daten
         }
         public static void SaveByteArrayToFileWithBinaryWriter(Byte[] data, string filePath)
         {
-            using (BinaryWriter writer = new BinaryWriter(File.OpenWrite(filePath)))
+            using (BinaryWriter writer = new BinaryWriter(File.Create(filePath)))
             {
                 writer.Write(data);
             }
