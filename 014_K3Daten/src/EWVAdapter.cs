@@ -131,9 +131,17 @@ namespace K3Daten
 			infotext += string.Format("source ID: {0}{1}", sourceID, Environment.NewLine);
 			infotext += string.Format("Port: {0}{1}", Port, Environment.NewLine);
             
-            // Connect errors are not caught here and leave this method. _ClientAdapter is assigned
-            // before Connect, so it stays set when Connect throws.
-            _ClientAdapter.Connect(IPAdresse, Port, CashDeskNo, sourceID, SystemID);
+            // Connect errors are rethrown and leave this method. _ClientAdapter is reset to null
+            // when Connect throws, so the next read of ClientAdapter connects again.
+            try
+            {
+                _ClientAdapter.Connect(IPAdresse, Port, CashDeskNo, sourceID, SystemID);
+            }
+            catch
+            {
+                _ClientAdapter = null;
+                throw;
+            }
             
             // The wait runs only when Standort is set and contains neither "bbp" nor "ww" in any
             // letter case; a null or empty Standort connects without waiting.
