@@ -32,7 +32,7 @@ namespace K3Daten {
             unitOfWork = globaleWerte.Instance().dbConnect.GetNewUnitOfWork();
 
             var xpQuery = new XPQuery<tblDynamicFieldsForProjects>(unitOfWork);
-            DynamicFieldsList = await xpQuery.OrderByDescending(t => t.ProjectsReference).ToObservableCollectionAsync();
+            DynamicFieldsList = await xpQuery.Where(x => x.ProjectsReference != null).OrderByDescending(t => t.ProjectsReference).ToObservableCollectionAsync();
 
             if (currentItem != null)
             {
