@@ -222,13 +222,13 @@ namespace K3Daten
                                     IsReadMore = true;
 
                                     int IndStart = node.InnerHtml.IndexOf("[readmore");
-                                    int IndEnd = node.InnerHtml.IndexOf("]");
+                                    int IndEnd = node.InnerHtml.IndexOf("]", IndStart);
                                     IndEnd = IndEnd + 1;
                                     int length = IndEnd - IndStart;
                                     string NewExp1 = node.InnerHtml.Substring(IndStart, length);
 
                                     int IndStart1 = node.InnerText.IndexOf("[readmore");
-                                    int IndEnd1 = node.InnerText.IndexOf("]");
+                                    int IndEnd1 = node.InnerText.IndexOf("]", IndStart1);
                                     IndEnd1 = IndEnd1 + 1;
                                     int length1 = IndEnd1 - IndStart1;
                                     string NewExpToBeSplit = node.InnerText.Substring(IndStart1, length1);
@@ -270,12 +270,12 @@ namespace K3Daten
                                     string htmlatag = string.Format("<a href=\"javascript:void(0);\" id=\"rdMre{0}\" class=\"RMoreLink {1}\" >{2}</a>", readindex, EncodeAttributeValue(CssClass), HttpUtility.HtmlEncode(text));
                                     node.InnerHtml = htmlatag + innerhtml;
 
-                                    if (node.NextSibling.Name == "table")
+                                    if (node.NextSibling != null && node.NextSibling.Name == "table")
                                     {
                                         node.NextSibling.SetAttributeValue("class", "tableinsidemore");
                                     }
 
-                                    if (node.NextSibling.Name == "ul")
+                                    if (node.NextSibling != null && node.NextSibling.Name == "ul")
                                     {
                                         node.NextSibling.SetAttributeValue("class", "ulinsidemore");
                                     }
@@ -296,9 +296,9 @@ namespace K3Daten
                                                 nexthtml = MyNode.NextSibling.OuterHtml;
 
                                             node.InnerHtml = string.Format("{0}<div class=\"MoreDiv rdMre{1}\">{2}</div>", node.InnerHtml, readindex, nexthtml);
-                                            node.NextSibling.Attributes.Add("style", "display:none");
-                                            node.NextSibling.InnerHtml = string.Empty;
-                                            node.NextSibling.Attributes.Add("class", "hiddenAttrib");
+                                            MyNode.NextSibling.Attributes.Add("style", "display:none");
+                                            MyNode.NextSibling.InnerHtml = string.Empty;
+                                            MyNode.NextSibling.Attributes.Add("class", "hiddenAttrib");
 
                                             MyNode = MyNode.NextSibling;
                                         }
@@ -333,8 +333,8 @@ namespace K3Daten
                                                 nexthtml = MyNode.NextSibling.OuterHtml;
 
                                             node.InnerHtml = string.Format("{0}<div class=\"MoreDiv rdMre{1}\">{2}</div>", node.InnerHtml, readindex, nexthtml);
-                                            node.NextSibling.Attributes.Add("style", "display:none");
-                                            node.NextSibling.Attributes.Add("class", "hiddenAttrib");
+                                            MyNode.NextSibling.Attributes.Add("style", "display:none");
+                                            MyNode.NextSibling.Attributes.Add("class", "hiddenAttrib");
                                             MyNode = MyNode.NextSibling;
                                         }
                                         else
@@ -370,7 +370,7 @@ namespace K3Daten
                                     Index += 1;
 
                                     int IndStart = node.InnerHtml.IndexOf("[accelement");
-                                    int IndEnd = node.InnerHtml.IndexOf("]");
+                                    int IndEnd = node.InnerHtml.IndexOf("]", IndStart);
                                     IndEnd = IndEnd + 1;
 
                                     int length = IndEnd - IndStart;
@@ -1164,13 +1164,13 @@ namespace K3Daten
                                 IsReadMore = true;
 
                                 int IndStart = node.InnerHtml.IndexOf("[readmore");
-                                int IndEnd = node.InnerHtml.IndexOf("]");
+                                int IndEnd = node.InnerHtml.IndexOf("]", IndStart);
                                 IndEnd = IndEnd + 1;
                                 int length = IndEnd - IndStart;
                                 string NewExp1 = node.InnerHtml.Substring(IndStart, length);
 
                                 int IndStart1 = node.InnerText.IndexOf("[readmore");
-                                int IndEnd1 = node.InnerText.IndexOf("]");
+                                int IndEnd1 = node.InnerText.IndexOf("]", IndStart1);
                                 IndEnd1 = IndEnd1 + 1;
                                 int length1 = IndEnd1 - IndStart1;
                                 string NewExpToBeSplit = node.InnerText.Substring(IndStart1, length1);
@@ -1262,7 +1262,7 @@ namespace K3Daten
                                 Index += 1;
 
                                 int IndStart = node.InnerHtml.IndexOf("[accelement");
-                                int IndEnd = node.InnerHtml.IndexOf("]");
+                                int IndEnd = node.InnerHtml.IndexOf("]", IndStart);
                                 IndEnd = IndEnd + 1;
 
                                 int length = IndEnd - IndStart;
@@ -2128,12 +2128,12 @@ namespace K3Daten
             html = Encoding.GetEncoding("ISO-8859-1").GetString(initialData);
 
             //Removing of Html Markups /////
-            _reducedHtml = StripHtml(html, true, true, ingTags);
+            string reducedHtml = StripHtml(html, true, true, ingTags);
             //Removing of Html Markups /////
 
-            _reducedHtml = System.Web.HttpUtility.HtmlDecode(_reducedHtml);
+            reducedHtml = System.Web.HttpUtility.HtmlDecode(reducedHtml);
 
-            return _reducedHtml;
+            return reducedHtml;
         }
 
         /// <summary>
@@ -2183,7 +2183,7 @@ namespace K3Daten
                     }
                     else
                     {
-                        tags = string.Format("{0}(?!{1})(?!/{1})", tags, tag);
+                        tags = string.Format("{0}(?!{1}\\b)(?!/{1}\\b)", tags, tag);
                     }
                 }
 
