@@ -137,7 +137,7 @@ namespace K3Daten
                    
 
                     //alles was nicht personalabrechnung ist oder einfach keine referenz hat
-                    var cashes = cashtermineQuery.Where(c => c.ReferenzTeilnehmerTarif.RefIDToTarif.isPersonalabrechnung == false || c.ReferenzTeilnehmerTarif.RefIDToTarif.tarifDefinition != tblMitgliedschaft.tarifArt.Personalabrechnung);
+                    var cashes = cashtermineQuery.Where(c => c.ReferenzTeilnehmerTarif.RefIDToTarif.isPersonalabrechnung == false && c.ReferenzTeilnehmerTarif.RefIDToTarif.tarifDefinition != tblMitgliedschaft.tarifArt.Personalabrechnung);
 
                     // so wird die Summe immer 1 hoehern ausgegeben, nichts hinzufuegen und einschrecken!!
                     Max = cashes.Select(c => c.GroupForGutschrift).Max() + 1;
@@ -464,14 +464,14 @@ namespace K3Daten
                     }
                 }
                 // If the rate is not present when subtracting, a new row is added with the
-                // positive net. The amount is not negated.
+                // negated net.
                 if (!bfound)                        //UST-Satz nicht schon in Tabelle
                 {
                     DataRow row = dtOriginal.NewRow();
 
                     row["UST"] = UST;
-                    row["NettoBetrag"] = Netto;
-                    row["USTBetrag"] = BruttoNetto.getCalculatedUmsatzsteuerValue(Netto, UST, publicProperties.Instance().PropertiesClass);
+                    row["NettoBetrag"] = -Netto;
+                    row["USTBetrag"] = BruttoNetto.getCalculatedUmsatzsteuerValue(-Netto, UST, publicProperties.Instance().PropertiesClass);
                     row["BruttoBetrag"] = BruttoNetto.getCalculatedBruttoValue(Convert.ToDecimal(row["NettoBetrag"].ToString()), UST, publicProperties.Instance().PropertiesClass);
 
                     dtOriginal.Rows.Add(row);
