@@ -290,14 +290,14 @@ namespace K3Helpers
                      && c.Art != tblTeilnehmerRelations.RelationCategory.BossToCompany
                      ).Select(c => c.RefSubordinateGuid).Distinct().ToList();
                     // Each pass keeps only the relations whose boss was found in the previous pass
-                    // and whose subordinate was not in it. So the walk stops when a level adds
+                    // and whose subordinate was not collected in any earlier pass. So the walk stops when a level adds
                     // nobody new. There is no pass limit here, unlike the populate methods.
                     while (lstsub.Count > 0)
                     {
                         List<string> strSubTemp = lstsub;
                         parentSegmentSubordinates.AddRange(strSubTemp);
                         lstsub = TeilnehmerRelations.Where(c => c.RefBossGuid != teilnehmer.repGuid
-                         && strSubTemp.Contains(c.RefBossGuid) && strSubTemp.Contains(c.RefSubordinateGuid) == false
+                         && strSubTemp.Contains(c.RefBossGuid) && parentSegmentSubordinates.Contains(c.RefSubordinateGuid) == false
                          && c.Art != tblTeilnehmerRelations.RelationCategory.BossToCompany
                          ).Select(c => c.RefSubordinateGuid).Distinct().ToList();
                     }
@@ -335,7 +335,7 @@ namespace K3Helpers
                 {
                     List<string> strSubTemp = lstsub2;
                     strSegments.AddRange(strSubTemp);
-                    lstsub2 = TeilnehmerRelations.Where(c => c.RefBossGuid != teilnehmer.repGuid && strSubTemp.Contains(c.RefBossGuid) && strSubTemp.Contains(c.RefSubordinateGuid) == false && c.RefSegmentID == SegmentID.ZusatzID
+                    lstsub2 = TeilnehmerRelations.Where(c => c.RefBossGuid != teilnehmer.repGuid && strSubTemp.Contains(c.RefBossGuid) && strSegments.Contains(c.RefSubordinateGuid) == false && c.RefSegmentID == SegmentID.ZusatzID
                          && c.Art != tblTeilnehmerRelations.RelationCategory.BossToCompany).Select(c => c.RefSubordinateGuid).Distinct().ToList();
                 }
                 if (strSegments.Contains(teilnehmer.repGuid) == false)
