@@ -63,9 +63,10 @@ namespace K3Daten
         {
             // With no record passed in, the record is looked up in the web database by the course
             // GUID, using a new unit of work of the web connection.
+            UnitOfWork webConnection = null;
             if (tblkursdet == null)
             {
-                var webConnection = globaleWerte.Instance().WebConnect.GetNewUnitOfWork();
+                webConnection = globaleWerte.Instance().WebConnect.GetNewUnitOfWork();
                 tblkursdet = dbLookUp.getWebKursByGuid(drOriginal.GuidKursID.ToString(),webConnection);
             }
 
@@ -218,10 +219,8 @@ namespace K3Daten
                 if (!velem.RefIDToTarif.AsDefinedByCourse && !velem.RefIDToTarif.RabattkarteGet)
                 {
                     tblkursdet.NutzeTarife = true;
-                    // Only the first tariff row of the course pool is read here, even when the
-                    // loop matched a later row. Price and unit count come from the first row only
-                    // if that row is itself neither defined by course nor a discount card.
-                    var nmKurseTarife = kursTarife.FirstOrDefault();
+                    // Price and unit count come from the tariff row that the loop matched.
+                    var nmKurseTarife = velem;
 
 
                     if (!nmKurseTarife.RefIDToTarif.AsDefinedByCourse && !nmKurseTarife.RefIDToTarif.RabattkarteGet)
@@ -689,9 +688,8 @@ namespace K3Daten
             // both.
             if (dr.KursIDReftblKursPool.isVerlaengerbar)
             {
-                // The extendable branch has no null filter on the room, so a date without a room
-                // throws while its row is built.
-                foreach (tblKursTimeline c in dr.KursTimeLine.Where(x => x.StartTime.Date >= DateTime.Today)
+                // Dates without a room are left out of the extendable branch.
+                foreach (tblKursTimeline c in dr.KursTimeLine.Where(x => x.StartTime.Date >= DateTime.Today && x.KursRaumID != null)
                              .OrderBy(x => x.StartTime))
                 {
                     if (string.IsNullOrEmpty(c.getStundenbeschreibungLerninhaltPlainText) == true)
@@ -869,6 +867,8 @@ namespace K3Daten
             // A single save at the end writes all fields at once. An exception that isn't caught
             // earlier leaves the record unsaved.
             tblkursdet.Save();
+            if (webConnection != null)
+                webConnection.CommitChanges();
         }      
     }
 }
