@@ -131,10 +131,12 @@ namespace K3Daten
 
             // Adds at most one place to the prior quota when rounding leaves a gap. With 5 free
             // places and 50/50 percent, both quotas round 2.5 down to 2, and prior becomes 3. A
-            // gap of more than one is not filled here, and a sum above the free places is not
-            // reduced.
+            // gap of more than one is not filled here. A sum above the free places is taken off
+            // the prior quota.
             if (CountPriorData + CountSecondaryData < FreePlacesInCourse)
                 CountPriorData += 1;
+            else if (CountPriorData + CountSecondaryData > FreePlacesInCourse)
+                CountPriorData = FreePlacesInCourse - CountSecondaryData;
 
             return true;
         }
@@ -320,7 +322,7 @@ namespace K3Daten
 
                 // first step one: Courses at the same time
                 var contracts = unitOfWork.Where(c => TNIDsOfPersonsInList.Contains(c.RefToTeilnehmer.TNID) && 
-                                                      c.FromDate >= StartTimeCourse && c.ToDate <= EndTimeCourse && 
+                                                      c.FromDate <= EndTimeCourse && c.ToDate >= StartTimeCourse && 
                                                       c.GuidIDFromCourse != null);
 
                 // Once a contract overlaps the selected course, the remaining timelines of that
