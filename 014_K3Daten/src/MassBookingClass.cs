@@ -52,10 +52,9 @@ namespace K3Daten
                 BookingMethods.Buchungsart = "MassBooking";
                 BookingMethods.BuchungMitSpätererRechnungslegung = InvoiceProcessingLater;
 
-                xpClient2 = null;
+                xpClient2 = invoiceReceiver;
                 // If no explicit invoice receiver is given, the payer is looked up by the person's
-                // GroupIndex. Otherwise xpClient2 stays null, and the invoiceReceiver argument is
-                // never passed on.
+                // GroupIndex. Otherwise the invoiceReceiver argument is passed on as the payer.
                 if (invoiceReceiver == null) xpClient2 = dbLookUp.getTeilnehmerByID(processTN.GroupIndex, BookingMethods.SessionToUse);
 
                 // This check queries XpoDefault.Session, not the session passed in, so it only
@@ -306,10 +305,10 @@ namespace K3Daten
                     {
                         // With the late-entry option, only dates on or after the first course day
                         // are booked. For example, with a first day of 10 March, a date on 3 March
-                        // is skipped and one on 17 March is booked. In this branch the comparison
-                        // uses ersterKursTag without .Date, so a first day with a time of day also
-                        // drops a date that falls on that same day.
-                        if (ersterKursTag <= kp.StartTime.Date)
+                        // is skipped and one on 17 March is booked. The comparison uses
+                        // ersterKursTag.Date, so a date on the first day itself is booked even when
+                        // the first day carries a time of day.
+                        if (ersterKursTag.Date <= kp.StartTime.Date)
                         {
                             tblNMKurseTeilnehmer xpTeilTeilNeu = new tblNMKurseTeilnehmer(unitOfWork1);
                             xpTeilTeilNeu.Anwesend = false;
