@@ -306,7 +306,7 @@ public static class ParticipantsExtensions
     {
         if (teilnehmer.isFirmenEintrag)
         {
-            return teilnehmer.TeilnehmerAdresse[0];
+            return teilnehmer.TeilnehmerAdresse.Count > 0 ? teilnehmer.TeilnehmerAdresse[0] : null;
         }
 
         if (string.IsNullOrWhiteSpace(teilnehmer.ReferenceRepGuid))
@@ -315,7 +315,9 @@ public static class ParticipantsExtensions
         }
 
         var superior = dbLookUp.getTeilnehmerByRepID(teilnehmer.GroupIndexRepGuid, teilnehmer.Session);
-        return superior.TeilnehmerAdresse[0];
+        if (superior == null)
+            return null;
+        return superior.TeilnehmerAdresse.Count > 0 ? superior.TeilnehmerAdresse[0] : null;
     }
 
     /// <summary>
