@@ -34,12 +34,12 @@ namespace K3Daten.PriceClasses
 
             // Finden Sie alle verwandten tblCashTermine-Objekte basierend auf den gespeicherten AutoIDCashTermin-Werten.
             var relatedCashTermine = allqueryCashTermine
-                .Where(c => relatedAutoIds.Contains(c.UrsprungsrechungsID) && c.Mahnstufe == 0);
+                .Where(c => relatedAutoIds.Contains(c.UrsprungsrechungsID) && c.Mahnstufe == 0 && c.entwertet == false && !relatedAutoIds.Contains(c.AutoIDCashTermin));
 
             // Fügen Sie die gefundenen Objekte der tblList hinzu.
             tblList.AddRange(filteredCashTermine.ToList());
-            // Related lines are only filtered by Mahnstufe, not by entwertet, so cancelled returns
-            // also count; a line matching both queries would be added twice.
+            // Related lines are filtered by Mahnstufe and entwertet, and lines already taken from
+            // the group are not added again.
             tblList.AddRange(relatedCashTermine.ToList());
 
 
@@ -49,9 +49,9 @@ namespace K3Daten.PriceClasses
             var AmountToWriteOff = tblList.Where(x => x.GroupForGutschrift > 0).Sum(x => x.getCashBetragPerType);
 
             // Uses the printed TotalSum gross lines of the first grouped line; if no line in
-            // tblList has GroupForSummaryInt > 0, FirstOrDefault yields null and the call throws.
-            decimal summary = tblList.Where(x => x.GroupForSummaryInt > 0).FirstOrDefault().getValuesfromInvoicePrintig().InvoiceValueCollection
-                .Where(z => z.LineType == InvoiceTotalValuesOnDocument.lineType.TotalSum).Sum(y => y.BruttoValue);
+            // tblList has GroupForSummaryInt > 0, the printed total counts as 0.
+            decimal summary = tblList.Where(x => x.GroupForSummaryInt > 0).FirstOrDefault()?.getValuesfromInvoicePrintig().InvoiceValueCollection
+                .Where(z => z.LineType == InvoiceTotalValuesOnDocument.lineType.TotalSum).Sum(y => y.BruttoValue) ?? 0m;
 
             // A zero printed total means no usable print values, so the plain sum of all line
             // amounts stands in; a nonzero printed total gets the credit-note amounts added
@@ -97,21 +97,20 @@ namespace K3Daten.PriceClasses
 
             // Finden Sie alle verwandten tblCashTermine-Objekte basierend auf den gespeicherten AutoIDCashTermin-Werten.
             var relatedCashTermine = allqueryCashTermine
-                .Where(c => relatedAutoIds.Contains(c.UrsprungsrechungsID) && c.Mahnstufe == 0);
+                .Where(c => relatedAutoIds.Contains(c.UrsprungsrechungsID) && c.Mahnstufe == 0 && c.entwertet == false);
 
             // Fügen Sie die gefundenen Objekte der tblList hinzu.
             tblList.AddRange(filteredCashTermine.ToList());
-            tblList.AddRange(relatedCashTermine.ToList());
+            tblList.AddRange(relatedCashTermine.ToList().Where(r => !relatedAutoIds.Contains(r.AutoIDCashTermin)));
 
 
             var returningAmount = tblList.Where(x => x.isProcessedCashTermine).Sum(x => x.getCashBetragPerType);
             var newOrOldAmountsToPay = tblList.Where(x => x.isProcessedCashTermine == false).Sum(x => x.getCashBetragPerType);
             var AmountToWriteOff = tblList.Where(x => x.GroupForGutschrift > 0).Sum(x => x.getCashBetragPerType);
 
-            // Throws when no line in the group has GroupForSummaryInt > 0, as FirstOrDefault then
-            // returns null.
-            decimal totalOfInvoice = tblList.Where(x => x.GroupForSummaryInt > 0).FirstOrDefault().getValuesfromInvoicePrintig().InvoiceValueCollection
-                .Where(z => z.LineType == InvoiceTotalValuesOnDocument.lineType.TotalSum).Sum(y => y.BruttoValue);
+            // When no line in the group has GroupForSummaryInt > 0, the printed total counts as 0.
+            decimal totalOfInvoice = tblList.Where(x => x.GroupForSummaryInt > 0).FirstOrDefault()?.getValuesfromInvoicePrintig().InvoiceValueCollection
+                .Where(z => z.LineType == InvoiceTotalValuesOnDocument.lineType.TotalSum).Sum(y => y.BruttoValue) ?? 0m;
 
             if (totalOfInvoice == 0)
             {
@@ -172,8 +171,8 @@ namespace K3Daten.PriceClasses
         }
 
         /// <summary>
-        /// Like the group lookup of the amount methods but in the caller's session; lines matching
-        /// both filters appear twice.
+        /// Like the group lookup of the amount methods but in the caller's session; a line matching
+        /// both filters appears once.
         /// </summary>
         public static List<tblCashTermine> GetAllInvoiceDataAndReturnings(this tblCashTermine value)
         {
@@ -190,7 +189,7 @@ namespace K3Daten.PriceClasses
 
             // Finden Sie alle verwandten tblCashTermine-Objekte basierend auf den gespeicherten AutoIDCashTermin-Werten.
             var relatedCashTermine = allqueryCashTermine
-                .Where(c => relatedAutoIds.Contains(c.UrsprungsrechungsID) && c.Mahnstufe == 0);
+                .Where(c => relatedAutoIds.Contains(c.UrsprungsrechungsID) && c.Mahnstufe == 0 && !relatedAutoIds.Contains(c.AutoIDCashTermin));
 
             // Fügen Sie die gefundenen Objekte der tblList hinzu.
             tblList.AddRange(filteredCashTermine.ToList());
