@@ -113,8 +113,8 @@ namespace K3Daten.PriceClasses
         /// <summary>
         /// Builds the descriptor in a fixed order: header and notes, seller, buyer, creditor
         /// account, lines, allowances, tax breakdown, totals and payment. A zero tax rate picks its
-        /// category from the buyer country: E for DE when the exemption setting is on, G for CH, K
-        /// for every other country.
+        /// category from the buyer country: E for DE when the exemption setting is on, Z for DE
+        /// when it is off, G for CH, K for every other country.
         /// </summary>
         public s2industries.ZUGFeRD.InvoiceDescriptor GenerateInvoiceDescriptor()
         {
@@ -153,9 +153,8 @@ namespace K3Daten.PriceClasses
                 // category S.
                 if (item.VatToSet == 0)
                 {
-                    // For a DE buyer at 0 % with the exemption setting off, neither branch matches
-                    // and the line is left out of the invoice. The same holds for the discount and
-                    // tax loops below.
+                    // For a DE buyer at 0 % with the exemption setting off, the line gets category
+                    // Z. The same holds for the discount and tax loops below.
                     if (publicProperties.Instance().PropertiesClass.zugferdSteuerUSTBefreit && BuyerCountryCode == s2industries.ZUGFeRD.CountryCodes.DE)
                     {
                         desc.AddTradeLineItem(name: item.TextToSet, unit: s2industries.ZUGFeRD.QuantityCodes.C62, netUnitPrice: item.PriceToSetUnit, billedQuantity: item.Quantity, taxType: s2industries.ZUGFeRD.TaxTypes.VAT, categoryCode: s2industries.ZUGFeRD.TaxCategoryCodes.E, taxPercent: item.VatToSet);
@@ -166,6 +165,7 @@ namespace K3Daten.PriceClasses
                         // other than CH and DE gets K.
                         if (BuyerCountryCode == s2industries.ZUGFeRD.CountryCodes.CH) desc.AddTradeLineItem(name: item.TextToSet, unit: s2industries.ZUGFeRD.QuantityCodes.C62, netUnitPrice: item.PriceToSetUnit, billedQuantity: item.Quantity, taxType: s2industries.ZUGFeRD.TaxTypes.VAT, categoryCode: s2industries.ZUGFeRD.TaxCategoryCodes.G, taxPercent: item.VatToSet);
                         else if (BuyerCountryCode != s2industries.ZUGFeRD.CountryCodes.CH && BuyerCountryCode != s2industries.ZUGFeRD.CountryCodes.DE) desc.AddTradeLineItem(name: item.TextToSet, unit: s2industries.ZUGFeRD.QuantityCodes.C62, netUnitPrice: item.PriceToSetUnit, billedQuantity: item.Quantity, taxType: s2industries.ZUGFeRD.TaxTypes.VAT, categoryCode: s2industries.ZUGFeRD.TaxCategoryCodes.K, taxPercent: item.VatToSet);
+                        else desc.AddTradeLineItem(name: item.TextToSet, unit: s2industries.ZUGFeRD.QuantityCodes.C62, netUnitPrice: item.PriceToSetUnit, billedQuantity: item.Quantity, taxType: s2industries.ZUGFeRD.TaxTypes.VAT, categoryCode: s2industries.ZUGFeRD.TaxCategoryCodes.Z, taxPercent: item.VatToSet);
                     }
                 }
                 else
@@ -188,6 +188,7 @@ namespace K3Daten.PriceClasses
                     {
                         if (BuyerCountryCode == s2industries.ZUGFeRD.CountryCodes.CH) desc.AddTradeAllowanceCharge(true, item.BasisAmount, InvoiceCurrencyCode, item.ActualAmount, item.Reason, s2industries.ZUGFeRD.TaxTypes.VAT, s2industries.ZUGFeRD.TaxCategoryCodes.G, item.TaxPercent);
                         else if (BuyerCountryCode != s2industries.ZUGFeRD.CountryCodes.CH && BuyerCountryCode != s2industries.ZUGFeRD.CountryCodes.DE) desc.AddTradeAllowanceCharge(true, item.BasisAmount, InvoiceCurrencyCode, item.ActualAmount, item.Reason, s2industries.ZUGFeRD.TaxTypes.VAT, s2industries.ZUGFeRD.TaxCategoryCodes.K, item.TaxPercent);
+                        else desc.AddTradeAllowanceCharge(true, item.BasisAmount, InvoiceCurrencyCode, item.ActualAmount, item.Reason, s2industries.ZUGFeRD.TaxTypes.VAT, s2industries.ZUGFeRD.TaxCategoryCodes.Z, item.TaxPercent);
                     }
                 }
                 else
@@ -238,6 +239,16 @@ namespace K3Daten.PriceClasses
                                 CategoryCode = s2industries.ZUGFeRD.TaxCategoryCodes.K,
                                 ExemptionReason = publicProperties.Instance().PropertiesClass.zugferdSteuerBefreiungstextInnergemeinschaftlich,
                                 ExemptionReasonCode = s2industries.ZUGFeRD.TaxExemptionReasonCodes.VATEX_EU_132,
+                            });
+                        }
+                        else
+                        {
+                            desc.Taxes.Add(new s2industries.ZUGFeRD.Tax
+                            {
+                                BasisAmount = item.AmountToTax,
+                                Percent = item.VatToSet < 1 ? item.VatToSet * 100 : item.VatToSet,
+                                TypeCode = s2industries.ZUGFeRD.TaxTypes.VAT,
+                                CategoryCode = s2industries.ZUGFeRD.TaxCategoryCodes.Z,
                             });
                         }
                     }

@@ -7,7 +7,7 @@ namespace s2industries.ZUGFeRD
     public enum PaymentMeansTypeCodes { SEPADirectDebit = 59 }
     public enum QuantityCodes { C62 }
     public enum TaxTypes { VAT }
-    public enum TaxCategoryCodes { E, G, K, S }
+    public enum TaxCategoryCodes { E, G, K, S, Z }
     public enum TaxExemptionReasonCodes { VATEX_EU_9, VATEX_EU_132, VATEX_EU_133 }
     public enum TaxRegistrationSchemeID { VA, FC }
 }
