@@ -38,7 +38,7 @@ namespace K3Daten
             audit.AuditedRecordID = Session.GetKeyValue(this).ToString();
             audit.User = string.Format("{0} {1}", System.Environment.UserName, login_helper.GetUser);
             audit.K3Version = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
-            if (changes.Count > 0)
+            if (changes.Count > 0 || act == Action.Insert)
                 audit.Save();
             foreach (Change ch in changes)
             {
@@ -113,7 +113,7 @@ namespace K3Daten
                 && !propertyName.Contains("languages"))
                 || propertyName.Contains("PassbildByte"))
             {
-                if (oldValue != null)
+                if (oldValue != null || newValue != null)
                 {
                     byte[] b_alt = ObjectToByteArray(oldValue);
                     byte[] b_neu = ObjectToByteArray(newValue);
