@@ -55,12 +55,12 @@ namespace K3Daten
 
                 mi.Save();
             }
-            // Commits only when the session is a UnitOfWork, so the audit rows are persisted
-            // together with the salary item.
+            // Commits only when the session is a UnitOfWork and the action is not a delete, so the
+            // audit rows are persisted together with the salary item.
             try
             {
                 var t = Session.GetType();
-                if (t.Name.ToLower().Contains("unitofwork"))
+                if (act != Action.Delete && t.Name.ToLower().Contains("unitofwork"))
                 {
                     UnitOfWork uow = (UnitOfWork)Session;
                     uow.CommitChanges();
