@@ -268,8 +268,8 @@ namespace K3Daten
         [ValueConverter(typeof(DevExpress.Xpo.Metadata.ImageValueConverter)), DelayedAttribute(true)]
         public System.Drawing.Image HeaderImage
         {
-            get { return GetDelayedPropertyValue<System.Drawing.Image>("headerImage"); }
-            set { SetDelayedPropertyValue<System.Drawing.Image>("headerImage", value); }
+            get { return GetDelayedPropertyValue<System.Drawing.Image>("HeaderImage"); }
+            set { SetDelayedPropertyValue<System.Drawing.Image>("HeaderImage", value); }
         }
 
         private string einleitung;
