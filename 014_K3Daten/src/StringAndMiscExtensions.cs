@@ -480,7 +480,7 @@ namespace K3Daten
         public static string replaceAllFromString(this string value, string text)
         {
             System.Text.RegularExpressions.MatchCollection matches;
-            matches = System.Text.RegularExpressions.Regex.Matches(System.Text.RegularExpressions.Regex.Escape(value), text);
+            matches = System.Text.RegularExpressions.Regex.Matches(value, System.Text.RegularExpressions.Regex.Escape(text));
 
             for (int i = 0; i < matches.Count; i++)
             {
