@@ -1,4 +1,5 @@
 using Microsoft.Extensions.Configuration;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 
@@ -74,6 +75,7 @@ namespace System.Text.Json.Serialization.Encryption
         {
             // Get properties that have the attribute JsonEncryptAttribute
             var properties = value.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(p => p.GetCustomAttributes(typeof(JsonEncryptAttribute), false).Count() == 1);
+            var originalValues = new List<(PropertyInfo Property, string Value)>();
 
             foreach (var property in properties)
             {
@@ -89,12 +91,23 @@ namespace System.Text.Json.Serialization.Encryption
                 }
 
                 var encryptedValue = AesStringEncryption.Encrypt(desencryptedValue, key);
+                originalValues.Add((property, desencryptedValue));
                 property.SetValue(value, encryptedValue);
             }
 
             // The runtime type is passed so that properties of derived types are written. No
             // options are passed, so this converter is not entered again for the same object.
-            JsonSerializer.Serialize(writer, value, value.GetType());
+            try
+            {
+                JsonSerializer.Serialize(writer, value, value.GetType());
+            }
+            finally
+            {
+                foreach (var (originalProperty, originalValue) in originalValues)
+                {
+                    originalProperty.SetValue(value, originalValue);
+                }
+            }
         }
     }
 }
