@@ -474,7 +474,7 @@ namespace K3Daten
                     {
                         var v = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingKursPool.ToString()).FirstOrDefault();
                         if (v == null || string.IsNullOrEmpty(v.additionalInformation))
-                            SetPropertyValue<string>("additionalInformation", ref _AdditionalInformation, v.additionalInformation);
+                            SetPropertyValue<string>("additionalInformation", ref _AdditionalInformation, value);
                     }
                 }
 
@@ -564,7 +564,7 @@ namespace K3Daten
                     {
                         var v = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingKursPool.ToString()).FirstOrDefault();
                         if (v == null || string.IsNullOrEmpty(v.Beschreibung))
-                            SetPropertyValue<string>("Beschreibung", ref _Beschreibung, v.Beschreibung);
+                            SetPropertyValue<string>("Beschreibung", ref _Beschreibung, value);
                     }
                 }
             }
@@ -616,8 +616,8 @@ namespace K3Daten
                     if (languageChoise.useMultiLanguageSupport == true && IsSaving == true)
                     {
                         var v = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingKursPool.ToString()).FirstOrDefault();
-                        if (v == null || string.IsNullOrEmpty(v.additionalInformation))
-                            SetPropertyValue<string>("BeschreibungsTextFormatiert", ref _BeschreibungsTextFormatiert, v.BeschreibungsTextFormatiert);
+                        if (v == null || string.IsNullOrEmpty(v.BeschreibungsTextFormatiert))
+                            SetPropertyValue<string>("BeschreibungsTextFormatiert", ref _BeschreibungsTextFormatiert, value);
                     }
                 }
             }
@@ -767,7 +767,7 @@ namespace K3Daten
                     {
                         var v = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingKursPool.ToString()).FirstOrDefault();
                         if (v == null || string.IsNullOrEmpty(v.Keywords))
-                            SetPropertyValue<string>("Keywords", ref _Keywords, v.Keywords);
+                            SetPropertyValue<string>("Keywords", ref _Keywords, value);
                     }
                 }
             }
@@ -803,8 +803,8 @@ namespace K3Daten
                     if (languageChoise.useMultiLanguageSupport == true && IsSaving == true)
                     {
                         var v = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingKursPool.ToString()).FirstOrDefault();
-                        if (v == null || string.IsNullOrEmpty(v.additionalInformation))
-                            SetPropertyValue<string>("MetaDescription", ref _MetaDescription, v.MetaDescription);
+                        if (v == null || string.IsNullOrEmpty(v.MetaDescription))
+                            SetPropertyValue<string>("MetaDescription", ref _MetaDescription, value);
                     }
                 }
             }
@@ -852,7 +852,7 @@ namespace K3Daten
                     {
                         var v = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingKursPool.ToString()).FirstOrDefault();
                         if (v == null || string.IsNullOrEmpty(v.videoHeadline))
-                            SetPropertyValue<string>("videoHeadline", ref _VideoHeadline, v.videoHeadline);
+                            SetPropertyValue<string>("videoHeadline", ref _VideoHeadline, value);
                     }
                 }
             }
@@ -902,7 +902,7 @@ namespace K3Daten
         public byte[] languagesInformation
         {
             get { return _languages; }
-            set { SetPropertyValue<byte[]>("languages", ref _languages, value); }
+            set { SetPropertyValue<byte[]>("languagesInformation", ref _languages, value); }
 
 
         }
