@@ -361,13 +361,13 @@ namespace K3Daten
                                     specificItem.GuidIDKurs = ticket.timelineObj.GuidKursID.GuidKursID;
                                     specificItem.isProcessedTicketInterface = true;
                                     specificItem.mitTarifVerrechnet = true;
-                                    specificItem.PriceInformation = ticket.timelineObj.PriceInformation;
+                                    specificItem.PriceInformation = checkTimeline.PriceInformation;
                                     specificItem.repGuid = ticket.markerID;
                                     specificItem.Teamleiter = false;
                                     specificItem.Teilnehmer = true;
                                     specificItem.Unentschlossen = false;
-                                    specificItem.VerrechnungsID = ticket.tarifObj;
-                                    specificItem.VerrechnungstarifTeilnahme = ticket.tarifObj.RefIDToTarif;
+                                    specificItem.VerrechnungsID = tarifobj;
+                                    specificItem.VerrechnungstarifTeilnahme = tarifobj.RefIDToTarif;
                                     specificItem.WarteListe = false;
                                     specificItem.Save();
                                     uow.CommitChanges();
