@@ -103,7 +103,7 @@ namespace K3Daten
             }
             set
             {
-                _KostenJeEinheit = value;
+                SetPropertyValue("KostenJeEinheit", ref _KostenJeEinheit, value);
             }
         }
         decimal _BruttoKosten;
@@ -116,7 +116,7 @@ namespace K3Daten
             }
             set
             {
-                _BruttoKosten = value;
+                SetPropertyValue("BruttoKosten", ref _BruttoKosten, value);
             }
         }
         decimal _Umsatzsteuer;
