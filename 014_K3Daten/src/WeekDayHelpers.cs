@@ -232,14 +232,13 @@ namespace K3Daten
             // Tuesday dates yields a single entry.
             foreach (tblKursTimeline item in m.KursTimeLine)
             {
-                // "dddd" formats the full weekday name in the current thread culture, not the
-                // language chosen in languageChoise.
-                string ss = item.StartTime.ToString("dddd");
+                // DayOfWeekGerman gives the German weekday name, independent of the thread
+                // culture and of the language chosen in languageChoise.
+                string ss = DayOfWeekGerman(item.StartTime);
                 if (!serieTage.Contains(ss)) serieTage.Add(ss);
             }
             // Intersect keeps only names that equal one of the German entries above. It returns
-            // them in the order of wochenTage, not in appointment order. Under a non-German
-            // culture the formatted names do not match, and the result is empty.
+            // them in the order of wochenTage, not in appointment order.
             var intersect1 = wochenTage.Intersect(serieTage);
 
             return getLanguageDays(intersect1.ToList());
