@@ -891,13 +891,12 @@ namespace K3Daten
 
             // Regex.Split on runs of non-digits. For example, "Kurs 42 (alt)" becomes ["", "42",
             // ""], so index 1 holds "42". A string that starts with a digit puts the number at
-            // index 0. For "42" the array is just ["42"], and index 1 throws
-            // IndexOutOfRangeException. Input of the form "Pool7-3" yields "7", never the later
-            // digits.
+            // index 0. For "42" the array is just ["42"], and index 0 is returned. Input of the
+            // form "Pool7-3" yields "7", never the later digits.
             string[] split = System.Text.RegularExpressions.Regex.Split(old, @"\D+");
 
 
-            return split[1];
+            return split[0].Length > 0 ? split[0] : split[1];
         }
 
         public static tblKursPool getKursPoolByID(int IDKursPool, UnitOfWork uow)
@@ -1593,7 +1592,7 @@ namespace K3Daten
                     {
 
                         ses.Reload(proc);
-                        proc.TeilnehmerAnzahl = proc.TeilnehmerAnzahl + 1;
+                        proc.TeilnehmerAnzahl = proc.TeilnehmerAnzahl - 1;
                         proc.Save();
 
                     }
