@@ -209,6 +209,8 @@ namespace K3Daten
 
 				foreach (string msg in o)
 				{
+					try
+					{
 					selectedFolderFullPath = msg;
 					foreach (Folder fo in mlfoo)
 					{
@@ -231,6 +233,11 @@ namespace K3Daten
 						{
 							FillMessageList();
 						}
+					}
+					}
+					catch (System.Exception)
+					{
+						// An error in one folder does not stop the remaining folders.
 					}
 				}
 			}
