@@ -1473,6 +1473,7 @@ namespace K3Daten
             }
         }
 
+        [JsonProperty("BWLNutzeVeranstalterKontoAusAdressbuch")]
         nutzeVeranstalterKonto _BWLNutzeVeranstalterKontoAusAdressbuch;
 
         /// <summary>
@@ -1480,6 +1481,7 @@ namespace K3Daten
         /// mehrereVeranstalter. Otherwise it stores nutzeKontoEinstellungen whatever was passed.
         /// Set BWLMandantenVeranstalterAdressen first, or the value is lost.
         /// </summary>
+        [JsonIgnore]
         public nutzeVeranstalterKonto BWLNutzeVeranstalterKontoAusAdressbuch
         {
             get
