@@ -33,5 +33,14 @@ namespace K3Daten
         {
             return _hashCode;
         }
+
+        public override bool Equals(object obj)
+        {
+            var other = obj as mailingReceiversWithCourseData;
+            if (other == null) return false;
+            return object.Equals(Kurs?.GuidKursID, other.Kurs?.GuidKursID)
+                && object.Equals(TeilnehmerTarif?.AutoIDNMTeilnehmerTarife, other.TeilnehmerTarif?.AutoIDNMTeilnehmerTarife)
+                && object.Equals(Teilnehmer?.TNID, other.Teilnehmer?.TNID);
+        }
     }
 }
