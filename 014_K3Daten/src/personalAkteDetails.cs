@@ -33,7 +33,7 @@ namespace K3Daten
             }
             set
             {
-                SetPropertyValue<Personalakte>("RefToTeilnehmer", ref fRefToTeilnehmer, value);
+                SetPropertyValue<Personalakte>("PersonalakteDetails", ref fRefToTeilnehmer, value);
             }
         }
 
