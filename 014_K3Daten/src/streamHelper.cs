@@ -112,10 +112,12 @@ namespace K3Daten
             if (strSegmentsWrong.Count > 0)
                 strSegments.AddRange(strSegmentsWrong);
 
+            HashSet<string> visited = new HashSet<string>(sub);
             while (sub.Count > 0)
             {
                 List<string> tmp = sub;
-                sub = TeilnehmerRelations.Where(c => tmp.Contains(c.RefBossGuid) && !tmp.Contains(c.RefSubordinateGuid) && c.Art != tblTeilnehmerRelations.RelationCategory.BossToCompany).Select(c => c.RefSubordinateGuid).ToList();
+                sub = TeilnehmerRelations.Where(c => tmp.Contains(c.RefBossGuid) && !tmp.Contains(c.RefSubordinateGuid) && !visited.Contains(c.RefSubordinateGuid) && c.Art != tblTeilnehmerRelations.RelationCategory.BossToCompany).Select(c => c.RefSubordinateGuid).Distinct().ToList();
+                visited.UnionWith(sub);
                 strSegmentsWrong = TeilnehmerRelations.Where(c => !strSegments.Contains(c.RefSegmentID) && sub.Contains(c.RefBossGuid)).Select(c => c.RefSegmentID).Distinct().ToList();
                 if (strSegmentsWrong.Count > 0)
                     strSegments.AddRange(strSegmentsWrong);
@@ -655,7 +657,7 @@ namespace K3Daten
         {
             MemoryStream ms = new MemoryStream();
             imageIn.Save(ms, ImageFormat.Png);
-            return ms.ToString();
+            return Convert.ToBase64String(ms.ToArray());
         }
 
         public static string RecognizeText(centralGeneratedDocuments doc)
@@ -728,7 +730,7 @@ namespace K3Daten
                         string txt = processor.Text;
                         if (!String.IsNullOrEmpty(txt))
                         {
-                            return string.Empty;
+                            return txt;
                         }
                     }
 
@@ -1083,7 +1085,7 @@ namespace K3Daten
 
             try
             {
-                using (System.IO.FileStream NewFileStream = System.IO.File.OpenWrite(newFilePath))
+                using (System.IO.FileStream NewFileStream = System.IO.File.Create(newFilePath))
                 {
                     byte[] Buffer = new byte[1024];
                     int bytesRead;
