@@ -469,6 +469,7 @@ namespace K3Daten
         {
             teilbuchungsoption option = teilbuchungsoption.keineTeilbuchung;
             int countZahlungen = 1;
+            var vorherigeVersteuerung = MITETOR.classes.publicProperties.Instance().PropertiesClass.NutzePauschaleVersteuerungsberechnung;
             if (string.IsNullOrEmpty(c.AnzeigeString))
             {
                 cashToDel.Add(c);
@@ -594,7 +595,7 @@ namespace K3Daten
             UmsatzSteuerSatz = NewVat;
             UmsatzSteuerSatzSockelBeitrag = NewVat;
             PreisNetto = BruttoNetto.getCalculatedNettoValue(PreisBrutto, UmsatzSteuerSatz, MITETOR.classes.publicProperties.Instance().PropertiesClass);
-            PreisSockelBetrag = c.SockelBetragNetto;
+            PreisSockelBetrag = BruttoNetto.getCalculatedNettoValue(c.SockeBetragBrutto, UmsatzSteuerSatzSockelBeitrag, MITETOR.classes.publicProperties.Instance().PropertiesClass);
             PreisSockelBetragBrutto = c.SockeBetragBrutto;
             PreisSockelBetragBeschreibung = c.SockelBetragText;
             Rabatt = Convert.ToDecimal(0.0);
@@ -715,17 +716,19 @@ namespace K3Daten
                 {
                     if (APP.Selected)
                     {
-                        // The taxation mode is switched while PreisBrutto is read and then set to
-                        // flat-rate taxation. It is always left on flat-rate afterwards, whatever
-                        // it was before.
+                        // The taxation mode is switched while PreisBrutto is read and then set
+                        // back to the mode it had before.
                         MITETOR.classes.publicProperties.Instance().PropertiesClass.NutzePauschaleVersteuerungsberechnung = KursOrganizer.CProperties.pauschalVersteuerung.nichtVerwendenBruttoNachNettoNachBrutto;
                         decimal PreisBruttoNachUVA = APP.PreisBrutto;
-                        MITETOR.classes.publicProperties.Instance().PropertiesClass.NutzePauschaleVersteuerungsberechnung = KursOrganizer.CProperties.pauschalVersteuerung.nutzePauschaleVersteuerung;
+                        MITETOR.classes.publicProperties.Instance().PropertiesClass.NutzePauschaleVersteuerungsberechnung = vorherigeVersteuerung;
                         APP.VAT = NewVat;
 
                         APP.PreisNetto = BruttoNetto.getCalculatedNettoValue(PreisBruttoNachUVA, NewVat, MITETOR.classes.publicProperties.Instance().PropertiesClass);
 
-                        anzeige = anzeige + getFormattedPreisLabel(APP.Description, getCurValWithCurrency(APP.PreisBrutto), "+") + System.Environment.NewLine;
+                        if (APP.UnitsInItem > 1)
+                            anzeige = anzeige + getFormattedPreisLabel(APP.UnitsInItem.ToString() + " * " + APP.Description, getCurValWithCurrency(APP.PriceBruttoTotalWithUnits), "+") + System.Environment.NewLine;
+                        else
+                            anzeige = anzeige + getFormattedPreisLabel(APP.Description, getCurValWithCurrency(APP.PreisBrutto), "+") + System.Environment.NewLine;
 
                         // The product list is serialised back to c once for each selected product.
                         // The last call stores all the changes.
@@ -753,10 +756,12 @@ namespace K3Daten
                         dvtPreisBrutto = dvtPreisBrutto.Replace(",", ".");
                         decimal dvtPreisBruttoDec = Convert.ToDecimal(dvtPreisBrutto, CultureInfo.InvariantCulture);
 
-                        // Every selected tariff price row is netted at NewVat, but only an
-                        // "Eintritt" row gets its stored rate and net amount updated. For other
-                        // rows the VAT table uses the old rate with the new net amount.
+                        // Every selected tariff price row is netted at NewVat and gets its rate
+                        // and net amount updated.
                         decimal newPreisNetto = BruttoNetto.getCalculatedNettoValue(dvtPreisBruttoDec, NewVat, MITETOR.classes.publicProperties.Instance().PropertiesClass);
+                        dvtUmsatzsteuerDec = NewVat;
+                        dr["Umsatzsteuer"] = NewVat;
+                        dr["PreisNetto"] = newPreisNetto;
 
                         if (dr["Beschreibung"].ToString() == "Eintritt")
                         {
@@ -885,6 +890,7 @@ namespace K3Daten
 
             c.UmsatzSteuerHauptbetrag = UmsatzSteuerSatz;
             c.UmsatzSteuerSockelBetrag = UmsatzSteuerSatzSockelBeitrag;
+            c.SockelBetragNetto = PreisSockelBetrag;
             c.UmsatzsteuerDetailBetraege = Helpers.getStringFromTabelle(dtUmsatzsteuer);
 
             if (_buchungsart == ladenFuerBuchungsart.KursBuchung)
@@ -915,8 +921,8 @@ namespace K3Daten
         {
             string valFormatted = string.Empty;
             // Values are padded to 11 characters so that the amounts line up in a column. Example:
-            // "12.50 CHF" is 9 characters and gets two spaces. Any other length returns an empty
-            // value, so that amount is missing from the line, not just left unaligned.
+            // "12.50 CHF" is 9 characters and gets two spaces. Any other length is used as it is,
+            // only left unaligned.
             switch (val.Length)
             {
                 case 8:
@@ -932,7 +938,7 @@ namespace K3Daten
                     valFormatted = val;
                     break;
                 default:
-
+                    valFormatted = val;
                     break;
             }
             return $"{txt1}: {valFormatted} {sign}";
