@@ -415,10 +415,9 @@ namespace K3Daten
 
                     break;
                 case "Quarter":
-                    // The month is turned into a quarter by dividing by 3 with Math.Round, which
-                    // rounds half to even. For example, month 4 gives 1.33, so 1, and month 5
-                    // gives 1.67, so 2.
-                    aktuellerMonat = Convert.ToInt32(Math.Round( Convert.ToDecimal(aktuellerMonat) / 3, 0));
+                    // The month is turned into its quarter, 1 to 4. For example, months 1 to 3
+                    // give 1 and months 4 to 6 give 2.
+                    aktuellerMonat = (aktuellerMonat + 2) / 3;
                     for (int i = aktuellerMonat; i < 5; i++)  // vom aktuellen Zeitraum bis zum Jahresende
                     {
                         string ss = dtTermine.Rows[i - 1][0].ToString();
@@ -427,28 +426,28 @@ namespace K3Daten
                         dt.Rows.Add(_d);
                     }
 
-                    // The wrapped-around periods get the current year here, not the next one. Rows
+                    // The wrapped-around periods get the next year. Rows
                     // that cannot be read or parsed are skipped without notice.
                     for ( int i = 0; i < aktuellerMonat - 1; i++)
                     {
                         try { 
                         string ss = dtTermine.Rows[i][0].ToString();
                         DataRow _d = dt.NewRow();
-                        _d[0] = DateTime.Parse(ss + DateTime.Today.Year);
+                        _d[0] = DateTime.Parse(ss + (DateTime.Today.Year + 1));
                         dt.Rows.Add(_d);
                         }
                         catch { }
                     }
 
-                    // Extra dates copy the first rows of the table with the year set to two, three
-                    // and four years ahead, one block for each 4 dates beyond 4, 8 and 12.
+                    // Extra dates copy the first rows of the table one, two and three years later,
+                    // one block for each 4 dates beyond 4, 8 and 12.
                     if ( countDates > 4)
                     {
                         for ( int i = 0; i < countDates - 4; i++)
                         {
                             string s = dt.Rows[i][0].ToString();
                             DataRow _dr1 = dt.NewRow();
-                            _dr1[0] = DateTime.Parse(s + (DateTime.Today.Year + 2));
+                            _dr1[0] = Convert.ToDateTime(s).Date.AddYears(1);
                             dt.Rows.Add(_dr1);
                         }
                     }
@@ -458,7 +457,7 @@ namespace K3Daten
                         {
                             string s = dt.Rows[i][0].ToString();
                             DataRow _dr1 = dt.NewRow();
-                            _dr1[0] = DateTime.Parse(s + (DateTime.Today.Year + 3));
+                            _dr1[0] = Convert.ToDateTime(s).Date.AddYears(2);
                             dt.Rows.Add(_dr1);
                         }
                     }
@@ -469,7 +468,7 @@ namespace K3Daten
                         {
                             string s = dt.Rows[i][0].ToString();
                             DataRow _dr1 = dt.NewRow();
-                            _dr1[0] = DateTime.Parse(s + (DateTime.Today.Year + 4));
+                            _dr1[0] = Convert.ToDateTime(s).Date.AddYears(3);
                             dt.Rows.Add(_dr1);
                         }
                     }
@@ -477,10 +476,10 @@ namespace K3Daten
                     break;
 
                 case "TwoMonth":
-                    // The month is halved with Math.Round, which rounds half to even. For example,
-                    // month 5 gives 2.5, so 2, and month 7 gives 3.5, so 4. Only four periods,
+                    // The month is turned into its two-month period. For example, months 5 and 6
+                    // give 3, and month 7 gives 4. Only four periods,
                     // with indices up to 4, are read from dtTermine.
-                    aktuellerMonat = Convert.ToInt32(Math.Round(Convert.ToDecimal(aktuellerMonat) / 2, 0));
+                    aktuellerMonat = (aktuellerMonat + 1) / 2;
                     for (int i = aktuellerMonat; i < 5; i++)  // vom aktuellen Zeitraum bis zum Jahresende
                     {
                         string ss = dtTermine.Rows[i - 1][0].ToString();
@@ -495,7 +494,7 @@ namespace K3Daten
                         {
                             string ss = dtTermine.Rows[i][0].ToString();
                             DataRow _d = dt.NewRow();
-                            _d[0] = DateTime.Parse(ss + DateTime.Today.Year);
+                            _d[0] = DateTime.Parse(ss + (DateTime.Today.Year + 1));
                             dt.Rows.Add(_d);
                         }
                         catch { }
@@ -507,7 +506,7 @@ namespace K3Daten
                         {
                             string s = dt.Rows[i][0].ToString();
                             DataRow _dr1 = dt.NewRow();
-                            _dr1[0] = DateTime.Parse(s + (DateTime.Today.Year + 2));
+                            _dr1[0] = Convert.ToDateTime(s).Date.AddYears(1);
                             dt.Rows.Add(_dr1);
                         }
                     }
@@ -517,7 +516,7 @@ namespace K3Daten
                         {
                             string s = dt.Rows[i][0].ToString();
                             DataRow _dr1 = dt.NewRow();
-                            _dr1[0] = DateTime.Parse(s + (DateTime.Today.Year + 3));
+                            _dr1[0] = Convert.ToDateTime(s).Date.AddYears(2);
                             dt.Rows.Add(_dr1);
                         }
                     }
@@ -528,7 +527,7 @@ namespace K3Daten
                         {
                             string s = dt.Rows[i][0].ToString();
                             DataRow _dr1 = dt.NewRow();
-                            _dr1[0] = DateTime.Parse(s + (DateTime.Today.Year + 4));
+                            _dr1[0] = Convert.ToDateTime(s).Date.AddYears(3);
                             dt.Rows.Add(_dr1);
                         }
                     }
