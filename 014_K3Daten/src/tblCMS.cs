@@ -335,7 +335,7 @@ namespace K3Daten
 					{
 						var val = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForCMSSystem.ToString()).FirstOrDefault();
 						if (val == null || string.IsNullOrEmpty(val.Text))
-							SetPropertyValue("Text", ref _Text, val.Text);
+							SetPropertyValue("Text", ref _Text, value);
 					}
 				}
 			}
@@ -473,7 +473,7 @@ namespace K3Daten
 					{
 						var val = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForCMSSystem.ToString()).FirstOrDefault();
 						if (val == null || string.IsNullOrEmpty(val.Ueberschrift))
-							SetPropertyValue("Ueberschrift", ref _Ueberschrift, val.Ueberschrift);
+							SetPropertyValue("Ueberschrift", ref _Ueberschrift, value);
 					}
 				}
 			}
@@ -608,7 +608,7 @@ namespace K3Daten
 					{
 						var val = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForCMSSystem.ToString()).FirstOrDefault();
 						if (val == null || string.IsNullOrEmpty(val.Keywords))
-							SetPropertyValue("Keywords", ref _Keywords, val.Keywords);
+							SetPropertyValue("Keywords", ref _Keywords, value);
 					}
 				}
 			}
@@ -646,7 +646,7 @@ namespace K3Daten
 					{
 						var val = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForCMSSystem.ToString()).FirstOrDefault();
 						if (val == null || string.IsNullOrEmpty(val.MetaDescription))
-							SetPropertyValue("MetaDescription", ref _MetaDescription, val.MetaDescription);
+							SetPropertyValue("MetaDescription", ref _MetaDescription, value);
 					}
 				}
 			}
@@ -727,7 +727,7 @@ namespace K3Daten
 					{
 						var val = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForCMSSystem.ToString()).FirstOrDefault();
 						if (val == null || string.IsNullOrEmpty(val.specialFilterParameter))
-							SetPropertyValue("specialFilterParameter", ref _SpecialFilterParameter, val.specialFilterParameter);
+							SetPropertyValue("specialFilterParameter", ref _SpecialFilterParameter, value);
 					}
 				}
 			}
@@ -954,6 +954,8 @@ namespace K3Daten
 		{
 			get
 			{
+				if (FormatierterText == null)
+					return string.Empty;
 				HtmlAgilityPack.HtmlDocument doc = new HtmlAgilityPack.HtmlDocument();
 				byte[] byteArray = System.Text.Encoding.UTF8.GetBytes(FormatierterText);
 				MemoryStream stream = new MemoryStream(byteArray);
@@ -989,6 +991,8 @@ namespace K3Daten
 		{
 			get 
 			{
+				if (FormatierterText == null)
+					return string.Empty;
 				byte[] byteArray = System.Text.Encoding.UTF8.GetBytes(FormatierterText);
 				MemoryStream stream = new MemoryStream(byteArray);
 				using (DevExpress.XtraRichEdit.RichEditDocumentServer server = new DevExpress.XtraRichEdit.RichEditDocumentServer())
