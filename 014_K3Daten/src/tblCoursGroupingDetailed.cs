@@ -667,7 +667,7 @@ namespace K3Daten
         public byte[] languagesInformation
         {
             get { return _languages; }
-            set { SetPropertyValue<byte[]>("languages", ref _languages, value); }
+            set { SetPropertyValue<byte[]>("languagesInformation", ref _languages, value); }
         }
         public basisGruppenLanguages languages = null;
         [DisplayName("Hole Spracheninformationen")]
