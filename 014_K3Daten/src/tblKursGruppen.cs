@@ -127,6 +127,8 @@ namespace K3Daten
         protected override void OnChanged(string propertyName, object oldValue, object newValue)
         {
             base.OnChanged(propertyName, oldValue, newValue);
+            if (IsLoading)
+                return;
             if (Session.IsNewObject(this))
                 return;
             if (propertyName.Contains("OptimisticLock"))
@@ -223,7 +225,7 @@ namespace K3Daten
                     {
                         basisGruppenLanguageItem itemOfLanguage = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingKursPool.ToString()).FirstOrDefault();
                         if (itemOfLanguage == null || string.IsNullOrEmpty(itemOfLanguage.additionalInformation))
-                            SetPropertyValue("additionalInformation", ref _AdditionalInformation, itemOfLanguage.additionalInformation);
+                            SetPropertyValue("additionalInformation", ref _AdditionalInformation, value);
                     }
                 }
             }
@@ -285,8 +287,8 @@ namespace K3Daten
                     if (languageChoise.useMultiLanguageSupport && IsSaving)
                     {
                         basisGruppenLanguageItem itemOfLanguage = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingKursPool.ToString()).FirstOrDefault();
-                        if (itemOfLanguage == null || string.IsNullOrEmpty(itemOfLanguage.additionalInformation))
-                            SetPropertyValue("Beschreibung", ref _Beschreibung, itemOfLanguage.Beschreibung);
+                        if (itemOfLanguage == null || string.IsNullOrEmpty(itemOfLanguage.Beschreibung))
+                            SetPropertyValue("Beschreibung", ref _Beschreibung, value);
 
                     }
                     
@@ -331,7 +333,7 @@ namespace K3Daten
                     {
                         basisGruppenLanguageItem itemOfLanguage = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingKursPool.ToString()).FirstOrDefault();
                         if (itemOfLanguage == null || string.IsNullOrEmpty(itemOfLanguage.BeschreibungsTextFormatiert))
-                            SetPropertyValue("BeschreibungsTextFormatiert", ref _BeschreibungsTextFormatiert, itemOfLanguage.BeschreibungsTextFormatiert);
+                            SetPropertyValue("BeschreibungsTextFormatiert", ref _BeschreibungsTextFormatiert, value);
                     }
                 }
             }
@@ -446,7 +448,7 @@ namespace K3Daten
                     {
                         basisGruppenLanguageItem itemOfLanguage = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingKursPool.ToString()).FirstOrDefault();
                         if (itemOfLanguage == null || string.IsNullOrEmpty(itemOfLanguage.Keywords))
-                            SetPropertyValue("Keywords", ref _Keywords, itemOfLanguage.Keywords);
+                            SetPropertyValue("Keywords", ref _Keywords, value);
                     }
                 }
             }
@@ -478,8 +480,8 @@ namespace K3Daten
                     if (languageChoise.useMultiLanguageSupport && IsSaving)
                     {
                         basisGruppenLanguageItem itemOfLanguage = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingKursPool.ToString()).FirstOrDefault();
-                        if (itemOfLanguage == null || string.IsNullOrEmpty(itemOfLanguage.additionalInformation))
-                            SetPropertyValue("MetaDescription", ref _MetaDescription, itemOfLanguage.MetaDescription);
+                        if (itemOfLanguage == null || string.IsNullOrEmpty(itemOfLanguage.MetaDescription))
+                            SetPropertyValue("MetaDescription", ref _MetaDescription, value);
                     }
                 }
             }
@@ -525,7 +527,7 @@ namespace K3Daten
                     {
                         basisGruppenLanguageItem itemOfLanguage = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingKursPool.ToString()).FirstOrDefault();
                         if (itemOfLanguage == null || string.IsNullOrEmpty(itemOfLanguage.videoHeadline))
-                            SetPropertyValue("videoHeadline", ref _VideoHeadline, itemOfLanguage.videoHeadline);
+                            SetPropertyValue("videoHeadline", ref _VideoHeadline, value);
                     }
                 }
             }
@@ -568,7 +570,7 @@ namespace K3Daten
 
             set
             {
-                SetPropertyValue<byte[]>("languages", ref _languages, value);
+                SetPropertyValue<byte[]>("languagesInformation", ref _languages, value);
             }
 
         }
