@@ -45,9 +45,9 @@ namespace K3Daten
             }
             set
             {
-                // The name passed here differs from the property name, so change notifications for
-                // this property carry "RequestedAppointments".
-                SetPropertyValue<ProjectsAppointment>("RequestedAppointments", ref _RequestedAppointment, value);
+                // The name passed here matches the property name, so change notifications for
+                // this property carry "RequestedAppointment".
+                SetPropertyValue<ProjectsAppointment>(nameof(RequestedAppointment), ref _RequestedAppointment, value);
             }
         }
 
