@@ -750,7 +750,7 @@ namespace K3Daten {
                     }
                     else
                     {
-                        table = String.Format("{0}(?!{1})(?!/{1})", table, tag);
+                        table = String.Format("{0}(?!{1}\\b)(?!/{1}\\b)", table, tag);
                     }
                 }
 
@@ -1038,7 +1038,7 @@ namespace K3Daten {
                               .Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingKursPool.ToString())
                               .FirstOrDefault();
                         if (items == null || String.IsNullOrEmpty(items.ExtraKostenTabelle))
-                            SetPropertyValue<string>(nameof(ExtraKostenTabelle), ref _ExtraKostenTabelle, items.ExtraKostenTabelle);
+                            SetPropertyValue<string>(nameof(ExtraKostenTabelle), ref _ExtraKostenTabelle, value);
 
                     }
                 }
@@ -1147,7 +1147,8 @@ namespace K3Daten {
             } catch
             {
                 dtKursExtraCost = createExtraKostenTabelle();
-                ExtraKostenTabelle = getStringFromExtraKostenTabelle(dtKursExtraCost);
+                if (String.IsNullOrEmpty(ExtraKostenTabelle))
+                    ExtraKostenTabelle = getStringFromExtraKostenTabelle(dtKursExtraCost);
             }
             return dtKursExtraCost;
         }
@@ -1194,7 +1195,7 @@ namespace K3Daten {
         {
             foreach (DataRow dr in dt.Rows)
             {
-                decimal UST = Helpers.getValidUST(Convert.ToDecimal(dr["Umsatzsteuer"].ToString()));
+                decimal UST = Helpers.getValidUST(Convert.ToDecimal(dr["Umsatzsteuer"].ToString().Replace(",","."), System.Globalization.CultureInfo.InvariantCulture));
                 decimal KostenJeEinheit = Convert.ToDecimal(dr["KostenJeEinheit"].ToString().Replace(",","."),System.Globalization.CultureInfo.InvariantCulture);
 
                 string sAnzahlEinheiten = dr["AnzahlEinheiten"].ToString().Replace(",",".");
@@ -1265,7 +1266,7 @@ namespace K3Daten {
                         .Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingKursPool.ToString())
                         .FirstOrDefault();
                         if (items == null || String.IsNullOrEmpty(items.spezielleWebBemerkung))
-                            SetPropertyValue<string>(nameof(spezielleWebBemerkung), ref _SpezielleWebBemerkung, items.spezielleWebBemerkung);
+                            SetPropertyValue<string>(nameof(spezielleWebBemerkung), ref _SpezielleWebBemerkung, value);
 
                     }
                 }
@@ -1848,7 +1849,7 @@ namespace K3Daten {
                               .Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingKursPool.ToString())
                               .FirstOrDefault();
                         if (items == null || String.IsNullOrEmpty(items.Kursname))
-                            SetPropertyValue<string>(nameof(Kursname), ref fKursname, items.Kursname);
+                            SetPropertyValue<string>(nameof(Kursname), ref fKursname, value);
                    }
                 }
             }
@@ -1885,7 +1886,7 @@ namespace K3Daten {
                               .Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingKursPool.ToString())
                               .FirstOrDefault();
                         if (items == null || String.IsNullOrEmpty(items.SchedulerMemo))
-                            SetPropertyValue<string>(nameof(SchedulerMemo), ref fSchedulerMemo, items.SchedulerMemo);
+                            SetPropertyValue<string>(nameof(SchedulerMemo), ref fSchedulerMemo, value);
                    }
                 }
             }
@@ -1932,7 +1933,7 @@ namespace K3Daten {
                               .Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingKursPool.ToString())
                               .FirstOrDefault();
                         if (items == null || String.IsNullOrEmpty(items.DisplayedKursName))
-                            SetPropertyValue<string>(nameof(DisplayedKursName), ref fDisplayedKursName, items.DisplayedKursName);
+                            SetPropertyValue<string>(nameof(DisplayedKursName), ref fDisplayedKursName, value);
                    }
                 }
             }
