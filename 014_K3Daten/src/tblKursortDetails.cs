@@ -275,7 +275,7 @@ namespace K3Daten
     [PersistentAlias("[tblKursstandorte].[KursStandortID]"), DisplayName("Kursort ID")]
     public int KursOrtID
     {
-      get { return (int)EvaluateAlias("KursOrtID"); }
+      get { return Convert.ToInt32(EvaluateAlias("KursOrtID")); }
     }
 
 
