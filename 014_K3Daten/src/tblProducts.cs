@@ -806,9 +806,9 @@ namespace K3Daten {
 
         public AdditionalPricesPerProducts GetAdditionalPricesPerProduct() {
             if (!string.IsNullOrEmpty(this.AdditionalPricesPerProduct)) {
-                // Any stored text containing "null" anywhere, even inside a value, is treated as
-                // unusable and ignored.
-                if (this.AdditionalPricesPerProduct.Contains("null") == false) {
+                // Stored text that is only the JSON literal "null" is treated as unusable and
+                // ignored.
+                if (this.AdditionalPricesPerProduct.Trim() != "null") {
                     try {
                         return JsonConvert.DeserializeObject<AdditionalPricesPerProducts>(this.AdditionalPricesPerProduct);
                     } catch (Exception ex) {
