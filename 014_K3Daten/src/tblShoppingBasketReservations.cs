@@ -114,10 +114,11 @@ namespace K3Daten
             base.OnSaved();
             // Audit comes before replication so the audit rows are staged even if filing the
             // replication entry throws.
-            if (Session.IsNewObject(this)) UpdateAudit(Action.Insert);
+            bool isNew = Session.IsNewObject(this);
+            if (isNew) UpdateAudit(Action.Insert);
             else UpdateAudit(Action.Update);
             //replication
-            if (Session.IsNewObject(this))
+            if (isNew)
             {
                 //--------------------------------
                 //Neuer Datensatz von der Basis
