@@ -765,7 +765,7 @@ namespace K3Daten
         {
             get
             {
-                if (PauseEnd <= DateTime.Today || PauseEnd == DateTime.MaxValue) return true;
+                if (PauseEnd >= DateTime.Today || PauseEnd == DateTime.MaxValue) return true;
                 else return false;
             }
         }
