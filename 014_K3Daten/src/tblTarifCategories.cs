@@ -81,7 +81,7 @@ namespace K3Daten
                 {
                     if (languageChoise.useMultiLanguageSupport && IsSaving)
                     {
-                        basisGruppenLanguageItem lang = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingMitgliedschaften.ToString()).FirstOrDefault(); if (lang == null || string.IsNullOrEmpty(lang.additionalInformation)) SetPropertyValue("additionalInformation", ref _AdditionalInformation, lang.additionalInformation);
+                        basisGruppenLanguageItem lang = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingMitgliedschaften.ToString()).FirstOrDefault(); if (lang == null || string.IsNullOrEmpty(lang.additionalInformation)) SetPropertyValue("additionalInformation", ref _AdditionalInformation, value);
                     }
                 }
             }
@@ -136,7 +136,7 @@ namespace K3Daten
                 {
                     if (languageChoise.useMultiLanguageSupport && IsSaving)
                     {
-                        basisGruppenLanguageItem lang = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingMitgliedschaften.ToString()).FirstOrDefault(); if (lang == null || string.IsNullOrEmpty(lang.Beschreibung)) SetPropertyValue<string>("Beschreibung", ref _Beschreibung, lang.Beschreibung);
+                        basisGruppenLanguageItem lang = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingMitgliedschaften.ToString()).FirstOrDefault(); if (lang == null || string.IsNullOrEmpty(lang.Beschreibung)) SetPropertyValue<string>("Beschreibung", ref _Beschreibung, value);
                     }
                 }
             }
@@ -162,7 +162,7 @@ namespace K3Daten
                 {
                     if (languageChoise.useMultiLanguageSupport && IsSaving)
                     {
-                        basisGruppenLanguageItem lang = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingMitgliedschaften.ToString()).FirstOrDefault(); if (lang == null || string.IsNullOrEmpty(lang.additionalInformation)) SetPropertyValue<string>("BeschreibungsTextFormatiert", ref _BeschreibungsTextFormatiert, lang.BeschreibungsTextFormatiert);
+                        basisGruppenLanguageItem lang = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingMitgliedschaften.ToString()).FirstOrDefault(); if (lang == null || string.IsNullOrEmpty(lang.BeschreibungsTextFormatiert)) SetPropertyValue<string>("BeschreibungsTextFormatiert", ref _BeschreibungsTextFormatiert, value);
                     }
                 }
             }
@@ -256,7 +256,7 @@ namespace K3Daten
                 {
                     if (languageChoise.useMultiLanguageSupport && IsSaving)
                     {
-                        basisGruppenLanguageItem lang = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingMitgliedschaften.ToString()).FirstOrDefault(); if (lang == null || string.IsNullOrEmpty(lang.Keywords)) SetPropertyValue<string>("Keywords", ref _Keywords, lang.Keywords);
+                        basisGruppenLanguageItem lang = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingMitgliedschaften.ToString()).FirstOrDefault(); if (lang == null || string.IsNullOrEmpty(lang.Keywords)) SetPropertyValue<string>("Keywords", ref _Keywords, value);
                     }
                 }
             }
@@ -282,7 +282,7 @@ namespace K3Daten
                 {
                     if (languageChoise.useMultiLanguageSupport && IsSaving)
                     {
-                        basisGruppenLanguageItem lang = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingMitgliedschaften.ToString()).FirstOrDefault(); if (lang == null || string.IsNullOrEmpty(lang.additionalInformation)) SetPropertyValue<string>("MetaDescription", ref _MetaDescription, lang.MetaDescription);
+                        basisGruppenLanguageItem lang = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingMitgliedschaften.ToString()).FirstOrDefault(); if (lang == null || string.IsNullOrEmpty(lang.MetaDescription)) SetPropertyValue<string>("MetaDescription", ref _MetaDescription, value);
                     }
                 }
             }
@@ -313,7 +313,7 @@ namespace K3Daten
                 {
                     if (languageChoise.useMultiLanguageSupport && IsSaving)
                     {
-                        basisGruppenLanguageItem lang = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingMitgliedschaften.ToString()).FirstOrDefault(); if (lang == null || string.IsNullOrEmpty(lang.videoHeadline)) SetPropertyValue<string>("videoHeadline", ref _VideoHeadline, lang.videoHeadline);
+                        basisGruppenLanguageItem lang = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingMitgliedschaften.ToString()).FirstOrDefault(); if (lang == null || string.IsNullOrEmpty(lang.videoHeadline)) SetPropertyValue<string>("videoHeadline", ref _VideoHeadline, value);
                     }
                 }
             }
