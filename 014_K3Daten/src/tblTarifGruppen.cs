@@ -72,8 +72,8 @@ namespace K3Daten
                     if (languageChoise.useMultiLanguageSupport && IsSaving)
                     {
                         basisGruppenLanguageItem languageItem = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingMitgliedschaften.ToString()).FirstOrDefault();
-                        if (languageItem != null && string.IsNullOrEmpty(languageItem.additionalInformation))
-                            SetPropertyValue<string>("additionalInformation", ref _AdditionalInformation, languageItem.additionalInformation);
+                        if (languageItem == null || string.IsNullOrEmpty(languageItem.additionalInformation))
+                            SetPropertyValue<string>("additionalInformation", ref _AdditionalInformation, value);
                     }
                 }
             }
@@ -150,8 +150,8 @@ namespace K3Daten
                     if (languageChoise.useMultiLanguageSupport && IsSaving)
                     {
                         basisGruppenLanguageItem languageItem = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingMitgliedschaften.ToString()).FirstOrDefault();
-                        if (languageItem != null && string.IsNullOrEmpty(languageItem.Beschreibung))
-                            SetPropertyValue<string>("Beschreibung", ref _Beschreibung, languageItem.Beschreibung);
+                        if (languageItem == null || string.IsNullOrEmpty(languageItem.Beschreibung))
+                            SetPropertyValue<string>("Beschreibung", ref _Beschreibung, value);
                     }
                 }
             }
@@ -183,8 +183,8 @@ namespace K3Daten
                     if (languageChoise.useMultiLanguageSupport && IsSaving)
                     {
                         basisGruppenLanguageItem languageItem = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingMitgliedschaften.ToString()).FirstOrDefault();
-                        if (languageItem != null && string.IsNullOrEmpty(languageItem.BeschreibungsTextFormatiert))
-                            SetPropertyValue<string>("BeschreibungsTextFormatiert", ref _BeschreibungsTextFormatiert, languageItem.BeschreibungsTextFormatiert);
+                        if (languageItem == null || string.IsNullOrEmpty(languageItem.BeschreibungsTextFormatiert))
+                            SetPropertyValue<string>("BeschreibungsTextFormatiert", ref _BeschreibungsTextFormatiert, value);
                     }
                 }
             }
@@ -355,8 +355,8 @@ namespace K3Daten
                     if (languageChoise.useMultiLanguageSupport && IsSaving)
                     {
                         basisGruppenLanguageItem languageItem = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingMitgliedschaften.ToString()).FirstOrDefault();
-                        if (languageItem != null && string.IsNullOrEmpty(languageItem.Keywords))
-                            SetPropertyValue<string>("Keywords", ref _Keywords, languageItem.Keywords);
+                        if (languageItem == null || string.IsNullOrEmpty(languageItem.Keywords))
+                            SetPropertyValue<string>("Keywords", ref _Keywords, value);
                     }
                 }
             }
@@ -389,8 +389,8 @@ namespace K3Daten
                     if (languageChoise.useMultiLanguageSupport && IsSaving)
                     {
                         basisGruppenLanguageItem languageItem = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingMitgliedschaften.ToString()).FirstOrDefault();
-                        if (languageItem != null && string.IsNullOrEmpty(languageItem.MetaDescription))
-                            SetPropertyValue<string>("MetaDescription", ref _MetaDescription, languageItem.MetaDescription);
+                        if (languageItem == null || string.IsNullOrEmpty(languageItem.MetaDescription))
+                            SetPropertyValue<string>("MetaDescription", ref _MetaDescription, value);
                     }
                 }
             }
@@ -422,8 +422,8 @@ namespace K3Daten
                     if (languageChoise.useMultiLanguageSupport && IsSaving)
                     {
                         basisGruppenLanguageItem languageItem = getLanguages.data.Where(c => c.language.ToString() == languageChoise.ChoosenLanguageForEditingMitgliedschaften.ToString()).FirstOrDefault();
-                        if (languageItem != null && string.IsNullOrEmpty(languageItem.videoHeadline))
-                            SetPropertyValue<string>("videoHeadline", ref _VideoHeadline, languageItem.videoHeadline);
+                        if (languageItem == null || string.IsNullOrEmpty(languageItem.videoHeadline))
+                            SetPropertyValue<string>("videoHeadline", ref _VideoHeadline, value);
                     }
                 }
             }
