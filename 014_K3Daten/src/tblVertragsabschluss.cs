@@ -447,14 +447,14 @@ namespace K3Daten
         public bool anmeldungGeladen
         {
             get { return _AnmeldungGeladen; }
-            set { _AnmeldungGeladen = value; }
+            set { SetPropertyValue<bool>("anmeldungGeladen", ref _AnmeldungGeladen, value); }
         }
 
         [DisplayName("Anmeldung geladen von")]
         public string anmeldungGeladenVon
         {
             get { return _AnmeldungGeladenVon; }
-            set { _AnmeldungGeladenVon = value; }
+            set { SetPropertyValue<string>("anmeldungGeladenVon", ref _AnmeldungGeladenVon, value); }
         }
         [DisplayName("Handynummer")]
         public string Handy
