@@ -298,9 +298,9 @@ namespace K3FileExchange
 
                 }
             }
-            // Needs a loaded course, because m is dereferenced here. The returned path may be an
+            // Without a loaded course the participant list is left out. The returned path may be an
             // empty string when the course is no longer found.
-            if (chkSendTeilnehmerliste.Checked == true)
+            if (chkSendTeilnehmerliste.Checked == true && this.m != null)
             {
                 var firstEntry = this.m.getRealFirstDate;
 
@@ -362,7 +362,7 @@ namespace K3FileExchange
 
                 }
             }
-                if (chkSendTeilnehmerliste.Checked == true)
+                if (chkSendTeilnehmerliste.Checked == true && this.m != null)
                 {
                     var firstEntry = this.m.getRealFirstDate;
 
@@ -669,7 +669,7 @@ namespace K3FileExchange
             if (sampleMark.ToLower().Contains("torrador"))
             {
                 var limit = from c in new DevExpress.Xpo.XPQuery<tblKursTimeline>(DevExpress.Xpo.XpoDefault.Session) where c.GuidKursID.GuidKursID == guid select c;
-                tblKursTimeline ktl2 = null;
+                tblKursTimeline ktl2 = date == DateTime.MinValue ? limit.FirstOrDefault() : (limit.ToList().LastOrDefault(x => x.StartTime.Date == date.Date) ?? limit.FirstOrDefault());
                 MITETOR.Reports.repTorrador rep = new MITETOR.Reports.repTorrador();
                 if (ktl2 != null)
                     rep.loadForm(ktl2.AutoIDKursDates);
