@@ -75,7 +75,7 @@ namespace MITETOR.MarketingTool
 
                     // Matched by substring, so an address kind whose name is contained in
                     // another's also selects that kind's controls.
-                    var invalidElements = _ownElements.Where(c => c.Name?.IndexOf("AdressArtSelection") > -1 && c.Name.IndexOf(adressArt) > -1);
+                    var invalidElements = _ownElements.Where(c => c.Name?.IndexOf("AdressFeldSelection") > -1 && c.Name.IndexOf(adressArt) > -1).ToList();
                     foreach (var invalidElement in invalidElements)
                     {
                         _ownElements.Remove(invalidElement);
