@@ -159,11 +159,11 @@ namespace MITETOR.MarketingTool
                 EnableButtonsByPersistance(true);
             }
 
-            // Unlike the five-argument overload, Mitglied is not listed here, so loading a
-            // Mitglied filter through this overload binds none of the sub-designers.
+            // Sub-designers are bound for every filter type.
             switch (_internalFilterType)
             {
                 case MarketingFilter.FilterOutputType.LehrgangManagement:
+                case MarketingFilter.FilterOutputType.Mitglied:
                 case MarketingFilter.FilterOutputType.MemberFreeField:
                 case MarketingFilter.FilterOutputType.Excel:
                 case MarketingFilter.FilterOutputType.Dashboard:
@@ -301,14 +301,15 @@ namespace MITETOR.MarketingTool
 
             // Speicherung im Filter-Storage, Name, Aktivitäts-Flag und Typ abfragen
             _internalStorage.SetFilterContents(_internalFilter);
-            _internalStorage.FilterName = txtFilterName.Text;
+            if (!String.IsNullOrWhiteSpace(txtFilterName.Text))
+                _internalStorage.FilterName = txtFilterName.Text;
             _internalStorage.Active = checkEditFilterActive.Checked;
 
 
-            // The cast unboxes EditValue, so outside MITETOR usage a filter type must be selected;
-            // an empty lookup has no enum value to unbox.
+            // Outside MITETOR usage the selected filter type is stored; an empty lookup falls back
+            // to the type passed to LoadData.
             if (!UseOnK3FilterConfig)
-                _internalStorage.FilterType = (MarketingFilter.FilterOutputType)lookUpEditFiltertyp.EditValue;
+                _internalStorage.FilterType = lookUpEditFiltertyp.EditValue is MarketingFilter.FilterOutputType selectedType ? selectedType : _internalFilterType;
             else
                 _internalStorage.FilterType = MarketingFilter.FilterOutputType.Mitglied;
 
