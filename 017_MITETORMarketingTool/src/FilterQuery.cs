@@ -165,9 +165,8 @@ namespace MITETOR.MarketingTool
             // run would stay appended and would be combined with the new ones.
             _queryApplet.Reset();
             var courseFilter = marketingFilter.CourseFilterContents;
-            // The course block runs only when criteria exist. However, courseFilter is still
-            // passed on to the product helpers below, and they dereference it without a null
-            // check.
+            // The course block runs only when criteria exist. courseFilter is still passed on to
+            // the product helpers below, which treat a null one as no product option.
             if (courseFilter?.HasAnyFilterCriteria == true)
             {
                 if (courseFilter.HasCourseFilterCriteria)
@@ -469,11 +468,11 @@ namespace MITETOR.MarketingTool
 
         private IEnumerable<TempQueryItem> GetOrderRelatedProductResults(CourseFilterContents courseFilter)
         {
-            IEnumerable<tblOrders> productOrderCandidates = DataPool.Orders.Where(c => c != null && !c.IsDeleted);
+            IEnumerable<tblOrders> productOrderCandidates = DataPool.Orders.Where(c => c != null && !c.IsDeleted && c.TarifReference != null);
             bool usesReferencedOrderAndProduct = false;
             // Under "all products", every order with a live tariff reference qualifies. The join
             // below then uses the referenced-query form of the applet.
-            if (courseFilter.UseAllProductsGenerically)
+            if (courseFilter?.UseAllProductsGenerically == true)
             {
                 productOrderCandidates = productOrderCandidates.Where(ord =>
                     ord.TarifReference != null
@@ -481,7 +480,7 @@ namespace MITETOR.MarketingTool
                     && ord.TarifReference.AutoIDNMTeilnehmerTarife != 0);
                 usesReferencedOrderAndProduct = true;
             }
-            else if (courseFilter.ProductAssignment?.Count > 0)
+            else if (courseFilter?.ProductAssignment?.Count > 0)
             {
                 // Orders are narrowed to the assigned product ids, written in "D" guid format, and
                 // to tariff rows already in the current query. Distinct prevents one order from
@@ -513,7 +512,8 @@ namespace MITETOR.MarketingTool
         {
             // Channel-set products only apply when a product option is set. Otherwise nothing is
             // added to the union.
-            if (!courseFilter.UseAllProductsGenerically
+            if (courseFilter == null
+                || !courseFilter.UseAllProductsGenerically
                 && !(courseFilter.ProductAssignment?.Count > 0))
             {
                 return Enumerable.Empty<TempQueryItem>();
