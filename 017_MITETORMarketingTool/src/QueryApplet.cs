@@ -57,7 +57,7 @@ namespace MITETOR.MarketingTool
                 if (_currentQuery == null)
                     return;
 
-                source = OriginalCompleteSource;
+                source = _currentQuery;
             }
             else
             {
