@@ -102,11 +102,11 @@ namespace MITETOR.MarketingTool
                 null;
 
         /// <summary>
-        /// This is true when there is no initial name, or when the rename box is checked.
+        /// This is true when there is no initial name, or when the rename box is unchecked.
         /// </summary>
         public bool CreateNewSetting =>
             !this._hasInitialSettingName ||
-            this._hasInitialSettingName && this._checkEditRenameDontCreateCopy.CheckState == CheckState.Checked;
+            this._hasInitialSettingName && this._checkEditRenameDontCreateCopy.CheckState == CheckState.Unchecked;
 
         #endregion
 
