@@ -31,7 +31,7 @@ namespace k3WcfTerminal
 
         static k3wcfService()
         {
-            ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls
+            ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls
                 | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
 
 
@@ -115,7 +115,7 @@ namespace k3WcfTerminal
                             if (settings.alternateAdress != string.Empty)
                             {
                                 var uri = new Uri(settings.alternateAdress);
-                                IPHostEntry ipHostInfo1 = Dns.GetHostEntry(uri.Authority);
+                                IPHostEntry ipHostInfo1 = Dns.GetHostEntry(uri.Host);
                                 settings.GetServerNameAlternative = ipHostInfo1.AddressList[0].ToString();
                             }
                             else
@@ -229,6 +229,9 @@ namespace k3WcfTerminal
                     Guid id = GetClientId();
                     if (id != Guid.Empty)
                     {
+                        IDataStore previous;
+                        if (expliciteDict.TryGetValue(id, out previous))
+                            (previous as ConnectionProviderSql)?.Connection.Dispose();
                         expliciteDict[id] = XpoDefault.GetConnectionProvider(dbConnectInit.XPOConnectionString, AutoCreateOption.DatabaseAndSchema); 
                     }
                     return GetService(id).Do(command, args);
@@ -246,7 +249,12 @@ namespace k3WcfTerminal
                     }
                     finally
                     {
-                        expliciteDict.Remove(id);
+                        IDataStore store;
+                        if (expliciteDict.TryGetValue(id, out store))
+                        {
+                            expliciteDict.Remove(id);
+                            (store as ConnectionProviderSql)?.Connection.Dispose();
+                        }
                     }
                 }
             }
