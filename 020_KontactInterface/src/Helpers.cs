@@ -60,9 +60,9 @@ namespace KontactInterface
                     }
 
                     // Builds a chain of negative lookaheads. Example: "p" then "br" gives
-                    // (?!p)(?!/p)(?!br)(?!/br). A prefix match also protects similar tags: keeping
-                    // "b" or "p" also keeps "br" or "pre".
-                    tags = String.Format("{0}(?!{1})(?!/{1})", tags, tag);
+                    // (?!p\b)(?!/p\b)(?!br\b)(?!/br\b). Each name must end at a word boundary, so
+                    // keeping "p" does not also keep "pre".
+                    tags = String.Format("{0}(?!{1}\\b)(?!/{1}\\b)", tags, tag);
                 }
 
                 // With no ignorable tags this becomes "<[^<]*>", which removes every tag.
