@@ -68,9 +68,8 @@ namespace KontactInterface.Models
         public string Remark { get; set; }
 
         /// <summary>
-        /// Uses the nested enums, not IcasContractCategory or IcasPayType below; the nested ones
-        /// lack EnumMember values, so string output is the member name, e.g. "creditTransfer"
-        /// rather than "credit_transfer".
+        /// Uses the nested enums, not IcasContractCategory or IcasPayType below; the nested category
+        /// enum lacks EnumMember values, so its string output is the member name.
         /// </summary>
         [JsonProperty("category")]
         public IcasDefaultcategory ContractCategory { get; set; }
@@ -111,8 +110,11 @@ namespace KontactInterface.Models
         /// </summary>
         public enum IcasDefaultPayType
         {
+            [EnumMember(Value = "cash")]
             cash,
+            [EnumMember(Value = "credit_transfer")]
             creditTransfer,
+            [EnumMember(Value = "direct_debit")]
             directDebit
         }
         public enum IcasDefaultcategory
