@@ -1133,7 +1133,7 @@ namespace Datenbank.Login
             //
             // btnOK
             //
-            this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.btnOK.DialogResult = System.Windows.Forms.DialogResult.None;
             this.btnOK.Location = new System.Drawing.Point(185, 100);
             this.btnOK.Name = "btnOK";
             this.btnOK.Size = new System.Drawing.Size(150, 30);
