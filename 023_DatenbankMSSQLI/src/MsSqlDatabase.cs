@@ -68,8 +68,19 @@ namespace Datenbank.MSSQLI
             SqlConnectionStringBuilder connectionString = new SqlConnectionStringBuilder();
             connectionString.DataSource = server;
             connectionString.InitialCatalog = database;
-            connectionString.IntegratedSecurity = true;
+            if (string.IsNullOrEmpty(username))
+            {
+                connectionString.IntegratedSecurity = true;
+            }
+            else
+            {
+                connectionString.UserID = username;
+                connectionString.Password = pwd;
+            }
             g_connect = new SqlConnection(connectionString.ConnectionString);
+            SqlConnectionStringBuilder mediaConnectionString = new SqlConnectionStringBuilder(connectionString.ConnectionString);
+            mediaConnectionString.InitialCatalog = _databaseMedia;
+            g_connectMedia = new SqlConnection(mediaConnectionString.ConnectionString);
 
             // XPO Verbindung
             XPOConnectionString = "XpoProvider=MSSqlServer;" + connectionString.ConnectionString;
@@ -442,8 +453,9 @@ namespace Datenbank.MSSQLI
                     dt.Load(comm.ExecuteReader());
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                System.Windows.Forms.MessageBox.Show(e.Message);
             }
 
             return dt;
@@ -478,6 +490,7 @@ namespace Datenbank.MSSQLI
             queryRem = _query;
             DataTable dt;
 
+            bool reconnected = false;
             while (true) // schleife für reconnection
             {
 
@@ -647,8 +660,9 @@ namespace Datenbank.MSSQLI
                 }
                 catch (Exception e)
                 {
-                    if (e.Message.Contains("Execute"))
+                    if (e.Message.Contains("Execute") && !reconnected)
                     {
+                        reconnected = true;
                         OpenSession();
                         _query = queryRem;
                         continue;
@@ -835,8 +849,25 @@ namespace Datenbank.MSSQLI
 
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                DataTable errTable = new DataTable();
+                errTable.Columns.Add("query", typeof(string));
+                errTable.Columns.Add("message", typeof(string));
+                errTable.TableName = "errList";
+                try
+                {
+                    errTable.ReadXml(System.Windows.Forms.Application.StartupPath + "\\xml\\upErrMD.xml");
+                }
+                catch
+                {
+                    errTable.WriteXml(System.Windows.Forms.Application.StartupPath + "\\xml\\upErrMD.xml");
+                }
+                DataRow errRow = errTable.NewRow();
+                errRow[0] = _query;
+                errRow[1] = e.Message;
+                errTable.Rows.Add(errRow);
+                errTable.WriteXml(System.Windows.Forms.Application.StartupPath + "\\xml\\upErrMD.xml");
             }
 
             if (CloseSession1)
@@ -1046,8 +1077,9 @@ namespace Datenbank.MSSQLI
 
                 return str;
             }
-            catch (Exception)
+            catch (Exception er)
             {
+                System.Windows.Forms.MessageBox.Show(er.Message);
                 return "";
             }
         }
@@ -1381,7 +1413,9 @@ namespace Datenbank.MSSQLI
                                 }
                                 else
                                 {
-                                    tempstring += tempstring;
+                                    myAL.Add(tempstring);
+                                    tempstring = string.Empty;
+                                    i++;
 
                                 }
 
