@@ -55,9 +55,9 @@ namespace Datenbank.MSSQLI
                     Connection.Close();
                     return true;
                 }
-                // This check is case-sensitive, but it also matches "invalid" inside longer words,
-                // so messages such as "Invalid object name" count as broken too.
-                if (e.Message.Contains("valid"))
+                // This check is case-sensitive and skips SqlException, so statement errors
+                // such as "Invalid object name" are not counted as broken.
+                if (!(e is SqlException) && e.Message.Contains("valid"))
                 {
                     Connection.Close();
                     return true;
