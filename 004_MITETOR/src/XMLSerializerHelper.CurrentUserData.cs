@@ -352,6 +352,7 @@ namespace MITETOR
             // costs, additional prices or dynamic extensions mutates the caller's object, and the
             // same instance can be attached to several items.
             userData.IsProcessedByBooking = false;
+            bool dynExtFilled = false;
             for (int i=0;i<bookingMaster.BookingItems.Length;i++)
             {
                 bool ok = true;
@@ -520,11 +521,11 @@ namespace MITETOR
                     }
 
 
-                    // Custom data extensions are filled only once. Because ptiData is shared, the
-                    // extensions built from the first item's course pool stay for every later
-                    // item.
-                    if (ptiData.DynamicExtensions == null)
+                    // Custom data extensions are built from each item's course pool once they have
+                    // been filled here, so a later item does not keep an earlier item's extensions.
+                    if (ptiData.DynamicExtensions == null || dynExtFilled)
                     {
+                        dynExtFilled = true;
                         tblKursPool pl = dbLookUp.getKursPoolByRepID(bookingMaster.BookingItems[i].GuidKursPool, ses);
                         BookingFormatXML.bookingsBookinbgItemParticipantDynamicExtension[] pDE = null;
                         if (pl != null && pl.additionalPriceInformation != null)
