@@ -641,8 +641,8 @@ namespace MITETOR
                             //make a new booking model for new reservationCart
                             mailData = XMLSerializerHelper.AddBookingItems(mailData, p);
 
-                            // This throws when the full product's item has no participant array.
-                            foreach (BookingFormatXML.bookingsBookinbgItemParticipant PartData in ItemData.Participants)
+                            // An item with no participant array adds no participants.
+                            foreach (BookingFormatXML.bookingsBookinbgItemParticipant PartData in ItemData.Participants ?? new BookingFormatXML.bookingsBookinbgItemParticipant[0])
                             {
                                 tblTeilnehmer repInfo = dbLookUp.getTeilnehmerByRepID(PartData.Tnid, sessionZiel);
 
