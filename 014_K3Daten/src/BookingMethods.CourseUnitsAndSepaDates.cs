@@ -214,14 +214,14 @@ namespace K3Daten
             cash.Save();
             try
             {
-                // The as-cast gives null when the session is not a UnitOfWork. The resulting
-                // exception, like any commit failure, is swallowed by the empty catch, so the
-                // caller gets no signal that the commit failed.
+                // The as-cast gives null when the session is not a UnitOfWork. Save has then
+                // already written the object, so there is nothing to commit. A commit failure
+                // is passed on to the caller.
                 UnitOfWork x = (cash.Session as UnitOfWork);
-                x.CommitChanges();
+                if (x != null) x.CommitChanges();
             }
             catch
-            { }
+            { throw; }
         }
 
         /// <summary>
