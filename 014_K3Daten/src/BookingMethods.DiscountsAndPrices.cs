@@ -344,10 +344,13 @@ namespace K3Daten
                             break;
                         }
                         decimal gslres = default(decimal);
-                        // A leading "Gesamt: " label is stripped before parsing; if parsing fails,
-                        // gslres stays 0.
+                        // A leading "Gesamt: " label is stripped before parsing; if parsing fails
+                        // or yields 0, the loop ends.
                         if (gsl.Contains("Gesamt")) gsl = gsl.Replace("Gesamt: ", "");
-                        decimal.TryParse(gsl, out gslres);
+                        if (!decimal.TryParse(gsl, out gslres) || gslres == decimal.Zero)
+                        {
+                            break;
+                        }
                         decimal bla = teil.getCourseUnitCounters().RestValueVerrechnungThisYearWithYear(main.StartTime.Year);
                         if (bla <= decimal.Zero)
                         {
@@ -496,8 +499,8 @@ namespace K3Daten
             }
         }
         /// <summary>
-        /// Left-pads values of length 8 to 11 up to 11 characters; any other length yields an empty
-        /// value in the label.
+        /// Left-pads values of length 8 to 11 up to 11 characters; any other length is used as it
+        /// is.
         /// </summary>
         public static string getFormattedPreisLabel(string txt1, string val, string sign)
         {
@@ -514,6 +517,9 @@ namespace K3Daten
                     aString = " " + val;
                     break;
                 case 11:
+                    aString = val;
+                    break;
+                default:
                     aString = val;
                     break;
             }
