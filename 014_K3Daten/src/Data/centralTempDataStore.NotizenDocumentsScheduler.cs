@@ -61,6 +61,11 @@ namespace K3Daten.Data
             var childrenTNIDs = new List<int>();
             var PArentTNID = new List<int>();
             var tn1 = xpTeilnehmerIntern.Lookup(idToTake);
+            if (tn1 == null)
+            {
+                NotizList.RaiseListChangedEvents = true;
+                return;
+            }
             var query = xpTeilnehmerIntern.Where(c => c.Reference == tn1.TNID);
             childrenTNIDs.AddRange(query.Select(x => x.TNID).Distinct());
             var query2 = xpTeilnehmerIntern.Where(c => c.TNID == tn1.Reference);
