@@ -196,9 +196,7 @@ namespace K3Daten.Data
                 // loadCashTermine.
                 foreach (cashTermineWrapper item in this.cashWrapperList.Where(x => x.Mahnstufe > 0).ToList())
                 {
-                    var wrapperItem = this.cashWrapperList.Where(c => c.GroupForSummaryInt == item.GroupForSummaryInt && c.Mahnstufe == 0).FirstOrDefault();
-
-                    if (wrapperItem != null)
+                    foreach (cashTermineWrapper wrapperItem in this.cashWrapperList.Where(c => c.GroupForSummaryInt == item.GroupForSummaryInt && c.Mahnstufe == 0).ToList())
                         wrapperItem.imMahnverfahren = true;
                 }
 
@@ -503,9 +501,8 @@ namespace K3Daten.Data
         }
         public void loadContactdetails()
         {
-            // eMailMethodames is cleared but contactDetails is not, so each call adds every
-            // contact type to contactDetails again.
-            eMailMethodames.Clear();
+            // contactDetails is cleared first, so each call rebuilds it from the contact types.
+            contactDetails.Clear();
 
             foreach (DataRow dt in globaleWerte.Instance().dsLegacy.Tables["Kontaktart"].Rows)
             {
