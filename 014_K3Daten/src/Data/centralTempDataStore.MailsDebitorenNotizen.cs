@@ -372,13 +372,16 @@ namespace K3Daten.Data
             // The location-specific amounts come from the course pool entry. A matching room
             // location adds fixed amounts to the assistant and course-leader fees, and the first
             // match is used.
-            var abweichenderBetrag = KursOrganizer.globaleWerteZentral.Instance().AbweichenderBetragJeLocation(dictKurspool[eintrag.RefIDtblKursTimeline.KursIDReftblKursPool.IDKursPool].AbweichendeHonorareJeLocation);
-            var abweichenderBetragLocations = abweichenderBetrag.ClientConfiguration.Where(c => c.locID == eintrag.RefIDtblKursTimeline.KursRaumID.IDtblStandortDetails);
-            if (abweichenderBetragLocations.Count() > 0)
+            if (dictKurspool.ContainsKey(eintrag.RefIDtblKursTimeline.KursIDReftblKursPool.IDKursPool))
             {
-                var standortWert = abweichenderBetragLocations.FirstOrDefault();
-                genAssistent = standortWert.BetragAssistent;
-                genTeamleiter = standortWert.BetragKL;
+                var abweichenderBetrag = KursOrganizer.globaleWerteZentral.Instance().AbweichenderBetragJeLocation(dictKurspool[eintrag.RefIDtblKursTimeline.KursIDReftblKursPool.IDKursPool].AbweichendeHonorareJeLocation);
+                var abweichenderBetragLocations = abweichenderBetrag.ClientConfiguration.Where(c => c.locID == eintrag.RefIDtblKursTimeline.KursRaumID.IDtblStandortDetails);
+                if (abweichenderBetragLocations.Count() > 0)
+                {
+                    var standortWert = abweichenderBetragLocations.FirstOrDefault();
+                    genAssistent = standortWert.BetragAssistent;
+                    genTeamleiter = standortWert.BetragKL;
+                }
             }
 
             a.TNIDTeilnehmer = eintrag.RefIDtblTeilnehmer.TNID;
