@@ -110,17 +110,18 @@ namespace K3Daten.Data {
 			spp = 0;
 			spk = 0;
 
-			// Unlike the check above, this lookup assumes the course pool exists in dictKurspool
-			// and throws KeyNotFoundException if it does not. Only the first matching location
-			// entry supplies the surcharges.
-			abweichendeAbrechnungJeLocation aa = globaleWerteZentral.Instance().AbweichenderBetragJeLocation(dictKurspool[eintrag.RefIDtblKursTimeline.KursIDReftblKursPool.IDKursPool].AbweichendeHonorareJeLocation);
-			var lo = aa.ClientConfiguration.Where(c => c.locID == eintrag.RefIDtblKursTimeline.KursRaumID.IDtblStandortDetails);
+			// Like the check above, this lookup is skipped when the course pool is not in
+			// dictKurspool. Only the first matching location entry supplies the surcharges.
+			if (dictKurspool.ContainsKey(eintrag.RefIDtblKursTimeline.KursIDReftblKursPool.IDKursPool)) {
+				abweichendeAbrechnungJeLocation aa = globaleWerteZentral.Instance().AbweichenderBetragJeLocation(dictKurspool[eintrag.RefIDtblKursTimeline.KursIDReftblKursPool.IDKursPool].AbweichendeHonorareJeLocation);
+				var lo = aa.ClientConfiguration.Where(c => c.locID == eintrag.RefIDtblKursTimeline.KursRaumID.IDtblStandortDetails);
 
-			if (lo.Count() > 0) {
-				AbrechnungsbetragJeLocation ll = lo.FirstOrDefault();
+				if (lo.Count() > 0) {
+					AbrechnungsbetragJeLocation ll = lo.FirstOrDefault();
 
-				spp = ll.BetragAssistent;
-				spk = ll.BetragKL;
+					spp = ll.BetragAssistent;
+					spk = ll.BetragKL;
+				}
 			}
 
 			a.TNIDTeilnehmer = eintrag.RefIDtblTeilnehmer.TNID;
@@ -197,11 +198,9 @@ namespace K3Daten.Data {
 
 			if (dictKurspool.ContainsKey(eintrag.RefIDtblKursTimeline.KursIDReftblKursPool.IDKursPool)) {
 				a.StundensatzAssistentVonKursGrundlagen = dictKurspool[eintrag.RefIDtblKursTimeline.KursIDReftblKursPool.IDKursPool].AssistentenHonorarJeStunde;
-				// This compares against StundensatzTeamleiterVonKrusGrundlagen as it was left on
-				// the wrapper from an earlier call, not against the suchkurs flag. A wrapper that
-				// already holds the reduced rate therefore switches to the normal rate, and any
-				// other value switches to the reduced rate.
-				if (a.StundensatzTeamleiterVonKrusGrundlagen != dictKurspool[eintrag.RefIDtblKursTimeline.KursIDReftblKursPool.IDKursPool].TeamleiterHonorarJeStundeReduziert) a.StundensatzTeamleiterVonKrusGrundlagen = dictKurspool[eintrag.RefIDtblKursTimeline.KursIDReftblKursPool.IDKursPool].TeamleiterHonorarJeStundeReduziert;
+				// The suchkurs flag from the trainer file selects the reduced rate; otherwise the
+				// normal rate is used.
+				if (suchkurs) a.StundensatzTeamleiterVonKrusGrundlagen = dictKurspool[eintrag.RefIDtblKursTimeline.KursIDReftblKursPool.IDKursPool].TeamleiterHonorarJeStundeReduziert;
 				else a.StundensatzTeamleiterVonKrusGrundlagen = dictKurspool[eintrag.RefIDtblKursTimeline.KursIDReftblKursPool.IDKursPool].TeamleaderHonorarJeStunde;
 
 				bool nutzeKeineHonorarAbrechnung = false;
@@ -220,14 +219,16 @@ namespace K3Daten.Data {
 			decimal spp = 0M;
 			decimal spk = 0M;
 
-			abweichendeAbrechnungJeLocation aa = globaleWerteZentral.Instance().AbweichenderBetragJeLocation(dictKurspool[eintrag.RefIDtblKursTimeline.KursIDReftblKursPool.IDKursPool].AbweichendeHonorareJeLocation);
-			var lo = aa.ClientConfiguration.Where(c => c.locID == eintrag.RefIDtblKursTimeline.KursRaumID.IDtblStandortDetails);
+			if (dictKurspool.ContainsKey(eintrag.RefIDtblKursTimeline.KursIDReftblKursPool.IDKursPool)) {
+				abweichendeAbrechnungJeLocation aa = globaleWerteZentral.Instance().AbweichenderBetragJeLocation(dictKurspool[eintrag.RefIDtblKursTimeline.KursIDReftblKursPool.IDKursPool].AbweichendeHonorareJeLocation);
+				var lo = aa.ClientConfiguration.Where(c => c.locID == eintrag.RefIDtblKursTimeline.KursRaumID.IDtblStandortDetails);
 
-			if (lo.Count() > 0) {
-				AbrechnungsbetragJeLocation ll = lo.FirstOrDefault();
+				if (lo.Count() > 0) {
+					AbrechnungsbetragJeLocation ll = lo.FirstOrDefault();
 
-				spp = ll.BetragAssistent;
-				spk = ll.BetragKL;
+					spp = ll.BetragAssistent;
+					spk = ll.BetragKL;
+				}
 			}
 
 
