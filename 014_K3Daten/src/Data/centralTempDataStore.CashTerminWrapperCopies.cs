@@ -89,15 +89,18 @@ namespace K3Daten.Data
             decimal Kursleiterbetrag = 0;
 
             //Prüfe, ob eine Standortspezifische Abrechung beinhaltet ist. 
-            abweichendeAbrechnungJeLocation abJKLLocation = globaleWerteZentral.Instance().AbweichenderBetragJeLocation(dictKurspool[eintrag.RefIDtblKursTimeline.KursIDReftblKursPool.IDKursPool].AbweichendeHonorareJeLocation);
-            var locabrechnung = abJKLLocation.ClientConfiguration.Where(c => c.locID == eintrag.RefIDtblKursTimeline.KursRaumID.IDtblStandortDetails);
-            // Only the first location rule for the course room is used; without one, both location
-            // extras stay 0.
-            if (locabrechnung.Count() > 0)
+            if (dictKurspool.ContainsKey(eintrag.RefIDtblKursTimeline.KursIDReftblKursPool.IDKursPool))
             {
-                var direktabweichung = locabrechnung.FirstOrDefault();
-                Assistentbetrag = direktabweichung.BetragAssistent;
-                Kursleiterbetrag = direktabweichung.BetragKL;
+                abweichendeAbrechnungJeLocation abJKLLocation = globaleWerteZentral.Instance().AbweichenderBetragJeLocation(dictKurspool[eintrag.RefIDtblKursTimeline.KursIDReftblKursPool.IDKursPool].AbweichendeHonorareJeLocation);
+                var locabrechnung = abJKLLocation.ClientConfiguration.Where(c => c.locID == eintrag.RefIDtblKursTimeline.KursRaumID.IDtblStandortDetails);
+                // Only the first location rule for the course room is used; without one, both location
+                // extras stay 0.
+                if (locabrechnung.Count() > 0)
+                {
+                    var direktabweichung = locabrechnung.FirstOrDefault();
+                    Assistentbetrag = direktabweichung.BetragAssistent;
+                    Kursleiterbetrag = direktabweichung.BetragKL;
+                }
             }
 
             a.TNIDTeilnehmer = eintrag.RefIDtblTeilnehmer.TNID;
