@@ -35,11 +35,14 @@ namespace K3Daten.Data
             if (mainEntry != null && mainEntry.Status == buchungsStatus.erledigt)
                 status.Add(buchungsStatus.erledigt);
 
+            // The query also reads cancelled dates so that their existing rows can be removed below.
+            List<buchungsStatus> abfrageStatus = new List<buchungsStatus>(status);
+            abfrageStatus.Add(buchungsStatus.gestrichen);
 
             // Groups waiting-list bookings (WarteListe == true) of this course by course date;
             // dates with no waiting-list booking produce no group here and are only added by the
             // loop over mainEntry further down.
-            var pom = new XPQuery<tblNMKurseTeilnehmer>(ses).Where(c => status.Contains(c.RefIDtblKursTimeline.Status) 
+            var pom = new XPQuery<tblNMKurseTeilnehmer>(ses).Where(c => abfrageStatus.Contains(c.RefIDtblKursTimeline.Status) 
                 && c.WarteListe == true 
                 && c.RefIDtblKursTimeline.GuidKursID.GuidKursID == guidDesKurses)
                 .OrderBy(c => c.RefIDtblKursTimeline.StartTime)
@@ -71,8 +74,7 @@ namespace K3Daten.Data
                 if (kurs != null)
                 {
                     tblKursTimeline tKurs = ses.GetObjectByKey<tblKursTimeline>(pro.Value.tblTimeline);
-                    // A date cancelled since the query ran is dropped from the overview instead of
-                    // being refreshed; the query itself does not filter on gestrichen here.
+                    // A cancelled date is dropped from the overview instead of being refreshed.
                     if (tKurs.Status == buchungsStatus.gestrichen)
                         AuslastungsListWarteliste.Remove(kurs);
                     else
@@ -153,10 +155,11 @@ namespace K3Daten.Data
                     if (kurs2 != null)
                     {
                         // A row with no waiting-list bookings keeps its other fields; only
-                        // Teilnehmer is reset to 0.
+                        // Teilnehmer and Warteliste are reset to 0.
                         if (!prom.ContainsKey(kurs2.AutoIDKursdates))
                         {
                             kurs2.Teilnehmer = 0;
+                            kurs2.Warteliste = 0;
                         }
 
                     }
