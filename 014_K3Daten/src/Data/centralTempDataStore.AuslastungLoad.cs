@@ -101,8 +101,9 @@ namespace K3Daten.Data
                     }
                 }
 
-            // Re-enabling alone raises no reset event; bound views only see later list changes.
+            // Re-enabling alone raises no reset event, so a reset tells bound views to reload.
             AuslastungsList.RaiseListChangedEvents = true;
+            AuslastungsList.ResetBindings();
 
             Console.WriteLine(" Auslastungslist Ende: " + DateTime.Now.ToString("hh:mm:ss.fff"));
 
@@ -119,6 +120,7 @@ namespace K3Daten.Data
             foreach (auslastungsWrapper a in AuslastungsList.Where(c => !guidIDItems.Contains(c.guid)).ToList())
                 AuslastungsList.Remove(a);
             AuslastungsList.RaiseListChangedEvents = true;
+            AuslastungsList.ResetBindings();
         }
 
         /// <summary>
