@@ -17,6 +17,9 @@ namespace K3Daten
                 return decimal.Zero;
 
             var output = value.ToString().Replace(",", ".");
+            int lastSeparator = output.LastIndexOf('.');
+            if (lastSeparator >= 0)
+                output = output.Substring(0, lastSeparator).Replace(".", "") + output.Substring(lastSeparator);
             return System.Convert.ToDecimal(output, CultureInfo.InvariantCulture);
         }
         #endregion
