@@ -45,7 +45,7 @@ namespace K3Daten
                 // top-up block below from running again on the same record right after creation.
                 bool initialCreation = false;
                 //create the new data set...
-                if (thisResult.additionalPriceInformation == null || thisResult.getLanguages.LanguageData.Count == 0)
+                if (thisResult.additionalPriceInformation == null || thisResult.getLanguages.LanguageDataMitgliedschaften.Count == 0)
                 {
                     // A record is rebuilt when it has no additional price information or when its
                     // language list is empty.
