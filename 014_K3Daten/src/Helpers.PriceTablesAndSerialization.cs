@@ -147,6 +147,9 @@ namespace K3Daten
                     plus1 = 1;
                 }
 
+                if (Kurseinheiten == 0 && plus1 == 1)
+                    Kurseinheiten = 1;
+
                 decimal stkjeinheit = Convert.ToDecimal(dr1["KostenJeEinheit"].ToString().Replace(",", "."), System.Globalization.CultureInfo.InvariantCulture);
 
                 string anzahl1 = dr1["AnzahlEinheiten"].ToString().Replace(",", ".");
@@ -464,7 +467,14 @@ namespace K3Daten
             {
                 try
                 {
-                    DocumentKursdauer = Deserialize<DocumentElementExtraKosten>(strg);
+                    try
+                    {
+                        DocumentKursdauer = Deserialize<DocumentElementExtraKosten>(strg);
+                    }
+                    catch (Exception)
+                    {
+
+                    }
 
                     DocumentKursdauer = (DocumentElementExtraKosten)ser.Deserialize(new NamespaceIgnorantXmlTextReader(reader));
                     reader.Close();
