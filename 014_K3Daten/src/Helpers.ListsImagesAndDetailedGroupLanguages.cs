@@ -484,7 +484,8 @@ namespace K3Daten
                         it.Keywords = bdgr.Keywords;
                         it.MetaDescription = bdgr.MetaDescription;
                         it.videoHeadline = bdgr.videoHeadline;
-                        tmpgr.data.Add(it);
+                        if (!tmpgr.data.Contains(it))
+                            tmpgr.data.Add(it);
                     }
                     bdgr.setINITLanguage(tmpgr);
                     bdgr.Save();
@@ -614,7 +615,8 @@ namespace K3Daten
                         it.Keywords = bdgr.Keywords;
                         it.MetaDescription = bdgr.MetaDescription;
                         it.videoHeadline = bdgr.videoHeadline;
-                        tmpgr.data.Add(it);
+                        if (!tmpgr.data.Contains(it))
+                            tmpgr.data.Add(it);
                     }
                     bdgr.setINITLanguage(tmpgr);
                     bdgr.Save();
