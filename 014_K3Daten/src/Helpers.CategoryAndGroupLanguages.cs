@@ -285,7 +285,8 @@ namespace K3Daten
                     _tmpSet.Keywords = _item.Keywords;
                     _tmpSet.MetaDescription = _item.MetaDescription;
                     _tmpSet.videoHeadline = _item.videoHeadline;
-                    _sets.data.Add(_tmpSet);
+                    if (!_sets.data.Any(x => x.language == languageChoise.languages.deutsch))
+                        _sets.data.Add(_tmpSet);
                     // All entries built above are stored and committed together for this item.
                     _item.setINITLanguage(_sets);
                     _item.Save();
