@@ -124,7 +124,7 @@ namespace K3Daten
                             KurssePool.underTitel.TranslateOriginalTexts(StringAndMiscExtensions.TranslatDestination.en);
 
                         AditionalPricesItem.multiSelectableItemsPrimary = 
-                            KurssePool.multiSelectableItemsSecondary.TranslateOriginalTexts(StringAndMiscExtensions.TranslatDestination.en);
+                            KurssePool.multiSelectableItemsPrimary.TranslateOriginalTexts(StringAndMiscExtensions.TranslatDestination.en);
                         AditionalPricesItem.multiSelectableItemsSecondary =
                             KurssePool.multiSelectableItemsSecondary.TranslateOriginalTexts(StringAndMiscExtensions.TranslatDestination.en);
                         AditionalPricesItem.multiSelectableItemsTertiary =
@@ -200,7 +200,7 @@ namespace K3Daten
                             KurssePool.underTitel.TranslateOriginalTexts(StringAndMiscExtensions.TranslatDestination.fr);
 
                         AditionalPricesItem.multiSelectableItemsPrimary = 
-                            KurssePool.multiSelectableItemsSecondary.TranslateOriginalTexts(StringAndMiscExtensions.TranslatDestination.fr);
+                            KurssePool.multiSelectableItemsPrimary.TranslateOriginalTexts(StringAndMiscExtensions.TranslatDestination.fr);
                         AditionalPricesItem.multiSelectableItemsSecondary =
                             KurssePool.multiSelectableItemsSecondary.TranslateOriginalTexts(StringAndMiscExtensions.TranslatDestination.fr);
                         AditionalPricesItem.multiSelectableItemsTertiary =
@@ -278,7 +278,7 @@ namespace K3Daten
                             KurssePool.underTitel.TranslateOriginalTexts(StringAndMiscExtensions.TranslatDestination.it);
 
                         AditionalPricesItem.multiSelectableItemsPrimary = 
-                            KurssePool.multiSelectableItemsSecondary.TranslateOriginalTexts(StringAndMiscExtensions.TranslatDestination.it);
+                            KurssePool.multiSelectableItemsPrimary.TranslateOriginalTexts(StringAndMiscExtensions.TranslatDestination.it);
                         AditionalPricesItem.multiSelectableItemsSecondary =
                             KurssePool.multiSelectableItemsSecondary.TranslateOriginalTexts(StringAndMiscExtensions.TranslatDestination.it);
                         AditionalPricesItem.multiSelectableItemsTertiary =
@@ -315,7 +315,7 @@ namespace K3Daten
                         AditionalPricesItem.Textbaustein4 = KurssePool.TextBaustein4;
 
                         AditionalPricesItem.underTitel = KurssePool.underTitel;
-                        AditionalPricesItem.multiSelectableItemsPrimary = KurssePool.multiSelectableItemsSecondary;
+                        AditionalPricesItem.multiSelectableItemsPrimary = KurssePool.multiSelectableItemsPrimary;
                         AditionalPricesItem.multiSelectableItemsSecondary = KurssePool.multiSelectableItemsSecondary;
                         AditionalPricesItem.multiSelectableItemsTertiary = KurssePool.multiSelectableItemsTertiary;
                         AditionalPricesItem.multiSelectableItemsQuaternary = KurssePool.multiSelectableItemsQuaternary;
@@ -371,7 +371,7 @@ namespace K3Daten
                         AditionalPricesItem.Textbaustein4 = KurssePool.TextBaustein4;
 
                         AditionalPricesItem.underTitel = KurssePool.underTitel;
-                        AditionalPricesItem.multiSelectableItemsPrimary = KurssePool.multiSelectableItemsSecondary;
+                        AditionalPricesItem.multiSelectableItemsPrimary = KurssePool.multiSelectableItemsPrimary;
                         AditionalPricesItem.multiSelectableItemsSecondary = KurssePool.multiSelectableItemsSecondary;
                         AditionalPricesItem.multiSelectableItemsTertiary = KurssePool.multiSelectableItemsTertiary;
                         AditionalPricesItem.multiSelectableItemsQuaternary = KurssePool.multiSelectableItemsQuaternary;
@@ -402,7 +402,7 @@ namespace K3Daten
                         AditionalPricesItem.Textbaustein3 = KurssePool.TextBaustein3;
                         AditionalPricesItem.Textbaustein4 = KurssePool.TextBaustein4;
                         AditionalPricesItem.underTitel = KurssePool.underTitel;
-                        AditionalPricesItem.multiSelectableItemsPrimary = KurssePool.multiSelectableItemsSecondary;
+                        AditionalPricesItem.multiSelectableItemsPrimary = KurssePool.multiSelectableItemsPrimary;
                         AditionalPricesItem.multiSelectableItemsSecondary = KurssePool.multiSelectableItemsSecondary;
                         AditionalPricesItem.multiSelectableItemsTertiary = KurssePool.multiSelectableItemsTertiary;
                         AditionalPricesItem.multiSelectableItemsQuaternary = KurssePool.multiSelectableItemsQuaternary;
@@ -433,7 +433,7 @@ namespace K3Daten
                         AditionalPricesItem.Textbaustein3 = KurssePool.TextBaustein3;
                         AditionalPricesItem.Textbaustein4 = KurssePool.TextBaustein4;
                         AditionalPricesItem.underTitel = KurssePool.underTitel;
-                        AditionalPricesItem.multiSelectableItemsPrimary = KurssePool.multiSelectableItemsSecondary;
+                        AditionalPricesItem.multiSelectableItemsPrimary = KurssePool.multiSelectableItemsPrimary;
                         AditionalPricesItem.multiSelectableItemsSecondary = KurssePool.multiSelectableItemsSecondary;
                         AditionalPricesItem.multiSelectableItemsTertiary = KurssePool.multiSelectableItemsTertiary;
                         AditionalPricesItem.multiSelectableItemsQuaternary = KurssePool.multiSelectableItemsQuaternary;
@@ -463,7 +463,7 @@ namespace K3Daten
                         AditionalPricesItem.Textbaustein3 = KurssePool.TextBaustein3;
                         AditionalPricesItem.Textbaustein4 = KurssePool.TextBaustein4;
                         AditionalPricesItem.underTitel = KurssePool.underTitel;
-                        AditionalPricesItem.multiSelectableItemsPrimary = KurssePool.multiSelectableItemsSecondary;
+                        AditionalPricesItem.multiSelectableItemsPrimary = KurssePool.multiSelectableItemsPrimary;
                         AditionalPricesItem.multiSelectableItemsSecondary = KurssePool.multiSelectableItemsSecondary;
                         AditionalPricesItem.multiSelectableItemsTertiary = KurssePool.multiSelectableItemsTertiary;
                         AditionalPricesItem.multiSelectableItemsQuaternary = KurssePool.multiSelectableItemsQuaternary;
@@ -503,7 +503,7 @@ namespace K3Daten
                         AditionalPricesItem.Textbaustein3 = KurssePool.TextBaustein3;
                         AditionalPricesItem.Textbaustein4 = KurssePool.TextBaustein4;
                         AditionalPricesItem.underTitel = KurssePool.underTitel;
-                        AditionalPricesItem.multiSelectableItemsPrimary = KurssePool.multiSelectableItemsSecondary;
+                        AditionalPricesItem.multiSelectableItemsPrimary = KurssePool.multiSelectableItemsPrimary;
                         AditionalPricesItem.multiSelectableItemsSecondary = KurssePool.multiSelectableItemsSecondary;
                         AditionalPricesItem.multiSelectableItemsTertiary = KurssePool.multiSelectableItemsTertiary;
                         AditionalPricesItem.multiSelectableItemsQuaternary =
