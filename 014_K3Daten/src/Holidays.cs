@@ -45,7 +45,6 @@ namespace K3Daten
 
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        [System.Xml.Serialization.XmlElementAttribute(Form = System.Xml.Schema.XmlSchemaForm.Qualified)]
         public System.DateTime Date
         {
             get
