@@ -267,6 +267,7 @@ namespace K3Daten
                         row["Nachname"] = tn.RefIDtblTeilnehmer.Nachname;
                         row["Vorname"] = tn.RefIDtblTeilnehmer.Vorname;
                         row["Teamleiter"] = tn.Teamleiter;
+                        row["WarteListe"] = tn.WarteListe;
                         row["Nachholer"] = tn.Nachholer;
                         row["Teilnehmer"] = tn.Teilnehmer;
                         row["Assistent"] = tn.Assistent;
