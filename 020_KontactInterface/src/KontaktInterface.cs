@@ -1451,7 +1451,7 @@ namespace KontactInterface
 
                 var client1 = new RestClient(dataHelper.baseURL + "/contract/" + cntract.ContractId.ToString());
                 client1.Timeout = -1;
-                var request1 = CreateAuthPostRequest();
+                var request1 = CreateAuthPutRequest();
                 request1.AddHeader("Content-Type", "application/json");
 
                 request1.AddParameter("application/json", "{\"contract_id\":\"" +
@@ -1535,8 +1535,8 @@ namespace KontactInterface
                 decimal perc = teil.RefIDToTarif.RabattInProzent;
                 contract_item.vatTypes vat = contract_item.vatTypes.zero;
                 string descr = teil.RefIDToTarif.Description;
-                // DateTime.MaxValue is formatted with the current culture's default pattern, not
-                // as yyyy-MM-dd like the other dates.
+                // The due date is DateTime.MaxValue, formatted as yyyy-MM-dd like the other
+                // dates.
                 DateTime dueDate = DateTime.MaxValue;
                 string crAt = DateTime.Today.ToString("yyyy-MM-dd");
                 string modAt = DateTime.Today.ToString("yyyy-MM-dd");
@@ -1562,7 +1562,7 @@ namespace KontactInterface
                                                 perc.ToString() + "\", \"vat\":\"" +
                                                 vat.ToString() + "\", \"description\":\"" +
                                                 JsonStringContent(descr) + "\", \"due_on\":\"" +
-                                                dueDate.ToString() + "\", \"created_at\":\"" +
+                                                dueDate.ToString("yyyy-MM-dd") + "\", \"created_at\":\"" +
                                                 crAt + "\", \"modified_at\":\"" +
                                                 modAt + "\"}",
                                                 ParameterType.RequestBody);
@@ -1594,8 +1594,7 @@ namespace KontactInterface
                 long contrct_id = cntrctItem.contract_id;
                 string short_code = teil.RefIDToTarif.InternalShortCode;
                 string item = "";
-                // starts_on and ends_on are sent in the current culture's full date-time format
-                // here, unlike the create path.
+                // starts_on and ends_on are sent as yyyy-MM-dd, as in the create path.
                 DateTime on_start = teil.FromDate;
                 DateTime? on_end = teil.ToDate;
                 long srvtimes = 0;
@@ -1613,7 +1612,7 @@ namespace KontactInterface
 
                 var client = new RestClient(dataHelper.baseURL + "/contract_item/" + cntrctItem.contract_item_id.ToString());
                 client.Timeout = -1;
-                var request = CreateAuthPostRequest();
+                var request = CreateAuthPutRequest();
                 request.AddHeader("Content-Type", "application/json");
 
                 request.AddParameter("application/json", "{\"contract_item_id\":\"" +
@@ -1621,8 +1620,8 @@ namespace KontactInterface
                                                 contrct_id.ToString() + "\", \"product_short_code\":\"" +
                                                 JsonStringContent(short_code) + "\", \"item\":\"" +
                                                 item + "\", \"starts_on\":\"" +
-                                                on_start.ToString() + "\", \"ends_on\":\"" +
-                                                on_end.ToString() + "\", \"service_times\":\"" +
+                                                on_start.ToString("yyyy-MM-dd") + "\", \"ends_on\":\"" +
+                                                on_end?.ToString("yyyy-MM-dd") + "\", \"service_times\":\"" +
                                                 srvtimes.ToString() + "\", \"service_duration\":\"" +
                                                 srvdur.ToString() + "\", \"service_rythm\":\"" +
                                                 srvrythm.ToString() + "\", \"single\":\"" +
@@ -1632,7 +1631,7 @@ namespace KontactInterface
                                                 perc.ToString() + "\", \"vat\":\"" +
                                                 vat.ToString() + "\", \"description\":\"" +
                                                 JsonStringContent(descr) + "\", \"due_on\":\"" +
-                                                dueDate.ToString() + "\", \"created_at\":\"" +
+                                                dueDate.ToString("yyyy-MM-dd") + "\", \"created_at\":\"" +
                                                 crAt + "\", \"modified_at\":\"" +
                                                 modAt + "\"}",
                                                 ParameterType.RequestBody);
@@ -1716,7 +1715,7 @@ namespace KontactInterface
             string dfnmoddate = DateTime.Today.ToString("yyyy-MM-dd");
 
             var client = new RestClient(dataHelper.baseURL + "/bank_account/" + account.bank_account_id.ToString()) { Timeout = -1 };
-            var request = CreateAuthPostRequest();
+            var request = CreateAuthPutRequest();
             request.AddHeader("Content-Type", "application/json");
             request.AddParameter("application/json",
                 "{\"bank_account_id\":\"" + bnk_id.ToString() +
@@ -2127,15 +2126,16 @@ namespace KontactInterface
                 return null;
             }
 
+            JObject? rootJo = null;
             var embeddedJo = TryExecuteAuthGetRequest(client);
             if (embeddedJo is null) return null;
 
             var resultList = new List<JObject>() { embeddedJo, };
 
             int maxPagesCount = 1;
-            // page_count is read from the embedded object here. If it is missing or not a number,
+            // page_count is read from the response root here. If it is missing or not a number,
             // only page 1 is returned.
-            try { maxPagesCount = embeddedJo.SelectToken("page_count").Value<int>(); }
+            try { maxPagesCount = rootJo.SelectToken("page_count").Value<int>(); }
             catch { /* Left maxPagesCount = 1 */ }
 
             for (int pageIndex = 2; pageIndex <= maxPagesCount; ++pageIndex) {
@@ -2150,8 +2150,10 @@ namespace KontactInterface
             {
                 try {
                     var responseData = c.Execute(CreateAuthGetRequest(relativeUriPathToAdd));
-                    if ((responseData.StatusCode == HttpStatusCode.OK) && (JObject.Parse(responseData.Content) is { } jObj) && jObj.TryGetValue("_embedded", out var _embeddedJoken) && (_embeddedJoken is JObject _embeddedJo))
+                    if ((responseData.StatusCode == HttpStatusCode.OK) && (JObject.Parse(responseData.Content) is { } jObj) && jObj.TryGetValue("_embedded", out var _embeddedJoken) && (_embeddedJoken is JObject _embeddedJo)) {
+                        rootJo = jObj;
                         return _embeddedJo;
+                    }
                 }
                 catch (Exception ex) {
                     Console.WriteLine("Error executing GET Method on Restclient: {0}", ex.Message);
