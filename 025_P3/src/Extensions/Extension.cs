@@ -27,6 +27,10 @@ namespace Extensions
             // The index is used directly, so it must address the same list that was resolved
             // above.
             var index = edit.GetIndexByKeyValue(key);
+            if (index < 0)
+            {
+                return null;
+            }
             return list[index];
         }
     }
