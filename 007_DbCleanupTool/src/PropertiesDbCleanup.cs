@@ -105,7 +105,7 @@ namespace DbCleanupTool
                         if (!string.IsNullOrEmpty(settings.alternateAdress))
                         {
                             Uri uri = new Uri(settings.alternateAdress);
-                            IPHostEntry iPHostEntry = Dns.GetHostEntry(uri.Authority);
+                            IPHostEntry iPHostEntry = Dns.GetHostEntry(uri.Host);
                             settings.GetServerNameAlternative = iPHostEntry.AddressList[0].ToString();
                         }
                         else
