@@ -171,7 +171,7 @@ namespace MITETOR.MarketingTool
                                 if (_settings.alternateAdress != null && _settings.alternateAdress != String.Empty)
                                     {
                                     Uri myUri = new Uri(_settings.alternateAdress);
-                                    IPHostEntry Entry = Dns.GetHostEntry(myUri.Authority);
+                                    IPHostEntry Entry = Dns.GetHostEntry(myUri.Host);
                                     _settings.GetServerNameAlternative = Entry.AddressList[0].ToString();
                                     }
                                 else
