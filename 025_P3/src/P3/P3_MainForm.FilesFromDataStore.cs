@@ -551,7 +551,7 @@ namespace P3
                                                         if (settingsWeb.alternateAdress != String.Empty)
                                                         {
                                                             Uri u = new Uri(settingsWeb.alternateAdress);
-                                                            var enteredHost = Dns.GetHostEntry(u.Authority);
+                                                            var enteredHost = Dns.GetHostEntry(u.Host);
                                                             settingsWeb.GetServerNameAlternative = enteredHost.AddressList[0].ToString();
                                                         }
                                                         else
