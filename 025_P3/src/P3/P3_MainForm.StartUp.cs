@@ -327,7 +327,7 @@ namespace P3
                                 if (settings.alternateAdress != string.Empty)
                                 {
                                     Uri myUri = new Uri(settings.alternateAdress);
-                                    IPHostEntry hostInfo = Dns.GetHostEntry(myUri.Authority);
+                                    IPHostEntry hostInfo = Dns.GetHostEntry(myUri.Host);
                                     settings.GetServerNameAlternative = hostInfo.AddressList[0].ToString();
                                 }
                                 else
