@@ -442,7 +442,7 @@ namespace P3
                         if (!string.IsNullOrEmpty(MITETOR.classes.PersistentClassStorage.Datenbankprofil1.AlternativeServerAdresse))
                         {
                             Uri uri = new Uri(MITETOR.classes.PersistentClassStorage.Datenbankprofil1.AlternativeServerAdresse);
-                            var ipHostEntry = Dns.GetHostEntry(uri.Authority);
+                            var ipHostEntry = Dns.GetHostEntry(uri.Host);
                             MITETOR.classes.PersistentClassStorage.Datenbankprofil1.ServerAdresse = ipHostEntry.AddressList[0].ToString();
 
                         }
