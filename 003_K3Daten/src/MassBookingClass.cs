@@ -830,9 +830,7 @@ namespace K3Daten
                     }
                     else
                     {
-                        // This comparison keeps the time of day of ersterKursTag, while the branch
-                        // below compares dates only.
-                        if (ersterKursTag <= foundTimeline.StartTime.Date)
+                        if (ersterKursTag.Date <= foundTimeline.StartTime.Date)
                         {
                             tblNMKurseTeilnehmer tn = new tblNMKurseTeilnehmer(unitOfWork);
                             tn.Anwesend = false;
