@@ -131,6 +131,7 @@ namespace K3Daten.Data
             }
            
             AuslastungsList.RaiseListChangedEvents = true;
+            AuslastungsList.ResetBindings();
         }
 
         /// <summary>
