@@ -58,9 +58,7 @@ namespace K3Daten
                     actual.Textbaustein4 = km2.TextBaustein4;
                     actual.underTitel = km2.underTitel;
 
-                    // Primary takes its value from the base Secondary field. This assignment is
-                    // repeated the same way in every block below.
-                    actual.multiSelectableItemsPrimary = km2.multiSelectableItemsSecondary;
+                    actual.multiSelectableItemsPrimary = km2.multiSelectableItemsPrimary;
                     actual.multiSelectableItemsSecondary = km2.multiSelectableItemsSecondary;
                     actual.multiSelectableItemsTertiary = km2.multiSelectableItemsTertiary;
                     actual.multiSelectableItemsQuaternary = km2.multiSelectableItemsQuaternary;
@@ -86,7 +84,7 @@ namespace K3Daten
                     actual.Textbaustein3 = km2.TextBaustein3;
                     actual.Textbaustein4 = km2.TextBaustein4;
                     actual.underTitel = km2.underTitel;
-                    actual.multiSelectableItemsPrimary = km2.multiSelectableItemsSecondary;
+                    actual.multiSelectableItemsPrimary = km2.multiSelectableItemsPrimary;
                     actual.multiSelectableItemsSecondary = km2.multiSelectableItemsSecondary;
                     actual.multiSelectableItemsTertiary = km2.multiSelectableItemsTertiary;
                     actual.multiSelectableItemsQuaternary = km2.multiSelectableItemsQuaternary;
@@ -112,7 +110,7 @@ namespace K3Daten
                     actual.Textbaustein3 = km2.TextBaustein3;
                     actual.Textbaustein4 = km2.TextBaustein4;
                     actual.underTitel = km2.underTitel;
-                    actual.multiSelectableItemsPrimary = km2.multiSelectableItemsSecondary;
+                    actual.multiSelectableItemsPrimary = km2.multiSelectableItemsPrimary;
                     actual.multiSelectableItemsSecondary = km2.multiSelectableItemsSecondary;
                     actual.multiSelectableItemsTertiary = km2.multiSelectableItemsTertiary;
                     actual.multiSelectableItemsQuaternary = km2.multiSelectableItemsQuaternary;
@@ -137,7 +135,7 @@ namespace K3Daten
                     actual.Textbaustein3 = km2.TextBaustein3;
                     actual.Textbaustein4 = km2.TextBaustein4;
                     actual.underTitel = km2.underTitel;
-                    actual.multiSelectableItemsPrimary = km2.multiSelectableItemsSecondary;
+                    actual.multiSelectableItemsPrimary = km2.multiSelectableItemsPrimary;
                     actual.multiSelectableItemsSecondary = km2.multiSelectableItemsSecondary;
                     actual.multiSelectableItemsTertiary = km2.multiSelectableItemsTertiary;
                     actual.multiSelectableItemsQuaternary = km2.multiSelectableItemsQuaternary;
@@ -184,7 +182,7 @@ namespace K3Daten
                         actual.Textbaustein3 = km2.TextBaustein3;
                         actual.Textbaustein4 = km2.TextBaustein4;
                         actual.underTitel = km2.underTitel;
-                        actual.multiSelectableItemsPrimary = km2.multiSelectableItemsSecondary;
+                        actual.multiSelectableItemsPrimary = km2.multiSelectableItemsPrimary;
                         actual.multiSelectableItemsSecondary = km2.multiSelectableItemsSecondary;
                         actual.multiSelectableItemsTertiary = km2.multiSelectableItemsTertiary;
                         actual.multiSelectableItemsQuaternary = km2.multiSelectableItemsQuaternary;
@@ -211,7 +209,7 @@ namespace K3Daten
                         actual.Textbaustein3 = km2.TextBaustein3;
                         actual.Textbaustein4 = km2.TextBaustein4;
                         actual.underTitel = km2.underTitel;
-                        actual.multiSelectableItemsPrimary = km2.multiSelectableItemsSecondary;
+                        actual.multiSelectableItemsPrimary = km2.multiSelectableItemsPrimary;
                         actual.multiSelectableItemsSecondary = km2.multiSelectableItemsSecondary;
                         actual.multiSelectableItemsTertiary = km2.multiSelectableItemsTertiary;
                         actual.multiSelectableItemsQuaternary = km2.multiSelectableItemsQuaternary;
@@ -237,7 +235,7 @@ namespace K3Daten
                         actual.Textbaustein3 = km2.TextBaustein3;
                         actual.Textbaustein4 = km2.TextBaustein4;
                         actual.underTitel = km2.underTitel;
-                        actual.multiSelectableItemsPrimary = km2.multiSelectableItemsSecondary;
+                        actual.multiSelectableItemsPrimary = km2.multiSelectableItemsPrimary;
                         actual.multiSelectableItemsSecondary = km2.multiSelectableItemsSecondary;
                         actual.multiSelectableItemsTertiary = km2.multiSelectableItemsTertiary;
                         actual.multiSelectableItemsQuaternary = km2.multiSelectableItemsQuaternary;
@@ -265,7 +263,7 @@ namespace K3Daten
                         actual.Textbaustein3 = km2.TextBaustein3;
                         actual.Textbaustein4 = km2.TextBaustein4;
                         actual.underTitel = km2.underTitel;
-                        actual.multiSelectableItemsPrimary = km2.multiSelectableItemsSecondary;
+                        actual.multiSelectableItemsPrimary = km2.multiSelectableItemsPrimary;
                         actual.multiSelectableItemsSecondary = km2.multiSelectableItemsSecondary;
                         actual.multiSelectableItemsTertiary = km2.multiSelectableItemsTertiary;
                         actual.multiSelectableItemsQuaternary = km2.multiSelectableItemsQuaternary;
@@ -296,7 +294,7 @@ namespace K3Daten
                         actual.Textbaustein3 = km2.TextBaustein3;
                         actual.Textbaustein4 = km2.TextBaustein4;
                         actual.underTitel = km2.underTitel;
-                        actual.multiSelectableItemsPrimary = km2.multiSelectableItemsSecondary;
+                        actual.multiSelectableItemsPrimary = km2.multiSelectableItemsPrimary;
                         actual.multiSelectableItemsSecondary = km2.multiSelectableItemsSecondary;
                         actual.multiSelectableItemsTertiary = km2.multiSelectableItemsTertiary;
                         actual.multiSelectableItemsQuaternary = km2.multiSelectableItemsQuaternary;
