@@ -45,10 +45,7 @@ namespace K3Daten
                 ageLIemsAI.Textbaustein3 = p.TextBaustein3;
                 ageLIemsAI.Textbaustein4= p.TextBaustein4;
                 ageLIemsAI.underTitel = p.underTitel;
-                // The primary multi-select value is taken from p.multiSelectableItemsSecondary.
-                // The same mapping is repeated in every block of both methods, so keep them in
-                // step if this changes.
-                ageLIemsAI.multiSelectableItemsPrimary = p.multiSelectableItemsSecondary;
+                ageLIemsAI.multiSelectableItemsPrimary = p.multiSelectableItemsPrimary;
                 ageLIemsAI.multiSelectableItemsSecondary = p.multiSelectableItemsSecondary;
                 ageLIemsAI.multiSelectableItemsTertiary = p.multiSelectableItemsTertiary;
                 ageLIemsAI.multiSelectableItemsQuaternary = p.multiSelectableItemsQuaternary;
@@ -75,7 +72,7 @@ namespace K3Daten
                 ageLItemsAI_f.Textbaustein3 = p.TextBaustein3;
                 ageLItemsAI_f.Textbaustein4 = p.TextBaustein4;
                 ageLItemsAI_f.underTitel = p.underTitel;
-                ageLItemsAI_f.multiSelectableItemsPrimary = p.multiSelectableItemsSecondary;
+                ageLItemsAI_f.multiSelectableItemsPrimary = p.multiSelectableItemsPrimary;
                 ageLItemsAI_f.multiSelectableItemsSecondary = p.multiSelectableItemsSecondary;
                 ageLItemsAI_f.multiSelectableItemsTertiary = p.multiSelectableItemsTertiary;
                 ageLItemsAI_f.multiSelectableItemsQuaternary = p.multiSelectableItemsQuaternary;
@@ -99,7 +96,7 @@ namespace K3Daten
                 ageLItemsAI_I.Textbaustein3 = p.TextBaustein3;
                 ageLItemsAI_I.Textbaustein4 = p.TextBaustein4;
                 ageLItemsAI_I.underTitel = p.underTitel;
-                ageLItemsAI_I.multiSelectableItemsPrimary = p.multiSelectableItemsSecondary;
+                ageLItemsAI_I.multiSelectableItemsPrimary = p.multiSelectableItemsPrimary;
                 ageLItemsAI_I.multiSelectableItemsSecondary = p.multiSelectableItemsSecondary;
                 ageLItemsAI_I.multiSelectableItemsTertiary = p.multiSelectableItemsTertiary;
                 ageLItemsAI_I.multiSelectableItemsQuaternary = p.multiSelectableItemsQuaternary;
@@ -123,7 +120,7 @@ namespace K3Daten
                 ageLItemsAI_d.Textbaustein3 = p.TextBaustein3;
                 ageLItemsAI_d.Textbaustein4 = p.TextBaustein4;
                 ageLItemsAI_d.underTitel = p.underTitel;
-                ageLItemsAI_d.multiSelectableItemsPrimary = p.multiSelectableItemsSecondary;
+                ageLItemsAI_d.multiSelectableItemsPrimary = p.multiSelectableItemsPrimary;
                 ageLItemsAI_d.multiSelectableItemsSecondary = p.multiSelectableItemsSecondary;
                 ageLItemsAI_d.multiSelectableItemsTertiary = p.multiSelectableItemsTertiary;
                 ageLItemsAI_d.multiSelectableItemsQuaternary = p.multiSelectableItemsQuaternary;
@@ -162,7 +159,7 @@ namespace K3Daten
                     item.Textbaustein3 = p.TextBaustein3;
                     item.Textbaustein4 =p.TextBaustein4;
                     item.underTitel = p.underTitel;
-                    item.multiSelectableItemsPrimary = p.multiSelectableItemsSecondary;
+                    item.multiSelectableItemsPrimary = p.multiSelectableItemsPrimary;
                     item.multiSelectableItemsSecondary = p.multiSelectableItemsSecondary;
                     item.multiSelectableItemsTertiary = p.multiSelectableItemsTertiary;
                     item.multiSelectableItemsQuaternary = p.multiSelectableItemsQuaternary;
@@ -191,7 +188,7 @@ namespace K3Daten
                         Textbaustein3 =p.TextBaustein3,
                         Textbaustein4 = p.TextBaustein4,
                         underTitel = p.underTitel,
-                        multiSelectableItemsPrimary = p.multiSelectableItemsSecondary,
+                        multiSelectableItemsPrimary = p.multiSelectableItemsPrimary,
                         multiSelectableItemsSecondary = p.multiSelectableItemsSecondary,
                         multiSelectableItemsTertiary = p.multiSelectableItemsTertiary,
                         multiSelectableItemsQuaternary = p.multiSelectableItemsQuaternary                        
@@ -221,7 +218,7 @@ namespace K3Daten
                     item.Textbaustein3 = p.TextBaustein3;
                     item.Textbaustein4 = p.TextBaustein4;
                     item.underTitel = p.underTitel;
-                    item.multiSelectableItemsPrimary = p.multiSelectableItemsSecondary;
+                    item.multiSelectableItemsPrimary = p.multiSelectableItemsPrimary;
                     item.multiSelectableItemsSecondary = p.multiSelectableItemsSecondary;
                     item.multiSelectableItemsTertiary = p.multiSelectableItemsTertiary;
                     item.multiSelectableItemsQuaternary = p.multiSelectableItemsQuaternary;
@@ -252,7 +249,7 @@ namespace K3Daten
                         item.Textbaustein3 = p.TextBaustein3;
                         item.Textbaustein4 = p.TextBaustein4;
                         item.underTitel = p.underTitel;
-                        item.multiSelectableItemsPrimary = p.multiSelectableItemsSecondary;
+                        item.multiSelectableItemsPrimary = p.multiSelectableItemsPrimary;
                         item.multiSelectableItemsSecondary = p.multiSelectableItemsSecondary;
                         item.multiSelectableItemsTertiary = p.multiSelectableItemsTertiary;
                         item.multiSelectableItemsQuaternary = p.multiSelectableItemsQuaternary;
@@ -287,7 +284,7 @@ namespace K3Daten
                     loadedItem.Textbaustein2= p.TextBaustein2;
                     loadedItem.Textbaustein3= p.TextBaustein3;
                     loadedItem.Textbaustein4= p.TextBaustein4;
-                    loadedItem.multiSelectableItemsPrimary = p.multiSelectableItemsSecondary;
+                    loadedItem.multiSelectableItemsPrimary = p.multiSelectableItemsPrimary;
                     loadedItem.multiSelectableItemsSecondary = p.multiSelectableItemsSecondary;
                     loadedItem.multiSelectableItemsTertiary = p.multiSelectableItemsTertiary;
                     loadedItem.multiSelectableItemsQuaternary = p.multiSelectableItemsQuaternary;
@@ -338,8 +335,8 @@ namespace K3Daten
                 ageLIemsAI.Textbaustein2 = p.TextBaustein2;
                 ageLIemsAI.Textbaustein3 = p.TextBaustein3;
                 ageLIemsAI.Textbaustein4 = p.TextBaustein4;
-                // The primary value is taken from the secondary property, the same as in the
-                // course method.
+                // A membership has no primary property, so the primary value is taken from the
+                // secondary one.
                 ageLIemsAI.multiSelectableItemsPrimary = p.multiSelectableItemsSecondary;
                 ageLIemsAI.multiSelectableItemsSecondary = p.multiSelectableItemsSecondary;
                 ageLIemsAI.multiSelectableItemsTertiary = p.multiSelectableItemsTertiary;
