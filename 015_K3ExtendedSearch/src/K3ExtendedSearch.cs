@@ -121,22 +121,32 @@ namespace K3ExtendedSearch
                 System.IO.Directory.CreateDirectory(Path.Combine(path, "searchIndex"));
 
             Lucene.Net.Store.Directory dir = FSDirectory.Open(Path.Combine(path, "searchIndex"));
-            IndexWriter w = new IndexWriter(dir, new IndexWriterConfig(version, analyzer) { OpenMode = !createIndex ? OpenMode.CREATE : OpenMode.APPEND });
-            w.DeleteAll();
-            foreach (centralGeneratedDocuments item in docs)
+            IndexWriter w = new IndexWriter(dir, new IndexWriterConfig(version, analyzer) { OpenMode = !createIndex || !DirectoryReader.IndexExists(dir) ? OpenMode.CREATE : OpenMode.APPEND });
+            // A failed run rolls the writer back, so its lock is released for the next run, which
+            // creates the index anew if the failed run left a folder without one.
+            try
             {
-                addDocDocuments(w, item);
-            }
+                w.DeleteAll();
+                foreach (centralGeneratedDocuments item in docs)
+                {
+                    addDocDocuments(w, item);
+                }
 
-            XPQuery<K3Daten.ProjectBaseTemplate> p3Doc = new XPQuery<K3Daten.ProjectBaseTemplate>(globaleWerte.Instance().dbConnect.GetNewUnitOfWork());
-            foreach (ProjectBaseTemplate item in p3Doc)
+                XPQuery<K3Daten.ProjectBaseTemplate> p3Doc = new XPQuery<K3Daten.ProjectBaseTemplate>(globaleWerte.Instance().dbConnect.GetNewUnitOfWork());
+                foreach (ProjectBaseTemplate item in p3Doc)
+                {
+                    addDocDocumentsP3(w, item);
+                }
+
+
+                w.ForceMerge(1);           
+                w.Dispose();
+            }
+            catch
             {
-                addDocDocumentsP3(w, item);
+                w.Rollback();
+                throw;
             }
-
-
-            w.ForceMerge(1);           
-            w.Dispose();
             IndexingDone = true;
         }
         
