@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using DevExpress.Xpo;
 using K3.Tests.DataModel;
 using K3Daten;
@@ -31,13 +33,13 @@ namespace K3.Tests.Kontakt
             baseUrl = "http://127.0.0.1:" + service.Port;
         }
 
-        IcasServer StartService(string dataFile)
+        IcasServer StartService(string dataFile, int pageSize = 25)
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            var server = new IcasServer(port, Email, password, dataFile);
+            var server = new IcasServer(port, Email, password, dataFile, pageSize);
             server.Start();
             return server;
         }
@@ -176,14 +178,45 @@ namespace K3.Tests.Kontakt
                 JObject bankAccount = Assert.Single(service.Items("bank_account"));
                 Assert.Equal("DE89370400440532013000", (string)bankAccount["iban"]);
                 Assert.Equal(((long)bankAccount["bank_account_id"]).ToString(), (string)contract["bank_account_id"]);
-                Assert.Equal(created.ContractId.ToString(), (string)Assert.Single(service.Items("contract_item"))["contract_id"]);
+                JObject item = Assert.Single(service.Items("contract_item"));
+                Assert.Equal(created.ContractId.ToString(), (string)item["contract_id"]);
+                Assert.Equal("9999-12-31", (string)item["due_on"]);
 
                 tarif.InternalShortCode = "NH2";
                 tarif.Save();
                 Assert.NotNull(KontaktInterface.CreateNewContractInService(vertrag));
 
                 Assert.Equal("NH2", (string)Assert.Single(service.Items("contract"))["initial_product_short_code"]);
-                Assert.Equal("NH2", (string)Assert.Single(service.Items("contract_item"))["product_short_code"]);
+                item = Assert.Single(service.Items("contract_item"));
+                Assert.Equal("NH2", (string)item["product_short_code"]);
+                Assert.Equal("2024-01-01", (string)item["starts_on"]);
+                Assert.Equal("2024-06-30", (string)item["ends_on"]);
+                Assert.Equal("9999-12-31", (string)item["due_on"]);
+            }
+        }
+
+        [Fact]
+        public void LoadingAServiceTable_LoadsEveryPageOfIt()
+        {
+            string dataFile = Path.GetTempFileName();
+            File.WriteAllText(dataFile, new JObject
+            {
+                ["contact"] = new JArray(new JObject { ["contact_id"] = 7001, ["name"] = "Eins" }, new JObject { ["contact_id"] = 7002, ["name"] = "Zwei" }),
+            }.ToString());
+            var paged = StartService(dataFile, pageSize: 1);
+            try
+            {
+                KontaktInterface.SyncKontaktData("http://127.0.0.1:" + paged.Port, Email, password);
+
+                // internal: the console's table dump (Program.LoadAny) calls it after the login
+                var pages = (List<JObject>)typeof(KontaktInterface).GetMethod("TryLoadAnyEntity", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { "contact" });
+
+                Assert.Equal(new[] { "Eins", "Zwei" }, pages.Select(p => (string)p["contact"].Single()["name"]));
+            }
+            finally
+            {
+                paged.Stop();
+                File.Delete(dataFile);
             }
         }
 
