@@ -1,8 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
 using K3Daten;
+using K3Daten.Data;
+using KursOrganizer;
+using MITETOR.classes;
 using Xunit;
 
 namespace K3.Tests.DataModel
@@ -57,6 +61,66 @@ namespace K3.Tests.DataModel
                     Assert.Equal(first.Date, contract.FromDate);
                     Assert.Equal(first.AddDays(7).Date, contract.ToDate);
                     Assert.Equal(2, contract.CountDatesLeft);
+                }
+            }
+        }
+
+        [Fact]
+        public void TrainerStatementRowIsMadeWhenTheCoursePoolIsNotAmongTheRates()
+        {
+            using (var db = new ScratchDatabase())
+            using (var uow = db.NewUnitOfWork())
+            {
+                DateTime start = DateTime.Today.AddDays(7).AddHours(18);
+                var pool = new tblKursPool(uow) { KursBezeichung = "Yoga am Abend", KursShort = "YA", AnzahlEinheiten = 1, TeilnehmerLimit = 12 };
+                var course = new tblKursTimelineMainEntry(uow) { KursIDReftblKursPool = pool, Kursnummer = "K-100", DisplayedKursName = "Yoga am Abend" };
+                var date = new tblKursTimeline(uow) { GuidKursID = course, KursIDReftblKursPool = pool, StartTime = start, EndTime = start.AddMinutes(90) };
+                var trainer = new tblTeilnehmer(uow) { Vorname = "Jonas", Nachname = "Keller" };
+                var entry = new tblNMKurseTeilnehmer(uow) { RefIDtblTeilnehmer = trainer, RefIDtblKursTimeline = date, GuidIDKurs = course.GuidKursID, Assistent = true };
+                uow.CommitChanges();
+
+                // Neither the course pool nor the trainer has rates passed in.
+                var pools = new Dictionary<int, tblKursPool>();
+                var trainers = new Dictionary<int, tblDebitorenKreditorenManagement>();
+                centralTempDataStore store = centralTempDataStore.Instance();
+                // The named arguments pick the by-duration and the by-rates statement overloads.
+                foreach (abrechnungsWrapper row in new[] {
+                    store.copyAbrechnungsWrapper(new abrechnungsWrapper(), entry, pools, trainers, Stundenumrechnung: true),
+                    store.copyAbrechnungsWrapper(new abrechnungsWrapper(), entry, pools, trainers, switchBetrag: false, switchIt: false) })
+                {
+                    Assert.Equal(trainer.TNID, row.TNIDTeilnehmer);
+                    Assert.Equal(0M, row.StundensatzTeamleiterVonKrusGrundlagen);
+                }
+            }
+        }
+
+        [Fact]
+        public void LotteryQuotasTogetherTakeNoMoreThanTheFreePlaces()
+        {
+            using (var db = new ScratchDatabase())
+            using (var uow = db.NewUnitOfWork())
+            {
+                DateTime start = DateTime.Today.AddDays(7).AddHours(18);
+                var pool = new tblKursPool(uow) { KursBezeichung = "Yoga am Abend", KursShort = "YA", AnzahlEinheiten = 1, TeilnehmerLimit = 12 };
+                var course = new tblKursTimelineMainEntry(uow) { KursIDReftblKursPool = pool, Kursnummer = "K-100", DisplayedKursName = "Yoga am Abend",
+                    OverrideModeParticipants = true, MaxParticipantPersistent = 5 };
+                new tblKursTimeline(uow) { GuidKursID = course, KursIDReftblKursPool = pool, StartTime = start, EndTime = start.AddMinutes(90) };
+                uow.CommitChanges();
+
+                CProperties previous = publicProperties.Instance().PropertiesClass;
+                publicProperties.Instance().PropertiesClass = new CProperties { LotteryPriorDataPercentage = 70, LotterySecondaryDataPercentage = 30 };
+                try
+                {
+                    // 70 % and 30 % of 5 places round to 4 and 2; together they may take only the 5.
+                    var lottery = new LotteryBookingMethods();
+                    Assert.True(lottery.SetLotteryData(new List<DataRepresentationParticipantslist>(), course));
+                    Assert.Equal(5M, lottery.FreePlacesInCourse);
+                    Assert.Equal(3M, lottery.CountPriorData);
+                    Assert.Equal(2M, lottery.CountSecondaryData);
+                }
+                finally
+                {
+                    publicProperties.Instance().PropertiesClass = previous;
                 }
             }
         }

@@ -1,5 +1,9 @@
+using System;
 using System.Linq;
+using System.Threading.Tasks;
+using DevExpress.Xpo;
 using K3Daten;
+using K3Helpers;
 using Xunit;
 
 namespace K3.Tests.DataModel
@@ -35,6 +39,40 @@ namespace K3.Tests.DataModel
                     Assert.Same(mail, dbLookUp.getContactDetailByRepID(mail.repGuid, uow));
                 }
             }
+        }
+
+        [Fact]
+        public void ParticipantsBelowAMemberAreListedWhenTheirBossesReportInACircle()
+        {
+            using (var db = new ScratchDatabase())
+            using (var uow = db.NewUnitOfWork())
+            {
+                var segment = new tblTeilnehmer(uow) { Nachname = "Filiale Nord", ZusatzID = "4711" };
+                var m = new tblTeilnehmer(uow) { Vorname = "Maria", Nachname = "Meier" };
+                var a = new tblTeilnehmer(uow) { Vorname = "Anton", Nachname = "Arndt" };
+                var b = new tblTeilnehmer(uow) { Vorname = "Berta", Nachname = "Busch" };
+                var c = new tblTeilnehmer(uow) { Vorname = "Carl", Nachname = "Claus" };
+                uow.CommitChanges();
+                // M leads A; A, B and C report to each other in a circle.
+                foreach (var (boss, sub) in new[] { (m, a), (a, b), (b, c), (c, a) })
+                    new tblTeilnehmerRelations(uow) { RefBossGuid = boss.repGuid, RefBossTNID = boss.TNID, RefSubordinateGuid = sub.repGuid, RefSubordinateTNID = sub.TNID,
+                        RefSegmentID = "4711", Art = tblTeilnehmerRelations.RelationCategory.SubordinateToBoss };
+                uow.CommitChanges();
+                var relations = new XPCollection<tblTeilnehmerRelations>(uow);
+                var people = new XPCollection<tblTeilnehmer>(uow);
+
+                m.GroupIndex = segment.TNID; // M belongs to the segment's group
+                Assert.Equal(new[] { a.TNID, b.TNID, c.TNID }, ListedWithinSeconds(m, segment, relations, people));
+                m.GroupIndex = 0;
+                Assert.Equal(new[] { a.TNID, b.TNID, c.TNID, m.TNID }, ListedWithinSeconds(m, segment, relations, people));
+            }
+        }
+
+        static int[] ListedWithinSeconds(tblTeilnehmer member, tblTeilnehmer segment, XPCollection<tblTeilnehmerRelations> relations, XPCollection<tblTeilnehmer> people)
+        {
+            var listing = Task.Run(() => UserHierarchyHelper.GetParticipantsList(member, segment, relations, people));
+            Assert.True(listing.Wait(TimeSpan.FromSeconds(5)), "GetParticipantsList did not finish within 5 seconds");
+            return listing.Result.Select(t => t.TNID).ToArray();
         }
     }
 }
