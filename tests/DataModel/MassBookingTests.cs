@@ -8,6 +8,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 using DevExpress.Xpo;
 using K3Daten;
+using K3Daten.Data;
 using KursOrganizer;
 using Xunit;
 
@@ -154,6 +155,57 @@ namespace K3.Tests.DataModel
                     Assert.Empty(teil.KursTermineDesTeilnehmers);
                     Assert.Empty(new XPQuery<tblCashTermine>(uow).ToList());
                 }
+            }
+        }
+
+        [Fact]
+        public void QuarterAndTwoMonthPaymentDatesRunFromTheQuarterOfTheCourseStart()
+        {
+            // The payment-date rows of Legacy.xml, as the mass booking passes them on.
+            DataTable termine = new DataTable();
+            termine.Columns.Add("Termin", typeof(string));
+            termine.Columns.Add("Gruppe", typeof(string));
+            foreach (string termin in new[] { "01.01.", "01.04.", "01.07.", "01.10." })
+                termine.Rows.Add(termin, "Quarter");
+            int year = DateTime.Today.Year;
+            Func<DataTable, List<DateTime>> dates = t => t.Rows.Cast<DataRow>().Select(r => (DateTime)r[0]).ToList();
+
+            // A course starting in January pays in the four quarters of its year.
+            Assert.Equal(new[] { 1, 4, 7, 10 }.Select(m => new DateTime(year, m, 1)), dates(tarifHandling.createDate(1, 4, "Quarter", termine)));
+
+            // Eight quarterly payments from May: each one three months after the one before.
+            List<DateTime> eight = dates(tarifHandling.createDate(5, 8, "Quarter", termine));
+            Assert.Equal(8, eight.Count);
+            Assert.Equal(new DateTime(year, 4, 1), eight[0]);
+            for (int i = 1; i < eight.Count; i++)
+                Assert.Equal(eight[i - 1].AddMonths(3), eight[i]);
+
+            // Two-month periods from January read the table from its first row.
+            Assert.Equal(4, dates(tarifHandling.createDate(1, 4, "TwoMonth", termine)).Count);
+        }
+
+        [Fact]
+        public void ACourseDateCancelledAfterTheBookingLeavesTheOccupancyListOnReload()
+        {
+            using (var db = new ScratchDatabase())
+            {
+                Session ses = XpoDefault.Session;
+                paymentItem rechnung = PrepareBooking(ses);
+                tblKursTimelineMainEntry course = CreateCourse(ses, DateTime.Today.AddDays(14).AddHours(9), out tblMitgliedschaft tarif);
+                tblKursTimeline date = course.KursTimeLine.OrderBy(t => t.StartTime).First();
+                date.Status = buchungsStatus.ZurBuchungFreigegeben;
+                date.Save();
+                tblTeilnehmer mia = CreatePerson(ses, "Mia", "Roth");
+                centralTempDataStore store = centralTempDataStore.Instance();
+
+                // The booking reloads the occupancy list: the released date has its participant.
+                MassBookingClass.ProcessBookingClass(new List<SelectedMassBookings> { Selection(mia, course) }, "Test", false, ses, rechnung);
+                Assert.Equal(1, store.AuslastungsList.Single(a => a.AutoIDKursdates == date.AutoIDKursDates).Teilnehmer);
+
+                date.Status = buchungsStatus.gestrichen;
+                date.Save();
+                store.reloadAuslastungslist(course.GuidKursID, course, ses);
+                Assert.DoesNotContain(store.AuslastungsList, a => a.AutoIDKursdates == date.AutoIDKursDates);
             }
         }
     }
