@@ -118,6 +118,30 @@ namespace K3.Tests.Marketing
         }
 
         [Fact]
+        public void StoredFilterWithoutCourseContentsRunsOnItsParticipantRole()
+        {
+            using (var db = new ScratchDatabase())
+            {
+                Make(db);
+                using (UnitOfWork uow = db.NewUnitOfWork())
+                {
+                    // Stored as older versions stored it: a role among the persons, no course filter contents.
+                    var contents = new MarketingFilter { CourseFilterContents = null };
+                    contents.ParticipantsFilterContents.Roles.Add("CourseLeader");
+                    new MarketingFilterStorage(uow) { FilterName = "Kursleiter", FilterType = MarketingFilter.FilterOutputType.Teilnehmer_Result }.SetFilterContents(contents);
+                    uow.CommitChanges();
+                }
+                using (var session = new Session(XpoDefault.DataLayer))
+                {
+                    MarketingFilterStorage stored = new XPQuery<MarketingFilterStorage>(session).Single();
+                    Assert.Null(stored.GetFilterContents().CourseFilterContents);
+                    var participants = new AutomatedQueries(session).GetParticipantsFromFilter(stored, TeilnehmerArt.Teilnehmer);
+                    Assert.Equal(new[] { "Conrad" }, participants.Select(p => p.Nachname));
+                }
+            }
+        }
+
+        [Fact]
         public void RunWithoutMatchesWarnsAndExportsNothing()
         {
             using (var db = new ScratchDatabase())

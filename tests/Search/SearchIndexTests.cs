@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text;
+using Datenbank.MySQL;
 using DevExpress.Xpo;
 using DevExpress.XtraRichEdit;
 using K3.Tests.DataModel;
@@ -11,6 +12,7 @@ using UglyToad.PdfPig.Content;
 using UglyToad.PdfPig.Core;
 using UglyToad.PdfPig.Fonts.Standard14Fonts;
 using UglyToad.PdfPig.Writer;
+using XmlFiles;
 using Xunit;
 
 namespace K3.Tests.Search
@@ -100,6 +102,26 @@ namespace K3.Tests.Search
             IndexCreator.CreateLuceneIndexSync(folder);
 
             Assert.Empty(IndexCreator.luceneQueryResults("Zerbrochen", 10, "<b>", "</b>"));
+            Assert.Equal("Anmeldung", Assert.Single(IndexCreator.luceneQueryResults("Tanzkurs", 10, "<b>", "</b>")).SearchResultTitel);
+        }
+
+        [Fact]
+        public void ARunThatFailsOnTheDatabaseLeavesTheIndexFreeForTheNextRun()
+        {
+            using (UnitOfWork uow = db.NewUnitOfWork())
+            {
+                Document(uow, "Anmeldung", "doc", RtfFile("Anmeldung zum Tanzkurs"));
+                uow.CommitChanges();
+            }
+
+            // A timer run whose database login is refused (a wrong password) fails after the index writer was opened.
+            SettingsFile settings = new SettingsFileReader().GetSettingsFile(new PersistentSettingFileReader().GetProfileName());
+            globaleWerte.Instance().dbConnect = new CMySQL(settings.GetServerName(), db.Name, settings.GetDbUser(),
+                settings.GetDbPassword() + "-falsch", settings.GetMediaDatabase(), settings.GetDbPort());
+            Assert.ThrowsAny<Exception>(() => IndexCreator.CreateLuceneIndexSync(folder));
+
+            globaleWerte.Instance().dbConnect = db.Connection;
+            IndexCreator.CreateLuceneIndexSync(folder);
             Assert.Equal("Anmeldung", Assert.Single(IndexCreator.luceneQueryResults("Tanzkurs", 10, "<b>", "</b>")).SearchResultTitel);
         }
     }
