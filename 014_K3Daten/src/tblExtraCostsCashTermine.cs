@@ -3,7 +3,6 @@ using System;
 using System.IO;
 using System.Linq;
 using KursOrganizer;
-using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace K3Daten
@@ -158,7 +157,7 @@ namespace K3Daten
                         MemoryStream stream = new MemoryStream(languagesInformation);
                         stream.Position = 0;
                         BinaryFormatter formatter = new BinaryFormatter();
-                        formatter.Binder = new LanguageItemsBinder();
+                        formatter.Binder = new ExtraCostLanguageBinder();
                         languages = (ExtraCostLanguageItems)formatter.Deserialize(stream);
                         stream.Close();
                     }
@@ -190,29 +189,5 @@ namespace K3Daten
         protected tblExtraCostsCashTermine(Session session, DevExpress.Xpo.Metadata.XPClassInfo classInfo) : base(session, classInfo) { }
         public override void AfterConstruction() { base.AfterConstruction(); }
 
-        private sealed class LanguageItemsBinder : SerializationBinder
-        {
-            public override Type BindToType(string assemblyName, string typeName)
-            {
-                Type t = Type.GetType(typeName + ", " + assemblyName, false);
-                if (t == null || !IsAllowed(t))
-                    throw new SerializationException("Type not allowed: " + typeName);
-                return t;
-            }
-
-            private static bool IsAllowed(Type t)
-            {
-                if (t.IsArray)
-                    return IsAllowed(t.GetElementType());
-                if (t.IsPrimitive || t.IsEnum || t == typeof(string) || t == typeof(decimal) || t == typeof(DateTime) || t == typeof(TimeSpan) || t == typeof(Guid))
-                    return true;
-                if (t.IsGenericType && !t.GetGenericArguments().All(IsAllowed))
-                    return false;
-                if (t.Assembly == typeof(ExtraCostLanguageItems).Assembly)
-                    return true;
-                Type d = t.IsGenericType ? t.GetGenericTypeDefinition() : t;
-                return d == typeof(Nullable<>) || (d.Assembly == typeof(object).Assembly && (d.Namespace == "System.Collections.Generic" || d.Namespace == "System.Collections"));
-            }
-        }
     }
 }
