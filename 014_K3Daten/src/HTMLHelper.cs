@@ -21,7 +21,6 @@ namespace K3Daten
         #region All CMS_Part
         static readonly string[] ingTags = 
             new[] { "p", "ol", "ul", "li", "em", "strong", "br" };
-        private static string _reducedHtml;
         private static readonly Random _random = new Random();
         public static string ReplaceAllImageNodes(string html, out Dictionary<string, string> imgItems)
         {

@@ -613,7 +613,6 @@ namespace K3Daten.Data
             else
             {
                 xpKursTermineIntern.Reload();
-                XPQuery<tblKursTimeline> test = new XPQuery<tblKursTimeline>(XpoDefault.Session);
                 // Rows added after the last load are found by their auto-increment ID, which
                 // relies on new dates always getting a higher AutoIDKursDates.
                 var dd = new XPCollection<tblKursTimeline>(XpoDefault.Session, CriteriaOperator.And(xpKursTermineIntern.Criteria, new BinaryOperator("AutoIDKursDates", anzTermineKalender, BinaryOperatorType.Greater)));
