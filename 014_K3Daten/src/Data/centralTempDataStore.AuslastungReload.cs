@@ -23,15 +23,12 @@ namespace K3Daten.Data
             if (mainEntry != null && mainEntry.Status == buchungsStatus.erledigt)
                 status.Add(buchungsStatus.erledigt);
 
-            // The query also reads cancelled dates so that their existing rows can be removed below.
-            List<buchungsStatus> abfrageStatus = new List<buchungsStatus>(status);
-            abfrageStatus.Add(buchungsStatus.gestrichen);
-
             XPQuery<tblNMKurseTeilnehmer> kds = new XPQuery<tblNMKurseTeilnehmer>(ses);
             // Only entries flagged as participant or make-up attendee count; each group is one
-            // scheduled date, and Max just picks the date's shared values.
+            // scheduled date, and Max just picks the date's shared values. Cancelled dates are read
+            // too, so that their existing rows can be removed below.
             var z = from c in kds
-                    where abfrageStatus.Contains(c.RefIDtblKursTimeline.Status) && (c.Teilnehmer == true || c.Nachholer == true) && c.RefIDtblKursTimeline.GuidKursID.GuidKursID == guidDesKurses
+                    where (status.Contains(c.RefIDtblKursTimeline.Status) || c.RefIDtblKursTimeline.Status == buchungsStatus.gestrichen) && (c.Teilnehmer == true || c.Nachholer == true) && c.RefIDtblKursTimeline.GuidKursID.GuidKursID == guidDesKurses
                     orderby c.RefIDtblKursTimeline.StartTime
                     group c by c.RefIDtblKursTimeline.AutoIDKursDates into g
                     select new { AutoIDKursDates = g.Key, Count = g.Count(), StartTime = g.Max(x => x.RefIDtblKursTimeline.StartTime), guid = g.Max(x => x.RefIDtblKursTimeline.GuidKursID.GuidKursID), Stadt = g.Max(x => x.RefIDtblKursTimeline.KursOrtID.Standort), Standort = g.Max(x => x.RefIDtblKursTimeline.KursOrtID.Standortname), Kursname = g.Max(x => x.RefIDtblKursTimeline.DisplayedKursName), Kursnummer = g.Max(x=>x.RefIDtblKursTimeline.Kursnummer), Datum = g.Max(x => x.RefIDtblKursTimeline.StartTime), tblTimeline = g.Max(x => x.RefIDtblKursTimeline.AutoIDKursDates), MindestTeilnehmer = g.Max(x => x.RefIDtblKursTimeline.KursIDReftblKursPool.TeilnehmerMin) };

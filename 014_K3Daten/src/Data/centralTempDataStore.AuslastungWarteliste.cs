@@ -35,14 +35,11 @@ namespace K3Daten.Data
             if (mainEntry != null && mainEntry.Status == buchungsStatus.erledigt)
                 status.Add(buchungsStatus.erledigt);
 
-            // The query also reads cancelled dates so that their existing rows can be removed below.
-            List<buchungsStatus> abfrageStatus = new List<buchungsStatus>(status);
-            abfrageStatus.Add(buchungsStatus.gestrichen);
-
             // Groups waiting-list bookings (WarteListe == true) of this course by course date;
             // dates with no waiting-list booking produce no group here and are only added by the
-            // loop over mainEntry further down.
-            var pom = new XPQuery<tblNMKurseTeilnehmer>(ses).Where(c => abfrageStatus.Contains(c.RefIDtblKursTimeline.Status) 
+            // loop over mainEntry further down. Cancelled dates are read too, so that their existing
+            // rows can be removed below.
+            var pom = new XPQuery<tblNMKurseTeilnehmer>(ses).Where(c => (status.Contains(c.RefIDtblKursTimeline.Status) || c.RefIDtblKursTimeline.Status == buchungsStatus.gestrichen)
                 && c.WarteListe == true 
                 && c.RefIDtblKursTimeline.GuidKursID.GuidKursID == guidDesKurses)
                 .OrderBy(c => c.RefIDtblKursTimeline.StartTime)
