@@ -97,11 +97,11 @@ namespace K3Daten.PriceClasses
 
             // Finden Sie alle verwandten tblCashTermine-Objekte basierend auf den gespeicherten AutoIDCashTermin-Werten.
             var relatedCashTermine = allqueryCashTermine
-                .Where(c => relatedAutoIds.Contains(c.UrsprungsrechungsID) && c.Mahnstufe == 0 && c.entwertet == false);
+                .Where(c => relatedAutoIds.Contains(c.UrsprungsrechungsID) && c.Mahnstufe == 0 && c.entwertet == false && !relatedAutoIds.Contains(c.AutoIDCashTermin));
 
             // Fügen Sie die gefundenen Objekte der tblList hinzu.
             tblList.AddRange(filteredCashTermine.ToList());
-            tblList.AddRange(relatedCashTermine.ToList().Where(r => !relatedAutoIds.Contains(r.AutoIDCashTermin)));
+            tblList.AddRange(relatedCashTermine.ToList());
 
 
             var returningAmount = tblList.Where(x => x.isProcessedCashTermine).Sum(x => x.getCashBetragPerType);
