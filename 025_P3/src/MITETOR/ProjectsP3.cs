@@ -361,7 +361,8 @@ namespace MITETOR
         #region Load Projects
 
         /// <summary>
-        /// Rebuilds projectList from the customer's projects, with closed ones only when the
+        /// Rebuilds projectList from the customer's projects, or from the allowed projects when no
+        /// customer is set, with closed ones only when the
         /// archive box is checked, fills the check list with every project checked, and shows the
         /// first project's entries in the tree. If no project is found, the tree keeps its previous
         /// content.
@@ -371,10 +372,16 @@ namespace MITETOR
             projectList.Clear();
             
             bool ClosedStatus = chkIncludingArchivedProjects.Checked;
-            if (ClosedStatus)
-                projectList.AddRange(AuthProvider.CustomerProjectsByGivenReference(selectedCustomer, selectedCustomer.Session));
+            IEnumerable<Projects> customerProjects;
+            if (selectedCustomer != null)
+                customerProjects = AuthProvider.CustomerProjectsByGivenReference(selectedCustomer, selectedCustomer.Session);
             else
-            projectList.AddRange(AuthProvider.CustomerProjectsByGivenReference(selectedCustomer, selectedCustomer.Session).Where(x => x.ClosedProject == false));
+                customerProjects = AuthProvider.AllowedProjects;
+            if (ClosedStatus)
+                projectList.AddRange(customerProjects);
+            else
+            projectList.AddRange(customerProjects.Where(x => x.ClosedProject == false));
+            chkProjectsList.DataSource = null;
             chkProjectsList.Items.Clear();
             foreach (Projects item in projectList)
             {
