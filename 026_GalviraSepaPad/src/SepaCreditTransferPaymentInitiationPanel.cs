@@ -1277,7 +1277,7 @@ namespace Galvira.SepaPad
             "TRFD",
             "ADVA",
             "CBFF",
-            "CCRD ",
+            "CCRD",
             "CDBL",
             "CFEE",
             "COST",
