@@ -1665,7 +1665,7 @@ namespace Galvira.SepaPad
             "TRFD",
             "ADVA",
             "CBFF",
-            "CCRD ",
+            "CCRD",
             "CDBL",
             "CFEE",
             "COST",
