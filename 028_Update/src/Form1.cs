@@ -208,7 +208,7 @@ namespace Update
 
         private void MyExtract()
         {
-            string zipToUnpack = "deploy.zip";
+            string zipToUnpack = fileZip;
             string unpackDirectory = Application.StartupPath;
             using (ZipFile zip1 = ZipFile.Read(zipToUnpack))
             {
@@ -220,6 +220,7 @@ namespace Update
                     }
                     catch
                     {
+                        throw;
                     }
 
                 }
@@ -227,7 +228,7 @@ namespace Update
         }
         private void MyExtractSprache()
         {
-            string zipToUnpack = "deploySprache.zip";
+            string zipToUnpack = fileZipSprache;
             using (ZipFile zip1 = ZipFile.Read(zipToUnpack))
             {
                 foreach (ZipEntry e in zip1)
@@ -244,6 +245,13 @@ namespace Update
         }
         private void clientResourceFiles_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
+            if (e.Cancelled || e.Error != null)
+            {
+                if (e.Error != null) MessageBox.Show(TLS_Fehleraufgetreten + e.Error.Message);
+                this.btnupdateNew.Enabled = true;
+                this.cancel.Enabled = true;
+                return;
+            }
             fileEntries = System.IO.Directory.GetFiles(this.filePathRE);
             foreach (string fileName1 in fileEntries)
             {
@@ -270,6 +278,13 @@ namespace Update
         }
         private void client_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
+            if (e.Cancelled || e.Error != null)
+            {
+                if (e.Error != null) MessageBox.Show(TLS_Fehleraufgetreten + e.Error.Message);
+                this.btnupdateNew.Enabled = true;
+                this.cancel.Enabled = true;
+                return;
+            }
             fileEntries = System.IO.Directory.GetFiles(Application.StartupPath);
             foreach (string fileName1 in fileEntries)
             {
@@ -286,7 +301,16 @@ namespace Update
                 }
             }
 
-            MyExtract();
+            try
+            {
+                MyExtract();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(TLS_Fehleraufgetreten + ex.Message);
+                Application.Exit();
+                return;
+            }
             MessageBox.Show(TLS_Updateerfolgreich);
             FileInfo file1 = new FileInfo(fileZip);
             if (file1.Exists) file1.Delete();
