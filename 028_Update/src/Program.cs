@@ -309,8 +309,15 @@ namespace Update
                     wc2.Proxy.Credentials = CredentialCache.DefaultCredentials;
 
                     string testP;
-                    testP = wc2.DownloadString(versionC);
-                    customerPathAvailible = true;
+                    try
+                    {
+                        testP = wc2.DownloadString(versionC);
+                        customerPathAvailible = true;
+                    }
+                    catch
+                    {
+                        customerPathAvailible = false;
+                    }
 
                     if (customerPathAvailible && !string.IsNullOrEmpty(customerPath))
                         wc2.DownloadFile(new Uri(versionC), versionCPath);
