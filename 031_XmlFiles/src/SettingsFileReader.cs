@@ -23,7 +23,7 @@ namespace XmlFiles
 
         public SettingsFileReader()
 		{
-			folder = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase), "xml");
+			folder = Path.Combine(System.AppDomain.CurrentDomain.SetupInformation.ApplicationBase, "xml");
 		}
 
         public string[] GetSettingNames()
@@ -112,7 +112,8 @@ namespace XmlFiles
         protected void LoadData()
 		{
 
-			this.folder = Path.Combine(System.AppDomain.CurrentDomain.SetupInformation.ApplicationBase, "xml");
+			if (this.folder == null)
+				this.folder = Path.Combine(System.AppDomain.CurrentDomain.SetupInformation.ApplicationBase, "xml");
 
 			string actualFolder;
 			if (folder.Contains("file:"))
