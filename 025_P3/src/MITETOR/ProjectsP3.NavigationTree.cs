@@ -115,7 +115,7 @@ namespace MITETOR
                     unitOfWork.CommitChanges();
 
                 }
-                catch (Exception ex) { }
+                catch (Exception ex) { XtraMessageBox.Show(this, ex.Message); return; }
 
 
                 // The tree is requeried through the shared session so the freshly committed entry
@@ -177,7 +177,7 @@ namespace MITETOR
                     unitOfWork.CommitChanges();
 
                 }
-                catch (Exception ex) { }
+                catch (Exception ex) { XtraMessageBox.Show(this, ex.Message); return; }
 
 
                 var xpQuery_ProjectTemplate = new XPQuery<ProjectBaseTemplate>(AuthProvider.UsedSession);
@@ -288,7 +288,7 @@ namespace MITETOR
                     unitOfWork.CommitChanges();
 
                 }
-                catch (Exception ex) { }
+                catch (Exception ex) { XtraMessageBox.Show(this, ex.Message); return; }
                 
                 // The selected base template is looked up again by ID in the shared session after
                 // the commit.
@@ -605,7 +605,7 @@ namespace MITETOR
                     unitOfWork.CommitChanges();
 
                 }
-                catch (Exception ex) { }
+                catch (Exception ex) { XtraMessageBox.Show(this, ex.Message); return; }
 
 
                 var xpQuery_ProjectTemplate = new XPQuery<ProjectBaseTemplate>(AuthProvider.UsedSession);
