@@ -156,8 +156,13 @@ namespace MITETOR {
                     return;
                 }
 
+                K3Daten.DataHelper.UseSelecteBaseTemplateAsParent = false;
+                K3Daten.DataHelper.UseInternalSchedulerData = false;
+                K3Daten.DataHelper.SelectedProject = lookUpProjekte.Properties.GetRowByKeyValue(lookUpProjekte.EditValue) as Projects;
+                k3Projects.ProjectTransferInformations.InternalCalender.schedulerControl1.CreateNewAppointment();
 
                 this.RefreshNavigation(lookUpProjekte.Properties.GetRowByKeyValue(lookUpProjekte.EditValue) as Projects);
+                K3Daten.DataHelper.UseInternalSchedulerData = true;
             }
         }
 
@@ -356,10 +361,10 @@ namespace MITETOR {
             RefreshNavigation(lookUpProjekte.Properties.GetRowByKeyValue(lookUpProjekte.EditValue) as Projects);
 
 
-            // Every tab is assumed to be a ProjectsMDIChild; a tool tab open at this point would
-            // fail the cast.
+            // Only ProjectsMDIChild tabs are updated; other tabs are skipped.
             foreach (BaseDocument item in documentManagerDetailsWrapper1.tabbedView1.Documents) {
-                ProjectsMDIChild usc = (ProjectsMDIChild)item.Control;
+                ProjectsMDIChild usc = item.Control as ProjectsMDIChild;
+                if (usc == null) continue;
                 usc.TriggerChangeLanguage();
 
 
@@ -504,12 +509,12 @@ namespace MITETOR {
         /// PErforming asynchronous 
         /// </summary>
         private async Task loadProjectTemplateAsync(ProjectBaseTemplate dataRow, bool initLoad = false, ProjectsTemplateLoadHelper helper = null) {
-            // The whole tab-building call runs on a pool thread, so the caller must pass a helper;
-            // with the default null helper the increment after the await throws.
-            await Task.Run(new Action(() => loadProjectTemplate(dataRow, initLoad, helper)));
+            // The tab-building call is marshalled to the UI thread; the increment is skipped when
+            // no helper is passed.
+            await Task.Run(new Action(() => Invoke(new Action(() => loadProjectTemplate(dataRow, initLoad, helper)))));
 
             // Counts finished loads on the shared helper once the background call completes.
-            helper.OpenIssues++;
+            if (helper != null) helper.OpenIssues++;
         }
         /// <summary>
         /// Opens a tree entry as a tab. Survey entries get a ucCommonDataExtension, all others a
@@ -605,14 +610,16 @@ namespace MITETOR {
         }
 
         /// <summary>
-        /// Only ProjectsMDIChild tabs need their layout finished on activation; invoice, survey and
-        /// offer tabs are excluded by type name or Tag, and any other control type here would fail
-        /// the cast.
+        /// Only ProjectsMDIChild tabs need their layout finished on activation; invoice, survey,
+        /// offer, Gantt and documents tabs are excluded by type name or Tag, and any other control
+        /// type here would fail the cast.
         /// </summary>
         private void TabbedView1_DocumentActivated(object sender, DevExpress.XtraBars.Docking2010.Views.DocumentEventArgs e) {
             if (e.Document.Control.GetType().ToString() != "P3.ProjectsFactura" &&
                 e.Document.Control.GetType().ToString() != "k3ProjectMails.ucCommonDataExtension" &&
-                e.Document.Control.Tag?.ToString() != "OfferManagement") {
+                e.Document.Control.Tag?.ToString() != "OfferManagement" &&
+                e.Document.Control.Tag?.ToString() != "Gantt" &&
+                e.Document.Control.Tag?.ToString() != "Documents") {
                 ProjectsMDIChild uc = (ProjectsMDIChild)e.Document.Control;
 
                 uc.Dock = System.Windows.Forms.DockStyle.Fill;
