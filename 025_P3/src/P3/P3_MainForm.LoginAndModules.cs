@@ -605,7 +605,7 @@ namespace P3
                         {
                             try
                             {
-                                (participantsDocument.Control as Participants).refreshGridAndSelectTeilnehmer(globData.lastTeilnehmerAdressbuch, true);
+                                (e.Control as Participants).refreshGridAndSelectTeilnehmer(globData.lastTeilnehmerAdressbuch, true);
                             }
                             catch
                             {
