@@ -31,6 +31,7 @@ namespace P3
     {
         void timerNotizen_Tick(object sender, EventArgs e)
         {
+            int firstNew = notificationManager.Notifications.Count;
             try
             {
                 // Each tick queries through a new unit of work, so notes changed elsewhere since
@@ -47,6 +48,7 @@ namespace P3
 
                 foreach (tblNotizen notiz in notizenListe)
                 {
+                    if (notificationManager.Notifications.Cast<IToastNotificationProperties>().Any(n => Equals(n.ID, notiz.datensatzID))) continue;
 
                     ToastNotification noti = new ToastNotification();
                     noti.Header = "To Do";
@@ -60,10 +62,9 @@ namespace P3
             catch
             {
             }
-            // This loop runs over every notification collected so far, not just those added on
-            // this tick. An overdue note therefore raises a new alert on each tick for as long as
-            // it stays open, and earlier entries raise theirs again.
-            for (int i = 0; i < notificationManager.Notifications.Count; i++)
+            // This loop runs only over the notifications added on this tick. A note already in
+            // the list is not added again, so each overdue note raises its alert once.
+            for (int i = firstNew; i < notificationManager.Notifications.Count; i++)
             {
                 ShowNotification(i);
             }
@@ -148,8 +149,10 @@ namespace P3
                         dpDataUpdate.CommitChanges();
 
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        XtraMessageBox.Show(this, ex.Message);
+                        return;
                     }
                     // An empty Guid means the dialog picked no base template, so there is nothing
                     // to offer to open.
@@ -228,9 +231,9 @@ namespace P3
             DevExpress.XtraEditors.Repository.RepositoryItemSearchLookUpEdit thisResIT = slueEdit.Properties;
 
             // The project is handed over through this shared field only while loadDocuments runs,
-            // then cleared. A key with no matching row leaves it null, and the next line then
-            // throws.
+            // then cleared. A key with no matching row leaves it null, and nothing is loaded.
             ProjectTransferInformations.SelectedProjectFromParticipantsForm = (K3Daten.Projects)thisResIT.GetRowByKeyValue(slueEdit.EditValue);
+            if (ProjectTransferInformations.SelectedProjectFromParticipantsForm == null) return;
 
             this.windowsUIView1.ActivateDocument(ProjectsMainNav);
             // BeginUpdate and EndUpdate wrap the load so that the view redraws once. After
