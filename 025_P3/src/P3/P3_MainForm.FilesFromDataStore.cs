@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -17,6 +18,28 @@ namespace P3
 {
     public partial class P3_MainForm : DevExpress.XtraBars.FluentDesignSystem.FluentDesignForm, K3Daten.ISubject, k3Projects.Ip3ProjectConnector
     {
+        private sealed class ExcludedClientsBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type t = Type.GetType(typeName + ", " + assemblyName, false);
+                if (t == null || !IsAllowed(t))
+                    throw new SerializationException("Unexpected type: " + typeName);
+                return t;
+            }
+
+            private static bool IsAllowed(Type t)
+            {
+                if (t.IsArray)
+                    return IsAllowed(t.GetElementType());
+                if (t.IsGenericType)
+                    return ((t.Assembly == typeof(List<>).Assembly && t.Namespace == "System.Collections.Generic") || t.Assembly == typeof(WebShopExcludedClients).Assembly)
+                        && t.GetGenericArguments().All(IsAllowed);
+                return t.Assembly == typeof(WebShopExcludedClients).Assembly || t.IsPrimitive || t.IsEnum || t == typeof(string)
+                    || t == typeof(decimal) || t == typeof(DateTime) || t == typeof(Guid) || t == typeof(TimeSpan);
+            }
+        }
+
         private void getFilesFromDataStore()
         {
             XPQuery<centralStorageEngine> holidayQuery = new XPQuery<centralStorageEngine>(XpoDefault.Session);
@@ -486,6 +509,7 @@ namespace P3
                                     MemoryStream ms = new MemoryStream(wsh.doc);
                                     ms.Position = 0;
                                     bformatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                                    bformatter.Binder = new ExcludedClientsBinder();
                                     excludedconfigClients = (WebShopExcludedClients)bformatter.Deserialize(ms);
                                     ms.Close();
                                 }
