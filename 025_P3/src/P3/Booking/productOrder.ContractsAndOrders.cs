@@ -51,7 +51,7 @@ namespace P3.Booking
 
     private void productOrder_Load(object sender, EventArgs e)
     {
-      this.internalTarifeTeilnehmer = globaleWerte.Instance().tarifForOrders;
+      this.internalTarifeTeilnehmer = this.internalTarifeTeilnehmer ?? globaleWerte.Instance().tarifForOrders;
       BookingMethods.ri = new RegionInfo(Thread.CurrentThread.CurrentCulture.LCID);
       // Only customers whose first address has country code "A", "CH" or "FL" get the VAT prompt.
       // Anyone else, or a contract without a customer address, returns here and keeps each
@@ -75,7 +75,7 @@ namespace P3.Booking
     public void loadAllContracts(tblTeilnehmer teilnehmer, tblTarifeTeilnehmer PreSelectedTarif = null)
     {
       // Contracts from all customers in the same group are listed, limited to tariff definition 8.
-      IQueryable<int> allRelatedCustomers = new XPQuery<tblTeilnehmer>(XpoDefault.Session).Where<tblTeilnehmer>(c => c.GroupIndex == teilnehmer.GroupIndex).Select<tblTeilnehmer, int>(c => c.TNID);
+      IQueryable<int> allRelatedCustomers = new XPQuery<tblTeilnehmer>(XpoDefault.Session).Where<tblTeilnehmer>(c => (c.GroupIndex == teilnehmer.GroupIndex && teilnehmer.GroupIndex != 0) || c.TNID == teilnehmer.TNID).Select<tblTeilnehmer, int>(c => c.TNID);
       IQueryable<tblTarifeTeilnehmer> source = new XPQuery<tblTarifeTeilnehmer>(XpoDefault.Session).Where<tblTarifeTeilnehmer>(c => (int) c.RefIDToTarif.tarifDefinition == 8 && allRelatedCustomers.Contains<int>(c.RefToTeilnehmer.TNID));
       ((RepositoryItemLookUpEditBase) this.searchLookUpEditContracts.Properties).DataSource = (object) source.ToList<tblTarifeTeilnehmer>();
       if (PreSelectedTarif == null)
@@ -94,7 +94,7 @@ namespace P3.Booking
       this.BaseTemplateList = baseTemplateList;
       this.disableVisibleChange = true;
       // A contract preset in globaleWerte takes priority. Otherwise the customer's first contract
-      // is used, and if there is none, later steps may fail on null.
+      // is used, and if there is none, the contract-dependent steps below are skipped.
       this.internalTarifeTeilnehmer = globaleWerte.Instance().tarifForOrders;
       if (this.internalTarifeTeilnehmer == null)
         this.internalTarifeTeilnehmer = Customer.TarifeTeilnehmer.FirstOrDefault<tblTarifeTeilnehmer>();
@@ -117,9 +117,12 @@ namespace P3.Booking
       }
       this.NavigationTree.DataSource = (object) this.BaseTemplateList;
       this.fillOrderList();
-      this.setReference();
-      this.handlePaymentDetails();
-      this.checkForAlreadyProcessed();
+      if (this.internalTarifeTeilnehmer != null)
+      {
+        this.setReference();
+        this.handlePaymentDetails();
+        this.checkForAlreadyProcessed();
+      }
       BookingMethods.ri = new RegionInfo(Thread.CurrentThread.CurrentCulture.LCID);
     }
 
@@ -322,9 +325,10 @@ namespace P3.Booking
 
     private void addNewProductToOrder()
     {
-      // A double click with no focused product gives null, and reading RetailPrice would then
-      // throw.
+      // A double click with no focused product gives null, and nothing is added then.
       tblProducts focusedRow = (tblProducts) this.gridViewProducts.GetFocusedRow();
+      if (focusedRow == null)
+        return;
       tblOrders tblOrders = new tblOrders();
       tblOrders.Quantity = Decimal.One;
       tblOrders.TarifReference = this.internalTarifeTeilnehmer;
