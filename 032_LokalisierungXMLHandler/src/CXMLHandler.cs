@@ -50,8 +50,8 @@ namespace Lokalisierung.XMLHandler
             XmlNodeList nodeList;
             nodeList = importXml.GetElementsByTagName(Tag);
             // Only the first match and its first child are read. No match or no child node raises
-            // an exception. InnerXml returns markup, so "&amp;" stays escaped.
-            return nodeList[0].ChildNodes[0].InnerXml;
+            // an exception. InnerText returns the unescaped text.
+            return nodeList[0].ChildNodes[0].InnerText;
         }
         
         /// <summary>
