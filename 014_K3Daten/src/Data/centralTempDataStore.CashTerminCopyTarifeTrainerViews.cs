@@ -408,7 +408,7 @@ namespace K3Daten.Data
                 XPQuery<tblTeilnehmer> q = new XPQuery<tblTeilnehmer>(ses);
                 var selectedTN = q.FirstOrDefault(x => x.TNID == TNID);
                 if (selectedTN == null) return newList;
-                var others = q.Where(c => c.GroupIndex == selectedTN.GroupIndex);
+                var others = q.Where(c => c.GroupIndex == selectedTN.GroupIndex && c.GroupIndex != 0);
                 XPQuery<tblTeilnehmerCommonStorages> r1 = new XPQuery<tblTeilnehmerCommonStorages>(ses);
                 var p = r1.Where(c => c.RefTotblTeilnehmer == selectedTN || others.Contains(c.RefTotblTeilnehmer));
                 foreach (var r in p)
