@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
+using Lokalisierung.XMLHandler;
 using Xunit;
 
 namespace K3.Tests.Infra
@@ -48,6 +50,18 @@ namespace K3.Tests.Infra
             Assert.Equal("OK", login["DialogResult"]);
             Assert.Equal("Anna", login["get_user"]);
             Assert.Equal("geheim", login["get_pwd"]);
+        }
+
+        [Fact]
+        public void TheLastUserIsReadBackAsItWasWritten()
+        {
+            string settings = Path.Combine(Path.GetTempPath(), "settings-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(settings, "<SETTINGS><LastUser><Name>Administrator</Name></LastUser></SETTINGS>");
+
+            Assert.True(new CXMLHandler(settings).WriteString("LastUser", "Müller & Co"));
+
+            Assert.Equal("Müller & Co", new CXMLHandler(settings).ReadString("LastUser"));
+            File.Delete(settings);
         }
 
         [Fact]

@@ -85,6 +85,7 @@ namespace K3.Tests.Sepa
                 Find<TextBox>(aForm, "creditorIbanTextBox").Text = "DE02120300000000202051";
                 Find<TextBox>(aForm, "amountTextBox").Text = 1234.56m.ToString("N2");
                 Find<TextBox>(aForm, "remittanceInfoTextBox").Text = "Rechnung 4711";
+                Find<ComboBox>(aForm, "purposeCodeComboBox").SelectedItem = "CCRD";
                 sPath = Save(aForm);
             }
 
@@ -103,6 +104,7 @@ namespace K3.Tests.Sepa
                 Assert.Equal("DE02120300000000202051", Find<TextBox>(aForm, "creditorIbanTextBox").Text);
                 Assert.Equal(1234.56m.ToString("N2"), Find<TextBox>(aForm, "amountTextBox").Text);
                 Assert.Equal("Rechnung 4711", Find<TextBox>(aForm, "remittanceInfoTextBox").Text);
+                Assert.Equal("CCRD", Find<ComboBox>(aForm, "purposeCodeComboBox").Text);
             }
             File.Delete(sPath);
         }
@@ -125,6 +127,7 @@ namespace K3.Tests.Sepa
                 Find<TextBox>(aForm, "instructedAmountTextBox").Text = 49.90m.ToString("N2");
                 Find<TextBox>(aForm, "mandateIdentificationTextBox").Text = "MANDAT-0815";
                 Find<DateTimePicker>(aForm, "mandateDateOfSignatureDateTimePicker").Value = new DateTime(2021, 3, 4);
+                Find<ComboBox>(aForm, "purposeCodeComboBox").SelectedItem = "CCRD";
                 sPath = Save(aForm);
             }
 
@@ -140,6 +143,7 @@ namespace K3.Tests.Sepa
                 Assert.Equal(49.90m.ToString("N2"), Find<TextBox>(aForm, "instructedAmountTextBox").Text);
                 Assert.Equal("MANDAT-0815", Find<TextBox>(aForm, "mandateIdentificationTextBox").Text);
                 Assert.Equal(new DateTime(2021, 3, 4), Find<DateTimePicker>(aForm, "mandateDateOfSignatureDateTimePicker").Value.Date);
+                Assert.Equal("CCRD", Find<ComboBox>(aForm, "purposeCodeComboBox").Text);
             }
             File.Delete(sPath);
         }

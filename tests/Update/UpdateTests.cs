@@ -115,6 +115,25 @@ namespace K3.Tests.Update
         }
 
         [Fact]
+        public void FailedDownloadKeepsTheProgramFiles()
+        {
+            File.WriteAllText(Path.Combine(productFolder, "Liesmich.txt"), "Version alt");
+            Directory.CreateDirectory(Path.Combine(productFolder, "de"));
+            File.WriteAllText(Path.Combine(serverFolder, "version.txt"), new Version(ProductVersion.Major + 1, 0, 0, 0).ToString());
+            using (ZipFile deploySprache = new ZipFile())
+            {
+                deploySprache.AddEntry("Programm.resources.txt", "Sprache neu");
+                deploySprache.Save(Path.Combine(serverFolder, "deploySprache.zip"));
+            }
+
+            string output = RunUpdater("update");
+
+            Assert.Contains("MessageBox: Es ist folgender Fehler aufgetreten: ", output);
+            Assert.DoesNotContain("erfolgreich", output);
+            Assert.Equal("Version alt", File.ReadAllText(Path.Combine(productFolder, "Liesmich.txt")));
+        }
+
+        [Fact]
         public void SerialCheckRefusesWithoutSerialFile()
         {
             string output = RunUpdater("serial");
