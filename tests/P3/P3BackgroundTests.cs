@@ -23,7 +23,7 @@ namespace K3.Tests.P3Screens
 
             string output = Run("NotizenAlarm");
 
-            Assert.Contains("alert: To Do: Angebot nachfassen - allgemein /  Preis klären", output);
+            Assert.Single(output.Split('\n'), line => line.StartsWith("alert: To Do: Angebot nachfassen - allgemein /  Preis klären"));
             Assert.DoesNotContain("Heute fällig", output);
             Assert.DoesNotContain("Schon erledigt", output);
         }

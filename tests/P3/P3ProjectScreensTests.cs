@@ -393,14 +393,22 @@ namespace K3.Tests.P3Screens
         public void OfferIsLoadedForTheNewlyBookedTariff()
         {
             OfferData(false);
+            using (UnitOfWork uow = NewUnitOfWork())
+            {
+                tblTeilnehmer maier = new tblTeilnehmer(uow) { Nachname = "Maier", OrganisationName = "Maier AG" };
+                new tblTarifeTeilnehmer(uow) { repGuid = Guid.NewGuid().ToString(), RefToTeilnehmer = maier, Besteller = maier, FromDate = new DateTime(2030, 1, 1), ToDate = new DateTime(2030, 12, 31),
+                                               RefIDToTarif = new XPQuery<tblMitgliedschaft>(uow).Single() };
+                uow.CommitChanges();
+            }
 
             string output = Run("AngebotLaden");
 
             Assert.Contains("tabs: ANGEBOTSVERWALTUNG (shown: ANGEBOTSVERWALTUNG)", output);
             Assert.Contains("contract=Projektangebot of Huber GmbH", output);
+            Assert.Contains("contracts=Huber GmbH\n", output.Replace("\r", ""));
             using (UnitOfWork uow = NewUnitOfWork())
             {
-                tblTarifeTeilnehmer contract = Contract(uow);
+                tblTarifeTeilnehmer contract = new XPQuery<tblTarifeTeilnehmer>(uow).Single(c => c.Besteller.Nachname == "Huber");
                 Assert.Equal("Huber GmbH", contract.Besteller.OrganisationName);
                 Assert.Equal("Website", contract.AttachedProject.Headline);
             }

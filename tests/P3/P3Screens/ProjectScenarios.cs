@@ -435,11 +435,12 @@ namespace K3.Tests.P3Screens
             return offer;
         }
 
-        /// <summary>Writes the offer's contract, its lines ("line: item | product | quantity | unit price | VAT") and totals.</summary>
+        /// <summary>Writes the offer's contract, the contracts it offers, its lines ("line: item | product | quantity | unit price | VAT") and totals.</summary>
         private static void DumpOffer(P3.Booking.productOrder offer)
         {
             tblTarifeTeilnehmer contract = Field<tblTarifeTeilnehmer>(offer, "internalTarifeTeilnehmer");
             Console.WriteLine("contract=" + contract?.RefIDToTarif?.Description + " of " + contract?.RefToTeilnehmer?.OrganisationName);
+            Console.WriteLine("contracts=" + string.Join(", ", ((System.Collections.Generic.List<tblTarifeTeilnehmer>)Field<SearchLookUpEdit>(offer, "searchLookUpEditContracts").Properties.DataSource).Select(c => c.RefToTeilnehmer.OrganisationName)));
             foreach (tblOrders line in Field<System.Collections.Generic.List<tblOrders>>(offer, "internalOrderList"))
                 Console.WriteLine("line: " + line.OrderItem + " | " + line.DescriptionProduct + " | " + line.Quantity.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) + " | " + line.UnitPrice.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) + " | " + line.VAT.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
             Console.WriteLine("totals=" + Field<LabelControl>(offer, "labelControl1").Text);

@@ -170,9 +170,10 @@ namespace K3.Tests.P3Screens
             ShowProjectScreen();
         }
 
-        /// <summary>The overdue-notes timer ticks once; the alerts it shows.</summary>
+        /// <summary>The overdue-notes timer ticks twice; the alerts it shows.</summary>
         private static void NotizenAlarm()
         {
+            Call(form, "timerNotizen_Tick", null, EventArgs.Empty);
             Call(form, "timerNotizen_Tick", null, EventArgs.Empty);
             Pump();
             ScreenshotNow();
