@@ -214,15 +214,7 @@ namespace Update
             {
                 foreach (ZipEntry e in zip1)
                 {
-                    try
-                    {
-                        e.Extract(unpackDirectory, ExtractExistingFileAction.OverwriteSilently);
-                    }
-                    catch
-                    {
-                        throw;
-                    }
-
+                    e.Extract(unpackDirectory, ExtractExistingFileAction.OverwriteSilently);
                 }
             }
         }
@@ -243,15 +235,21 @@ namespace Update
                 }
             }
         }
+        /// <summary>
+        /// A cancelled or failed download shows its error and enables the buttons again, so
+        /// nothing is deleted or extracted.
+        /// </summary>
+        private bool DownloadFailed(AsyncCompletedEventArgs e)
+        {
+            if (!e.Cancelled && e.Error == null) return false;
+            if (e.Error != null) MessageBox.Show(TLS_Fehleraufgetreten + e.Error.Message);
+            this.btnupdateNew.Enabled = true;
+            this.cancel.Enabled = true;
+            return true;
+        }
         private void clientResourceFiles_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
-            if (e.Cancelled || e.Error != null)
-            {
-                if (e.Error != null) MessageBox.Show(TLS_Fehleraufgetreten + e.Error.Message);
-                this.btnupdateNew.Enabled = true;
-                this.cancel.Enabled = true;
-                return;
-            }
+            if (DownloadFailed(e)) return;
             fileEntries = System.IO.Directory.GetFiles(this.filePathRE);
             foreach (string fileName1 in fileEntries)
             {
@@ -278,13 +276,7 @@ namespace Update
         }
         private void client_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
-            if (e.Cancelled || e.Error != null)
-            {
-                if (e.Error != null) MessageBox.Show(TLS_Fehleraufgetreten + e.Error.Message);
-                this.btnupdateNew.Enabled = true;
-                this.cancel.Enabled = true;
-                return;
-            }
+            if (DownloadFailed(e)) return;
             fileEntries = System.IO.Directory.GetFiles(Application.StartupPath);
             foreach (string fileName1 in fileEntries)
             {
