@@ -1121,6 +1121,7 @@ namespace Datenbank.Access
 		{
 			MemoryStream _memoryStream = new MemoryStream(bytes);
 			IFormatter formatter = new BinaryFormatter();
+			formatter.Binder = new K3Daten.StoredDataBinder();
 			return formatter.Deserialize(_memoryStream);
 		}
 

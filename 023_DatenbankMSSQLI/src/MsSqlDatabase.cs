@@ -1275,6 +1275,7 @@ namespace Datenbank.MSSQLI
         {
             MemoryStream memstream = new MemoryStream(bytes);
             System.Runtime.Serialization.IFormatter bf = new BinaryFormatter();
+            bf.Binder = new K3Daten.StoredDataBinder();
 
             return bf.Deserialize(memstream);
         }

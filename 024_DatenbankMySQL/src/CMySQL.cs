@@ -714,6 +714,7 @@ namespace Datenbank.MySQL
         {
             MemoryStream ms = new MemoryStream(bytes);
             IFormatter formatter = new BinaryFormatter();
+            formatter.Binder = new K3Daten.StoredDataBinder();
             return formatter.Deserialize(ms);
         }
         /// <summary>
