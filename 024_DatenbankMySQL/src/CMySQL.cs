@@ -854,7 +854,7 @@ namespace Datenbank.MySQL
                     Query("CALL delhierarchie('" + EscapeSql(param1) + "');", false);
                     break;
                 case "ConfInsBegriffe":
-                    Query("CALL ConfInsBegriffe('" + EscapeSql(param1) + "','NULL','NULL','NULL','NULL'," + param2 + ",'" + String.Empty + "','" + string.Empty + "','{" + Guid.NewGuid().ToString() + "}','true');", false);
+                    Query("CALL ConfInsBegriffe('" + EscapeSql(param1) + "','NULL','NULL','NULL','NULL'," + (long.TryParse(param2, out long idInt) ? idInt.ToString() : "NULL") + ",'" + String.Empty + "','" + string.Empty + "','{" + Guid.NewGuid().ToString() + "}','true');", false);
                     break;
                 default:
                     break;

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using Datenbank.MySQL;
 using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
@@ -55,6 +56,21 @@ namespace K3.Tests.Infra
             Assert.Equal(2, table.Rows.Count);
             Assert.Equal("A", table.Rows[0]["DocName"]);
             Assert.Equal("zwei", table.Rows[1]["RtfText"]);
+        }
+
+        [Fact]
+        public void ConfInsBegriffeHandsTheSecondParameterOnAsANumber()
+        {
+            dbConnect.Query("CREATE TABLE begriffe (Begriff VARCHAR(50), IDint INT);", true);
+            dbConnect.Query("CREATE PROCEDURE ConfInsBegriffe(pBegriff VARCHAR(50), a VARCHAR(10), b VARCHAR(10), c VARCHAR(10), d VARCHAR(10), pIDint INT,"
+                            + " e VARCHAR(10), f VARCHAR(10), g VARCHAR(40), h VARCHAR(10)) INSERT INTO begriffe VALUES (pBegriff, pIDint);", true);
+
+            dbConnect.QueryDiagnosisConfig("ConfInsBegriffe", "A", "7");
+            dbConnect.QueryDiagnosisConfig("ConfInsBegriffe", "B", "NULL");
+            dbConnect.QueryDiagnosisConfig("ConfInsBegriffe", "C", "7-1");
+
+            DataTable table = dbConnect.Query("SELECT IDint FROM begriffe ORDER BY Begriff;", false);
+            Assert.Equal(new object[] { 7, DBNull.Value, DBNull.Value }, table.Rows.Cast<DataRow>().Select(r => r[0]));
         }
     }
 }
