@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using DevExpress.Xpo;
 using K3Daten;
+using K3Daten.Data.ContactAddressSelection;
 using K3Helpers;
 using Xunit;
 
@@ -65,6 +66,27 @@ namespace K3.Tests.DataModel
                 Assert.Equal(new[] { a.TNID, b.TNID, c.TNID }, ListedWithinSeconds(m, segment, relations, people));
                 m.GroupIndex = 0;
                 Assert.Equal(new[] { a.TNID, b.TNID, c.TNID, m.TNID }, ListedWithinSeconds(m, segment, relations, people));
+            }
+        }
+
+        [Fact]
+        public void BookingPersonsKeepTheirRolesWithoutAReferencePerson()
+        {
+            using (var db = new ScratchDatabase())
+            using (var uow = db.NewUnitOfWork())
+            {
+                var anna = new tblTeilnehmer(uow) { Vorname = "Anna", Nachname = "Albers" };
+                var bert = new tblTeilnehmer(uow) { Vorname = "Bert", Nachname = "Brandt" };
+                uow.CommitChanges();
+                var booking = new MarketingSearchRecord(new tblTarifeTeilnehmer(uow) { RefToTeilnehmer = anna, Besteller = bert });
+
+                foreach (var record in new[] { new ContactAddressSelectionRecord(anna, bert, null), new ContactAddressSelectionRecord(booking) })
+                {
+                    Assert.Same(anna, record.GetParticipant());
+                    Assert.Same(bert, record.GetInvoiceRecipient());
+                    Assert.Null(record.GetReferenceParticipant());
+                    Assert.Equal(booking.GetIdSet(BookingIdKinds.Teilnehmer | BookingIdKinds.Besteller), record.GetIdSet(BookingIdKinds.Teilnehmer | BookingIdKinds.Besteller));
+                }
             }
         }
 

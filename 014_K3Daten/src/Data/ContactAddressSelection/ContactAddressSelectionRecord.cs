@@ -35,13 +35,14 @@ namespace K3Daten.Data.ContactAddressSelection
 
 		protected ContactAddressSelectionRecord(bool throwOnParticipantNull, tblTeilnehmer participant, tblTeilnehmer invoiceRecipient, tblTeilnehmer referenceParticipant, tblTarifeTeilnehmer bookingRecord)
 		{
-			// Without throwOnParticipantNull and with no reference person, only the participant is
-			// kept, as reference person; the participant and invoice recipient fields stay null.
+			// Without throwOnParticipantNull and with no reference person, the participant and the
+			// invoice recipient are kept in their roles and the reference person stays null.
 			if (!throwOnParticipantNull && referenceParticipant == null)
 			{
 				if (referenceParticipant == null)
 				{
-					ReferenceParticipantField = participant;
+					ParticipantField = participant;
+					InvoiceRecipientField = invoiceRecipient;
 				}
 			}
 			else
