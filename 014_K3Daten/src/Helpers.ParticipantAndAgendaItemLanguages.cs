@@ -120,8 +120,6 @@ namespace K3Daten
                     html = ReplaceAllImageNodes(rtfNotizSonstiges.HtmlText, out d);
                     transResultNotizExtension = client.TranslateHtml(html, "it");
                     languageItemIt.NotizExtension = ReplaceFooWithImageNodes(transResultNotizExtension.TranslatedText, d);
-                    languageItemIt.NotizSonstiges = participants.NotizSonstiges;
-                    languageItemIt.NotizExtension = participants.NotizExtension;
                     languageItemIt.Qualifikationen = participants.Qualifikationen.TranslateOriginalTexts(StringAndMiscExtensions.TranslatDestination.it);
                     languageItemIt.QualifikationenZusatz = participants.QualifikationenZusatz.TranslateOriginalTexts(StringAndMiscExtensions.TranslatDestination.it);
                     languageInfo.data.Add(languageItemIt);
