@@ -1075,10 +1075,10 @@ namespace K3Daten
             {
                 foreach (DataRow row in BookingMethods.dtRabattkartenTabelle.Rows)
                 {
-                    // Every row is set from the first row's amount divided by the number of
-                    // payments. For example, 90 over 3 payments gives 30 in each row.
-                    string preis = BookingMethods.dtRabattkartenTabelle.Rows[0]["RabattBetrag"].ToString();
-                    decimal decPreis = Convert.ToDecimal(preis, CultureInfo.InvariantCulture);
+                    // Every row's own amount is divided by the number of payments. For example,
+                    // 90 and 30 over 3 payments give 30 and 10.
+                    string preis = row["RabattBetrag"].ToString();
+                    decimal decPreis = Convert.ToDecimal(preis.Replace(",", "."), CultureInfo.InvariantCulture);
                     row["RabattBetrag"] = decPreis / (decimal)anzZa;
                 }
                 for (int f = 0; f < anzZa; f++)

@@ -35,9 +35,10 @@ namespace K3.Tests.DataModel
 
         /// <summary>
         /// What the mass booking reads besides the course: the user, the payment methods (stored as
-        /// P3 stores them) and the payment-date table of Legacy.xml, here for one yearly payment.
+        /// P3 stores them) and the payment-date table of Legacy.xml, here for yearly payments (one
+        /// unless told).
         /// </summary>
-        static paymentItem PrepareBooking(Session ses)
+        static paymentItem PrepareBooking(Session ses, int anzahlZahlungen = 1)
         {
             Datenbank.Login.frm_login.Instance().User = "Test";
             DataTable termine = globaleWerte.Instance().dsLegacy.Tables["Zahlungstermine"];
@@ -48,7 +49,7 @@ namespace K3.Tests.DataModel
                 termine.Columns.Add("Gruppe", typeof(string));
             }
 
-            var rechnung = new paymentItem { NameDesZahlverfahrens = "Rechnung", anzahlZahlungen = 1, TerminGroup = "Year" };
+            var rechnung = new paymentItem { NameDesZahlverfahrens = "Rechnung", anzahlZahlungen = anzahlZahlungen, TerminGroup = "Year" };
             var methods = new PaymentMethodList();
             methods.ClientConfiguration.Add(rechnung);
             using (var stream = new MemoryStream())
@@ -131,6 +132,47 @@ namespace K3.Tests.DataModel
                     // The payment dates of one run are invoiced together, under a number above those on record.
                     int summary = Assert.Single(new XPQuery<tblCashTermine>(uow).Where(c => c.Besteller.TNID != earlier.TNID).Select(c => c.GroupForSummaryInt).ToList().Distinct());
                     Assert.True(summary > 500);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Two payments a year with two discounts on the booking (20 and 6.50), each payment date with
+        /// a cash number of its own: every date carries half of each discount.
+        /// </summary>
+        [Fact]
+        public void EachInstalmentCarriesHalfOfEveryDiscount()
+        {
+            CProperties settings = MITETOR.classes.publicProperties.Instance().PropertiesClass;
+            CProperties.teilzahlungsRegelRechnungsnummerErzeugung rule = settings.RegelZurTeilzahlungsErzeugung;
+            using (var db = new ScratchDatabase())
+            {
+                Session ses = XpoDefault.Session;
+                paymentItem rechnung = PrepareBooking(ses, 2);
+                globaleWerte.Instance().dsLegacy.Tables["Zahlungstermine"].Rows.Add("01.07.", "Year");
+                tblKursTimelineMainEntry course = CreateCourse(ses, DateTime.Today.AddDays(14).AddHours(9), out tblMitgliedschaft tarif);
+                tblTeilnehmer mia = CreatePerson(ses, "Mia", "Roth");
+                // The discounts selected for the booking; each becomes a row of the discount-card table.
+                foreach (decimal wert in new[] { 20m, 6.5m })
+                    BookingMethods.discountData.Add(new rabattItems { Description = "Karte " + wert, discountType = rabattItems.discountCalculationBase.discountIsFixedValue, fixedDiscount = wert, Selected = true });
+
+                settings.RegelZurTeilzahlungsErzeugung = CProperties.teilzahlungsRegelRechnungsnummerErzeugung.neueCashnummerFuerJedenZahlungstermin;
+                try
+                {
+                    MassBookingClass.ProcessBookingClass(new List<SelectedMassBookings> { Selection(mia, course) }, "Test", false, ses, rechnung);
+                }
+                finally
+                {
+                    settings.RegelZurTeilzahlungsErzeugung = rule;
+                    BookingMethods.discountData.Clear();
+                }
+
+                using (var uow = db.NewUnitOfWork())
+                {
+                    List<tblCashTermine> payments = new XPQuery<tblCashTermine>(uow).ToList();
+                    Assert.Equal(2, payments.Count);
+                    Assert.All(payments, p => Assert.Equal(new[] { 3.25m, 10m },
+                        Helpers.getRabattkartenFromString(p.RabattkartenSpeicher).Rows.Cast<DataRow>().Select(r => Convert.ToDecimal(r["RabattBetrag"])).OrderBy(b => b)));
                 }
             }
         }
