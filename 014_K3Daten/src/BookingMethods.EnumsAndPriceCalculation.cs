@@ -312,7 +312,7 @@ namespace K3Daten
                             xs = xs.Replace(",", ".");
                             var netOtMoney = Convert.ToDecimal(xs, System.Globalization.CultureInfo.InvariantCulture);
                             ExtraKostenGesamtNetto += netOtMoney;
-                            dtUmsatzsteuer = Helpers.addRowdtUmsatzsteuer(dtUmsatzsteuer, netOtMoney, Helpers.getValidUST(Convert.ToDecimal(r["Umsatzsteuer"].ToString()))).Copy();
+                            dtUmsatzsteuer = Helpers.addRowdtUmsatzsteuer(dtUmsatzsteuer, netOtMoney, Helpers.getValidUST(umsatzSteuerSatz)).Copy();
                             // Die Analyse, welche USt-Sätze als Entsprechund verwendet werden müssen, kann nur in globalem Kontext erfolgen. Zu unterscheiden sind 8,12 und 16. Kleinere Werte enthalten immer die gleichenStellenwerte.
                         }
                         else
@@ -332,7 +332,7 @@ namespace K3Daten
                                 ExtraKostenGesamtNetto += Convert.ToDecimal(r["NettoGesamtPreis"].ToString());
                                 dtUmsatzsteuer = Helpers.addRowdtUmsatzsteuer(dtUmsatzsteuer,
                                     Convert.ToDecimal(r["NettoGesamtPreis"].ToString()),
-                                    Helpers.getValidUST(Convert.ToDecimal(r["Umsatzsteuer"].ToString()))).Copy();
+                                    Helpers.getValidUST(umsatzSteuerSatz)).Copy();
                             }
                         }
                     }

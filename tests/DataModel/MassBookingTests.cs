@@ -177,6 +177,37 @@ namespace K3.Tests.DataModel
             }
         }
 
+        /// <summary>
+        /// The course's extra costs keep their VAT as stored, with a point ("7.5"), when it stands
+        /// behind the unit and total columns (the reader rewrites only columns 1 to 4 in the
+        /// machine's culture): one counted unit, and three with the first one free. The payment's
+        /// VAT table has 7.5 % beside the course's 19 %.
+        /// </summary>
+        [Fact]
+        public void ExtraCostsAreTaxedAtTheirOwnVatRate()
+        {
+            using (var db = new ScratchDatabase())
+            {
+                Session ses = XpoDefault.Session;
+                paymentItem rechnung = PrepareBooking(ses);
+                tblKursTimelineMainEntry course = CreateCourse(ses, DateTime.Today.AddDays(14).AddHours(9), out tblMitgliedschaft tarif);
+                string row = "<ExtraKostenTabelle><Beschreibung>Skript</Beschreibung><AnzahlEinheiten>{0}</AnzahlEinheiten><KostenJeEinheit>10</KostenJeEinheit><BruttoKosten>10.75</BruttoKosten>"
+                             + "<Gesamtkosten>{1}</Gesamtkosten><Umsatzsteuer>7.5</Umsatzsteuer><Selected>true</Selected><anzahlMinus1>{2}</anzahlMinus1></ExtraKostenTabelle>";
+                course.ExtraKostenTabelle = "<DocumentElement>" + string.Format(row, 1, "10.75", "false") + string.Format(row, 3, "21.50", "true") + "</DocumentElement>";
+                course.useExtrakostenTabelleBeiBuchung = true;
+                course.Save();
+                tblTeilnehmer mia = CreatePerson(ses, "Mia", "Roth");
+
+                MassBookingClass.ProcessBookingClass(new List<SelectedMassBookings> { Selection(mia, course) }, "Test", false, ses, rechnung);
+
+                using (var uow = db.NewUnitOfWork())
+                {
+                    DataTable vat = Helpers.getdtUmsatzsteuerFromString(new XPQuery<tblCashTermine>(uow).Single().UmsatzsteuerDetailBetraege);
+                    Assert.Equal(new[] { 7.5m, 19m }, vat.Rows.Cast<DataRow>().Select(r => Convert.ToDecimal(r["UST"], CultureInfo.InvariantCulture)).OrderBy(u => u));
+                }
+            }
+        }
+
         [Fact]
         public void APersonAlreadyHoldingAContractForTheCourseIsNotBookedAgain()
         {
