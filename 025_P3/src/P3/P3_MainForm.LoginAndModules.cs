@@ -279,6 +279,7 @@ namespace P3
                     {
                         stream.Position = 0;
                         bformatter = new BinaryFormatter();
+                        bformatter.Binder = new StoredDataBinder(typeof(UserProperties));
                         UserPropertiesFile = ((UserProperties)bformatter.Deserialize(stream));
                         stream.Close();
                         stream.Dispose();

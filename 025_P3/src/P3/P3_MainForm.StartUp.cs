@@ -483,6 +483,7 @@ namespace P3
                                 stream.Position = 0;
 
                                 bformatter = new BinaryFormatter();
+                                bformatter.Binder = new StoredDataBinder(typeof(MITETOR.classes.CBenutzerkonto));
 
                                 MITETOR.classes.PersistentClassStorage.Datenbankprofil1 = (MITETOR.classes.CBenutzerkonto)bformatter.Deserialize(stream);
                                 stream.Close();

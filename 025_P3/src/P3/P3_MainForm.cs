@@ -125,6 +125,7 @@ namespace P3
                     using (System.IO.Stream stream = System.IO.File.OpenRead(@file))
                     {
                         this.bformatter = new BinaryFormatter();
+                        bformatter.Binder = new StoredDataBinder(typeof(KursOrganizer.CProperties));
                         MainProps =  (KursOrganizer.CProperties)bformatter.Deserialize(stream);
                         stream.Close();
                     }
