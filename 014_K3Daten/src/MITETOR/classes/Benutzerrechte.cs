@@ -33,7 +33,7 @@ namespace MITETOR.classes
                 {
                     using (MemoryStream stream = new MemoryStream(propertiesFile))
                     {
-                        loaded = new BinaryFormatter().Deserialize(stream) as UserProperties;
+                        loaded = new BinaryFormatter { Binder = new K3Daten.StoredDataBinder(typeof(UserProperties)) }.Deserialize(stream) as UserProperties;
                     }
                 }
                 catch (Exception)
