@@ -241,7 +241,7 @@ namespace MITETOR.MarketingTool
                     String pid = System.Diagnostics.Process.GetCurrentProcess().SessionId.ToString();
 
                     login_helper.UserDictionary.Add(pid, loginRes.Loginname);
-                    _userPropertiesFile = loginRes.PropertiesFile.BinaryDeserializeByteArray<UserProperties>();
+                    _userPropertiesFile = (UserProperties)new BinaryFormatter { Binder = new StoredDataBinder(typeof(UserProperties)) }.Deserialize(new MemoryStream(loginRes.PropertiesFile));
                     globaleWerte k3 = globaleWerte.Instance();
 
                     eMailAccountData ema = k3.MailAccount;
@@ -305,6 +305,7 @@ namespace MITETOR.MarketingTool
                     {
                     centralStorageEngine pObject = xpCol[0];
                     BinaryFormatter formatter = new BinaryFormatter();
+                    formatter.Binder = new StoredDataBinder(typeof(MemoryStream));
                     using (MemoryStream downStream = new MemoryStream(pObject.doc))
                         {
                         using (MemoryStream decompressed = (MemoryStream)formatter.Deserialize(new MemoryStream(streamHelper.Decompress(downStream))))

@@ -157,6 +157,7 @@ namespace P3
                                 if (versionInformation.propertiesVersion != pro.VersionsID)
                                 {
                                     IFormatter pro_formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                                    pro_formatter.Binder = new StoredDataBinder(typeof(MemoryStream));
 
                                     using (MemoryStream pro_pmstream = new MemoryStream(pro.doc))
                                     {
@@ -432,6 +433,7 @@ namespace P3
                                     centralStorageEngine pro = cs3a[0];
 
                                     IFormatter pro_formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                                    pro_formatter.Binder = new StoredDataBinder(typeof(MemoryStream));
 
                                     using (MemoryStream pro_pmstream = new MemoryStream(pro.doc))
                                     {

@@ -65,7 +65,7 @@ namespace MITETOR.classes
             {
                 using (Stream stream = File.OpenRead(fileName))
                 {
-                    return new BinaryFormatter().Deserialize(stream) as T;
+                    return new BinaryFormatter { Binder = new K3Daten.StoredDataBinder(typeof(T)) }.Deserialize(stream) as T;
                 }
             }
             catch (Exception)
