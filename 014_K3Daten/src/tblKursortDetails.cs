@@ -490,6 +490,7 @@ namespace K3Daten
           var memoryStream = new MemoryStream(setting) { Position = 0 };
 
           bformatter = new BinaryFormatter();
+          bformatter.Binder = new StoredDataBinder(typeof(CWeeklyTimeTableList));
           var table = (CWeeklyTimeTableList)bformatter.Deserialize(memoryStream);
           memoryStream.Close();
           return table;
