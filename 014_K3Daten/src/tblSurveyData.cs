@@ -327,6 +327,7 @@ namespace K3Daten
                 rawStream.Position = 0;
                 BinaryFormatter bformatter = new BinaryFormatter();
 
+                bformatter.Binder = new StoredDataBinder(typeof(ClassStorage));
                 valClassstorage = (ClassStorage)bformatter.Deserialize(rawStream);
                 rawStream.Close();
             }
