@@ -470,6 +470,7 @@ namespace K3Daten {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf1
                               = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
 
+                        bf1.Binder = new StoredDataBinder(typeof(tblKurstimeLineMainEntryLanguages));
                         languages = (tblKurstimeLineMainEntryLanguages)bf1.Deserialize(ms);
                     }
                 }
