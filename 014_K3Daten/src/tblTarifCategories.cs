@@ -377,6 +377,7 @@ namespace K3Daten
                         memorydata.Position = 0;
 
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bf.Binder = new StoredDataBinder(typeof(basisGruppenLanguages));
                         languages = ((basisGruppenLanguages)bf.Deserialize(memorydata));
                         memorydata.Close();
                     }
