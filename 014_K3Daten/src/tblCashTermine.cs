@@ -1389,6 +1389,7 @@ namespace K3Daten
                 MemoryStream memory = new MemoryStream(databaseField);
                 memory.Position = 0;
                 bformatter = new BinaryFormatter();
+                bformatter.Binder = new StoredDataBinder(typeof(CPaymentAmountStatusList));
                 cD = (CPaymentAmountStatusList)bformatter.Deserialize(memory);
                 memory.Close();
             }
@@ -1412,6 +1413,7 @@ namespace K3Daten
                     MemoryStream memory = new MemoryStream(this.paymentAmountStatus);
                     memory.Position = 0;
                     bformatter = new BinaryFormatter();
+                    bformatter.Binder = new StoredDataBinder(typeof(CPaymentAmountStatusList));
                     CPaymentAmountStatusList cD = (CPaymentAmountStatusList)bformatter.Deserialize(memory);
                     memory.Close();
                     retValue = cD.totalPayedAmount;
