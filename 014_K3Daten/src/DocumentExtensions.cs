@@ -38,6 +38,7 @@ namespace K3Daten
         public static centralStorageEngine ConvertDocToDocBytes(this centralStorageEngine eng)
         {
             var formatter = new BinaryFormatter();
+            formatter.Binder = new StoredDataBinder(typeof(MemoryStream));
             using (var memStream = new MemoryStream(eng.doc))
             {
                 using (MemoryStream ms = (MemoryStream)formatter.Deserialize(new MemoryStream(Decompress(memStream))))
@@ -54,6 +55,7 @@ namespace K3Daten
         public static centralStorageEngine ConvertDocToDocBytesWithoutCompress(this centralStorageEngine eng)
         {
             var formatter = new BinaryFormatter();
+            formatter.Binder = new StoredDataBinder(typeof(MemoryStream));
 
             using (var memStream = new MemoryStream(eng.doc) { Position = 0 })
             {
@@ -249,6 +251,7 @@ namespace K3Daten
             if (!docToSave.docExt.ToLower().Contains("pdf"))
             {
                 IFormatter formatter = new BinaryFormatter();
+                formatter.Binder = new StoredDataBinder(typeof(MemoryStream));
                 MemoryStream memStream = new MemoryStream(docToSave.doc);
                 MemoryStream decompressed = (MemoryStream)formatter.Deserialize(new MemoryStream(streamHelper.Decompress(memStream)));
                 decompressed.Position = 0;
@@ -271,6 +274,7 @@ namespace K3Daten
                         try
                         {
                             IFormatter formatter = new BinaryFormatter();
+                            formatter.Binder = new StoredDataBinder(typeof(MemoryStream));
                             using (MemoryStream memStreamInner = new MemoryStream(decompressedBytes))
                             {
                                 object deserialized = formatter.Deserialize(memStreamInner);
@@ -310,6 +314,7 @@ namespace K3Daten
         {
             if (docToSave == null) return new MemoryStream();
             IFormatter formatter = new BinaryFormatter();
+            formatter.Binder = new StoredDataBinder(typeof(MemoryStream));
             MemoryStream memStream = new MemoryStream(docToSave.doc);
             MemoryStream decompressed = (MemoryStream)formatter.Deserialize(new MemoryStream(streamHelper.Decompress(memStream)));
 

@@ -180,6 +180,7 @@ namespace K3Daten
                 MemoryStream rawStream = new MemoryStream(handledVal);
                 rawStream.Position = 0;
                 bformatter = new BinaryFormatter();
+                bformatter.Binder = new StoredDataBinder(typeof(CustomDataExtensionListWithWorkFlow));
 
                 try
                 {

@@ -158,6 +158,7 @@ namespace K3Daten
                         MemoryStream ms = new MemoryStream(languagesInformation);
                         ms.Position = 0;
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bf.Binder = new ExtraCostLanguageBinder();
                         languages = (ExtraCostLanguageItems)bf.Deserialize(ms);
                         ms.Close();
 

@@ -146,6 +146,7 @@ namespace K3Daten
                 new System.IO.MemoryStream(data);
                 storageStream.Position = 0;
                 bformatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                bformatter.Binder = new StoredDataBinder(typeof(CustomDataExtensionListWithWorkFlow));
                 K3Daten.CustomDataExtensionListWithWorkFlow result = (K3Daten.CustomDataExtensionListWithWorkFlow)bformatter.Deserialize(storageStream);
                 storageStream.Close();
                 return result;
