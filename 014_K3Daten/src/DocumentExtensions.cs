@@ -205,6 +205,7 @@ namespace K3Daten
             if (!docToSave.docExt.ToLower().Contains("pdf"))
             {
                 IFormatter formatter = new BinaryFormatter();
+                formatter.Binder = new StoredDataBinder(typeof(MemoryStream));
                 MemoryStream memStream = new MemoryStream(docToSave.doc);
                 MemoryStream decompressed = (MemoryStream)formatter.Deserialize(new MemoryStream(streamHelper.Decompress(memStream)));
                 decompressed.Position = 0;
@@ -218,6 +219,7 @@ namespace K3Daten
         {
             if (docToSave == null) return new MemoryStream();
             IFormatter formatter = new BinaryFormatter();
+            formatter.Binder = new StoredDataBinder(typeof(MemoryStream));
             MemoryStream memStream = new MemoryStream(docToSave.doc);
             MemoryStream decompressed = (MemoryStream)formatter.Deserialize(new MemoryStream(streamHelper.Decompress(memStream)));
             decompressed.Position = 0;
@@ -229,6 +231,7 @@ namespace K3Daten
             if (!docToSave.docExt.ToLower().Contains("pdf"))
             {
                 IFormatter formatter = new BinaryFormatter();
+                formatter.Binder = new StoredDataBinder(typeof(MemoryStream));
                 MemoryStream memStream = new MemoryStream(docToSave.doc);
                 MemoryStream decompressed = (MemoryStream)formatter.Deserialize(new MemoryStream(streamHelper.Decompress(memStream)));
                 decompressed.Position = 0;
@@ -240,6 +243,7 @@ namespace K3Daten
         {
             if (docToSave == null) return null;
             IFormatter formatter = new BinaryFormatter();
+            formatter.Binder = new StoredDataBinder(typeof(MemoryStream));
             MemoryStream memStream = new MemoryStream(docToSave.doc);
             MemoryStream decompressed = (MemoryStream)formatter.Deserialize(new MemoryStream(streamHelper.Decompress(memStream)));
             decompressed.Position = 0;
@@ -325,6 +329,7 @@ namespace K3Daten
         {
             if (docToSave == null) return string.Empty;
             IFormatter formatter = new BinaryFormatter();
+            formatter.Binder = new StoredDataBinder(typeof(MemoryStream));
             using (MemoryStream memStream = new MemoryStream(docToSave.doc))
             {
                 using (MemoryStream decompressed = (MemoryStream)formatter.Deserialize(new MemoryStream(streamHelper.Decompress(memStream))))
