@@ -18,28 +18,6 @@ namespace P3
 {
     public partial class P3_MainForm : DevExpress.XtraBars.FluentDesignSystem.FluentDesignForm, K3Daten.ISubject, k3Projects.Ip3ProjectConnector
     {
-        private sealed class ExcludedClientsBinder : SerializationBinder
-        {
-            public override Type BindToType(string assemblyName, string typeName)
-            {
-                Type t = Type.GetType(typeName + ", " + assemblyName, false);
-                if (t == null || !IsAllowed(t))
-                    throw new SerializationException("Unexpected type: " + typeName);
-                return t;
-            }
-
-            private static bool IsAllowed(Type t)
-            {
-                if (t.IsArray)
-                    return IsAllowed(t.GetElementType());
-                if (t.IsGenericType)
-                    return ((t.Assembly == typeof(List<>).Assembly && t.Namespace == "System.Collections.Generic") || t.Assembly == typeof(WebShopExcludedClients).Assembly)
-                        && t.GetGenericArguments().All(IsAllowed);
-                return t.Assembly == typeof(WebShopExcludedClients).Assembly || t.IsPrimitive || t.IsEnum || t == typeof(string)
-                    || t == typeof(decimal) || t == typeof(DateTime) || t == typeof(Guid) || t == typeof(TimeSpan);
-            }
-        }
-
         private void getFilesFromDataStore()
         {
             XPQuery<centralStorageEngine> holidayQuery = new XPQuery<centralStorageEngine>(XpoDefault.Session);
@@ -511,7 +489,7 @@ namespace P3
                                     MemoryStream ms = new MemoryStream(wsh.doc);
                                     ms.Position = 0;
                                     bformatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                                    bformatter.Binder = new ExcludedClientsBinder();
+                                    bformatter.Binder = new StoredDataBinder(typeof(WebShopExcludedClients));
                                     excludedconfigClients = (WebShopExcludedClients)bformatter.Deserialize(ms);
                                     ms.Close();
                                 }
