@@ -1151,7 +1151,7 @@ public static class LocalizeExtension
                                 // ToolTipTitleItem takes SuperTipTitlesList[n], and the n-th
                                 // ToolTipItem takes SuperTipContentsList[n], each with its own
                                 // counter. If a list has fewer entries than the tooltip has items
-                                // of that kind, the index runs past the end.
+                                // of that kind, the items past its end are left unmatched.
                                 int iterationTip = 0;
                                 int iterationContent = 0;
                                 SuperToolTip Tip = new SuperToolTip();
@@ -1160,7 +1160,7 @@ public static class LocalizeExtension
                                     // A null or "" entry in the list fails this test. The item is
                                     // then neither renamed nor copied into the new tip, and the
                                     // counter does not advance.
-                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > 0 && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
+                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > iterationTip && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
                                     {
                                         ToolTipTitleItem Header = item1 as ToolTipTitleItem;
 
@@ -1170,7 +1170,7 @@ public static class LocalizeExtension
 
                                         iterationTip++;
                                     }
-                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > 0 && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
+                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > iterationContent && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
                                     {
                                         ToolTipItem Content = item1 as ToolTipItem;
 
@@ -1318,7 +1318,7 @@ public static class LocalizeExtension
                                 SuperToolTip Tip = new SuperToolTip();
                                 foreach (object item1 in Instance.SuperTip.Items)
                                 {
-                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > 0 && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
+                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > iterationTip && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
                                     {
                                         ToolTipTitleItem Header = item1 as ToolTipTitleItem;
 
@@ -1328,7 +1328,7 @@ public static class LocalizeExtension
 
                                         iterationTip++;
                                     }
-                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > 0 && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
+                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > iterationContent && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
                                     {
                                         ToolTipItem Content = item1 as ToolTipItem;
 
@@ -1400,7 +1400,7 @@ public static class LocalizeExtension
                                 SuperToolTip Tip = new SuperToolTip();
                                 foreach (object item1 in Instance.SuperTip.Items)
                                 {
-                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > 0 && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
+                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > iterationTip && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
                                     {
                                         ToolTipTitleItem Header = item1 as ToolTipTitleItem;
 
@@ -1410,7 +1410,7 @@ public static class LocalizeExtension
 
                                         iterationTip++;
                                     }
-                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > 0 && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
+                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > iterationContent && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
                                     {
                                         ToolTipItem Content = item1 as ToolTipItem;
 
@@ -1496,7 +1496,7 @@ public static class LocalizeExtension
                                 SuperToolTip Tip = new SuperToolTip();
                                 foreach (object item1 in Instance.SuperTip.Items)
                                 {
-                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > 0 && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
+                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > iterationTip && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
                                     {
                                         ToolTipTitleItem Header = item1 as ToolTipTitleItem;
 
@@ -1506,7 +1506,7 @@ public static class LocalizeExtension
 
                                         iterationTip++;
                                     }
-                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > 0 && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
+                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > iterationContent && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
                                     {
                                         ToolTipItem Content = item1 as ToolTipItem;
 
@@ -1552,7 +1552,7 @@ public static class LocalizeExtension
                                 SuperToolTip Tip = new SuperToolTip();
                                 foreach (object item1 in Instance.SuperTip.Items)
                                 {
-                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > 0 && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
+                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > iterationTip && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
                                     {
                                         ToolTipTitleItem Header = item1 as ToolTipTitleItem;
 
@@ -1562,7 +1562,7 @@ public static class LocalizeExtension
 
                                         iterationTip++;
                                     }
-                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > 0 && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
+                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > iterationContent && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
                                     {
                                         ToolTipItem Content = item1 as ToolTipItem;
 
@@ -1696,7 +1696,7 @@ public static class LocalizeExtension
                                 SuperToolTip Tip = new SuperToolTip();
                                 foreach (object item1 in Instance.SuperTip.Items)
                                 {
-                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > 0 && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
+                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > iterationTip && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
                                     {
                                         ToolTipTitleItem Header = item1 as ToolTipTitleItem;
 
@@ -1706,7 +1706,7 @@ public static class LocalizeExtension
 
                                         iterationTip++;
                                     }
-                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > 0 && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
+                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > iterationContent && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
                                     {
                                         ToolTipItem Content = item1 as ToolTipItem;
 
@@ -1796,7 +1796,7 @@ public static class LocalizeExtension
                                 SuperToolTip Tip = new SuperToolTip();
                                 foreach (object item1 in ((BarItem)Instance).SuperTip.Items)
                                 {
-                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > 0 && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
+                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > iterationTip && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
                                     {
                                         ToolTipTitleItem Header = item1 as ToolTipTitleItem;
 
@@ -1806,7 +1806,7 @@ public static class LocalizeExtension
 
                                         iterationTip++;
                                     }
-                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > 0 && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
+                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > iterationContent && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
                                     {
                                         ToolTipItem Content = item1 as ToolTipItem;
 
@@ -1854,7 +1854,7 @@ public static class LocalizeExtension
                                 SuperToolTip Tip = new SuperToolTip();
                                 foreach (object item1 in Instance.SuperTip.Items)
                                 {
-                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > 0 && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
+                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > iterationTip && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
                                     {
                                         ToolTipTitleItem Header = item1 as ToolTipTitleItem;
 
@@ -1864,7 +1864,7 @@ public static class LocalizeExtension
 
                                         iterationTip++;
                                     }
-                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > 0 && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
+                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > iterationContent && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
                                     {
                                         ToolTipItem Content = item1 as ToolTipItem;
 
@@ -1906,7 +1906,7 @@ public static class LocalizeExtension
                                 SuperToolTip Tip = new SuperToolTip();
                                 foreach (object item1 in Instance.SuperTip.Items)
                                 {
-                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > 0 && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
+                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > iterationTip && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
                                     {
                                         ToolTipTitleItem Header = item1 as ToolTipTitleItem;
 
@@ -1916,7 +1916,7 @@ public static class LocalizeExtension
 
                                         iterationTip++;
                                     }
-                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > 0 && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
+                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > iterationContent && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
                                     {
                                         ToolTipItem Content = item1 as ToolTipItem;
 
@@ -1964,7 +1964,7 @@ public static class LocalizeExtension
                                 SuperToolTip Tip = new SuperToolTip();
                                 foreach (object item1 in Instance.SuperTip.Items)
                                 {
-                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > 0 && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
+                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > iterationTip && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
                                     {
                                         ToolTipTitleItem Header = item1 as ToolTipTitleItem;
 
@@ -1974,7 +1974,7 @@ public static class LocalizeExtension
 
                                         iterationTip++;
                                     }
-                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > 0 && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
+                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > iterationContent && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
                                     {
                                         ToolTipItem Content = item1 as ToolTipItem;
 
@@ -2023,7 +2023,7 @@ public static class LocalizeExtension
                                 SuperToolTip Tip = new SuperToolTip();
                                 foreach (object item1 in Instance.SuperTip.Items)
                                 {
-                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > 0 && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
+                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > iterationTip && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
                                     {
                                         ToolTipTitleItem Header = item1 as ToolTipTitleItem;
 
@@ -2033,7 +2033,7 @@ public static class LocalizeExtension
 
                                         iterationTip++;
                                     }
-                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > 0 && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
+                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > iterationContent && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
                                     {
                                         ToolTipItem Content = item1 as ToolTipItem;
 
@@ -2081,7 +2081,7 @@ public static class LocalizeExtension
                                 SuperToolTip Tip = new SuperToolTip();
                                 foreach (object item1 in Instance.SuperTip.Items)
                                 {
-                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > 0 && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
+                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > iterationTip && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
                                     {
                                         ToolTipTitleItem Header = item1 as ToolTipTitleItem;
 
@@ -2091,7 +2091,7 @@ public static class LocalizeExtension
 
                                         iterationTip++;
                                     }
-                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > 0 && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
+                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > iterationContent && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
                                     {
                                         ToolTipItem Content = item1 as ToolTipItem;
 
@@ -2138,7 +2138,7 @@ public static class LocalizeExtension
                                 SuperToolTip Tip = new SuperToolTip();
                                 foreach (object item1 in Instance.SuperTip.Items)
                                 {
-                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > 0 && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
+                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > iterationTip && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
                                     {
                                         ToolTipTitleItem Header = item1 as ToolTipTitleItem;
 
@@ -2148,7 +2148,7 @@ public static class LocalizeExtension
 
                                         iterationTip++;
                                     }
-                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > 0 && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
+                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > iterationContent && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
                                     {
                                         ToolTipItem Content = item1 as ToolTipItem;
 
@@ -2194,7 +2194,7 @@ public static class LocalizeExtension
                                 SuperToolTip Tip = new SuperToolTip();
                                 foreach (object item1 in Instance.SuperTip.Items)
                                 {
-                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > 0 && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
+                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > iterationTip && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
                                     {
                                         ToolTipTitleItem Header = item1 as ToolTipTitleItem;
 
@@ -2204,7 +2204,7 @@ public static class LocalizeExtension
 
                                         iterationTip++;
                                     }
-                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > 0 && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
+                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > iterationContent && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
                                     {
                                         ToolTipItem Content = item1 as ToolTipItem;
 
@@ -2243,7 +2243,7 @@ public static class LocalizeExtension
                                 SuperToolTip Tip = new SuperToolTip();
                                 foreach (object item1 in Instance.SuperTip.Items)
                                 {
-                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > 0 && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
+                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > iterationTip && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
                                     {
                                         ToolTipTitleItem Header = item1 as ToolTipTitleItem;
 
@@ -2253,7 +2253,7 @@ public static class LocalizeExtension
 
                                         iterationTip++;
                                     }
-                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > 0 && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
+                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > iterationContent && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
                                     {
                                         ToolTipItem Content = item1 as ToolTipItem;
 
@@ -2300,7 +2300,7 @@ public static class LocalizeExtension
                                 SuperToolTip Tip = new SuperToolTip();
                                 foreach (object item1 in Instance.SuperTip.Items)
                                 {
-                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > 0 && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
+                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > iterationTip && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
                                     {
                                         ToolTipTitleItem Header = item1 as ToolTipTitleItem;
 
@@ -2310,7 +2310,7 @@ public static class LocalizeExtension
 
                                         iterationTip++;
                                     }
-                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > 0 && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
+                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > iterationContent && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
                                     {
                                         ToolTipItem Content = item1 as ToolTipItem;
 
@@ -2351,7 +2351,7 @@ public static class LocalizeExtension
                                 SuperToolTip Tip = new SuperToolTip();
                                 foreach (object item1 in Instance.SuperTip.Items)
                                 {
-                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > 0 && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
+                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > iterationTip && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
                                     {
                                         ToolTipTitleItem Header = item1 as ToolTipTitleItem;
 
@@ -2361,7 +2361,7 @@ public static class LocalizeExtension
 
                                         iterationTip++;
                                     }
-                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > 0 && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
+                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > iterationContent && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
                                     {
                                         ToolTipItem Content = item1 as ToolTipItem;
 
@@ -2403,7 +2403,7 @@ public static class LocalizeExtension
                                 SuperToolTip Tip = new SuperToolTip();
                                 foreach (object item1 in Instance.SuperTip.Items)
                                 {
-                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > 0 && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
+                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > iterationTip && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
                                     {
                                         ToolTipTitleItem Header = item1 as ToolTipTitleItem;
 
@@ -2413,7 +2413,7 @@ public static class LocalizeExtension
 
                                         iterationTip++;
                                     }
-                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > 0 && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
+                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > iterationContent && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
                                     {
                                         ToolTipItem Content = item1 as ToolTipItem;
 
@@ -2475,7 +2475,7 @@ public static class LocalizeExtension
                                 SuperToolTip Tip = new SuperToolTip();
                                 foreach (object item1 in Instance.SuperTip.Items)
                                 {
-                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > 0 && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
+                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > iterationTip && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
                                     {
                                         ToolTipTitleItem Header = item1 as ToolTipTitleItem;
 
@@ -2485,7 +2485,7 @@ public static class LocalizeExtension
 
                                         iterationTip++;
                                     }
-                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > 0 && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
+                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > iterationContent && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
                                     {
                                         ToolTipItem Content = item1 as ToolTipItem;
 
@@ -2562,7 +2562,7 @@ public static class LocalizeExtension
                                 SuperToolTip Tip = new SuperToolTip();
                                 foreach (object item1 in Instance.SuperTip.Items)
                                 {
-                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > 0 && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
+                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > iterationTip && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
                                     {
                                         ToolTipTitleItem Header = item1 as ToolTipTitleItem;
 
@@ -2572,7 +2572,7 @@ public static class LocalizeExtension
 
                                         iterationTip++;
                                     }
-                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > 0 && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
+                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > iterationContent && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
                                     {
                                         ToolTipItem Content = item1 as ToolTipItem;
 
@@ -2626,7 +2626,7 @@ public static class LocalizeExtension
                                 SuperToolTip Tip = new SuperToolTip();
                                 foreach (object item1 in Instance.SuperTip.Items)
                                 {
-                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > 0 && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
+                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > iterationTip && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
                                     {
                                         ToolTipTitleItem Header = item1 as ToolTipTitleItem;
 
@@ -2636,7 +2636,7 @@ public static class LocalizeExtension
 
                                         iterationTip++;
                                     }
-                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > 0 && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
+                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > iterationContent && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
                                     {
                                         ToolTipItem Content = item1 as ToolTipItem;
 
@@ -2677,7 +2677,7 @@ public static class LocalizeExtension
                                 SuperToolTip Tip = new SuperToolTip();
                                 foreach (object item1 in Instance.SuperTip.Items)
                                 {
-                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > 0 && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
+                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > iterationTip && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
                                     {
                                         ToolTipTitleItem Header = item1 as ToolTipTitleItem;
 
@@ -2687,7 +2687,7 @@ public static class LocalizeExtension
 
                                         iterationTip++;
                                     }
-                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > 0 && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
+                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > iterationContent && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
                                     {
                                         ToolTipItem Content = item1 as ToolTipItem;
 
@@ -2735,7 +2735,7 @@ public static class LocalizeExtension
                                 SuperToolTip Tip = new SuperToolTip();
                                 foreach (object item1 in Instance.SuperTip.Items)
                                 {
-                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > 0 && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
+                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > iterationTip && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
                                     {
                                         ToolTipTitleItem Header = item1 as ToolTipTitleItem;
 
@@ -2745,7 +2745,7 @@ public static class LocalizeExtension
 
                                         iterationTip++;
                                     }
-                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > 0 && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
+                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > iterationContent && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
                                     {
                                         ToolTipItem Content = item1 as ToolTipItem;
 
@@ -2879,7 +2879,7 @@ public static class LocalizeExtension
                                 SuperToolTip Tip = new SuperToolTip();
                                 foreach (object item1 in ((TileItem)item).SuperTip.Items)
                                 {
-                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > 0 && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
+                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > iterationTip && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
                                     {
                                         ToolTipTitleItem Header = item1 as ToolTipTitleItem;
 
@@ -2889,7 +2889,7 @@ public static class LocalizeExtension
 
                                         iterationTip++;
                                     }
-                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > 0 && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
+                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > iterationContent && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
                                     {
                                         ToolTipItem Content = item1 as ToolTipItem;
 
@@ -3102,7 +3102,7 @@ public static class LocalizeExtension
                                 SuperToolTip Tip = new SuperToolTip();
                                 foreach (object item1 in Instance.SuperTip.Items)
                                 {
-                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > 0 && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
+                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > iterationTip && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
                                     {
                                         ToolTipTitleItem Header = item1 as ToolTipTitleItem;
 
@@ -3112,7 +3112,7 @@ public static class LocalizeExtension
 
                                         iterationTip++;
                                     }
-                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > 0 && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
+                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > iterationContent && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
                                     {
                                         ToolTipItem Content = item1 as ToolTipItem;
 
@@ -3272,7 +3272,7 @@ public static class LocalizeExtension
                                 SuperToolTip Tip = new SuperToolTip();
                                 foreach (object item1 in ((ControlNavigator)item).SuperTip.Items)
                                 {
-                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > 0 && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
+                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > iterationTip && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
                                     {
                                         ToolTipTitleItem Header = item1 as ToolTipTitleItem;
 
@@ -3282,7 +3282,7 @@ public static class LocalizeExtension
 
                                         iterationTip++;
                                     }
-                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > 0 && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
+                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > iterationContent && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
                                     {
                                         ToolTipItem Content = item1 as ToolTipItem;
 
@@ -3416,7 +3416,7 @@ public static class LocalizeExtension
                                 SuperToolTip Tip = new SuperToolTip();
                                 foreach (object item1 in ((DevExpress.XtraBars.Docking.CustomHeaderButton)item).SuperTip.Items)
                                 {
-                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > 0 && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
+                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > iterationTip && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
                                     {
                                         ToolTipTitleItem Header = item1 as ToolTipTitleItem;
 
@@ -3426,7 +3426,7 @@ public static class LocalizeExtension
 
                                         iterationTip++;
                                     }
-                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > 0 && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
+                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > iterationContent && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
                                     {
                                         ToolTipItem Content = item1 as ToolTipItem;
 
@@ -3465,7 +3465,7 @@ public static class LocalizeExtension
                                 SuperToolTip Tip = new SuperToolTip();
                                 foreach (object item1 in ((DevExpress.XtraEditors.ButtonPanel.BaseButton)item).SuperTip.Items)
                                 {
-                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > 0 && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
+                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > iterationTip && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
                                     {
                                         ToolTipTitleItem Header = item1 as ToolTipTitleItem;
 
@@ -3475,7 +3475,7 @@ public static class LocalizeExtension
 
                                         iterationTip++;
                                     }
-                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > 0 && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
+                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > iterationContent && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
                                     {
                                         ToolTipItem Content = item1 as ToolTipItem;
 
@@ -3514,7 +3514,7 @@ public static class LocalizeExtension
                                 SuperToolTip Tip = new SuperToolTip();
                                 foreach (object item1 in ((DevExpress.XtraEditors.Controls.EditorButton)item).SuperTip.Items)
                                 {
-                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > 0 && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
+                                    if (item1 is ToolTipTitleItem && ControlValue.SuperTipTitlesList.Count() > iterationTip && ControlValue.SuperTipTitlesList[iterationTip] != null && ControlValue.SuperTipTitlesList[iterationTip] != "")
                                     {
                                         ToolTipTitleItem Header = item1 as ToolTipTitleItem;
 
@@ -3524,7 +3524,7 @@ public static class LocalizeExtension
 
                                         iterationTip++;
                                     }
-                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > 0 && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
+                                    else if (item1 is ToolTipItem && ControlValue.SuperTipContentsList.Count() > iterationContent && ControlValue.SuperTipContentsList[iterationContent] != null && ControlValue.SuperTipContentsList[iterationContent] != "")
                                     {
                                         ToolTipItem Content = item1 as ToolTipItem;
 

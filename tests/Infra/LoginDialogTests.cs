@@ -74,5 +74,16 @@ namespace K3.Tests.Infra
             Assert.Equal("Language:", form["labelControl1"]);
             Assert.Equal("label1", form["lbl_username"]);
         }
+
+        [Fact]
+        public void ToolTipItemsBeyondTheLexiconListsStopNoTranslation()
+        {
+            Dictionary<string, string> form = RunLoginCheck("tooltip");
+
+            Assert.Equal("Title 1", form["txtTitles.SuperTip"]);
+            Assert.Equal("Contents", form["txtContents"]);
+            Assert.Equal("Content 1", form["txtContents.SuperTip"]);
+            Assert.Equal("Last", form["txtLast"]);
+        }
     }
 }
