@@ -352,12 +352,15 @@ public static class LocalizeExtension
                 if (!string.IsNullOrWhiteSpace(MyJsonString))
                 {
                     // A deserialise error is swallowed and the list stays as it was. The null
-                    // check below makes sure the search can run.
+                    // check below makes sure the search can run. Saves are then skipped, so the
+                    // stored lexicon is not overwritten by the entries of this session.
                     myLexiconEntrieslist = JsonConvert.DeserializeObject<List<MyLexiconEntry>>(MyJsonString);
                 }
+                lexiconLoadFailed = false;
             }
             catch (Exception)
             {
+                lexiconLoadFailed = true;
             }
         }
 
@@ -3619,6 +3622,11 @@ public static class LocalizeExtension
     /// </summary>
     public static bool DBconnectionEstablished = false;
     /// <summary>
+    /// This is set while the stored lexicon could not be deserialised; the list in memory then lacks
+    /// the stored entries, and SaveTranslationsToDB must not write it over them.
+    /// </summary>
+    private static bool lexiconLoadFailed = false;
+    /// <summary>
     /// This returns the lexicon JSON from the single record named "TranslationLexiconEntries", or
     /// null while no connection is flagged. A record that is not found is created with an empty
     /// RtfText, so the caller then sees "" and keeps an empty list.
@@ -3649,12 +3657,13 @@ public static class LocalizeExtension
     }
 
     /// <summary>
-    /// Only an existing lexicon record is updated. Without that record, or without a connection,
-    /// the JSON is dropped silently and the lexicon lives in memory only.
+    /// Only an existing lexicon record is updated. Without that record, without a connection, or
+    /// after the stored lexicon failed to load, the JSON is dropped silently and the lexicon lives
+    /// in memory only.
     /// </summary>
     public static void SaveTranslationsToDB(string updatedjsonstring)
     {
-        if (!DBconnectionEstablished)
+        if (!DBconnectionEstablished || lexiconLoadFailed)
         {
             return;
         }
