@@ -476,11 +476,10 @@ namespace K3Daten
                     break;
 
                 case "TwoMonth":
-                    // The month is turned into its two-month period. For example, months 5 and 6
-                    // give 3, and month 7 gives 4. Only four periods,
-                    // with indices up to 4, are read from dtTermine.
+                    // The month is turned into its two-month period, 1 to 6. For example, months
+                    // 5 and 6 give 3, and month 7 gives 4.
                     aktuellerMonat = (aktuellerMonat + 1) / 2;
-                    for (int i = aktuellerMonat; i < 5; i++)  // vom aktuellen Zeitraum bis zum Jahresende
+                    for (int i = aktuellerMonat; i < 7; i++)  // vom aktuellen Zeitraum bis zum Jahresende
                     {
                         string ss = dtTermine.Rows[i - 1][0].ToString();
                         DataRow _d = dt.NewRow();

@@ -253,8 +253,13 @@ namespace K3.Tests.DataModel
             for (int i = 1; i < eight.Count; i++)
                 Assert.Equal(eight[i - 1].AddMonths(3), eight[i]);
 
-            // Two-month periods from January read the table from its first row.
-            Assert.Equal(4, dates(tarifHandling.createDate(1, 4, "TwoMonth", termine)).Count);
+            // Two-month periods: from January the six periods of the year, from November the
+            // current period first, then the other five of the next year.
+            DataTable zweiMonate = termine.Clone();
+            foreach (string termin in new[] { "01.01.", "01.03.", "01.05.", "01.07.", "01.09.", "01.11." })
+                zweiMonate.Rows.Add(termin, "TwoMonth");
+            Assert.Equal(new[] { 1, 3, 5, 7, 9, 11 }.Select(m => new DateTime(year, m, 1)), dates(tarifHandling.createDate(1, 6, "TwoMonth", zweiMonate)).Take(6));
+            Assert.Equal(new[] { 11, 13, 15, 17, 19, 21 }.Select(m => new DateTime(year, 1, 1).AddMonths(m - 1)), dates(tarifHandling.createDate(11, 6, "TwoMonth", zweiMonate)).Take(6));
         }
 
         [Fact]
