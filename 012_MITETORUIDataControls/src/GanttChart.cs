@@ -103,7 +103,7 @@ namespace MITETOR.UI.DataControls
             DateTime? dateTime = e.CurrentTaskStart;
             GanttControlNode node = e.ProcessedNode;
 
-            ProjectsTask projectsTask = (ProjectsTask)ganttControl1.GetFocusedRow();
+            ProjectsTask projectsTask = (ProjectsTask)ganttControl1.GetDataRecordByNode(node);
 
             if (projectsTask == null) return;
 
@@ -113,7 +113,7 @@ namespace MITETOR.UI.DataControls
             GanttNodeHelper.InitStart = projectsTask.TaskDefiendStartDate;
 
             // TaskMoved gets no data record, so it saves the task kept here. It relies on this
-            // handler having run first; if no row is focused, the field keeps the previous task.
+            // handler having run first; if the dragged node has no record, the field keeps the previous task.
             this.projectsTask = projectsTask;
 
             GanttControlTask ct = e.ProcessedTask;

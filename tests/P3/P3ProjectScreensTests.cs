@@ -338,6 +338,21 @@ namespace K3.Tests.P3Screens
         }
 
         [Fact]
+        public void DraggingATaskOtherThanTheFocusedOneMovesTheDraggedTask()
+        {
+            using (UnitOfWork uow = NewUnitOfWork())
+                Website(uow);
+            OnGanttChart();
+
+            string output = Run("GanttAndereVerschieben");
+
+            Assert.Contains("gantt: Entwurf | 2030-03-05 08:00 | 2030-03-06 17:00 | ", output);
+            Assert.Contains("gantt: Konzept | 2030-03-01 08:00 | 2030-03-03 17:00 | ", output);
+            Assert.Equal(new DateTime(2030, 3, 5, 8, 0, 0), ((ProjectsTask)Item("Entwurf")).TaskDefiendStartDate);
+            Assert.Equal(new DateTime(2030, 3, 1, 8, 0, 0), ((ProjectsTask)Item("Konzept")).TaskDefiendStartDate);
+        }
+
+        [Fact]
         public void LinkedGanttTasksStoreThePredecessor()
         {
             using (UnitOfWork uow = NewUnitOfWork())

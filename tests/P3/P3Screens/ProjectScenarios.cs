@@ -386,6 +386,24 @@ namespace K3.Tests.P3Screens
             DumpGantt(gantt);
         }
 
+        /// <summary>Gantt: the bar of "Entwurf" dragged one day later while the row of "Konzept" has the focus.</summary>
+        private static void GanttAndereVerschieben()
+        {
+            ProjectsP3 screen = OpenProject("Website");
+            MITETOR.UI.DataControls.GanttChart gantt = OpenGantt(screen);
+            DevExpress.XtraGantt.GanttControl control = Field<DevExpress.XtraGantt.GanttControl>(gantt, "ganttControl1");
+            DevExpress.XtraGantt.GanttControlNode node = GanttNode(gantt, "Entwurf");
+            ProjectsTask task = (ProjectsTask)control.GetDataRecordByNode(node);
+            DateTime start = task.TaskDefiendStartDate, finish = task.TaskLatestCompletionDate;
+            control.FocusedNode = GanttNode(gantt, "Konzept");
+            Call(gantt, "ganttControl1_TaskMoveStarted", control, GanttArgs<DevExpress.XtraGantt.TaskMovingEventArgs>(node, GanttTask(start, finish), (DateTime?)start));
+            task.TaskDefiendStartDate = start.AddDays(1);
+            task.TaskLatestCompletionDate = finish.AddDays(1);
+            Call(gantt, "ganttControl1_TaskMoved", control, GanttArgs<DevExpress.XtraGantt.TaskMovedEventArgs>(node, GanttTask(start.AddDays(1), finish.AddDays(1)), (DateTime?)start, (DateTime?)finish));
+            Pump();
+            DumpGantt(gantt);
+        }
+
         /// <summary>Gantt: "Entwurf" linked as the successor of "Konzept".</summary>
         private static void GanttVerknuepfen()
         {
