@@ -547,7 +547,7 @@ namespace KontactInterface
                                 // The parent must itself be a non-center contact from the service.
                                 // Otherwise the participant gets no parent, with Reference and
                                 // GroupIndex set to 0.
-                                var directParentContact = relevantContacts.Where(c => c.contact_id == relatedcontact.contact_relation_id).FirstOrDefault();
+                                var directParentContact = relevantContacts.Where(c => c.contact_id.ToString() == relatedcontact.related_contact_id).FirstOrDefault();
                                 if (directParentContact is null)
 
                                 {
@@ -556,7 +556,7 @@ namespace KontactInterface
                                 }
                                 else {
                                     // if exists on the client set the related reference values
-                                    tblTeilnehmer parentTeil = dataHelper.teilData.Where(t => t.ZusatzID == relatedcontact.contact_relation_id.ToString()).FirstOrDefault();
+                                    tblTeilnehmer parentTeil = dataHelper.teilData.Where(t => t.ZusatzID == relatedcontact.related_contact_id).FirstOrDefault();
                                     if (parentTeil is not null) {
                                         newtTeil.Reference = parentTeil.TNID;
                                         newtTeil.GroupIndex = parentTeil.TNID;

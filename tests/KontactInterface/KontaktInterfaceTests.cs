@@ -151,6 +151,43 @@ namespace K3.Tests.Kontakt
         }
 
         [Fact]
+        public void ImportingAContactWithARelation_LinksItToTheRelatedContact()
+        {
+            string dataFile = Path.GetTempFileName();
+            File.WriteAllText(dataFile, new JObject
+            {
+                ["contact"] = new JArray(new JObject { ["contact_id"] = 7001, ["center"] = 5900, ["group"] = "pupil", ["name"] = "Beispiel", ["firstname"] = "Ben" },
+                                         new JObject { ["contact_id"] = 7002, ["center"] = 5900, ["group"] = "debitor", ["name"] = "Beispiel", ["firstname"] = "Berta" }),
+                ["contact_relation"] = new JArray(new JObject { ["contact_relation_id"] = 9001, ["contact_id"] = 7001, ["related_contact_id"] = "7002", ["relation"] = "default_debitor" }),
+            }.ToString());
+            var withContacts = StartService(dataFile);
+            try
+            {
+                using (var db = new ScratchDatabase())
+                {
+                    XpoHelper.session = new Session(db.Connection.dbSessionDL());
+                    KontaktInterface.SyncKontaktData("http://127.0.0.1:" + withContacts.Port, Email, password);
+                    KontaktInterface.SyncDBDataToService();
+
+                    KontaktInterface.ImportAllContactsToDB();
+
+                    using (var check = new Session(db.Connection.dbSessionDL()))
+                    {
+                        List<tblTeilnehmer> teile = new XPQuery<tblTeilnehmer>(check).ToList();
+                        Assert.Equal(2, teile.Count);
+                        tblTeilnehmer parent = teile.Single(t => t.ZusatzID == "7002");
+                        Assert.Equal(parent.TNID, teile.Single(t => t.ZusatzID == "7001").Reference);
+                    }
+                }
+            }
+            finally
+            {
+                withContacts.Stop();
+                File.Delete(dataFile);
+            }
+        }
+
+        [Fact]
         public void SyncingAContract_CreatesItWithItsItemAndBankAccount_AndSyncingAgainUpdatesIt()
         {
             using (var db = new ScratchDatabase())
