@@ -564,14 +564,14 @@ namespace Datenbank.Login
         /// </summary>
         public Boolean hasUserGroupEdit()
         {
-            return r_user_editor;
+            return r_usergroup_editor;
         }
         /// <summary>
-        /// Returns the flag stored through isUserGroupEditor.
+        /// Returns the flag stored through isUserEditor.
         /// </summary>
         public Boolean hasUserEdit()
         {
-            return r_usergroup_editor;
+            return r_user_editor;
         }
 
         /// <summary>

@@ -53,6 +53,15 @@ namespace K3.Tests.Infra
         }
 
         [Fact]
+        public void TheUserAndTheUserGroupEditRightsAreEachAnsweredByTheirOwnFlag()
+        {
+            Dictionary<string, string> rights = RunLoginCheck("rights");
+
+            Assert.Equal("True", rights["hasUserEdit"]);
+            Assert.Equal("False", rights["hasUserGroupEdit"]);
+        }
+
+        [Fact]
         public void TheLastUserIsReadBackAsItWasWritten()
         {
             string settings = Path.Combine(Path.GetTempPath(), "settings-" + Guid.NewGuid().ToString("N") + ".xml");

@@ -12,7 +12,9 @@ namespace K3.Tests.Infra.LoginCheck
     /// <summary>
     /// "login user password": builds the login dialog as P3 and the marketing tool do, types the user
     /// and password and presses OK. "English": the dialog after English was chosen as the language.
-    /// "tooltip": TipForm translated to English. Prints the texts of the dialog's controls and what it returns, one "name=value" a line.
+    /// "tooltip": TipForm translated to English. "rights": the user may edit users but not user groups;
+    /// prints what the dialog answers for each.
+    /// Prints the texts of the dialog's controls and what it returns, one "name=value" a line.
     /// </summary>
     static class Program
     {
@@ -39,6 +41,14 @@ namespace K3.Tests.Infra.LoginCheck
                 var form = new TipForm();
                 form.LocalizeNow();
                 Print(form);
+            }
+            else if (args[0] == "rights")
+            {
+                frm_login pLogin = frm_login.Instance();
+                pLogin.isUserEditor = true;
+                pLogin.isUserGroupEditor = false;
+                Console.WriteLine("hasUserEdit=" + pLogin.hasUserEdit());
+                Console.WriteLine("hasUserGroupEdit=" + pLogin.hasUserGroupEdit());
             }
             else
             {
