@@ -18,7 +18,7 @@ namespace Datenbank.MySQL
     public class CMySQL : Datenbank.DBAL.CDBAL
     {
         const string ConnectStringFormat = "server={0};database={1};user id={2};password={3};pooling=true;port={4};Connect Timeout={5}";
-        const string ConnectStringFormatMedia = "server={0};database={1};user id={2};password={3};pooling=false";
+        const string ConnectStringFormatMedia = "server={0};database={1};user id={2};password={3};pooling=false;port={4}";
         const string ConnectStringFormatSSL = "server={0};database={1};user id={2};password={3};persistsecurityinfo=True;port={4};Connect Timeout={5};SslMode=none";
         static string ConnectString;
         MySqlConnection g_connectNew;
@@ -57,7 +57,7 @@ namespace Datenbank.MySQL
 
             ConnectString = String.Format(ConnectStringFormat, _server, _database, _UserName, _pwd, port, 500);
             G_connect = new MySqlConnection(ConnectString);
-            g_connectMedia = new MySqlConnection(String.Format(ConnectStringFormatMedia, _server, _databaseMedia, _UserName, _pwd));
+            g_connectMedia = new MySqlConnection(String.Format(ConnectStringFormatMedia, _server, _databaseMedia, _UserName, _pwd, port));
             string conn = MySqlConnectionProvider.GetConnectionString(_server, _UserName, _pwd, _database);
 
             if (port != "3306")
@@ -79,7 +79,7 @@ namespace Datenbank.MySQL
 
             ConnectString = String.Format(ConnectStringFormatSSL, _server, _database, _UserName, _pwd, port, 500);
             G_connect = new MySqlConnection(ConnectString);
-            g_connectMedia = new MySqlConnection(String.Format(ConnectStringFormatMedia, _server, _databaseMedia, _UserName, _pwd));
+            g_connectMedia = new MySqlConnection(String.Format(ConnectStringFormatMedia, _server, _databaseMedia, _UserName, _pwd, port));
             string conn = MySqlConnectionProvider.GetConnectionString(_server, _UserName, _pwd, _database);
 
             if (port != "3306")
@@ -101,7 +101,7 @@ namespace Datenbank.MySQL
 
             ConnectString = String.Format(ConnectStringFormat, _server, _database, _UserName, _pwd, port, 500);
             G_connect = new MySqlConnection(ConnectString);
-            g_connectMedia = new MySqlConnection(String.Format(ConnectStringFormatMedia, _server, _databaseMedia, _UserName, _pwd));
+            g_connectMedia = new MySqlConnection(String.Format(ConnectStringFormatMedia, _server, _databaseMedia, _UserName, _pwd, port));
             dbSession();
         }
 

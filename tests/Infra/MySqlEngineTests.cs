@@ -6,6 +6,7 @@ using DevExpress.Data.Filtering;
 using DevExpress.Xpo;
 using K3.Tests.DataModel;
 using K3Daten;
+using XmlFiles;
 using Xunit;
 
 namespace K3.Tests.Infra
@@ -56,6 +57,18 @@ namespace K3.Tests.Infra
             Assert.Equal(2, table.Rows.Count);
             Assert.Equal("A", table.Rows[0]["DocName"]);
             Assert.Equal("zwei", table.Rows[1]["RtfText"]);
+        }
+
+        [Fact]
+        public void AMediaQueryReadsTheMediaDatabaseOfTheProfile()
+        {
+            SaveLexicon("Bild", "eins");
+            SettingsFile settings = new SettingsFileReader().GetSettingsFile(new PersistentSettingFileReader().GetProfileName());
+            var withMedia = new CMySQL(settings.GetServerName(), settings.GetDatabase(), settings.GetDbUser(), settings.GetDbPassword(), database.Name, settings.GetDbPort());
+
+            DataTable table = withMedia.Query("SELECT RtfText FROM MyLexiconEntriesInDB;", false, true);
+
+            Assert.Equal("eins", Assert.Single(table.Rows.Cast<DataRow>())["RtfText"]);
         }
 
         [Fact]
