@@ -422,10 +422,10 @@ namespace P3
                 pLogin.TopMost = false;
 
                 selLoginUser = selectUser(selLoginUser, webSession);
-                MITETOR.classes.Benutzerrechte.Instance().load(selLoginUser.PropertiesFile);
-                LoadWorkSpaces(selLoginUser.WorkSpacesP3);
+                MITETOR.classes.Benutzerrechte.Instance().load(selLoginUser?.PropertiesFile);
+                LoadWorkSpaces(selLoginUser?.WorkSpacesP3);
                 
-                StorageHolder.LoggedInUserAccount = selLoginUser.id_user;
+                StorageHolder.LoggedInUserAccount = selLoginUser?.id_user ?? 0;
                 if (selLoginUser != null)
                 {
                     setEmailData(true);
