@@ -145,6 +145,7 @@ namespace k3WcfTerminal
                     }
                     catch (Exception)
                     {
+                        throw;
                     }
                     break;
                 case "Access":
@@ -166,8 +167,7 @@ namespace k3WcfTerminal
             }
             catch (Exception)
             {
-
-
+                throw;
             }
 
 

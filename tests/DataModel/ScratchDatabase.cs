@@ -43,10 +43,10 @@ namespace K3.Tests.DataModel
 
         /// <summary>
         /// A program's settings for this database: &lt;xmlFolder&gt;/sttg.xml naming the profile and
-        /// &lt;profile&gt;.sttg.xml with the shipped profile's server and this database, its server and proxy
+        /// &lt;profile&gt;.sttg.xml with the shipped profile's server and this database (of the given server type), its server and proxy
         /// parts encrypted as 031's SettingsFileReader decrypts them.
         /// </summary>
-        public void WriteProfile(string xmlFolder, string profile)
+        public void WriteProfile(string xmlFolder, string profile, string type = "MySQL")
         {
             Directory.CreateDirectory(xmlFolder);
             File.WriteAllText(Path.Combine(xmlFolder, "sttg.xml"), "<?xml version=\"1.0\" encoding=\"utf-8\"?><SETTINGS><Profile>" + profile + "</Profile></SETTINGS>");
@@ -54,6 +54,7 @@ namespace K3.Tests.DataModel
             doc.LoadXml("<SETTINGS><Localization><Lang>DE</Lang></Localization><DbServer><Name/><Type>MySQL</Type><DBPath/><Port/><Database/><MediaDatabase/><User/><Password/></DbServer>"
                         + "<Proxy><Host/><Port/><User/><Password/></Proxy></SETTINGS>");
             XmlElement server = (XmlElement)doc.SelectSingleNode("/SETTINGS/DbServer");
+            server["Type"].InnerText = type;
             server["Name"].InnerText = settings.GetServerName();
             server["Port"].InnerText = settings.GetDbPort();
             server["Database"].InnerText = Name;

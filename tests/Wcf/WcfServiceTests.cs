@@ -92,6 +92,30 @@ namespace K3.Tests.Wcf
             }
         }
 
+        /// <summary>
+        /// On a profile whose database the service has no engine for (an Access file), making the service fails with the
+        /// cause, in a domain of its own that reads the profile beside it, rather than each call failing later.
+        /// </summary>
+        [Fact]
+        public void AProfileWithoutADataStoreStopsTheServiceAtItsStart()
+        {
+            using (var program = new ProgramFolder(database, "WcfTest"))
+            {
+                database.WriteProfile(Path.Combine(program.Folder, "xml"), "WcfTest", "Access");
+                AppDomain domain = AppDomain.CreateDomain("WcfTest", null, new AppDomainSetup { ApplicationBase = program.Folder });
+                try
+                {
+                    Assert.Throws<TypeInitializationException>(() => domain.DoCallBack(NewService));
+                }
+                finally
+                {
+                    AppDomain.Unload(domain);
+                }
+            }
+        }
+
+        static void NewService() => new k3wcfService();
+
         [Fact]
         public void ConvertLegacyDocGivesTheStoredBytesAndNothingForPdf()
         {
