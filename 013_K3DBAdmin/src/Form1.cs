@@ -82,9 +82,8 @@ namespace K3DBAdmin
                         break;
                     }
                 case "MSSQL":
-                    // The source MSSQL connection always uses port "1433". The target case passes
-                    // its configured port instead.
-                    dbconnect = new CMSSQL(settings.GetServerNameAlternative, settings.GetDatabase(), settings.GetDbUser(), settings.GetDbPassword(), settings.GetMediaDatabase(), "1433");
+                    // The source MSSQL connection passes its configured port, as the target case does.
+                    dbconnect = new CMSSQL(settings.GetServerNameAlternative, settings.GetDatabase(), settings.GetDbUser(), settings.GetDbPassword(), settings.GetMediaDatabase(), settings.GetDbPort());
                     break;
                 case "MSSQLI":
                     dbconnect = new CMSSQLI(settings.GetServerNameAlternative, settings.GetDatabase(), settings.GetDbUser(), settings.GetDbPassword(), settings.GetMediaDatabase(), settings.GetDbPort());
