@@ -945,8 +945,8 @@ namespace K3Daten
             }
             catch
             {
+                // The stored text stays as it is: the default table only stands in for what does not read.
                 dttPreise = Helpers.createPreisDetails(true);
-                this.preisDetailsTarife = Helpers.getStringFromTabelle(dttPreise);
             }
 
             if (dttPreise.Columns.Count == 0)
