@@ -1595,7 +1595,7 @@ namespace K3Daten
         [DisplayName("Teilnehmer ID")]
         public int participantID
         {
-            get { return (int)EvaluateAlias("participantID"); }
+            get { return Convert.ToInt32(EvaluateAlias("participantID")); }
         }
 
         [ExplicitLoading()]
@@ -1603,7 +1603,7 @@ namespace K3Daten
         [DisplayName("Rechnungsempfänger ID")]
         public int invoiceReceiverID
         {
-            get { return (int)EvaluateAlias("invoiceReceiverID"); }
+            get { return Convert.ToInt32(EvaluateAlias("invoiceReceiverID")); }
         }
 
 
@@ -1710,7 +1710,7 @@ namespace K3Daten
         [DisplayName("Vertragssprache")]
         public languageChoise.languages languageFromContract
         {
-            get { return (languageChoise.languages)EvaluateAlias("languageFromContract"); }
+            get { return (languageChoise.languages)Convert.ToInt32(EvaluateAlias("languageFromContract")); }
         }
 
         [ExplicitLoading()]
@@ -1725,7 +1725,7 @@ namespace K3Daten
         [DisplayName("Vertragsende")]
         public DateTime ContractEnd
         {
-            get { return (DateTime)EvaluateAlias("ContractEnd"); }
+            get { return Convert.ToDateTime(EvaluateAlias("ContractEnd")); }
         }
 
         [PersistentAlias("iif(IsNull([Besteller].[CompanyGrouping]),'', [Besteller].[CompanyGrouping].[DisplayName])")]
@@ -1739,7 +1739,7 @@ namespace K3Daten
         [DisplayName("Firmengruppen ID")]
         public int CompanyGroupTNID
         {
-            get { return (int)EvaluateAlias("CompanyGroupTNID"); }
+            get { return Convert.ToInt32(EvaluateAlias("CompanyGroupTNID")); }
         }
 
 
@@ -1748,36 +1748,36 @@ namespace K3Daten
         [DisplayName("Re-Empfänger Debitorennummer")]
         public int DebitorenNummer1
         {
-            get { return (int)EvaluateAlias("DebitorenNummer1"); }
+            get { int.TryParse(Convert.ToString(EvaluateAlias("DebitorenNummer1")), out int nummer); return nummer; }
         }
 
 
-        [PersistentAlias("iif(IsNull([Besteller]),0L, [Besteller].[cityInvoiceReceiver])")]
+        [PersistentAlias("iif(IsNull([Besteller]),0L, [Besteller].[getCity])")]
         [DisplayName("Re-Empfänger Stadt")]
         public string cityInvoiceReceiver
         {
-            get { return (string)EvaluateAlias("cityInvoiceReceiver"); }
+            get { return Convert.ToString(EvaluateAlias("cityInvoiceReceiver")); }
         }
 
         [PersistentAlias("iif(IsNull([Besteller]),0L, [Besteller].[getLongitude])")]
         [DisplayName("Re-Empfänger Longitude")]
         public string Langitude
         {
-            get { return (string)EvaluateAlias("Langitude"); }
+            get { return Convert.ToString(EvaluateAlias("Langitude"), CultureInfo.InvariantCulture); }
         }
 
         [PersistentAlias("iif(IsNull([Besteller]),0L, [Besteller].[getLatitude])")]
         [DisplayName("Re-Empfänger Latitude")]
         public string Latitude
         {
-            get { return (string)EvaluateAlias("Latitude"); }
+            get { return Convert.ToString(EvaluateAlias("Latitude"), CultureInfo.InvariantCulture); }
         }
 
         [PersistentAlias("iif(IsNull([Besteller]),0L, [Besteller].[getPLZ])")]
         [DisplayName("Re-Empfänger PLZ")]
         public string postalCodeInvoiceReceiver
         {
-            get { return (string)EvaluateAlias("postalCodeInvoiceReceiver"); }
+            get { return Convert.ToString(EvaluateAlias("postalCodeInvoiceReceiver")); }
         }
 
 
