@@ -208,6 +208,49 @@ namespace K3.Tests.DataModel
             }
         }
 
+        /// <summary>
+        /// The lookup fields of a payment date read without a contract or an orderer, and with an
+        /// orderer who has a debtor number and an address; price details whose gross cell is empty
+        /// keep their stored text when read.
+        /// </summary>
+        [Fact]
+        public void PaymentDatesReadTheirLookupFieldsAndKeepStoredPriceDetails()
+        {
+            using (var db = new ScratchDatabase())
+            {
+                Session ses = XpoDefault.Session;
+                tblTeilnehmer mia = CreatePerson(ses, "Mia", "Roth");
+                new tblAdresse(ses) { RefToTblTeilnehmerAd = mia, PLZ = "53111", Ort = "Bonn", geoLatitude = "50.7", geoLongitude = "7.1" }.Save();
+                new tblDebitorenKreditorenManagement(ses) { RefTotblTeilnehmerDeKr = mia, Debitorennummer1 = "10042" }.Save();
+                DataTable preise = Helpers.createPreisDetails(true);
+                preise.Rows.Add("Kurs", 100m, DBNull.Value, 19m);
+                string stored = Helpers.getStringFromTabelle(preise);
+                new tblCashTermine(ses) { CashBetrag = 10m, Ausfuehrungstermin = DateTime.Today, preisDetailsTarife = stored }.Save();
+                new tblCashTermine(ses) { Besteller = mia, CashBetrag = 10m, Ausfuehrungstermin = DateTime.Today }.Save();
+
+                using (var uow = db.NewUnitOfWork())
+                {
+                    tblCashTermine bare = new XPQuery<tblCashTermine>(uow).Single(c => c.Besteller == null);
+                    Assert.Equal(0, bare.participantID);
+                    Assert.Equal(0, bare.invoiceReceiverID);
+                    Assert.Equal(DateTime.MinValue, bare.ContractEnd);
+                    Assert.Equal(languageChoise.languages.deutsch, bare.languageFromContract);
+                    Assert.Equal(0, bare.CompanyGroupTNID);
+                    Assert.Equal(0, bare.DebitorenNummer1);
+                    Assert.Equal("0", bare.postalCodeInvoiceReceiver);
+                    Assert.Empty(bare.getPreisDetailsFromString().Rows);
+                    Assert.Equal(stored, bare.preisDetailsTarife);
+
+                    tblCashTermine ordered = new XPQuery<tblCashTermine>(uow).Single(c => c.Besteller != null);
+                    Assert.Equal(0, ordered.CompanyGroupTNID);
+                    Assert.Equal(10042, ordered.DebitorenNummer1);
+                    Assert.Equal("Bonn", ordered.cityInvoiceReceiver);
+                    Assert.Equal("53111", ordered.postalCodeInvoiceReceiver);
+                    Assert.Equal(new[] { "7.1", "50.7" }, new[] { ordered.Langitude, ordered.Latitude });
+                }
+            }
+        }
+
         [Fact]
         public void APersonAlreadyHoldingAContractForTheCourseIsNotBookedAgain()
         {
