@@ -1139,7 +1139,7 @@ namespace K3Daten
                             table.SetAttributeValue("class", "baseTables");
                         }
 
-                        foreach (HtmlNode node in doc.DocumentNode.Descendants())
+                        foreach (HtmlNode node in doc.DocumentNode.SelectNodes("//body/*"))
                         {
                             if (node.InnerText.Contains("[tableDoNotConvert]"))
                             {

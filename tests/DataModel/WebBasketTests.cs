@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using DevExpress.Xpo;
+using DevExpress.XtraRichEdit;
 using K3Daten;
 using MITETOR;
 using Xunit;
@@ -92,6 +93,30 @@ namespace K3.Tests.DataModel
                     Assert.Equal(new[] { mine, both, other }, read.BookingItems.Select(i => i.Guid));
                 }
             }
+        }
+
+        static string Rtf(string text)
+        {
+            using (var server = new RichEditDocumentServer()) { server.Text = text; return server.RtfText; }
+        }
+
+        [Fact]
+        public void WebTextMarkersActOnlyOnTheParagraphsTheyMark()
+        {
+            string readMore = Rtf("Intro\r\n[readmore|text=\"Mehr\"]Eins\r\nZwei[/readmore]\r\nOutro");
+
+            // The read-more block holds its two paragraphs, not the text around them.
+            var doc = new HtmlAgilityPack.HtmlDocument();
+            doc.LoadHtml(HTMLHelper.ConvertRtfToHtml(readMore, true, false, true));
+            var more = doc.DocumentNode.SelectNodes("//div[contains(@class,'MoreDiv')]");
+            Assert.Contains(more, d => d.InnerText.Contains("Eins"));
+            Assert.Contains(more, d => d.InnerText.Contains("Zwei"));
+            Assert.DoesNotContain(more, d => d.InnerText.Contains("Intro") || d.InnerText.Contains("Outro"));
+
+            // A table marker on a paragraph of its own is taken out.
+            string html = HTMLHelper.ConvertRtfToHtml(Rtf("Intro\r\n[tableDoNotConvert]\r\nOutro"), true, false, true);
+            Assert.DoesNotContain("[tableDoNotConvert]", html);
+            Assert.Contains("Outro", html);
         }
     }
 }
