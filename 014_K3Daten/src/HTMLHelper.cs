@@ -295,9 +295,11 @@ namespace K3Daten
                                                 nexthtml = MyNode.NextSibling.OuterHtml;
 
                                             node.InnerHtml = string.Format("{0}<div class=\"MoreDiv rdMre{1}\">{2}</div>", node.InnerHtml, readindex, nexthtml);
-                                            MyNode.NextSibling.Attributes.Add("style", "display:none");
+                                            if (MyNode.NextSibling.Name != "#text")
+                                                MyNode.NextSibling.Attributes.Add("style", "display:none");
                                             MyNode.NextSibling.InnerHtml = string.Empty;
-                                            MyNode.NextSibling.Attributes.Add("class", "hiddenAttrib");
+                                            if (MyNode.NextSibling.Name != "#text")
+                                                MyNode.NextSibling.Attributes.Add("class", "hiddenAttrib");
 
                                             MyNode = MyNode.NextSibling;
                                         }
@@ -332,8 +334,10 @@ namespace K3Daten
                                                 nexthtml = MyNode.NextSibling.OuterHtml;
 
                                             node.InnerHtml = string.Format("{0}<div class=\"MoreDiv rdMre{1}\">{2}</div>", node.InnerHtml, readindex, nexthtml);
-                                            MyNode.NextSibling.Attributes.Add("style", "display:none");
-                                            MyNode.NextSibling.Attributes.Add("class", "hiddenAttrib");
+                                            if (MyNode.NextSibling.Name != "#text")
+                                                MyNode.NextSibling.Attributes.Add("style", "display:none");
+                                            if (MyNode.NextSibling.Name != "#text")
+                                                MyNode.NextSibling.Attributes.Add("class", "hiddenAttrib");
                                             MyNode = MyNode.NextSibling;
                                         }
                                         else

@@ -117,6 +117,11 @@ namespace K3.Tests.DataModel
             string html = HTMLHelper.ConvertRtfToHtml(Rtf("Intro\r\n[tableDoNotConvert]\r\nOutro"), true, false, true);
             Assert.DoesNotContain("[tableDoNotConvert]", html);
             Assert.Contains("Outro", html);
+
+            // The overload for paragraphs keeps the text, with the link that opens the block.
+            string paragraphs = HTMLHelper.ConvertRtfToHtml(readMore, true, false);
+            Assert.Contains("Intro", paragraphs);
+            Assert.Contains("id=\"rdMre1\"", paragraphs);
         }
     }
 }
