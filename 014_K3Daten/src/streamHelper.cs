@@ -1169,7 +1169,7 @@ namespace K3Daten
                 UnitOfWork uow1 = (UnitOfWork)documents.Session;
                 uow1.CommitChanges();
             }
-            catch { }
+            catch (InvalidCastException) { } // a plain Session has written the document on Save
         }
 
         public static void setProjectInformationStatesWeb(ProjectInformationStates.propClass property, ProjectInformationStates.repStatus status, string guid, Session ses, bool isweb)

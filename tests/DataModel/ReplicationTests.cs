@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using DevExpress.Xpo;
 using K3Daten;
@@ -34,6 +35,27 @@ namespace K3.Tests.DataModel
                     Assert.Contains(entries, e => e.Status == replikationsStatus.repStatus.neu);
                     Assert.Contains(entries, e => e.Status == replikationsStatus.repStatus.bearbeitet);
                 }
+            }
+        }
+
+        [Fact]
+        public void ADocumentThatCannotBeWrittenIsNotTakenAsSaved()
+        {
+            using (var db = new ScratchDatabase())
+            {
+                using (var uow = db.NewUnitOfWork())
+                {
+                    // The name is longer than its column holds, so the database refuses the document.
+                    var invoice = new centralGeneratedDocuments(uow) { DocName = new string('R', 300), docExt = ".pdf", DocumentType = centralGeneratedDocuments.documentType.Rechnung };
+                    Assert.ThrowsAny<Exception>(() => streamHelper.ensureDocumentSaved(invoice));
+                }
+
+                // In a plain session the document is written on Save.
+                using (Session session = db.Connection.GetNewSession())
+                    streamHelper.ensureDocumentSaved(new centralGeneratedDocuments(session) { DocName = "Rechnung 1", docExt = ".pdf", DocumentType = centralGeneratedDocuments.documentType.Rechnung });
+
+                using (var uow = db.NewUnitOfWork())
+                    Assert.Equal("Rechnung 1", new XPQuery<centralGeneratedDocuments>(uow).Single().DocName);
             }
         }
     }
