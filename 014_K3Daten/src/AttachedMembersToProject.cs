@@ -142,7 +142,7 @@ namespace K3Daten
                 using (var ms = new MemoryStream())
                 {
                     ms.Position = 0;
-                    bf.Serialize(ms, obj);
+                    bf.Serialize(ms, obj is PersistentBase ? Session.GetKeyValue(obj) : obj);
                     return ms.ToArray();
                 }
             }

@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 using DevExpress.Xpo;
 using K3Daten;
 using Xunit;
@@ -56,6 +58,34 @@ namespace K3.Tests.DataModel
 
                 using (var uow = db.NewUnitOfWork())
                     Assert.Equal("Rechnung 1", new XPQuery<centralGeneratedDocuments>(uow).Single().DocName);
+            }
+        }
+
+        [Fact]
+        public void AnotherPersonOnAProjectIsAuditedWithTheOldAndTheNewPerson()
+        {
+            using (var db = new ScratchDatabase())
+            {
+                int anna, ben;
+                using (var uow = db.NewUnitOfWork())
+                {
+                    var first = new tblTeilnehmer(uow) { Vorname = "Anna", Nachname = "Berger" };
+                    var second = new tblTeilnehmer(uow) { Vorname = "Ben", Nachname = "Klein" };
+                    var member = new AttachedMembersToProject(uow) { LinkProjects = new Projects(uow) { Headline = "Website", ShortCode = "WEB" }, LinkUser = first };
+                    uow.CommitChanges();
+                    anna = first.TNID;
+                    ben = second.TNID;
+
+                    member.LinkUser = second;
+                    uow.CommitChanges();
+                }
+
+                using (var uow = db.NewUnitOfWork())
+                {
+                    ModificationInfo change = new XPQuery<ModificationInfo>(uow).Single(m => m.PropertyName == "LinkUser");
+                    Assert.Equal(anna, new BinaryFormatter().Deserialize(new MemoryStream(change.OldBytes)));
+                    Assert.Equal(ben, new BinaryFormatter().Deserialize(new MemoryStream(change.NewBytes)));
+                }
             }
         }
     }
