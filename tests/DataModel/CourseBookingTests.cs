@@ -95,6 +95,49 @@ namespace K3.Tests.DataModel
         }
 
         [Fact]
+        public void TrainerFeePerParticipantThatCannotBeWorkedOutIsNotGivenAsAFee()
+        {
+            using (var db = new ScratchDatabase())
+            using (var uow = db.NewUnitOfWork())
+            {
+                DateTime start = DateTime.Today.AddDays(7).AddHours(18);
+                var pool = new tblKursPool(uow) { KursBezeichung = "Yoga am Abend", KursShort = "YA", AnzahlEinheiten = 1, TeilnehmerLimit = 12 };
+                var course = new tblKursTimelineMainEntry(uow) { KursIDReftblKursPool = pool, Kursnummer = "K-100", DisplayedKursName = "Yoga am Abend", BruttoPreis = 100m };
+                var date = new tblKursTimeline(uow) { GuidKursID = course, KursIDReftblKursPool = pool, StartTime = start, EndTime = start.AddMinutes(90) };
+                uow.CommitChanges();
+                var trainer = new tblTeilnehmer(uow) { Vorname = "Jonas", Nachname = "Keller" };
+                var eva = new tblTeilnehmer(uow) { Vorname = "Eva", Nachname = "Lang" };
+                var tom = new tblTeilnehmer(uow) { Vorname = "Tom", Nachname = "Berg" };
+                var entry = new tblNMKurseTeilnehmer(uow) { RefIDtblTeilnehmer = trainer, RefIDtblKursTimeline = date, GuidIDKurs = course.GuidKursID, Teamleiter = true };
+                new tblNMKurseTeilnehmer(uow) { RefIDtblTeilnehmer = eva, RefIDtblKursTimeline = date, GuidIDKurs = course.GuidKursID, Teilnehmer = true };
+                new tblNMKurseTeilnehmer(uow) { RefIDtblTeilnehmer = tom, RefIDtblKursTimeline = date, GuidIDKurs = course.GuidKursID, Teilnehmer = true };
+                var rates = new tblDebitorenKreditorenManagement(uow) { TeamleaderHonorarJeStunde = 30m };
+                uow.CommitChanges();
+                // Tom is deleted from the persons; his place on the date stays, without a person.
+                tom.Delete();
+                uow.CommitChanges();
+
+                var trainers = new Dictionary<int, tblDebitorenKreditorenManagement> { { trainer.TNID, rates } };
+                centralTempDataStore store = centralTempDataStore.Instance();
+                store.AuslastungsList.Add(new K3Daten.Data.auslastungsWrapper { AutoIDKursdates = date.AutoIDKursDates, MindestTeilnehmer = 1 });
+                store.cashWrapperList.Add(new cashTermineWrapper { GuidIDKurs = course.GuidKursID.ToString(), TNID = eva.TNID, CashBetrag = 100m });
+                store.nutzeTrainerHonorarJeTeilnehmer = true;
+                try
+                {
+                    // Both statement overloads that pay per participant.
+                    Assert.ThrowsAny<Exception>(() => store.copyAbrechnungsWrapper(new abrechnungsWrapper(), entry, new Dictionary<int, tblKursPool>(), trainers, switchBetrag: false, switchIt: false));
+                    Assert.ThrowsAny<Exception>(() => store.copyAbrechnungsWrapper(new abrechnungsWrapper(), entry, new Dictionary<int, tblKursPool>(), trainers));
+                }
+                finally
+                {
+                    store.nutzeTrainerHonorarJeTeilnehmer = false;
+                    store.AuslastungsList.Clear();
+                    store.cashWrapperList.Clear();
+                }
+            }
+        }
+
+        [Fact]
         public void LotteryQuotasTogetherTakeNoMoreThanTheFreePlaces()
         {
             using (var db = new ScratchDatabase())

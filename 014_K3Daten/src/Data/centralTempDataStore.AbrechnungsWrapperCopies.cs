@@ -274,8 +274,8 @@ namespace K3Daten.Data {
             // in AuslastungsList the fee becomes 0. If participants plus make-up participants are
             // below MindestTeilnehmer the fee becomes 0 and the reason is written to
             // KrankheitsText. Otherwise, when no manual amount is stored, the fee is rebuilt from
-            // what each participant paid. Any exception in this block is swallowed, so the fee
-            // keeps whatever value it had when the exception occurred.
+            // what each participant paid. Any exception in this block reaches the caller, so no
+            // fee is returned that was only partly worked out.
             if (nutzeTrainerHonorarJeTeilnehmer)
             {
                 try
@@ -358,7 +358,7 @@ namespace K3Daten.Data {
                 }
                 catch
                 {
-
+                    throw;
                 }
             }
 

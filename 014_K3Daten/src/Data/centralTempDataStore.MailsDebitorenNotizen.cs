@@ -426,8 +426,8 @@ namespace K3Daten.Data
             // participants of the course date.
             if (nutzeTrainerHonorarJeTeilnehmer)
             {
-                // Any exception in this block is swallowed, so the fee keeps whatever value was
-                // reached before the failure.
+                // Any exception in this block reaches the caller, so no fee is returned that was
+                // only partly worked out.
                 try
                 {
                     auslastungsWrapper auslastungsWrapperItem = this.AuslastungsList.Where(x => x.AutoIDKursdates == eintrag.RefIDtblKursTimeline.AutoIDKursDates).FirstOrDefault();
@@ -574,7 +574,7 @@ namespace K3Daten.Data
 
                     
                 }
-                catch { }
+                catch { throw; }
 
             }
             
