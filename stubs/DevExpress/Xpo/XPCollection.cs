@@ -158,7 +158,8 @@ namespace DevExpress.Xpo
         // ---- changing the collection -----------------------------------------------------------
         internal void AddLoaded(object obj)
         {
-            if (!isLoaded)
+            // A collection that may not load holds just what is added to it.
+            if (!isLoaded && LoadingEnabled)
             {
                 if (AssociationOwner != null && !pendingAdds.Contains(obj)) pendingAdds.Add(obj);
                 return;
@@ -171,7 +172,7 @@ namespace DevExpress.Xpo
         internal void RemoveLoaded(object obj)
         {
             pendingAdds.Remove(obj);
-            if (!isLoaded || !items.Remove(obj)) return;
+            if ((!isLoaded && LoadingEnabled) || !items.Remove(obj)) return;
             visible = null;
             OnListChanged(ListChangedType.Reset, -1);
         }
