@@ -624,6 +624,10 @@ namespace K3Daten
 
             DataTable Zahlungstermine = globaleWerte.Instance().dsLegacy.Tables["Zahlungstermine"].Copy();
             DataTable dtAusfuehrung = globaleWerte.Instance().dsLegacy.Tables["Zahlungstermine"].Clone();
+            // Only the date rows of the chosen method's group are kept.
+            foreach (DataRow row in Zahlungstermine.Rows)
+                if (BookingMethods.selectedZahlart.TerminGroup.ToString() == row["Gruppe"].ToString())
+                    dtAusfuehrung.ImportRow(row);
 
             int curmon = BookingMethods.main.StartTime.Month;
             int maxrows = dtAusfuehrung.Rows.Count;
