@@ -1109,14 +1109,14 @@ namespace K3Daten
                 }
                 else if (MITETOR.classes.publicProperties.Instance().PropertiesClass.RegelZurVerteilungDerExtrakostenBeiTeilzahlung == CProperties.teilZahlungsRegelExtrakosten.netANzahlEinheitVorDesGesamtBetrages)
                 {
-                    // Units rule: the first row's unit count is divided across all rows. For
-                    // example, 6 units over 3 payments gives 2 per row. The same table instance is
-                    // added once per payment.
+                    // Units rule: every row's own unit count is divided across the payments. For
+                    // example, 6 and 3 units over 3 payments give 2 and 1. The same table instance
+                    // is added once per payment.
                     ExtraKostenbetragProZahlungsTermin = Helpers.getExtraKostenBruttoSumme(BookingMethods.dtExtraKosten) / anzZa;
-                    string preis = BookingMethods.dtExtraKosten.Rows[0]["AnzahlEinheiten"].ToString();
-                    decimal decPreis = Convert.ToDecimal(preis, CultureInfo.InvariantCulture);
                     foreach (DataRow row in BookingMethods.dtExtraKosten.Rows)
                     {
+                        string preis = row["AnzahlEinheiten"].ToString();
+                        decimal decPreis = Convert.ToDecimal(preis.Replace(",", "."), CultureInfo.InvariantCulture);
                         row["AnzahlEinheiten"] = decPreis / anzZa;
                         Helpers.getCalculatedDataRowExtrakosten(row);
                     }

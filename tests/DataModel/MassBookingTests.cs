@@ -73,6 +73,22 @@ namespace K3.Tests.DataModel
             return course;
         }
 
+        /// <summary>The course charges two extra costs at 10 net a unit: a script of 4 units and a mat of 2.</summary>
+        static void AddTwoExtraCosts(tblKursTimelineMainEntry course)
+        {
+            string row = "<ExtraKostenTabelle><Beschreibung>{0}</Beschreibung><AnzahlEinheiten>{1}</AnzahlEinheiten><KostenJeEinheit>10</KostenJeEinheit><BruttoKosten>11.90</BruttoKosten>"
+                         + "<Gesamtkosten>{2}</Gesamtkosten><Umsatzsteuer>19</Umsatzsteuer><Selected>true</Selected><anzahlMinus1>false</anzahlMinus1></ExtraKostenTabelle>";
+            course.ExtraKostenTabelle = "<DocumentElement>" + string.Format(row, "Skript", 4, "47.60") + string.Format(row, "Matte", 2, "23.80") + "</DocumentElement>";
+            course.useExtrakostenTabelleBeiBuchung = true;
+            course.Save();
+        }
+
+        /// <summary>The stored extra costs with their units, for example "Matte 1, Skript 2".</summary>
+        static string Units(string extraKostenTabelle)
+        {
+            return string.Join(", ", Helpers.getExtraKostenTabelleFromString(extraKostenTabelle).Rows.Cast<DataRow>().Select(r => r["Beschreibung"] + " " + r["AnzahlEinheiten"]).OrderBy(t => t));
+        }
+
         static tblTeilnehmer CreatePerson(Session ses, string vorname, string nachname)
         {
             var teil = new tblTeilnehmer(ses) { Vorname = vorname, Nachname = nachname };
@@ -138,13 +154,17 @@ namespace K3.Tests.DataModel
 
         /// <summary>
         /// Two payments a year with two discounts on the booking (20 and 6.50), each payment date with
-        /// a cash number of its own: every date carries half of each discount.
+        /// a cash number of its own: every date carries half of each discount, whichever rule
+        /// spreads the extra costs (here there are none).
         /// </summary>
-        [Fact]
-        public void EachInstalmentCarriesHalfOfEveryDiscount()
+        [Theory]
+        [InlineData(CProperties.teilZahlungsRegelExtrakosten.alles_im_ersten_Monat)]
+        [InlineData(CProperties.teilZahlungsRegelExtrakosten.acrosstheboard)]
+        public void EachInstalmentCarriesHalfOfEveryDiscount(CProperties.teilZahlungsRegelExtrakosten extraCostRule)
         {
             CProperties settings = MITETOR.classes.publicProperties.Instance().PropertiesClass;
             CProperties.teilzahlungsRegelRechnungsnummerErzeugung rule = settings.RegelZurTeilzahlungsErzeugung;
+            CProperties.teilZahlungsRegelExtrakosten spread = settings.RegelZurVerteilungDerExtrakostenBeiTeilzahlung;
             using (var db = new ScratchDatabase())
             {
                 Session ses = XpoDefault.Session;
@@ -157,6 +177,7 @@ namespace K3.Tests.DataModel
                     BookingMethods.discountData.Add(new rabattItems { Description = "Karte " + wert, discountType = rabattItems.discountCalculationBase.discountIsFixedValue, fixedDiscount = wert, Selected = true });
 
                 settings.RegelZurTeilzahlungsErzeugung = CProperties.teilzahlungsRegelRechnungsnummerErzeugung.neueCashnummerFuerJedenZahlungstermin;
+                settings.RegelZurVerteilungDerExtrakostenBeiTeilzahlung = extraCostRule;
                 try
                 {
                     MassBookingClass.ProcessBookingClass(new List<SelectedMassBookings> { Selection(mia, course) }, "Test", false, ses, rechnung);
@@ -164,6 +185,7 @@ namespace K3.Tests.DataModel
                 finally
                 {
                     settings.RegelZurTeilzahlungsErzeugung = rule;
+                    settings.RegelZurVerteilungDerExtrakostenBeiTeilzahlung = spread;
                     BookingMethods.discountData.Clear();
                 }
 
@@ -173,6 +195,46 @@ namespace K3.Tests.DataModel
                     Assert.Equal(2, payments.Count);
                     Assert.All(payments, p => Assert.Equal(new[] { 3.25m, 10m },
                         Helpers.getRabattkartenFromString(p.RabattkartenSpeicher).Rows.Cast<DataRow>().Select(r => Convert.ToDecimal(r["RabattBetrag"])).OrderBy(b => b)));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Two payments a year, each with a cash number of its own, and the extra costs spread
+        /// evenly over them: of 4 and of 2 units, every payment date carries 2 and 1.
+        /// </summary>
+        [Fact]
+        public void EachInstalmentCarriesHalfOfTheUnitsOfEveryExtraCost()
+        {
+            CProperties settings = MITETOR.classes.publicProperties.Instance().PropertiesClass;
+            CProperties.teilzahlungsRegelRechnungsnummerErzeugung rule = settings.RegelZurTeilzahlungsErzeugung;
+            CProperties.teilZahlungsRegelExtrakosten spread = settings.RegelZurVerteilungDerExtrakostenBeiTeilzahlung;
+            using (var db = new ScratchDatabase())
+            {
+                Session ses = XpoDefault.Session;
+                paymentItem rechnung = PrepareBooking(ses, 2);
+                globaleWerte.Instance().dsLegacy.Tables["Zahlungstermine"].Rows.Add("01.07.", "Year");
+                tblKursTimelineMainEntry course = CreateCourse(ses, DateTime.Today.AddDays(14).AddHours(9), out tblMitgliedschaft tarif);
+                AddTwoExtraCosts(course);
+                tblTeilnehmer mia = CreatePerson(ses, "Mia", "Roth");
+
+                settings.RegelZurTeilzahlungsErzeugung = CProperties.teilzahlungsRegelRechnungsnummerErzeugung.neueCashnummerFuerJedenZahlungstermin;
+                settings.RegelZurVerteilungDerExtrakostenBeiTeilzahlung = CProperties.teilZahlungsRegelExtrakosten.acrosstheboard;
+                try
+                {
+                    MassBookingClass.ProcessBookingClass(new List<SelectedMassBookings> { Selection(mia, course) }, "Test", false, ses, rechnung);
+                }
+                finally
+                {
+                    settings.RegelZurTeilzahlungsErzeugung = rule;
+                    settings.RegelZurVerteilungDerExtrakostenBeiTeilzahlung = spread;
+                }
+
+                using (var uow = db.NewUnitOfWork())
+                {
+                    List<tblCashTermine> payments = new XPQuery<tblCashTermine>(uow).ToList();
+                    Assert.Equal(2, payments.Count);
+                    Assert.All(payments, p => Assert.Equal("Matte 1, Skript 2", Units(p.ExtraKostenTabelle)));
                 }
             }
         }
