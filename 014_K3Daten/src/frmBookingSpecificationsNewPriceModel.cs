@@ -970,17 +970,18 @@ namespace K3Daten
 
 
 
-            // Discount-card amounts are divided by iCount in place on the shared table, so every
-            // copy taken afterwards holds the per-instalment share. Example: 30 over 3 payments
-            // gives 10 per row.
+            // Discount-card amounts are divided by iCount on a copy of the shared table, so every
+            // copy taken from it holds the per-instalment share and the invoice keeps the full
+            // amounts. Example: 30 over 3 payments gives 10 per row.
             if (iCount > 1 && (BookingMethods.dtExtraKosten.Rows.Count > 0 | BookingMethods.dtRabattkartenTabelle.Rows.Count > 0))
             {
                 // Rabatt
                 // Anteilige Raute für Rabatt
-                foreach (DataRow dr2 in BookingMethods.dtRabattkartenTabelle.Rows)
+                DataTable dtRabattkartenAnteil = BookingMethods.dtRabattkartenTabelle.Copy();
+                foreach (DataRow dr2 in dtRabattkartenAnteil.Rows)
                 {
                     string strItem = dr2["RabattBetrag"].ToString();
-                    decimal w = Convert.ToDecimal(strItem, CultureInfo.InvariantCulture);
+                    decimal w = Convert.ToDecimal(strItem.Replace(",", "."), CultureInfo.InvariantCulture);
                     dr2["RabattBetrag"] = w / iCount;
                 }
 
@@ -988,7 +989,7 @@ namespace K3Daten
                 // anzahl Zahlungen festlegen
                 for (int dx = 0; dx < iCount; dx++)
                 {
-                    rabattSpeicher.Add(BookingMethods.dtRabattkartenTabelle.Copy());
+                    rabattSpeicher.Add(dtRabattkartenAnteil.Copy());
                 }
 
 
@@ -1006,14 +1007,16 @@ namespace K3Daten
                             extrakostenSpeicher.Add(BookingMethods.dtExtraKosten.Copy());
                         else
                         {
-                            // first entry = carry all costs inside
-                            foreach (DataRow dr in BookingMethods.dtExtraKosten.Rows)
+                            // first entry = carry all costs inside; the later ones get a copy
+                            // with zero units, the invoice keeps the shared table.
+                            DataTable dtOhneExtrakosten = BookingMethods.dtExtraKosten.Copy();
+                            foreach (DataRow dr in dtOhneExtrakosten.Rows)
                             {
                                 dr["AnzahlEinheiten"] = 0;
                                 Helpers.getCalculatedDataRowExtrakosten(dr);
                             }
 
-                            extrakostenSpeicher.Add(BookingMethods.dtExtraKosten.Copy());
+                            extrakostenSpeicher.Add(dtOhneExtrakosten);
 
                         }
                     }
@@ -1022,18 +1025,20 @@ namespace K3Daten
                 {
                     // Summe = Durch Anzahl iCount
                     repartitionSum = Helpers.getExtraKostenBruttoSumme(BookingMethods.dtExtraKosten) / iCount;
-                    string strItem = BookingMethods.dtExtraKosten.Rows[0]["AnzahlEinheiten"].ToString();
-                    decimal w = Convert.ToDecimal(strItem, CultureInfo.InvariantCulture);
-                    // anzahl Zahlungen festlegen
-                    foreach (DataRow dr in BookingMethods.dtExtraKosten.Rows)
+                    // anzahl Zahlungen festlegen: each row's own unit count, on a copy that the
+                    // invoice does not read
+                    DataTable dtExtrakostenAnteil = BookingMethods.dtExtraKosten.Copy();
+                    foreach (DataRow dr in dtExtrakostenAnteil.Rows)
                     {
+                        string strItem = dr["AnzahlEinheiten"].ToString();
+                        decimal w = Convert.ToDecimal(strItem.Replace(",", "."), CultureInfo.InvariantCulture);
                         dr["AnzahlEinheiten"] = w / iCount;
                         Helpers.getCalculatedDataRowExtrakosten(dr);
                     }
 
                     for (int dx = 0; dx < iCount; dx++)
                     {
-                        extrakostenSpeicher.Add(BookingMethods.dtExtraKosten);
+                        extrakostenSpeicher.Add(dtExtrakostenAnteil);
                     }
                 }
             }

@@ -240,6 +240,63 @@ namespace K3.Tests.DataModel
         }
 
         /// <summary>
+        /// The booking form books the same course with two extra costs (4 and 2 units) on two
+        /// payments a year, each with a cash number of its own: all in the first payment, or spread
+        /// evenly (every row by its own units). The invoice written afterwards keeps the full units.
+        /// </summary>
+        [Theory]
+        [InlineData(CProperties.teilZahlungsRegelExtrakosten.alles_im_ersten_Monat, "Matte 2, Skript 4", "Matte 0, Skript 0")]
+        [InlineData(CProperties.teilZahlungsRegelExtrakosten.acrosstheboard, "Matte 1, Skript 2", "Matte 1, Skript 2")]
+        public void TheBookingFormSpreadsTheExtraCostsOverTheInstalmentsAndInvoicesThemInFull(CProperties.teilZahlungsRegelExtrakosten extraCostRule, string first, string second)
+        {
+            CProperties settings = MITETOR.classes.publicProperties.Instance().PropertiesClass;
+            CProperties.teilzahlungsRegelRechnungsnummerErzeugung rule = settings.RegelZurTeilzahlungsErzeugung;
+            CProperties.teilZahlungsRegelExtrakosten spread = settings.RegelZurVerteilungDerExtrakostenBeiTeilzahlung;
+            using (var db = new ScratchDatabase())
+            {
+                Session ses = XpoDefault.Session;
+                paymentItem rechnung = PrepareBooking(ses, 2);
+                globaleWerte.Instance().dsLegacy.Tables["Zahlungstermine"].Rows.Add("01.07.", "Year");
+                DateTime start = DateTime.Today.AddDays(14).AddHours(9);
+                tblKursTimelineMainEntry course = CreateCourse(ses, start, out tblMitgliedschaft tarif);
+                AddTwoExtraCosts(course);
+                var methods = new PaymentMethodList();
+                methods.ClientConfiguration.Add(rechnung);
+                using (var stream = new MemoryStream())
+                {
+                    new BinaryFormatter().Serialize(stream, methods);
+                    course.KursIDReftblKursPool.paymentMethods = stream.ToArray();
+                }
+                course.KursIDReftblKursPool.Save();
+                tblTeilnehmer mia = CreatePerson(ses, "Mia", "Roth");
+
+                settings.RegelZurTeilzahlungsErzeugung = CProperties.teilzahlungsRegelRechnungsnummerErzeugung.inkrementell;
+                settings.RegelZurVerteilungDerExtrakostenBeiTeilzahlung = extraCostRule;
+                try
+                {
+                    BookingMethods.ersterKursTag = start.Date;
+                    frmBookingSpecificationsNewPriceModel form = frmBookingSpecificationsNewPriceModel.Instance();
+                    form.loadForm(mia, course, course.KursTimeLine, ses);
+                    BookingMethods.boolZahlungsmethodeExternDefiniert = true;
+                    BookingMethods.Zahlungsmethode = "Rechnung";
+                    form.simpleButton1_Click(ses);
+                }
+                finally
+                {
+                    settings.RegelZurTeilzahlungsErzeugung = rule;
+                    settings.RegelZurVerteilungDerExtrakostenBeiTeilzahlung = spread;
+                    BookingMethods.boolZahlungsmethodeExternDefiniert = false;
+                }
+
+                using (var uow = db.NewUnitOfWork())
+                {
+                    Assert.Equal(new[] { first, second }, new XPQuery<tblCashTermine>(uow).OrderBy(c => c.zahlungsNummerTeilzahlung).ToList().Select(c => Units(c.ExtraKostenTabelle)));
+                    Assert.Equal("Matte 2, Skript 4", Units(new XPQuery<tblRechnungsbetrag>(uow).Single().ExtraKostenTabelle));
+                }
+            }
+        }
+
+        /// <summary>
         /// The course's extra costs keep their VAT as stored, with a point ("7.5"), when it stands
         /// behind the unit and total columns (the reader rewrites only columns 1 to 4 in the
         /// machine's culture): one counted unit, and three with the first one free. The payment's
