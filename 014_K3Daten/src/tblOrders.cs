@@ -757,9 +757,8 @@ namespace K3Daten
             {
                 if (DiscountIsSetInCurrency)
                 {
-                    // Unlike tblOrders, a nominal discount here is per unit and multiplied by
-                    // quantity: 5 * 3 = 15.
-                    return DiscountInCurrency * Quantity;
+                    // As in tblOrders, a nominal discount applies once for the whole line.
+                    return DiscountInCurrency;
                 }
                 else
                 {
