@@ -1994,11 +1994,9 @@ namespace K3Daten
 
             nmTarife.paymentMethod = BookingMethods.selectedZahlart.NameDesZahlverfahrens;
 
-            // The replication guid is regenerated before saving, and the earlier "new" entry keeps
-            // the old guid.
+            // The contract keeps the replication guid of its "new" entry.
             if (globaleWerte.Instance().nutzeReplikation)
             {
-                nmTarife.repGuid = streamHelper.getGuid();
                 streamHelper.setReplikationsEintraege(replikationsStatus.propClass.tblTarifeTeilnehmer, replikationsStatus.repStatus.bearbeitet, nmTarife.repGuid);
             }
             nmTarife.Save();
