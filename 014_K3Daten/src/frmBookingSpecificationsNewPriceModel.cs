@@ -2145,7 +2145,7 @@ namespace K3Daten
                 }
             }
             else
-                tempPmethod = Dbnames[0];
+                tempPmethod = Dbnames.FirstOrDefault();
 
             BookingMethods.selectedZahlart = getZahlungsmethode(tempPmethod, pList);
         }
