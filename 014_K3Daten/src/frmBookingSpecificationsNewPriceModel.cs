@@ -749,7 +749,7 @@ namespace K3Daten
                     catch
                     {
 
-                        return;
+                        throw;
                     }
                 }
 
@@ -1124,7 +1124,7 @@ namespace K3Daten
                     catch
                     {
 
-                        return;
+                        throw;
                     }
                 }
                 // Der Preissockel im gesamtpreis ist NICHT Bestandteil der Ratenteilung, der Preissockel ist der erste Betrag  in einer Ratenzahlung enthalten.

@@ -257,35 +257,20 @@ namespace K3.Tests.DataModel
                 Session ses = XpoDefault.Session;
                 paymentItem rechnung = PrepareBooking(ses, 2);
                 globaleWerte.Instance().dsLegacy.Tables["Zahlungstermine"].Rows.Add("01.07.", "Year");
-                DateTime start = DateTime.Today.AddDays(14).AddHours(9);
-                tblKursTimelineMainEntry course = CreateCourse(ses, start, out tblMitgliedschaft tarif);
+                tblKursTimelineMainEntry course = CreateCourse(ses, DateTime.Today.AddDays(14).AddHours(9), out tblMitgliedschaft tarif);
                 AddTwoExtraCosts(course);
-                var methods = new PaymentMethodList();
-                methods.ClientConfiguration.Add(rechnung);
-                using (var stream = new MemoryStream())
-                {
-                    new BinaryFormatter().Serialize(stream, methods);
-                    course.KursIDReftblKursPool.paymentMethods = stream.ToArray();
-                }
-                course.KursIDReftblKursPool.Save();
                 tblTeilnehmer mia = CreatePerson(ses, "Mia", "Roth");
 
                 settings.RegelZurTeilzahlungsErzeugung = CProperties.teilzahlungsRegelRechnungsnummerErzeugung.inkrementell;
                 settings.RegelZurVerteilungDerExtrakostenBeiTeilzahlung = extraCostRule;
                 try
                 {
-                    BookingMethods.ersterKursTag = start.Date;
-                    frmBookingSpecificationsNewPriceModel form = frmBookingSpecificationsNewPriceModel.Instance();
-                    form.loadForm(mia, course, course.KursTimeLine, ses);
-                    BookingMethods.boolZahlungsmethodeExternDefiniert = true;
-                    BookingMethods.Zahlungsmethode = "Rechnung";
-                    form.simpleButton1_Click(ses);
+                    BookWithTheForm(LoadTheForm(ses, mia, course, rechnung), ses);
                 }
                 finally
                 {
                     settings.RegelZurTeilzahlungsErzeugung = rule;
                     settings.RegelZurVerteilungDerExtrakostenBeiTeilzahlung = spread;
-                    BookingMethods.boolZahlungsmethodeExternDefiniert = false;
                 }
 
                 using (var uow = db.NewUnitOfWork())
@@ -293,6 +278,124 @@ namespace K3.Tests.DataModel
                     Assert.Equal(new[] { first, second }, new XPQuery<tblCashTermine>(uow).OrderBy(c => c.zahlungsNummerTeilzahlung).ToList().Select(c => Units(c.ExtraKostenTabelle)));
                     Assert.Equal("Matte 2, Skript 4", Units(new XPQuery<tblRechnungsbetrag>(uow).Single().ExtraKostenTabelle));
                 }
+            }
+        }
+
+        /// <summary>The booking form loaded for the person and the course, whose only payment method is the given one.</summary>
+        static frmBookingSpecificationsNewPriceModel LoadTheForm(Session ses, tblTeilnehmer person, tblKursTimelineMainEntry course, paymentItem method)
+        {
+            var methods = new PaymentMethodList();
+            methods.ClientConfiguration.Add(method);
+            using (var stream = new MemoryStream())
+            {
+                new BinaryFormatter().Serialize(stream, methods);
+                course.KursIDReftblKursPool.paymentMethods = stream.ToArray();
+            }
+            course.KursIDReftblKursPool.Save();
+            BookingMethods.ersterKursTag = course.KursTimeLine.Min(t => t.StartTime).Date;
+            // As the web booking does before it loads the form.
+            BookingMethods.BuchungMitSpätererRechnungslegung = false;
+            frmBookingSpecificationsNewPriceModel form = frmBookingSpecificationsNewPriceModel.Instance();
+            form.loadForm(person, course, course.KursTimeLine, ses);
+            return form;
+        }
+
+        /// <summary>The form's booking on the payment method "Rechnung", chosen outside the form.</summary>
+        static void BookWithTheForm(frmBookingSpecificationsNewPriceModel form, Session ses)
+        {
+            try
+            {
+                BookingMethods.boolZahlungsmethodeExternDefiniert = true;
+                BookingMethods.Zahlungsmethode = "Rechnung";
+                form.simpleButton1_Click(ses);
+            }
+            finally
+            {
+                BookingMethods.boolZahlungsmethodeExternDefiniert = false;
+            }
+        }
+
+        /// <summary>
+        /// Three payments a year, of which the date table of the yearly group gives only two dates:
+        /// the booking stops with its cause instead of leaving the third payment unbilled.
+        /// </summary>
+        [Fact]
+        public void AnInstalmentWithoutAPaymentDateStopsTheFormBooking()
+        {
+            using (var db = new ScratchDatabase())
+            {
+                Session ses = XpoDefault.Session;
+                paymentItem rechnung = PrepareBooking(ses, 3);
+                DataTable termine = globaleWerte.Instance().dsLegacy.Tables["Zahlungstermine"];
+                termine.Rows.Add("01.07.", "Year");
+                termine.Rows.Add("01.10.", "Year");
+                tblKursTimelineMainEntry course = CreateCourse(ses, DateTime.Today.AddDays(14).AddHours(9), out tblMitgliedschaft tarif);
+                frmBookingSpecificationsNewPriceModel form = LoadTheForm(ses, CreatePerson(ses, "Mia", "Roth"), course, rechnung);
+
+                Assert.Throws<IndexOutOfRangeException>(() => BookWithTheForm(form, ses));
+            }
+        }
+
+        /// <summary>
+        /// With replication, the membership that the form books beside the course is announced as new
+        /// under the guid that it is saved with.
+        /// </summary>
+        [Fact]
+        public void AMembershipBookedWithTheFormIsReplicatedAsNew()
+        {
+            using (var db = new ScratchDatabase())
+            {
+                Session ses = XpoDefault.Session;
+                paymentItem rechnung = PrepareBooking(ses);
+                tblKursTimelineMainEntry course = CreateCourse(ses, DateTime.Today.AddDays(14).AddHours(9), out tblMitgliedschaft tarif);
+                var membership = new tblMitgliedschaft(ses) { Description = "Mitgliedschaft", PaymentDuration = 365 };
+                membership.Save();
+                frmBookingSpecificationsNewPriceModel form = LoadTheForm(ses, CreatePerson(ses, "Mia", "Roth"), course, rechnung);
+                try
+                {
+                    globaleWerte.Instance().nutzeReplikation = true;
+                    form.boolShareWithTarif = true;
+                    BookingMethods.Mit = membership;
+                    BookWithTheForm(form, ses);
+                }
+                finally
+                {
+                    globaleWerte.Instance().nutzeReplikation = false;
+                    form.boolShareWithTarif = false;
+                    BookingMethods.Mit = null;
+                }
+
+                using (var uow = db.NewUnitOfWork())
+                {
+                    string repGuid = new XPQuery<tblTarifeTeilnehmer>(uow).Single(c => c.RefIDToTarif.Description == "Mitgliedschaft").repGuid;
+                    // The "new" entry is written by a task of its own.
+                    bool announced = false;
+                    for (int i = 0; i < 50 && !announced; i++, Thread.Sleep(100))
+                        announced = new XPQuery<replikationsStatus>(uow).Any(r => r.guidToUse == repGuid && r.Status == replikationsStatus.repStatus.neu);
+                    Assert.True(announced);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A person without a bank account, on a course whose only payment method needs one: the form
+        /// still loads, with no payment method chosen.
+        /// </summary>
+        [Fact]
+        public void TheFormLoadsForAPersonWithoutAnAccountWhenEveryMethodNeedsOne()
+        {
+            using (var db = new ScratchDatabase())
+            {
+                Session ses = XpoDefault.Session;
+                paymentItem lastschrift = new paymentItem { NameDesZahlverfahrens = "Lastschrift", anzahlZahlungen = 1, TerminGroup = "Year", KontoRequired = true };
+                PrepareBooking(ses);
+                tblKursTimelineMainEntry course = CreateCourse(ses, DateTime.Today.AddDays(14).AddHours(9), out tblMitgliedschaft tarif);
+                var lea = new tblTeilnehmer(ses) { Vorname = "Lea", Nachname = "Berg" };
+                lea.Save();
+
+                LoadTheForm(ses, lea, course, lastschrift);
+
+                Assert.Null(BookingMethods.selectedZahlart);
             }
         }
 
